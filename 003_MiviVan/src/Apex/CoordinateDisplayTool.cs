@@ -1,0 +1,97 @@
+using System.Linq;
+using System.Windows.Forms;
+using MiviVan;
+using MiviVan.Props;
+using Velnoro.IO;
+using Velnoro.Query;
+
+namespace Apex
+{
+    /// <summary>
+    /// Displays a horizontal frame around an object
+    /// </summary>
+    public partial class CoordinateDisplayTool : Tool
+    {
+        private IfcStub stub;
+        ViewPort3D portal;
+
+        WideVector3[] objForwardsCorners;
+        WideVector3[] worldTopDownCorners;
+
+        float angle;
+        WideMatrix43 oe2o;
+
+        SilhouetteContours sil;
+
+        public CoordinateDisplayTool(IfcStub stub)
+        {
+            this.stub = stub;
+
+            // get geometry stats
+            var os_post = StatsOptions.For(stub.StatsID);
+            os_post.GenerateBoundingBoxStats = true;
+            os_post.GenerateNetStats = true;
+            // Bounding-box and net stats are computed only when missing, before any corners are
+            // asked for.
+            stub.RecalcPostStats(new RenderContext(stub.PlanView.DDC, stub.PlanView), os_post, IfcStub.Calculate.IfMissing);
+        }
+
+        public override bool Init(PickInfo pick)
+        {
+            portal = pick.PortalSafe;
+
+            // Corners are captured once at Init and not refreshed when the object later moves.
+            worldTopDownCorners = GetHorizontalOBBWorldSpace();
+
+            // GetHorizontalOBBWorldSpace runs before this null check, so it must cope without a
+            // portal.
+            return portal != null;
+        }
+
+        internal override void OnMouse(PickInfo pick)
+        {
+            PlanView.RequestRepaint();
+            base.OnMouse(pick);
+        }
+
+        WideVector3[] GetForwardsOBBObjectSpace(RenderContext context)
+        {
+            var l2w = this.stub.ObjectToWorldTransform.Wide;
+            var dc = portal.Dc;
+
+            this.stub.GetMeshData(out uint[] indices, out Vector3[] vertices);
+
+            var relative2Projected = WideMatrix43.Identity;
+            // The inverse of identity is identity, so the corners come back unchanged.
+            oe2o = relative2Projected.Inverted;
+
+            var vPos = relative2Projected.TransformNarrowCoords(vertices);
+            var yMinMax = WideRange1.Empty;
+            foreach (var vP in vPos)
+            {
+                // The vertical span gives the box's bottom and top heights.
+                yMinMax.Include(vP.Y);
+            }
+            // Rotating calipers fit the smallest rectangle to the footprint in the XZ plane.
+            var bb = IfcPreAndPostStats.RotatingCalipers.BestRectangleFor(vPos.Select(v => v.XZ).ToList());
+
+            var corners = new[]
+            {
+                new WideVector3(bb[0].X,yMinMax.Min,bb[0].Y),
+                new WideVector3(bb[1].X,yMinMax.Min,bb[1].Y),
+                new WideVector3(bb[3].X,yMinMax.Min,bb[3].Y),
+                new WideVector3(bb[2].X,yMinMax.Min,bb[2].Y),
+                new WideVector3(bb[0].X,yMinMax.Max,bb[0].Y),
+                new WideVector3(bb[1].X,yMinMax.Max,bb[1].Y),
+                new WideVector3(bb[3].X,yMinMax.Max,bb[3].Y),
+                new WideVector3(bb[2].X,yMinMax.Max,bb[2].Y),
+            }.TransformedBy(oe2o);
+
+            var context1 = new RenderContext(stub.PlanView.DDC, stub.PlanView);
+
+            IfcPreAndPostStats.CalculatePerimeterShort(context1.DDC.dc, out var maxDF, out var maxLR, out var midDF, out var midLR, out var overallPerimeter,  sil);
+
+            return corners;
+        }
+    }
+}

@@ -1,0 +1,85 @@
+using MiviVan;
+using Plan;
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Realistic3D;
+
+namespace Apex
+{
+    public partial class FreeRangeMouse
+    {
+        public bool Relative { get; private set; }
+        public double Mileage { get; private set; }
+        private Vector3 lastDelta;
+        internal Vector3 cumulativeDeltas;
+
+        public Vector3 Poll
+        {
+            get
+            {
+                Update();
+                // Relative mode returns the movement since the last poll; otherwise the total
+                // since Reset.
+                return Relative ? lastDelta : cumulativeDeltas;
+            }
+        }
+
+        private IDC dc;
+        private ICamera owningCamera;
+        internal Point startCursorPosScreen;
+        private bool zOnly;
+
+        public FreeRangeMouse(ICamera tool, bool zOnly, bool relative)
+        {
+            CommonInit(tool, relative);
+            this.zOnly = zOnly;
+        }
+        public FreeRangeMouse(ICamera tool, bool relative = false)
+        {
+            CommonInit(tool, relative);
+        }
+
+        /// <summary>
+        /// The dc must be taken from the tool before Reset, which reads from it.
+        /// </summary>
+        private void CommonInit(ICamera tool, bool relative)
+        {
+            owningCamera = tool;
+            dc = tool.dc;
+            Relative = relative;
+            Reset();
+        }
+        public void Reset()
+        {
+            Vector3 delta = default(Vector3);
+            dc.GetMouseRelative(ref delta); // discard any movement since the user last clicked while the program was busy
+            startCursorPosScreen = Cursor.Position;
+            lastDelta = new Vector3(0, 0, 0);
+            cumulativeDeltas = new Vector3(0, 0, 0);
+            Mileage = 0;
+        }
+    }
+    public class MotionlessFreeRangeMouse : FreeRangeMouse
+    {
+        public MotionlessFreeRangeMouse(ICamera tool, bool relative = false) : base(tool, relative) { }
+        /// <summary>
+        /// Reports the cursor as fixed at the start position.
+        /// </summary>
+        public override Point RawToVisual() => startCursorPosScreen;
+    }
+    internal class CameraWinBits
+    {
+        public bool NeedsPainting { get; private set; }
+        public IntPtr Handle { get; private set; }
+        public Point PointToClient(Point screenPos) { Point p = screenPos; p.Offset(pointToClient); return p; }
+        private Point pointToClient;
+        public CameraWinBits(View planView)
+        {
+            // Adding this offset converts a screen point to view client coordinates.
+            pointToClient = planView.PointToClient(new Point()); // assuming view window is entirely on screen, this is the view window's origin relative to the screen origin (a -ve point)
+            NeedsPainting = planView.HasUpdateRect;
+            Handle = planView.Handle;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace Apex
+{
+    /// <summary>
+    /// Triangle3 - A triangle (3 points) in space.
+    /// </summary>
+    public class Triangle3
+    {
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public Triangle3()
+        {
+        }
+    }
+}

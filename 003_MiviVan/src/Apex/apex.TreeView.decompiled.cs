@@ -1,0 +1,1615 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using System.Windows.Forms.VisualStyles;
+using Apex;
+using MiviVan;
+
+namespace Apex
+{
+	[ApexResource(ClassID.TreeView)]
+	internal class TreeView : ScrollableControl, INode, ISerialize
+	{
+		private class Tool
+		{
+			internal TreeView view;
+
+			internal INode node;
+
+			private Point point;
+
+			private bool wasSelected;
+
+			private bool ctrl;
+
+			internal void OnMouseDown(MouseEventArgs e)
+			{
+				point = e.Location;
+				// The selection state at press time decides what mouse-up does. Clicking an
+				// already selected item changes the selection on release, so a drag of several
+				// selected items keeps them all selected.
+				wasSelected = AppRootForm.IsSelected(node as Node);
+				ctrl = Apex.Tool.ControlPressed;
+				if (!wasSelected && node != null)
+				{
+					if (ctrl)
+					{
+						// A Ctrl+middle press on an unselected IfcStub fills in its missing
+						// quantities before selecting it. Any other Ctrl press on an unselected
+						// item leaves the selection unchanged.
+						if (node is IfcStub && e.Button == MouseButtons.Middle)
+						{
+							IfcStub ifcStub = node as IfcStub;
+							if (ifcStub != null && e.Button == MouseButtons.Middle)
+							{
+								Plan.View planView = ifcStub.PlanView;
+								if (planView != null)
+								{
+									StatsOptions statsOptions = StatsOptions.For(ClassID.Node);
+									statsOptions.GenerateStats = false;
+									statsOptions.GenerateNetStats = true;
+									statsOptions.GenerateBoundingBoxStats = true;
+									RenderContext context = new RenderContext(planView.DDC, planView);
+									ifcStub.FindMissingQuantities(context, ifcStub.StatsID);
+								}
+							}
+							view.SelectTheseDeselectingOthers(node);
+						}
+					}
+					else
+					{
+						view.SelectTheseDeselectingOthers(node);
+					}
+				}
+			}
+
+			internal void OnMouseMove(MouseEventArgs e)
+			{
+				if (node != null)
+				{
+					int num = point.X - e.X;
+					int num2 = point.Y - e.Y;
+					// The drag starts only once the pointer has moved more than 3 pixels from the
+					// press point, since the squared distance must exceed 9. For example, dx=2 and
+					// dy=3 give 4+9=13, which starts a drag; dx=2 and dy=2 give 8, which does not.
+					if (num * num + num2 * num2 > 9)
+					{
+						INode iNode = view.FindParent(node);
+						if (iNode != null)
+						{
+							// Clearing node means later moves during this press never start a
+							// second drag.
+							node = null;
+							// Only the selected siblings under the pressed node's parent are
+							// dragged. Selected items elsewhere in the tree are left out.
+							INode[] array = iNode.Nodes.Where((INode p) => AppRootForm.IsSelected(p as Node)).ToArray();
+							if (array.Length != 0)
+							{
+								view.SelectTheseDeselectingOthers(array);
+								// indrag marks the drag as started by this tree, so effect() may
+								// offer Move. DoDragDrop blocks until the drop ends, and then the
+								// flag is cleared.
+								view.indrag = true;
+								try
+								{
+									view.DoDragDrop(new NodesData(array), DragDropEffects.Copy | DragDropEffects.Move);
+								}
+								catch (Exception)
+								{
+								}
+								view.indrag = false;
+							}
+						}
+					}
+				}
+			}
+
+			internal void OnMouseUp(MouseEventArgs e)
+			{
+				if (node != null && wasSelected)
+				{
+					if (ctrl)
+					{
+						view.ToggleSelectionOneNode(node);
+					}
+					else
+					{
+						view.SelectTheseDeselectingOthers(node);
+					}
+				}
+			}
+
+			public Tool()
+				: base()
+			{
+			}
+		}
+
+		private enum TreeNodeArea
+		{
+			Nowhere,
+			PlusMinus,
+			Image,
+			Text
+		}
+
+		[StructLayout(LayoutKind.Auto)]
+		private struct FindState
+		{
+			public int findID;
+		}
+
+		private enum DropAs
+		{
+			EarlierSiblingOf,
+			LaterSiblingOf,
+			ChildOf
+		}
+
+		private INode[] rootDocuments;
+
+		private Dictionary<INode, int> descendantsTreePixelsHigh = new Dictionary<INode, int>();
+
+		private Pen dotpen;
+
+		private Point pickpoint;
+
+		private INode picknode;
+
+		private TreeNodeArea pickwhere;
+
+		private int focusY;
+
+		private INode focusnode;
+
+		private bool hasfocus;
+
+		private bool ensurevisible;
+
+		private bool indrag;
+
+		private INode dropnode;
+
+		private DropAs dropwhere;
+
+		private VisualStyleRenderer openedGlyph = new VisualStyleRenderer(VisualStyleElement.TreeView.Glyph.Opened);
+
+		private VisualStyleRenderer closedGlyph = new VisualStyleRenderer(VisualStyleElement.TreeView.Glyph.Closed);
+
+		private static TreeView instance;
+
+		public static TreeView Instance
+		{
+			get
+			{
+				return instance;
+			}
+			private set
+			{
+				instance = value;
+			}
+		}
+
+		private int statsDrawNodesIterations;
+
+		private int statsVerticals;
+
+		private int statsDrawNodesCalls;
+
+		private int statsHorizontals;
+
+		private int plusMinusBoxPixels;
+
+		private int iconPixels;
+
+		private int childIndentPixels;
+
+		private int itemHeightPixels;
+
+		private Tool tool;
+
+		private INode SelectedNode
+		{
+			get
+			{
+				// Only a focused Node that is also selected counts as the selected node. Otherwise
+				// null is returned.
+				if (!(focusnode is Node) || !AppRootForm.IsSelected(focusnode as Node))
+				{
+					return null;
+				}
+				return focusnode;
+			}
+			set
+			{
+				SelectTheseDeselectingOthers(value);
+			}
+		}
+
+		public override string ToString()
+		{
+			return ClassInfo.GetClassName(this);
+		}
+
+		private void FindRootDocuments()
+		{
+			List<INode> list = new List<INode>();
+			ApexMDI.Instance.RootForm.Invoke(MSG.TreeList, 0, list);
+			rootDocuments = list.ToArray();
+		}
+
+		public void ExpandAncestors(Node[] inode)
+		{
+			Invoke(MSG.PropList, PropListAction.ShowItemExpandingAncestors, inode);
+		}
+
+		public void Serialize(Archive ar)
+		{
+		}
+
+		public int Invoke(MSG cmd, object ip, object param)
+		{
+			switch (cmd)
+			{
+			case MSG.IdleUpdate:
+				return OnIdleUpdate((int)ip);
+			case MSG.TranslateItem:
+				// Repaint when ip is 0 or its high 16 bits equal 1.
+				if ((int)ip == 0 || ((int)ip >> 16) == 1)
+				{
+					Invalidate();
+				}
+				break;
+			case MSG.ContextMenu:
+				return OnContextMenu(param);
+			case MSG.PropList:
+				return OnPropList((PropListAction)ip, param);
+			case MSG.Command:
+				switch (DynaForm.CommandFromObject(ip))
+				{
+				case Command.RefreshStats:
+					return OnRefreshStats(param);
+				case Command.ShowView:
+					return OnShowView(param);
+				case Command.Translate:
+					return OnTranslate(param);
+				case Command.FollowTreeReference:
+					return OnFollowTreeReference(param);
+				case Command.FindIDInTree:
+					return OnFindIDInTree(param);
+				case Command.LocateIn3D:
+					return OnLocateIn3D(param);
+				default:
+					break;
+				}
+				break;
+			}
+			return 0;
+		}
+
+		private int OnIdleUpdate(int ip)
+		{
+			Inval inval = (Inval)ip;
+			if ((inval & Inval.Idle) == 0)
+			{
+				return 0;
+			}
+			if ((inval & (Inval.Names | Inval.Nodes | Inval.Selection | Inval.TreeList)) != 0)
+			{
+				Invalidate();
+				if ((inval & (Inval.Nodes | Inval.TreeList)) != 0)
+				{
+					// Node or document changes can remove the focused item, so focus is dropped
+					// here. drawNode or PickTestNode picks a selected node again.
+					focusnode = null;
+				}
+				if ((inval & Inval.TreeList) != 0)
+				{
+					FindRootDocuments();
+				}
+				if ((inval & Inval.Selection) != 0)
+				{
+					INode activeView = ApexMDI.Instance.RootForm.GetActiveView(this);
+					if (activeView != null)
+					{
+						activeView.Invoke(MSG.PropList, PropListAction.SyncSelect, this);
+					}
+				}
+			}
+			if (ensurevisible)
+			{
+				Update();
+				ensurevisible = false;
+				// The focused row gets a 4-pixel margin above and below when it is scrolled into
+				// view.
+				Rectangle rect = new Rectangle(0, focusY, 0, itemHeightPixels);
+				rect.Inflate(0, 4);
+				int height = ClientSize.Height;
+				Point autoScrollPosition = AutoScrollPosition;
+				// The AutoScrollPosition getter returns negative offsets and the setter expects
+				// positive ones, so the signs are flipped before adjusting.
+				autoScrollPosition = new Point(-autoScrollPosition.X, -autoScrollPosition.Y);
+				if (rect.Top < 0)
+				{
+					autoScrollPosition.Y += rect.Top;
+				}
+				else if (rect.Bottom > height)
+				{
+					autoScrollPosition.Y += rect.Bottom - height;
+				}
+				AutoScrollPosition = autoScrollPosition;
+			}
+			return 0;
+		}
+
+		private int OnPropList(PropListAction action, object param)
+		{
+			switch (action)
+			{
+			case PropListAction.SyncSelect:
+				return 0;
+			case PropListAction.ShowItemExpandingAncestors:
+			{
+				Node[] array = (Node[])param;
+				foreach (Node node in array)
+				{
+					EnsureExpand(FindParent(node));
+				}
+				focusnode = array.FirstOrDefault();
+				ensurevisible = true;
+				return 0;
+			}
+			default:
+			{
+				IList typeDescriptors = (IList)param;
+				INode focusRootView = SelectedNode;
+				if (focusRootView != null)
+				{
+					typeDescriptors.Add(ClassInfo.GetTypeDescriptor(focusRootView));
+				}
+				return 1;
+			}
+			}
+		}
+
+		public INode[] Nodes
+		{
+			get
+			{
+				return null;
+			}
+			set
+			{
+				throw new NotSupportedException();
+			}
+		}
+
+		private void EnsureExpand(INode node)
+		{
+			if (node != null)
+			{
+				EnsureExpand(FindParent(node));
+				if (!IsExpanded(node))
+				{
+					ToggleExpansion(node);
+				}
+			}
+		}
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			DoubleBuffered = true;
+			Instance = this;
+			Plan.View.HandleDestroy += delegate
+			{
+				ClearHeightCache();
+			};
+			dotpen = new Pen(Brushes.Gray, 1f);
+			dotpen.DashStyle = DashStyle.Dot;
+			AllowDrop = true;
+			FindRootDocuments();
+		}
+
+		protected override void OnHandleDestroyed(EventArgs e)
+		{
+			dotpen.Dispose();
+		}
+
+		protected override void OnGotFocus(EventArgs e)
+		{
+			hasfocus = true;
+			if (focusnode != null)
+			{
+				Invalidate();
+			}
+		}
+
+		protected override void OnLostFocus(EventArgs e)
+		{
+			hasfocus = false;
+			if (focusnode != null)
+			{
+				Invalidate();
+			}
+		}
+
+		private void VerticalDottedLine(Graphics g, int x, int top, int bottom)
+		{
+			// Clamping keeps the pixel's parity so the dot pattern stays in phase while scrolling.
+			// A negative top becomes 0 or 1, and bottom is cut to the client height plus the
+			// original low bit.
+			top = Math.Max(top, top & 1);
+			bottom = Math.Min(bottom, ClientSize.Height + (bottom & 1));
+			g.DrawLine(dotpen, x, top, x, bottom);
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			if (IsEmpty())
+			{
+				return;
+			}
+			Point point = startpos();
+			int excludingDescendantsOfLast;
+			int num = CalculateLayout(rootDocuments, out excludingDescendantsOfLast);
+			int y = point.Y;
+			AutoScrollMinSize = new Size(0, num + itemHeightPixels);
+			// Setting AutoScrollMinSize can shift the scroll position. If it moved, this pass was
+			// laid out at the old offset, so it repaints instead.
+			if (startpos().Y != y)
+			{
+				Invalidate();
+				return;
+			}
+			if (rootDocuments.Length != 0)
+			{
+				VerticalDottedLine(e.Graphics, point.X + 6, point.Y + 9, point.Y + excludingDescendantsOfLast - 6);
+			}
+			statsDrawNodesIterations = 0;
+			statsVerticals = 0;
+			statsDrawNodesCalls = 0;
+			statsHorizontals = 0;
+			// YOffsetOf returns 0 for no focus node or a root document. In that case focusY keeps
+			// the value set during picking.
+			int num2 = YOffsetOf(focusnode as Node);
+			if (num2 != 0)
+			{
+				focusY = num2 + itemHeightPixels + y;
+			}
+			drawNodes(e.Graphics, ref point, rootDocuments);
+		}
+
+		private Point startpos()
+		{
+			Point autoScrollPosition = AutoScrollPosition;
+			autoScrollPosition.Offset(4, 4);
+			return autoScrollPosition;
+		}
+
+		public void ClearHeightCache()
+		{
+			descendantsTreePixelsHigh.Clear();
+		}
+
+		private int GetDescendantsTreePixelsHigh(INode node)
+		{
+			descendantsTreePixelsHigh.TryGetValue(node, out var value);
+			return value;
+		}
+
+		private void SetDescendantsTreePixelsHigh(INode node, int high)
+		{
+			if (high == 0)
+			{
+				if (descendantsTreePixelsHigh.ContainsKey(node))
+				{
+					descendantsTreePixelsHigh.Remove(node);
+				}
+			}
+			else
+			{
+				descendantsTreePixelsHigh[node] = high;
+			}
+		}
+
+		private int CalculateLayout(INode[] nodes, out int excludingDescendantsOfLast)
+		{
+			int num = nodes.Length;
+			int num2 = itemHeightPixels * num;
+			int num3 = 0;
+			for (int i = 0; i < num; i++)
+			{
+				INode iNode = nodes[i];
+				// num3 ends holding the subtree height of the last node only. The result therefore
+				// excludes that node's descendants, which lets the root connector line stop at the
+				// last row.
+				num3 = (IsExpanded(iNode) ? CalculateLayout(iNode.Nodes, out var _) : 0);
+				if (iNode is Node)
+				{
+					// Heights are cached only for Node items. A height of 0 removes the entry, so
+					// an absent key reads as collapsed or leaf.
+					SetDescendantsTreePixelsHigh(iNode, num3);
+				}
+				num2 += num3;
+			}
+			// With a row height of 23, three nodes where only the last is expanded with two leaf
+			// children give 3*23+46=115 in total and 115-46=69 excluding.
+			excludingDescendantsOfLast = num2 - num3;
+			return num2;
+		}
+
+		private void pickTestNodes(ref Point asp, INode[] nodes)
+		{
+			foreach (INode iNode in nodes)
+			{
+				if (iNode == focusnode)
+				{
+					focusY = asp.Y;
+				}
+				bool isexpanded = IsExpanded(iNode);
+				PickTestNode(asp, iNode, isexpanded);
+				asp.Y += itemHeightPixels;
+				if (isexpanded)
+				{
+					asp.X += childIndentPixels;
+					pickTestNodes(ref asp, iNode.Nodes);
+					asp.X -= childIndentPixels;
+				}
+			}
+		}
+
+		private int YOffsetOf(Node find)
+		{
+			if (find == null)
+			{
+				return 0;
+			}
+			Node parent = find.Parent;
+			if (parent == null || parent == find)
+			{
+				return 0;
+			}
+			int num = YOffsetOf(parent) + itemHeightPixels;
+			if (!IsExpanded(parent))
+			{
+				return num;
+			}
+			int i = 0;
+			for (int num2 = parent.Nodes.Length; i < num2; i++)
+			{
+				INode iNode = parent.Nodes[i];
+				if (iNode == find)
+				{
+					return num;
+				}
+				num += itemHeightPixels;
+				if (iNode is Node)
+				{
+					num += GetDescendantsTreePixelsHigh(iNode);
+				}
+				else
+				{
+					num += (IsExpanded(iNode) ? CalculateLayout(iNode.Nodes, out var _) : 0);
+				}
+			}
+			return num;
+		}
+
+		private void drawNodes(Graphics g, ref Point asp, INode[] nodes)
+		{
+			statsDrawNodesCalls++;
+			int i = 0;
+			for (int num = nodes.Length; i < num; i++)
+			{
+				// Drawing stops at the first row below the client area. Rows above it are still
+				// walked so that asp.Y stays correct.
+				if (asp.Y > ClientSize.Height)
+				{
+					break;
+				}
+				statsDrawNodesIterations++;
+				INode iNode = nodes[i];
+				Point point = asp;
+				asp.Y += itemHeightPixels;
+				// Non-Node items have no cached height and are measured again on each pass.
+				int num2 = ((iNode is Node) ? GetDescendantsTreePixelsHigh(iNode) : (IsExpanded(iNode) ? CalculateLayout(iNode.Nodes, out var _) : 0));
+				if (num2 > 0)
+				{
+					int num3 = point.Y + num2;
+					int num4 = num3;
+					// When the subtree is taller than one row, the last child's own descendants
+					// are taken off. This makes the vertical line end at the last child's row
+					// rather than at the bottom of its subtree.
+					if (num2 > itemHeightPixels)
+					{
+						Node nnode = iNode.Nodes[iNode.Nodes.Length - 1] as Node;
+						num4 -= GetDescendantsTreePixelsHigh(nnode);
+					}
+					if (num4 + 8 >= 0 && point.Y + itemHeightPixels < ClientSize.Height)
+					{
+						statsVerticals++;
+						int x = point.X + 21;
+						int top = point.Y + itemHeightPixels;
+						int bottom = num4 + 8;
+						VerticalDottedLine(g, x, top, bottom);
+					}
+					// Children are drawn only if part of the subtree can reach the visible area.
+					if (num3 + itemHeightPixels >= 0 && point.Y + itemHeightPixels < ClientSize.Height)
+					{
+						asp.X += childIndentPixels;
+						drawNodes(g, ref asp, iNode.Nodes);
+						asp.X -= childIndentPixels;
+					}
+					// This skips past the whole subtree whether it was drawn or not, keeping later
+					// rows at the right Y.
+					asp.Y = num3 + itemHeightPixels;
+				}
+				if (point.Y + itemHeightPixels >= 0 && point.Y < ClientSize.Height)
+				{
+					bool isexpanded = num2 > 0;
+					statsHorizontals++;
+					g.DrawLine(dotpen, point.X + 7, point.Y + 8, point.X + 15, point.Y + 8);
+					drawNode(g, point, iNode, isexpanded);
+				}
+			}
+		}
+
+		private void SetSizes()
+		{
+			float scale;
+			using (Graphics graphics = CreateGraphics())
+			{
+				// All sizes scale from 96 DPI. At 144 DPI the scale is 1.5, so rows are 34 pixels
+				// high and indents are 24.
+				scale = graphics.DpiY / 96f;
+			}
+			plusMinusBoxPixels = (int)(10f * scale);
+			iconPixels = (int)(16f * scale);
+			childIndentPixels = (int)(16f * scale);
+			itemHeightPixels = (int)(23f * scale);
+		}
+
+		private void drawNode(Graphics g, Point asp, INode iNode, bool isexpanded)
+		{
+			Node o = iNode as Node;
+			Rectangle rectangle = new Rectangle(0, asp.Y, ClientSize.Width, itemHeightPixels);
+			if (!g.IsVisible(rectangle))
+			{
+				return;
+			}
+			bool flag = AppRootForm.IsSelected(o);
+			if (flag && (focusnode == null || !AppRootForm.IsSelected(focusnode as Node)))
+			{
+				focusnode = iNode;
+				ensurevisible = true;
+			}
+			int num = asp.X;
+			if (HasChildNodes(iNode))
+			{
+				Rectangle bounds = new Rectangle(asp.X + 1, asp.Y + 4, plusMinusBoxPixels, plusMinusBoxPixels);
+				if (isexpanded)
+				{
+					openedGlyph.DrawBackground(g, bounds);
+				}
+				else
+				{
+					closedGlyph.DrawBackground(g, bounds);
+				}
+			}
+			num += itemHeightPixels;
+			Image classIcon = ClassInfo.GetClassIcon(iNode);
+			if (classIcon != null)
+			{
+				g.DrawImage(classIcon, num, asp.Y, iconPixels, iconPixels);
+			}
+			num += iconPixels + itemHeightPixels / 4;
+			Font font = Font;
+			string text = iNode.ToString();
+			Size size = TextRenderer.MeasureText(text, font);
+			Rectangle rectangle2 = new Rectangle(num, asp.Y, Math.Max(5, size.Width), size.Height);
+			if (flag)
+			{
+				g.FillRectangle(hasfocus ? SystemBrushes.Highlight : SystemBrushes.GradientInactiveCaption, Rectangle.FromLTRB(rectangle2.Left + 1, rectangle2.Top + 1, rectangle2.Right, rectangle2.Bottom));
+			}
+			TextRenderer.DrawText(g, text, font, rectangle2, (flag && hasfocus) ? SystemColors.HighlightText : SystemColors.WindowText, TextFormatFlags.VerticalCenter | TextFormatFlags.WordEllipsis);
+			if (focusnode == iNode && hasfocus)
+			{
+				g.DrawRectangle(dotpen, rectangle2);
+			}
+			if (dropnode != iNode)
+			{
+				return;
+			}
+			switch (dropwhere)
+			{
+			case DropAs.ChildOf:
+				g.DrawRectangle(Pens.Black, rectangle2);
+				break;
+			case DropAs.EarlierSiblingOf:
+				DrawHorizontalCaret(g, rectangle2.Left, rectangle2.Top, Math.Max(rectangle2.Right, num + TextWidthOfNeighbour(iNode, -1)));
+				break;
+			case DropAs.LaterSiblingOf:
+				DrawHorizontalCaret(g, rectangle2.Left, rectangle2.Bottom - 1, Math.Max(rectangle2.Right, num + TextWidthOfNeighbour(iNode, 1)));
+				break;
+			}
+		}
+
+		private void PickTestNode(Point asp, INode iNode, bool isexpanded)
+		{
+			Node o = iNode as Node;
+			if (AppRootForm.IsSelected(o) && (focusnode == null || !AppRootForm.IsSelected(focusnode as Node)))
+			{
+				focusnode = o;
+				ensurevisible = true;
+			}
+			if (pickpoint.Y >= asp.Y && pickpoint.Y < asp.Y + itemHeightPixels)
+			{
+				int num = asp.X;
+				if (HasChildNodes(iNode))
+				{
+					Rectangle rect = new Rectangle(num + 1, asp.Y + 4, plusMinusBoxPixels, plusMinusBoxPixels);
+					if (rect.Contains(pickpoint))
+					{
+						picknode = iNode;
+						pickwhere = TreeNodeArea.PlusMinus;
+					}
+				}
+				num += 16;
+				Rectangle rect2 = new Rectangle(num + 1, asp.Y + 1, iconPixels + 3, iconPixels);
+				if (rect2.Contains(pickpoint))
+				{
+					picknode = iNode;
+					pickwhere = TreeNodeArea.Image;
+				}
+				num += iconPixels + 4;
+				Font font = Font;
+				Size size = TextRenderer.MeasureText(iNode.ToString(), font);
+				Rectangle rect3 = new Rectangle(num, asp.Y, Math.Max(5, size.Width), size.Height);
+				if (rect3.Contains(pickpoint))
+				{
+					picknode = o;
+					pickwhere = TreeNodeArea.Text;
+				}
+			}
+		}
+
+		private void DrawHorizontalCaret(Graphics g, int x1, int y, int x2)
+		{
+			Pen blackPen = Pens.Black;
+			for (int i = 0; i < 2; i++)
+			{
+				g.DrawLine(blackPen, x1, y, x2, y);
+				g.DrawLine(blackPen, x1 - 3, y - 3, x1, y);
+				g.DrawLine(blackPen, x1, y, x1 - 3, y + 3);
+				g.DrawLine(blackPen, x2 + 3, y - 3, x2, y);
+				g.DrawLine(blackPen, x2, y, x2 + 3, y + 3);
+				y++;
+			}
+		}
+
+		private int TextWidthOfNeighbour(INode node, int iDirection)
+		{
+			INode iNode = FindParent(node);
+			if (iNode == null)
+			{
+				return 0;
+			}
+			INode[] nodes = iNode.Nodes;
+			iDirection = Array.IndexOf(nodes, node) + iDirection;
+			if (iDirection < 0 || iDirection >= nodes.Length)
+			{
+				return 0;
+			}
+			node = iNode.Nodes[iDirection];
+			Font font = Font;
+			return TextRenderer.MeasureText(node.ToString(), font).Width;
+		}
+
+		private TreeNodeArea Pick(Point p, out INode node)
+		{
+			node = null;
+			if (IsEmpty())
+			{
+				return TreeNodeArea.Nowhere;
+			}
+			pickpoint = p;
+			picknode = null;
+			pickwhere = TreeNodeArea.Nowhere;
+			Point asp = startpos();
+			pickTestNodes(ref asp, rootDocuments);
+			node = picknode;
+			picknode = null;
+			return pickwhere;
+		}
+
+		private static INode FindParent(INode parent, INode node)
+		{
+			INode[] nodes = parent.Nodes;
+			if (nodes == null)
+			{
+				return null;
+			}
+			int i = 0;
+			for (int num = nodes.Length; i < num; i++)
+			{
+				if (nodes[i] == node)
+				{
+					return parent;
+				}
+				INode iNode = FindParent(nodes[i], node);
+				if (iNode != null)
+				{
+					return iNode;
+				}
+			}
+			return null;
+		}
+
+		private INode FindParent(INode node)
+		{
+			Node node2 = node as Node;
+			if (node2 != null)
+			{
+				Node parent = node2.Parent;
+				if (parent != null)
+				{
+					return parent;
+				}
+				return null;
+			}
+			int i = 0;
+			for (int num = rootDocuments.Length; i < num; i++)
+			{
+				INode iNode = FindParent(rootDocuments[i], node);
+				if (iNode != null)
+				{
+					return iNode;
+				}
+			}
+			return null;
+		}
+
+		private INode NextNode(INode p)
+		{
+			INode iNode = FindParent(p);
+			if (iNode == null)
+			{
+				int num = Array.IndexOf(rootDocuments, p) + 1;
+				// A result of 0 means p is not a root document, and the last root has no next
+				// item.
+				if (num <= 0 || num >= rootDocuments.Length)
+				{
+					return null;
+				}
+				return rootDocuments[num];
+			}
+			INode[] nodes = iNode.Nodes;
+			int num2 = Array.IndexOf(nodes, p);
+			if (num2 < 0)
+			{
+				return null;
+			}
+			if (num2 + 1 >= nodes.Length)
+			{
+				return null;
+			}
+			return nodes[num2 + 1];
+		}
+
+		private INode PrevNode(INode p)
+		{
+			INode iNode = FindParent(p);
+			if (iNode == null)
+			{
+				int num = Array.IndexOf(rootDocuments, p) - 1;
+				if (num < 0)
+				{
+					return null;
+				}
+				return rootDocuments[num];
+			}
+			INode[] nodes = iNode.Nodes;
+			int num2 = Array.IndexOf(nodes, p);
+			// The first child has no previous sibling, so Up moves to the parent at line 910.
+			if (num2 <= 0)
+			{
+				return null;
+			}
+			return nodes[num2 - 1];
+		}
+
+		private INode NextUnsuppressedNode(INode p)
+		{
+			if (IsExpanded(p))
+			{
+				// IsExpanded guarantees at least one child.
+				return p.Nodes[0];
+			}
+			INode iNode = NextNode(p);
+			if (iNode != null)
+			{
+				return iNode;
+			}
+			for (p = FindParent(p); p != null; p = FindParent(p))
+			{
+				iNode = NextNode(p);
+				if (iNode != null)
+				{
+					return iNode;
+				}
+			}
+			return null;
+		}
+
+		private INode PrevUnsuppressedNode(INode p)
+		{
+			INode iNode = PrevNode(p);
+			if (iNode != null)
+			{
+				// Moving up lands on the deepest last visible descendant of the previous sibling.
+				while (IsExpanded(iNode))
+				{
+					iNode = iNode.Nodes[iNode.Nodes.Length - 1];
+				}
+				return iNode;
+			}
+			return FindParent(p);
+		}
+
+		private bool IsExpanded(INode node)
+		{
+			if (HasChildNodes(node) && node is Node)
+			{
+				return (node as Node).IsExpanded;
+			}
+			return false;
+		}
+
+		private void ToggleExpansion(INode node)
+		{
+			// IsExpanded already implies children, so this requires children. Only Node items can
+			// actually change expansion.
+			if (IsExpanded(node) || HasChildNodes(node))
+			{
+				if (node is Node)
+				{
+					(node as Node).flags ^= 4096;
+				}
+				Invalidate();
+			}
+		}
+
+		public TreeView()
+			: base()
+		{
+			SetSizes();
+		}
+
+		private void ToggleSelectionOneNode(INode node)
+		{
+			focusnode = node;
+			if (!AppRootForm.DeselectOneNode(node, null))
+			{
+				AppRootForm.SelectOneNode(node, null);
+			}
+			ensurevisible = true;
+		}
+
+		public void SelectTheseDeselectingOthers(params INode[] nodes)
+		{
+			AppRootForm.SelectTheseDeselectingOthersGeneral(delegate(INode node)
+			{
+				focusnode = node;
+				ensurevisible = true;
+			}, rootDocuments, null, nodes);
+		}
+
+		private bool IsEmpty()
+		{
+			if (rootDocuments != null)
+			{
+				return rootDocuments.Length == 0;
+			}
+			return true;
+		}
+
+		private bool HasChildNodes(INode node)
+		{
+			if (node == null)
+			{
+				return false;
+			}
+			INode[] nodes = node.Nodes;
+			if (nodes != null)
+			{
+				return nodes.Length != 0;
+			}
+			return false;
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			INode node;
+			switch (Pick(e.Location, out node))
+			{
+			case TreeNodeArea.PlusMinus:
+				ToggleExpansion(node);
+				break;
+			case TreeNodeArea.Image:
+			case TreeNodeArea.Text:
+				tool = new Tool
+				{
+					view = this,
+					node = node
+				};
+				tool.OnMouseDown(e);
+				break;
+			case TreeNodeArea.Nowhere:
+				// Clicking empty space clears the selection.
+				SelectTheseDeselectingOthers();
+				break;
+			}
+		}
+
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			if (tool != null)
+			{
+				tool.OnMouseMove(e);
+			}
+		}
+
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			if (tool != null)
+			{
+				tool.OnMouseUp(e);
+				// The tool lives only from press to release.
+				tool = null;
+			}
+		}
+
+		protected override void OnMouseDoubleClick(MouseEventArgs e)
+		{
+			INode node;
+			TreeNodeArea treeNodeArea = Pick(e.Location, out node);
+			// When no view was shown for the item, the double-click toggles expansion instead.
+			if ((treeNodeArea == TreeNodeArea.Image || treeNodeArea == TreeNodeArea.Text) && ApexMDI.Instance.RootForm.Invoke(MSG.Command, Command.ShowView, null) == 0)
+			{
+				ToggleExpansion(node);
+			}
+		}
+
+		protected override void OnDragEnter(DragEventArgs e)
+		{
+			e.Effect = DragDropEffects.Copy;
+		}
+
+		protected override void OnDragOver(DragEventArgs e)
+		{
+			effect(e);
+			Point pt = PointToClient(Cursor.Position);
+			INode node;
+			DropAs dropAs = DropAs.ChildOf;
+			if (Pick(pt, out node) == TreeNodeArea.Text)
+			{
+				// This is the pointer's offset within its row. The top 4 pixels mean "insert
+				// before", and the bottom 4 pixels mean "insert after". A drop goes after an item
+				// only when it is collapsed, so an expanded item's bottom edge still drops as a
+				// child.
+				int num = (pt.Y - startpos().Y) % itemHeightPixels;
+				if (num < 4)
+				{
+					dropAs = DropAs.EarlierSiblingOf;
+				}
+				else if (num > itemHeightPixels - 4 && !IsExpanded(node))
+				{
+					dropAs = DropAs.LaterSiblingOf;
+				}
+			}
+			else
+			{
+				node = null;
+			}
+			if (dropnode != node || dropwhere != dropAs)
+			{
+				dropnode = node;
+				dropwhere = dropAs;
+				Invalidate();
+			}
+		}
+
+		private void effect(DragEventArgs e)
+		{
+			// Move is offered only for drags started in this tree, without Ctrl, and when the
+			// source allows moving. Everything else copies.
+			bool flag = indrag && !Apex.Tool.ControlPressed && (e.AllowedEffect & DragDropEffects.Move) != 0;
+			e.Effect = (flag ? DragDropEffects.Move : DragDropEffects.Copy);
+		}
+
+		protected override void OnDragDrop(DragEventArgs e)
+		{
+			// A drop that is not over an item's text is ignored.
+			if (dropnode == null)
+			{
+				return;
+			}
+			effect(e);
+			try
+			{
+				bool move = e.Effect == DragDropEffects.Move;
+				OnDragDrop(e, move);
+			}
+			catch (Exception)
+			{
+			}
+			OnDragLeave(e);
+		}
+
+		protected override void OnDragLeave(EventArgs e)
+		{
+			if (dropnode != null)
+			{
+				dropnode = null;
+				dropwhere = DropAs.ChildOf;
+				Invalidate();
+			}
+		}
+
+		private void OnDragDrop(DragEventArgs e, bool move)
+		{
+			if (move)
+			{
+				INode iNode = SelectedNode;
+				if (iNode == dropnode)
+				{
+					return;
+				}
+				INode iNode2 = FindParent(iNode);
+				if (iNode2 == null)
+				{
+					return;
+				}
+				// The target parent is the drop item itself for a child drop, or else its parent.
+				INode iNode3 = ((dropwhere == DropAs.ChildOf) ? dropnode : FindParent(dropnode));
+				if (iNode3 == null)
+				{
+					return;
+				}
+				// For a move to another parent, the drop is refused if the target or any of its
+				// ancestors is selected. This keeps an item from being moved into its own subtree.
+				if (iNode2 != iNode3)
+				{
+					for (INode iNode4 = dropnode; iNode4 != null; iNode4 = FindParent(iNode4))
+					{
+						if (AppRootForm.IsSelected(iNode4 as Node))
+						{
+							return;
+						}
+					}
+				}
+				List<INode> list2 = iNode3.Nodes.ToList();
+				int num;
+				switch (dropwhere)
+				{
+				case DropAs.EarlierSiblingOf:
+					num = list2.IndexOf(dropnode);
+					break;
+				case DropAs.LaterSiblingOf:
+					num = list2.IndexOf(dropnode) + 1;
+					break;
+				default:
+					num = list2.Count;
+					break;
+				}
+				List<INode> list3 = iNode2.Nodes.ToList();
+				List<INode> list4 = new List<INode>();
+				if (iNode3 == iNode2)
+				{
+					for (int i = list3.Count - 1; i >= 0; i--)
+					{
+						if (AppRootForm.IsSelected(list3[i] as Node))
+						{
+							list4.Add(list2[i]);
+							list3.RemoveAt(i);
+							// Each removed item before the insertion point shifts that point down
+							// by one. For example, with [a,b,c,d], a and b selected and a drop
+							// before d (index 3), the index becomes 1 and the result is [c,a,b,d].
+							if (num > i)
+							{
+								num--;
+							}
+						}
+					}
+					list3.InsertRange(num, list4);
+					// An order that did not change is not written back.
+					if (list3.SequenceEqual(list2))
+					{
+						return;
+					}
+					iNode3.Nodes = list3.ToArray();
+				}
+				else
+				{
+					for (int num2 = list3.Count - 1; num2 >= 0; num2--)
+					{
+						if (AppRootForm.IsSelected(list3[num2] as Node))
+						{
+							list4.Add(list3[num2]);
+							list3.RemoveAt(num2);
+						}
+					}
+					// Every item must be accepted by the target before anything changes. One
+					// refusal cancels the whole drop.
+					for (int num3 = list4.Count - 1; num3 >= 0; num3--)
+					{
+						if (iNode3.Invoke(MSG.DropAccept, 0, list4[num3]) == 0)
+						{
+							return;
+						}
+					}
+					list2.InsertRange(num, list4);
+					iNode2.Nodes = list3.ToArray();
+					iNode3.Nodes = list2.ToArray();
+					SelectTheseDeselectingOthers(list4.ToArray());
+				}
+			}
+			else
+			{
+				INode[] nodes = NodesData.GetNodes(e.Data);
+				if (nodes != null)
+				{
+					INode iNode5 = ((dropwhere == DropAs.ChildOf) ? dropnode : FindParent(dropnode));
+					if (iNode5 != null)
+					{
+						// A copy drop is also all or nothing: any refusal by the target leaves its
+						// children unchanged.
+						for (int num4 = nodes.Length - 1; num4 >= 0; num4--)
+						{
+							if (iNode5.Invoke(MSG.DropAccept, 0, nodes[num4]) == 0)
+							{
+								return;
+							}
+						}
+						List<INode> list5 = iNode5.Nodes.ToList();
+						DropAs dropAs = dropwhere;
+						int num;
+						switch (dropAs)
+						{
+						case DropAs.EarlierSiblingOf:
+							num = list5.IndexOf(dropnode);
+							break;
+						case DropAs.LaterSiblingOf:
+							num = list5.IndexOf(dropnode) + 1;
+							break;
+						default:
+							num = list5.Count;
+							break;
+						}
+						list5.InsertRange(num, nodes);
+						iNode5.Nodes = list5.ToArray();
+						SelectTheseDeselectingOthers(nodes);
+					}
+				}
+			}
+		}
+
+		protected override bool IsInputKey(Keys keyData)
+		{
+			if ((keyData & (Keys.Control | Keys.Alt)) != 0)
+			{
+				return false;
+			}
+			// Plain keys, including the arrows, are handled by the tree. Ctrl and Alt combinations
+			// are passed on.
+			return true;
+		}
+
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			base.OnKeyDown(e);
+			switch (e.KeyCode)
+			{
+			case Keys.Left:
+			{
+				INode iNode2 = focusnode;
+				if (iNode2 == null)
+				{
+					break;
+				}
+				if (IsExpanded(iNode2))
+				{
+					ToggleExpansion(iNode2);
+					break;
+				}
+				iNode2 = FindParent(iNode2);
+				if (iNode2 != null)
+				{
+					SelectedNode = iNode2;
+				}
+				ApexMDI.Instance.RootForm.OnTimer();
+				break;
+			}
+			case Keys.Right:
+			{
+				INode iNode = focusnode;
+				if (iNode != null && HasChildNodes(iNode))
+				{
+					if (IsExpanded(iNode))
+					{
+						SelectedNode = iNode.Nodes[0];
+					}
+					else
+					{
+						ToggleExpansion(iNode);
+					}
+				}
+				ApexMDI.Instance.RootForm.OnTimer();
+				break;
+			}
+			case Keys.Up:
+				MoveFocus(down: false, 1);
+				break;
+			case Keys.Down:
+				MoveFocus(down: true, 1);
+				break;
+			case Keys.Next:
+				// Page keys move by the number of whole visible rows. For example, a height of 460
+				// and a row height of 23 gives 20 steps. The move stops early at either end.
+				MoveFocus(down: true, ClientSize.Height / itemHeightPixels);
+				break;
+			case Keys.Prior:
+				MoveFocus(down: false, ClientSize.Height / itemHeightPixels);
+				break;
+			case Keys.Return:
+				// Enter behaves like a double-click: show the item's view, or toggle expansion
+				// when none is shown.
+				if (ApexMDI.Instance.RootForm.Invoke(MSG.Command, Command.ShowView, null) == 0)
+				{
+					ToggleExpansion(focusnode);
+				}
+				break;
+			case Keys.End:
+			case Keys.Home:
+				break;
+			}
+		}
+
+		private void MoveFocus(bool down, int repeats)
+		{
+			if (focusnode != null)
+			{
+				INode iNode = focusnode;
+				while (repeats-- > 0)
+				{
+					INode iNode2 = (down ? NextUnsuppressedNode(iNode) : PrevUnsuppressedNode(iNode));
+					if (iNode2 == null)
+					{
+						break;
+					}
+					iNode = iNode2;
+				}
+				if (SelectedNode != iNode)
+				{
+					SelectedNode = iNode;
+				}
+			}
+			ApexMDI.Instance.RootForm.OnTimer();
+		}
+
+		private int OnContextMenu(object param)
+		{
+			IList obj = (IList)param;
+			obj.Add(Command.FollowTreeReference);
+			obj.Add(Command.FindIDInTree);
+			obj.Add(Command.LocateIn3D);
+			obj.Add(Command.RefreshStats);
+			obj.Add(null);
+			obj.Add(Command.ShowView);
+			obj.Add(null);
+			obj.Add(Command.Properties);
+			if (Program.Translatable)
+			{
+				obj.Add(null);
+				obj.Add(Command.Translate);
+			}
+			return 1;
+		}
+
+		private int OnFollowTreeReference(object test)
+		{
+			// A non-null argument only asks whether the command is available.
+			if (!(SelectedNode is Node node))
+			{
+				return 0;
+			}
+			if (test != null)
+			{
+				return 1;
+			}
+			return node.Invoke(MSG.TreeCommand, Command.FollowTreeReference, test);
+		}
+
+		private int OnRefreshStats(object test)
+		{
+			if (!(SelectedNode is IfcStub ifcStub))
+			{
+				return 0;
+			}
+			if (test != null)
+			{
+				return 1;
+			}
+			StatsOptions defaultOptions = StatsOptions.DefaultOptions;
+			// This is a static setting, so it stays on for later stats runs as well.
+			StatsOptions.GenerateLargeAggregateStats = true;
+			defaultOptions.GenerateBoundingBoxStats = true;
+			defaultOptions.GenerateNetStats = true;
+			ifcStub.Stats.ClearFlags();
+			ifcStub.RecalcPostStats(new RenderContext(ifcStub.PlanView.DDC, ifcStub.PlanView), defaultOptions, MiviVan.IfcStub.Calculate.Yes);
+			return 0;
+		}
+
+		private int OnLocateIn3D(object test)
+		{
+			if (!(SelectedNode is IfcStub ifcStub))
+			{
+				return 0;
+			}
+			if (test != null)
+			{
+				return 1;
+			}
+			return ifcStub.Invoke(MSG.TreeCommand, Command.SelectThisObjectOnlyExpandingTree, test);
+		}
+
+		private int OnFindIDInTree(object test)
+		{
+			if (test != null)
+			{
+				return 1;
+			}
+			using (SaveFileDialog saveFileDialog = new SaveFileDialog())
+			{
+				saveFileDialog.InitialDirectory = "c:\\";
+				saveFileDialog.Title = "enter search IDNumber (ignore file list)";
+				saveFileDialog.CheckFileExists = false;
+				saveFileDialog.CheckPathExists = false;
+				// The ID is typed as a file name. The first three characters, which the "c:\"
+				// initial directory puts in front, are removed before parsing. Text that is not a
+				// number is ignored silently.
+				if (saveFileDialog.ShowDialog() == DialogResult.OK && int.TryParse(saveFileDialog.FileName.Remove(0, 3), out var result))
+				{
+					FindAndSelectByID(result);
+				}
+			}
+			return 0;
+		}
+
+		private void FindAndSelectByID(int findID)
+		{
+			FindState findState = default(FindState);
+			findState.findID = findID;
+			INode[] array = rootDocuments;
+			foreach (INode iNode in array)
+			{
+				if (FindNodeByID(iNode, ref findState) is IfcNode ifcNode)
+				{
+					Command command = Command.SelectThisObjectOnlyExpandingTree;
+					SelectTheseObjectsOnlyExpandTree_Data selectTheseObjectsOnlyExpandTree_Data = new SelectTheseObjectsOnlyExpandTree_Data();
+					SelectTheseObjectsOnlyExpandTree_Data selectTheseObjectsOnlyExpandTree_Data2 = selectTheseObjectsOnlyExpandTree_Data;
+					Node[] selection = new IfcNode[1] { ifcNode };
+					selectTheseObjectsOnlyExpandTree_Data2.Selection = selection;
+					selectTheseObjectsOnlyExpandTree_Data.Portal = ifcNode.Portal;
+					AppRootForm.InvokeCommand(ifcNode.PlanView, command, selectTheseObjectsOnlyExpandTree_Data);
+					ensurevisible = true;
+					// The layout is rebuilt first so that YOffsetOf reads current cached heights
+					// after the tree was expanded to show the item.
+					CalculateLayout(rootDocuments, out var _);
+					SelectedNode = ifcNode;
+					focusY = YOffsetOf(ifcNode);
+					OnIdleUpdate(1024);
+					return;
+				}
+			}
+			MessageBox.Show($"#{findState.findID} not found");
+		}
+
+		protected override void OnResize(EventArgs e)
+		{
+			ensurevisible = true;
+			OnIdleUpdate(1024);
+			base.OnResize(e);
+		}
+
+		private int OnShowView(object test)
+		{
+			INode selectedNode = SelectedNode;
+			if (selectedNode == null)
+			{
+				return 0;
+			}
+			return selectedNode.Invoke(MSG.TreeCommand, Command.ShowView, test);
+		}
+
+		private int OnCut(object test)
+		{
+			return 0;
+		}
+
+		private int OnPaste(object test)
+		{
+			return 0;
+		}
+
+		private int OnCopy(object test)
+		{
+			return 0;
+		}
+
+		private int OnDelete(object test)
+		{
+			INode iNode2 = SelectedNode;
+			if (iNode2 == null)
+			{
+				return 0;
+			}
+			INode iNode = FindParent(iNode2);
+			if (iNode == null)
+			{
+				return 0;
+			}
+			if (test != null)
+			{
+				return 1;
+			}
+			// Only selected siblings of the selected node that CanDelete allows are removed.
+			// Selected items under other parents stay.
+			List<INode> stagesel = iNode.Nodes.Where((INode p) => AppRootForm.IsSelected(p as Node) && ApexMDI.Instance.RootForm.Invoke(MSG.CanDelete, 1, p) == 0).ToList();
+			INode[] nodes = iNode.Nodes.Where((INode p) => !stagesel.Contains(p)).ToArray();
+			// Everything is deselected before the children are replaced, so no removed item stays
+			// selected.
+			AppRootForm.DeselectAllAllowed(rootDocuments, null);
+			iNode.Nodes = nodes;
+			ApexMDI.Instance.RootForm.Invalidate(MiviVan.Inval.Nodes);
+			return 1;
+		}
+
+		private int OnTranslate(object test)
+		{
+			if (test != null)
+			{
+				return 1;
+			}
+			ApexMDI.Instance.RootForm.Invoke(MSG.TranslateItem, 0, SelectedNode);
+			return 0;
+		}
+
+		/// <summary>
+		/// This is a depth-first search that returns the first IfcNode with the matching ID. Items
+		/// with null Nodes are treated as leaves.
+		/// </summary>
+		private static INode FindNodeByID(INode node, ref FindState state)
+		{
+			if (node is IfcNode ifcNode && ifcNode.IDNumber == state.findID)
+			{
+				return node;
+			}
+			INode[] array = node.Nodes ?? new INode[0];
+			foreach (INode node2 in array)
+			{
+				INode iNode = FindNodeByID(node2, ref state);
+				if (iNode != null)
+				{
+					return iNode;
+				}
+			}
+			return null;
+		}
+	}
+}

@@ -1,0 +1,22 @@
+namespace MiviVan.IFC2x3
+{
+    /// <summary>
+    /// Angular dimension with no attributes beyond its callout base.
+    /// </summary>
+    [Apex.ApexResource(Apex.ClassID.IfcAngularDimension)]
+    public class IfcAngularDimension : IfcDimensionCurveDirectedCallout
+    {
+        public const string TypeName = "IFCANGULARDIMENSION";
+
+        /// <summary>
+        /// The base reads with compress off, and this class compresses at the end.
+        /// </summary>
+        public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
+        {
+            base.AssignAttributes(parent, context, false);
+
+            if (compress)
+                CompressSubNodes();
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using Apex;
+using Apex.MicroThreading;
+using Apex.Spatial;
+
+namespace MiviVan.IFC2x3
+{
+	/// <summary>
+	/// Adds no attributes; exists so the type name and class ID map to their own entity.
+	/// </summary>
+	[Serializable]
+	[ApexResource(ClassID.IfcAnnotationTextOccurrence)]
+	public class IfcAnnotationTextOccurrence : IfcAnnotationOccurrence
+	{
+		public new const string TypeName = "IFCANNOTATIONTEXTOCCURRENCE";
+
+		#region Attributes
+
+		#region Nested Getters
+
+
+		#endregion
+
+		#endregion
+
+		public override void AssignAttributes(IfcNode parent, AssignContext context, Boolean compress)
+		{
+			base.AssignAttributes(parent, context, false);
+
+			if (compress) { IfcNode.CompressSubNodes(this); }
+		}
+	}
+}

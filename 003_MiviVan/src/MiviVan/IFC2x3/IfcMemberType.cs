@@ -1,0 +1,34 @@
+using System;
+using Apex;
+
+
+namespace MiviVan.IFC2x3
+{
+    [ApexResource(ClassID.IfcMemberType)]
+    public class IfcMemberType : IfcBuildingElementType
+    {
+        public const String TypeName = "IFCMEMBERTYPE";
+
+        private SByte predefinedType;
+
+        [ApexResource(340)]
+        public IfcMemberTypeEnum PredefinedType => (IfcMemberTypeEnum)predefinedType;
+
+        /// <summary>
+        /// Attribute 9 is the required predefined type, stored as a signed byte.
+        /// </summary>
+        public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
+        {
+            base.AssignAttributes(parent, context, compress);
+            predefinedType = GetEnum<IfcMemberTypeEnum>(9);
+            CompressSubNodes();
+        }
+
+        public override void Serialize(Archive ar)
+        {
+            base.Serialize(ar);
+            // Written after the base fields, so reads must keep the same order.
+            ar.Serialize(ref predefinedType);
+        }
+    }
+}

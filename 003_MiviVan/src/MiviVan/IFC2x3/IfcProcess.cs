@@ -1,0 +1,19 @@
+using Apex;
+using System.Windows.Media.Media3D;
+
+namespace MiviVan.IFC2x3
+{
+    /// <summary>
+    /// Abstract base that places every process in the Processes bucket.
+    /// </summary>
+    public abstract class IfcProcess : IfcObject, IIfcProcess
+    {
+        internal override Bucket Bucket
+        {
+            get
+            {
+                return Bucket.Processes;
+            }
+        }
+    }
+}

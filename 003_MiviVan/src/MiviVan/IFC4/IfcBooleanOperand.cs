@@ -1,0 +1,12 @@
+using Apex;
+
+namespace MiviVan.IFC4
+{
+	/// <summary>
+	/// Select with no members of its own; it relies on IfcSelect.
+	/// </summary>
+	[ApexResource(Apex.ClassID.IfcBooleanOperand4)]
+	public class IfcBooleanOperand : IfcSelect
+	{
+	}
+}

@@ -1,0 +1,78 @@
+using Apex;
+using Apex.ExtensionMethods;
+using Apex.Geometry;
+using Apex.LinearMath;
+namespace MiviVan.IFC4
+{
+	[ApexResource(ClassID.IfcCircularArcSegment2D)]
+	public partial class IfcCircularArcSegment2D : IfcCurveSegment2D
+	{
+		public const string TypeName = "IFCCIRCULARARCSEGMENT2D";
+
+		#region Attributes
+		private double radius;
+		private bool isCCW;
+
+
+		[ApexResource(340)]
+		public double Radius
+		{
+			get { return radius; }
+		}
+
+		[ApexResource(341)]
+		public bool IsCCW
+		{
+			get { return isCCW; }
+		}
+		#endregion Attribuites
+
+		public override int Dim 
+		{ 
+			get { return 2; } 
+		}
+
+		#region Methods
+
+		public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
+		{
+			base.AssignAttributes(parent, context, false);
+			radius = GetDouble(this, 3);
+			isCCW = GetValue<bool>(this, 4, true);
+
+			if (compress)
+			{
+				CompressSubNodes(this);
+			}
+		}
+
+		public override void Serialize(Archive ar)
+		{
+			base.Serialize(ar);
+			ar.Serialize(ref radius);
+			ar.Serialize(ref isCCW);
+		}
+
+		#endregion
+
+		private double EndDirection( RenderContext context)
+		{
+			// StartDirection is in the model's angle unit and is turned into radians here. The
+			// result is in radians.
+			double start = context.AngleUnitInRadians * StartDirection;
+			// Arc length over radius gives the swept angle: 50 / 100 = 0.5 rad. Counter-clockwise
+			// adds it, clockwise subtracts it.
+			double arc = SegmentLength / radius;
+			double end;
+
+			if (IsCCW)
+				end = start + arc;
+			else
+				end = start - arc;
+
+			return end;
+		}
+
+
+	}
+}

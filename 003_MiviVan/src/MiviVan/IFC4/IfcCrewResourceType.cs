@@ -1,0 +1,42 @@
+using System;
+using Apex;
+
+namespace MiviVan.IFC4
+{
+    [Serializable]
+    [ApexResource(ClassID.IfcCrewResourceType4)]
+    public class IfcCrewResourceType : IfcConstructionResourceType, IConstructionManagementDomain
+    {
+        public const string TypeName = "IFCCREWRESOURCETYPE";
+
+        /// <summary>
+        /// Required attribute, so it is stored as a non-nullable sbyte.
+        /// </summary>
+        private sbyte predefinedType;
+
+        [ApexResource(350)]
+        public IfcCrewResourceTypeEnum PredefinedType
+        {
+            get => (IfcCrewResourceTypeEnum)predefinedType;
+        }
+
+        public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
+        {
+            base.AssignAttributes(parent, context, false);
+
+            // Attribute 11 follows the inherited type-resource attributes; GetEnum is used because
+            // it is required.
+            predefinedType = (sbyte)GetEnum<IfcCrewResourceTypeEnum>(this, 11);
+
+            if (compress)
+                CompressSubNodes(this);
+        }
+
+        public override void Serialize(Archive ar)
+        {
+            base.Serialize(ar);
+            // Written after the base fields; reads must use the same order.
+            ar.Serialize(ref predefinedType);
+        }
+    }
+}

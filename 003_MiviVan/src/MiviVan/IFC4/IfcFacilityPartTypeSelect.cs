@@ -1,0 +1,13 @@
+using Apex;
+using Apex.Serialization;
+
+namespace MiviVan.IFC4
+{
+    /// <summary>
+    /// Empty select wrapper. Its resource id is the only thing that distinguishes it.
+    /// </summary>
+    [Apex.ApexResource(Apex.ClassID.IfcFacilityPartTypeSelect)]
+    public class IfcFacilityPartTypeSelect : IfcSelect
+    {
+    }
+}

@@ -1,0 +1,15 @@
+namespace MiviVan.IFC4
+{
+    using Apex;
+
+    public abstract class IfcFlowControllerType : IfcDistributionFlowElementType
+    {
+        /// <summary>
+        /// Ignores compress: only base attributes are read, and nothing is compacted.
+        /// </summary>
+        public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
+        {
+            base.AssignAttributes(parent, context, false);
+        }
+    }
+}

@@ -1,0 +1,40 @@
+namespace MiviVan.IFC4
+{
+    using Apex;
+
+    /// <summary>
+    /// Instrument type whose predefined kind is required and kept as one signed byte.
+    /// </summary>
+    [ApexResource(ClassID.IfcFlowInstrumentType4)]
+    public class IfcFlowInstrumentType : IfcDistributionControlElementType, IBuildingControlsDomain
+    {
+        public const string TypeName = "IFCFLOWINSTRUMENTTYPE";
+        private sbyte predefinedType;
+
+        [ApexResource(350)]
+        public IfcFlowInstrumentTypeEnum PredefinedType { get { return (IfcFlowInstrumentTypeEnum)this.predefinedType; } }
+
+        public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
+        {
+            // Pass false so compaction waits until this class has read its attribute.
+            base.AssignAttributes(parent, context, false);
+
+            // Required attribute at index 9, read before compaction.
+            this.predefinedType =
+                IfcNode.GetEnum<IfcFlowInstrumentTypeEnum>(this, 9);
+
+            if(compress)
+            {
+                IfcNode.CompressSubNodes(this);
+            }
+        }
+
+        public override void Serialize(Archive ar)
+        {
+            base.Serialize(ar);
+
+            // Written after the base fields so the archive layout matches on reload.
+            ar.Serialize(ref this.predefinedType);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Apex;
+using Apex.Serialization;
+
+namespace MiviVan.IFC4
+{
+    /// <summary>
+    /// Empty select wrapper, and it carries no ApexResource attribute.
+    /// </summary>
+    public class IfcImpactProtectionDeviceTypeSelect : IfcSelect
+    {
+    }
+}

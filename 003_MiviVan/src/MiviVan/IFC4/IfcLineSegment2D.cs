@@ -1,0 +1,23 @@
+using Apex;
+using Apex.Geometry;
+using Apex.LinearMath;
+namespace MiviVan.IFC4
+{
+	[ApexResource(ClassID.IfcLineSegment2D)]
+	public partial class IfcLineSegment2D : IfcCurveSegment2D
+	{
+		public const string TypeName = "IFCLINESEGMENT2D";
+
+		#region Attributes
+
+		#endregion Attribuites
+
+		/// <summary>
+		/// A plan-only segment, so it has two dimensions.
+		/// </summary>
+		public override int Dim 
+		{ 
+			get { return 2; } 
+		}
+	}
+}

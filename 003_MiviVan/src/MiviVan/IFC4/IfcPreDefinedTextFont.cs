@@ -1,0 +1,15 @@
+using Apex;
+
+namespace MiviVan.IFC4
+{
+  public abstract class IfcPreDefinedTextFont : IfcPreDefinedItem
+  {
+    /// <summary>
+    /// Passes compress false and never compresses, leaving that to subclasses.
+    /// </summary>
+    public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
+    {
+      base.AssignAttributes(parent, context, false);
+    }
+  }
+}

@@ -1,0 +1,47 @@
+using Apex;
+using MiviVan.IFC;
+
+namespace MiviVan.IFC4
+{
+	[ApexResource(ClassID.IfcPropertyBoundedValue4)]
+	public class IfcPropertyBoundedValue : IfcSimpleProperty
+	{
+		new public const string TypeName = "IFCPROPERTYBOUNDEDVALUE";
+
+		[ApexResource(320)]
+		public IfcValue UpperBoundValue { get { return IfcNode.GetOptionalChild<IfcValue>(this); } }
+
+		[ApexResource(321)]
+		public IfcValue LowerBoundValue { get { return IfcNode.GetOptionalChild<IfcValue>(this); } }
+
+		///// <summary>
+		///// The units associated with the value.
+		///// </summary>
+		[ApexResource(322)]
+		public IfcUnit Unit { get { return IfcNode.GetOptionalChild<IfcUnit>(this); } }
+
+		[ApexResource(323)]
+		public IfcValue SetPointValue { get { return IfcNode.GetOptionalChild<IfcValue>(this); } }
+		#region IfcNode Interface
+		/// <summary>
+		/// Upper, lower and set-point values are all IfcValue children of one node, so the getters
+		/// cannot tell them apart by type alone.
+		/// </summary>
+		public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
+		{
+			base.AssignAttributes(parent, context, false);
+			IfcSelect.AssignAttributes<IfcValue>(this, 2, context, compress);
+			IfcSelect.AssignAttributes<IfcValue>(this, 3, context, compress);
+			IfcSelect.AssignAttributes<IfcUnit>(this, 4, context, compress);
+			IfcSelect.AssignAttributes<IfcValue>(this, 5, context, compress);
+
+			if (compress)
+				IfcNode.CompressSubNodes(this);
+		}
+		#endregion
+		public override void Serialize(Archive ar)
+		{
+			base.Serialize(ar);
+		}
+	}
+}

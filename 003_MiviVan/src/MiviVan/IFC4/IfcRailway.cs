@@ -1,0 +1,19 @@
+using Apex;
+using Apex.MathFunctions;
+using Apex.Geometry;
+using Apex.Geometry.PortalGeometry;
+namespace MiviVan.IFC4
+{
+	//IfcRailway
+	
+	[ApexResource(ClassID.IfcRailway)]
+	public class IfcRailway : IfcFacility, IRailDomain
+	{
+		#region Declarations
+		/// <summary>
+		/// Adds no attributes. Reading and archiving are inherited from the facility base.
+		/// </summary>
+		public const string TypeName = "IFCRAILWAY";  // IFC type name
+		#endregion
+	}
+}

@@ -1,0 +1,14 @@
+namespace MiviVan.IFC4
+{
+    using Apex;
+
+    public abstract class IfcRelConnects : IfcRelationship
+    {
+        public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
+        {
+            // No attributes of its own; only the base fields are read.
+            base.AssignAttributes(parent, context, false);
+        }
+
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using Apex;
+
+namespace MiviVan.IFC4
+{
+    /// <summary>
+    /// First-level space boundary; a parent boundary is optional.
+    /// </summary>
+    [ApexResource(ClassID.IfcRelSpaceBoundary1stLevel4)]
+    [Serializable]
+    public class IfcRelSpaceBoundary1stLevel : IfcRelSpaceBoundary
+    {
+        /// <summary>
+        /// IFCRELSPACEBOUNDARY1STLEVEL
+        /// </summary>
+        public const string TypeName = "IFCRELSPACEBOUNDARY1STLEVEL";
+
+        [ApexResource(330)]
+        public IfcRelSpaceBoundary1stLevel ParentBoundary
+        {
+            // Returns null when the optional parent is absent.
+            get { return GetOptionalChild<IfcRelSpaceBoundary1stLevel>(this); }
+        }
+
+        public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
+        {
+            // The base is passed false so compression runs here once.
+            base.AssignAttributes(parent, context, false);
+
+            if (compress)
+                CompressSubNodes(this);
+        }
+
+        public override void Serialize(Archive ar)
+        {
+            base.Serialize(ar);
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using Apex;
+
+namespace MiviVan.IFC4
+{
+    [ApexResource(ClassID.IfcRightCircularCone4)]
+    public partial class IfcRightCircularCone : IfcCsgPrimitive3D
+    {
+        public const string TypeName = "IFCRIGHTCIRCULARCONE";
+
+        private double height;
+        private double bottomRadius;
+
+        [ApexResource(320)]
+        public double Height { get { return height; } }
+
+        [ApexResource(321)]
+        public double BottomRadius { get { return bottomRadius; } }
+
+        public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
+        {
+            base.AssignAttributes(parent, context, false);
+            // Height is attribute 1 and bottom radius attribute 2; both default to 0.
+            height = GetDouble(this, 1, 0.0);
+            bottomRadius = GetDouble(this, 2, 0.0);
+
+            if (compress)
+                IfcNode.CompressSubNodes(this);
+        }
+
+        public override void Serialize(Archive ar)
+        {
+            base.Serialize(ar);
+            // Archive order height then bottomRadius must not change.
+            ar.SerializeExFloat(ref height);
+            ar.SerializeExFloat(ref bottomRadius);
+        }
+
+        public override Geometry BuildFaceList(uint representationDiffuse, double scaleGuideline, RenderContext context)
+        {
+            var cpr = Position;
+            var transform = cpr.Transform(context);
+
+            // The shape itself is produced by the shared overload that takes an explicit
+            // transform.
+            return BuildFaceList(
+                transform,
+                height,
+                bottomRadius,
+                DiffuseOr(representationDiffuse),
+                context);
+        }
+    }
+}

@@ -1,0 +1,41 @@
+namespace MiviVan.IFC4
+{
+    using System;
+    using Apex;
+
+    /// <summary>
+    /// Sensor occurrence whose predefined kind may be absent, so it is held as a nullable byte.
+    /// </summary>
+    [ApexResource(ClassID.IfcSensor4)]
+    public class IfcSensor : IfcDistributionControlElement, IBuildingControlsDomain
+    {
+        public const string TypeName = "IFCSENSOR";
+        private System.Nullable<sbyte> predefinedType;
+
+        [ApexResource(350)]
+        public System.Nullable<IfcSensorTypeEnum> PredefinedType { get { return this.predefinedType.HasValue ? (IfcSensorTypeEnum?)this.predefinedType.Value : null; } }
+
+        public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
+        {
+            // Pass false so compaction waits until this class has read its attribute.
+            base.AssignAttributes(parent, context, false);
+
+            // Optional attribute at index 8; an absent value stays null.
+            this.predefinedType =
+                IfcNode.GetOptionalEnum<IfcSensorTypeEnum>(this, 8);
+
+            if(compress)
+            {
+                IfcNode.CompressSubNodes(this);
+            }
+        }
+
+        public override void Serialize(Archive ar)
+        {
+            base.Serialize(ar);
+
+            // Written after the base fields; read and write must share this order.
+            ar.Serialize(ref this.predefinedType);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+namespace MiviVan.IFC4
+{
+    using Apex;
+
+    /// <summary>
+    /// Adds no attributes of its own to the slab.
+    /// </summary>
+    [ApexResource(ClassID.IfcSlabStandardCase4)]
+    public class IfcSlabStandardCase : IfcSlab, IBuildingElementsDomain
+    {
+        public const string TypeName = "IFCSLABSTANDARDCASE";
+
+        public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
+        {
+            // Pass false so compaction happens once, at this level.
+            base.AssignAttributes(parent, context, false);
+
+            // Compaction runs after all attributes have been read.
+            if(compress)
+            {
+                IfcNode.CompressSubNodes(this);
+            }
+        }
+    }
+}

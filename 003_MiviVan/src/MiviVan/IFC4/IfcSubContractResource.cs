@@ -1,0 +1,41 @@
+using System;
+using Apex;
+
+namespace MiviVan.IFC4
+{
+    [ApexResource(ClassID.IfcSubContractResource4)]
+    [Serializable]
+    public class IfcSubContractResource : IfcConstructionResource, IConstructionManagementDomain
+    {
+        public const string TypeName = "IFCSUBCONTRACTRESOURCE";
+        /// <summary>
+        /// Null when the optional predefined type is absent.
+        /// </summary>
+        private sbyte? predefinedType;
+
+        [ApexResource(350)]
+        public IfcSubContractResourceTypeEnum? PredefinedType
+        {
+            get => (IfcSubContractResourceTypeEnum?)predefinedType;
+        }
+
+        public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
+        {
+            base.AssignAttributes(parent, context, false);
+
+            // Attribute 10 follows the nine inherited resource attributes.
+            predefinedType = (sbyte?)GetOptionalEnum<IfcSubContractResourceTypeEnum>(this, 10);
+
+            if (compress)
+                CompressSubNodes(this);
+        }
+
+        public override void Serialize(Archive ar)
+        {
+            base.Serialize(ar);
+
+            // Written after the base fields; reads must use the same order.
+            ar.Serialize(ref predefinedType);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Apex;
+using Apex.Serialization;
+
+namespace MiviVan.IFC4
+{
+    /// <summary>
+    /// Empty select wrapper, identified only by its resource id.
+    /// </summary>
+    [Apex.ApexResource(Apex.ClassID.IfcTransportElementTypeSelect)]
+    public class IfcTransportElementTypeSelect : IfcSelect
+    {
+    }
+}

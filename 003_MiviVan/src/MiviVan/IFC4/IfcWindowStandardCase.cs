@@ -1,0 +1,25 @@
+namespace MiviVan.IFC4
+{
+    using Apex;
+
+    /// <summary>
+    /// Adds no attributes of its own to the window.
+    /// </summary>
+    [ApexResource(ClassID.IfcWindowStandardCase4)]
+    public class IfcWindowStandardCase : IfcWindow, IBuildingElementsDomain
+    {
+        public const string TypeName = "IFCWINDOWSTANDARDCASE";
+
+        public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
+        {
+            // Pass false so compaction happens once, at this level.
+            base.AssignAttributes(parent, context, false);
+
+            // Compaction runs after every class has read its attributes.
+            if(compress)
+            {
+                IfcNode.CompressSubNodes(this);
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ScheduleFromIFC
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    class Notes
+    {
+    }
+}
