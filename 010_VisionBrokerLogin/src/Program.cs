@@ -24,7 +24,7 @@ class Program
         ShowWindow(hWnd, SW_HIDE);
 
         // Expects one argument "partitionKey,tableSasUri"; a missing argument throws here.
-        var commands = args[0].Split(",").ToList<string>();
+        var commands = args[0].Split(',').ToList<string>();
         var doit = new B2cLogin();
         await doit.TryToSignIn(commands);
     }
