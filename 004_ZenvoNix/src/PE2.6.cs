@@ -10,7 +10,7 @@ using System.Runtime.CompilerServices;
 
 namespace ZenvoNix
 {
-    internal static partial class PE2
+    internal sealed partial class PE2
     {
         /// <summary>
         /// Writes a status line, then sends the report to its formatter. Every branch ends in

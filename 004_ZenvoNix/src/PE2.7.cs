@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace ZenvoNix
 {
-    internal static partial class PE2
+    internal sealed partial class PE2
     {
         // Will be telling to add in a third series that shows the non working hours times a big number on any day,
         // so that that day has a block all the way across. And make it all one colour...

@@ -6,7 +6,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 
 namespace ZenvoNix
 {
-    internal static partial class PE2
+    internal sealed partial class PE2
     {
         private static bool CalculatePercentComplete()
         {

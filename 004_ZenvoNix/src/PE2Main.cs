@@ -47,9 +47,9 @@ namespace ZenvoNix
 		private static bool OutofSyncAltActualsWarned = false;
 		private static int maxOpenBaseline;
 		private static object m_currencySymbol = "£";
-		private static object m_xlapp;
-		private static object m_xlbook;
-		private static object m_xlSheet;
+		private static dynamic m_xlapp;
+		private static dynamic m_xlbook;
+		private static dynamic m_xlSheet;
 		private static int m_lastRow;
 		private static string m_dataPageName;
 		private static string m_chartPagename;

@@ -59,7 +59,7 @@ namespace ZenvoNix
 
 		private void trvCodes_MouseDown(object sender, MouseEventArgs e)
 		{
-			if (MyProject.Computer.Keyboard.ShiftKeyDown)
+			if ((Control.ModifierKeys & Keys.Shift) == Keys.Shift)
 			{
 				this.F_SelectAll = true;
 				return;
@@ -80,7 +80,7 @@ namespace ZenvoNix
 
 		private void trvCost_MouseDown(object sender, MouseEventArgs e)
 		{
-			if (MyProject.Computer.Keyboard.ShiftKeyDown)
+			if ((Control.ModifierKeys & Keys.Shift) == Keys.Shift)
 			{
 				this.F_SelectAll = true;
 				return;
@@ -101,7 +101,7 @@ namespace ZenvoNix
 
 		private void trvResources_MouseDown(object sender, MouseEventArgs e)
 		{
-			if (MyProject.Computer.Keyboard.ShiftKeyDown)
+			if ((Control.ModifierKeys & Keys.Shift) == Keys.Shift)
 			{
 				this.F_SelectAll = true;
 				return;

@@ -12,7 +12,6 @@ using System.IO;
 
 namespace ZenvoNix
 {
-	[DesignerGenerated()]
 	internal partial class frm_Wizard : Form
 	{
 

@@ -1,5 +1,4 @@
 using ZenvoNix;
-using map = ZenvoNix.activityMap;
 
 namespace HandlerKits
 {
