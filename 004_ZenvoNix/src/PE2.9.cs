@@ -201,6 +201,15 @@ internal sealed partial class PE2
 			return UDFS_Exist_Ret_Val;
 		}
 
+		private static bool isInlist(object list, string name)
+		{
+			if (list is System.Collections.IEnumerable items)
+				foreach (object item in items)
+					if (string.Equals(Conversions.ToString(item), name, StringComparison.OrdinalIgnoreCase))
+						return true;
+			return false;
+		}
+
 	private struct filterStack
 	{
 		public long id;

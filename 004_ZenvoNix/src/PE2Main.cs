@@ -124,6 +124,37 @@ namespace ZenvoNix
 			}
 		}
 
+		private static bool InitaliseMod()
+		{
+			ResetGlobalVariables();
+			Langs.InitaliseModule();
+			return true;
+		}
+
+		private static bool GetPaths()
+		{
+			m_iniFilePath = GetAddinsPath();
+			m_logFilePath = GetLogFilePath();
+			return true;
+		}
+
+		/// <summary>
+		/// Stops a running report and lets go of Excel; Excel itself stays open for the user.
+		/// </summary>
+		internal static void Terminate(string reason)
+		{
+			logDebug("Terminate " + reason);
+			if (ReportExecutionThread != null && ReportExecutionThread.IsAlive)
+				m_AbandonExport = true;
+			object sheet = m_xlSheet, book = m_xlbook, app = m_xlapp;
+			releaseObject(ref sheet);
+			releaseObject(ref book);
+			releaseObject(ref app);
+			m_xlSheet = null;
+			m_xlbook = null;
+			m_xlapp = null;
+		}
+
 		private static bool GetCostudfs()
 		{
 			bool retval = true;  // Assume success unless otherwise

@@ -112,6 +112,16 @@ public partial class ReportWizard : ILaunchPE2, IGarbelioAPPAddIn
 			return functionReturnValue;
 		}
 
+	private Project GetProjecttoOpen()
+	{
+		if (App == null || App.ActiveProject == null)
+		{
+			Interaction.MsgBox(Langs.GT("NoProjectOpen"), MsgBoxStyle.Exclamation, PE2VersionCaption);
+			return null;
+		}
+		return App.ActiveProject;
+	}
+
 	#region Add-in interface
 
 	public void Load()

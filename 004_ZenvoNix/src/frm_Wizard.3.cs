@@ -664,6 +664,24 @@ namespace ZenvoNix
             }
         }
 
+        private void Assert_UDF_exists(Teamplan.ppUDTFieldType fieldType, Teamplan.ppObjectType objectType, ref Teamplan.Project project, ref Collection names)
+        {
+            foreach (string name in names)
+            {
+                if (PE2.UDFS_Exist(name, objectType))
+                    continue;
+                switch (fieldType)
+                {
+                    case Teamplan.ppUDTFieldType.ppFloat:
+                        project.AddFloatingUDF(objectType, name);
+                        break;
+                    default:
+                        PE2.logError(Langs.GT("UnexpectedError") + " " + name);
+                        break;
+                }
+            }
+        }
+
         private void cmd_optsClose_Click(object sender, EventArgs e)
         {
             f_OptionsDispalyed = false;
