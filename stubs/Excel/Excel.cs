@@ -222,7 +222,8 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class Range : IEnumerable
+    /// <summary>Member names are matched in any case, as over COM (the callers write both Value and value).</summary>
+    public class Range : System.Dynamic.DynamicObject, IEnumerable
     {
         internal readonly Worksheet Sheet;
         internal readonly int R2, C2;
@@ -275,13 +276,31 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        public object value { get { return Value; } set { Value = value; } }
         public string Text => Convert.ToString(Row == R2 && Column == C2 ? Value : null) ?? "";
-        public string text => Text;
 
-        public Range this[object RowIndex, object ColumnIndex = null]
+        public override bool TryGetMember(System.Dynamic.GetMemberBinder binder, out object result)
         {
-            get
+            var property = GetType().GetProperty(binder.Name, System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+            result = property?.GetValue(this);
+            return property != null;
+        }
+
+        public override bool TrySetMember(System.Dynamic.SetMemberBinder binder, object value)
+        {
+            var property = GetType().GetProperty(binder.Name, System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+            property?.SetValue(this, value);
+            return property != null;
+        }
+
+        /// <summary>Typed dynamic, as Excel's own, so a cell can be given a plain value.</summary>
+        public dynamic this[object RowIndex, object ColumnIndex = null]
+        {
+            get { return Resolve(RowIndex, ColumnIndex); }
+            set { Resolve(RowIndex, ColumnIndex).Value = value; }
+        }
+
+        internal Range Resolve(object RowIndex, object ColumnIndex)
+        {
             {
                 if (RowIndex is Range a)
                 {
@@ -302,10 +321,6 @@ namespace Microsoft.Office.Interop.Excel
                 }
                 int row = Row + Convert.ToInt32(RowIndex) - 1, col = Column + Convert.ToInt32(ColumnIndex ?? 1) - 1;
                 return new Range(Sheet, row, col, row, col);
-            }
-            set
-            {
-                this[RowIndex, ColumnIndex].Value = value;
             }
         }
 
@@ -393,12 +408,12 @@ namespace Microsoft.Office.Interop.Excel
             foreach (Range area in Source.Areas)
                 for (int c = area.Column; c <= area.C2; c++)
                     columns.Add(new Range(area.Sheet, area.Row, c, area.R2, c));
-            bool header = columns.Count > 1 && columns[1].Value is string s && !double.TryParse(s, out _);
+            bool header = columns.Count > 1 && columns[1].Resolve(1, 1).Value is string s && !double.TryParse(s, out _);
             int first = header ? columns[0].Row + 1 : columns[0].Row;
             foreach (Range col in columns.Skip(1))
                 AllSeries.Add(new Series
                 {
-                    Name = header ? Convert.ToString(col[1, 1].Value) : "Series" + (AllSeries.Count + 1),
+                    Name = header ? Convert.ToString(col.Resolve(1, 1).Value) : "Series" + (AllSeries.Count + 1),
                     Values = new Range(col.Sheet, first, col.Column, col.R2, col.Column),
                     XValues = new Range(columns[0].Sheet, first, columns[0].Column, columns[0].R2, columns[0].Column),
                     ChartType = ChartType
