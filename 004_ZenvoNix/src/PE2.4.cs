@@ -185,13 +185,13 @@ namespace ZenvoNix
             if (Conversions.ToDouble(mod_settings.bsln_ASAP_ID) > 0.0)
             {
                 LogMsg(Langs.GT("LoadingASAP"), true);
-                m_ASAPbsln = GetBaselineproject(Conversions.ToLong(mod_settings.bsln_ASAP_ID));
+                m_ASAPbsln = GetOpenBaseline(Conversions.ToLong(mod_settings.bsln_ASAP_ID));
             }
             m_ALAPBsln = null;
             if (Conversions.ToDouble(mod_settings.bsln_ALAP_ID) > 0.0)
             {
                 LogMsg(Langs.GT("LoadingALAP"), true);
-                m_ALAPBsln = GetBaselineproject(Conversions.ToLong(mod_settings.bsln_ALAP_ID));
+                m_ALAPBsln = GetOpenBaseline(Conversions.ToLong(mod_settings.bsln_ALAP_ID));
             }
             // The ALAP ID -111 loads the ASAP baseline as the late baseline and turns on
             // ALAPasFloat.
@@ -199,7 +199,7 @@ namespace ZenvoNix
             {
                 mod_settings.ALAPasFloat = true;
                 LogMsg(Langs.GT("LoadingASAP"), true);
-                m_ALAPBsln = GetBaselineproject(Conversions.ToLong(mod_settings.bsln_ASAP_ID));
+                m_ALAPBsln = GetOpenBaseline(Conversions.ToLong(mod_settings.bsln_ASAP_ID));
             }
             return true;
         }
