@@ -51,11 +51,11 @@ namespace ConnectedClientLib
             // here or the server rejects the request.
             var sig = Crypto.GetSignature(new
             {
-                verb = method.ToString(),
+                httpMethod = method.ToString(),
                 contentLength = payload_length,
                 contentType = content_type,
-                sha256Header = $"x-sfnt-sha256:{sha256}",
-                dateHeader = $"x-sfnt-date:{timestamp}",
+                xsfntsha256 = $"x-sfnt-sha256:{sha256}",
+                xsfntdate = $"x-sfnt-date:{timestamp}",
                 canonicalizedResource
             });
 

@@ -58,5 +58,8 @@ namespace ConnectedClientLib
 
             return string.Format("SCWS {0}:{1}", ISVsecretKeyId, signature);
         }
+
+        public static string GetSignature(string httpMethod, string contentLength, string contentType, string xsfntsha256, string xsfntdate, string canonicalizedResource)
+            => GetSignature((dynamic)new { httpMethod, contentLength, contentType, xsfntsha256, xsfntdate, canonicalizedResource });
     }
 }

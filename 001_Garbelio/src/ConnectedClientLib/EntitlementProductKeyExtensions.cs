@@ -62,7 +62,7 @@ namespace ConnectedClientLib
             return productKey.MaxNamedUsers() - productKey.NamedUserCount();
         }
 
-        public static bool IsAssociatedWith(this EntitlementProductKey productKey, ProductKeyNamedUser namedUser)
+        public static bool IsAssociatedWith(this EntitlementProductKey productKey, EntitlementProductKeyNamedUser namedUser)
         {
             var users = productKey.NamedUsers;
             // Names compare case-insensitively, so "Ann" and "ann" count as the same user.

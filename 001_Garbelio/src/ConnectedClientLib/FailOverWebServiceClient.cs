@@ -85,7 +85,10 @@ namespace ConnectedClientLib
 
         #region PRIVATE
 
-        private static string GarbelioAzureServerHost => "https://license-service.example/api/V1/";
+        /// <summary>
+        /// Base address of the fall-back licence service.
+        /// </summary>
+        public static string GarbelioAzureServerHost { get; set; } = "https://license-service.example/api/V1/";
 
         private static string FunctionsKey => "<functions-key>";
 

@@ -47,13 +47,13 @@ namespace Garbelio.Sentinel.V5
 
 		private Fingerprint[] productKeyFingerprintsField;
 
-		private ProductKeyItem itemField;
+		private EntitlementProductKeyItem itemField;
 
-		private ProductKeyCommonLicenseAttribute[] commonLicenseAttributesField;
+		private EntitlementProductKeyCommonLicenseAttribute[] commonLicenseAttributesField;
 
-		private ProductKeyNamedUser[] namedUsersField;
+		private EntitlementProductKeyNamedUser[] namedUsersField;
 
-		private ProductKeyActivationAttribute[] activationAttributesField;
+		private EntitlementProductKeyActivationAttribute[] activationAttributesField;
 
 		private ProductKeyVariantProduct[] variantProductsField;
 
@@ -311,7 +311,7 @@ namespace Garbelio.Sentinel.V5
 		/// <remarks/>
 		[XmlElementAttribute(ElementName = "item")]
         [Newtonsoft.Json.JsonPropertyAttribute("item")]
-		public ProductKeyItem ProductKeyItem
+		public EntitlementProductKeyItem ProductKeyItem
 		{
 			get
 			{
@@ -327,7 +327,7 @@ namespace Garbelio.Sentinel.V5
 		/// <remarks/>
 		[XmlArrayItemAttribute("commonLicenseAttribute", IsNullable = false)]
 		[XmlArray(ElementName = "commonLicenseAttributes")]
-		public ProductKeyCommonLicenseAttribute[] CommonLicenseAttributes
+		public EntitlementProductKeyCommonLicenseAttribute[] CommonLicenseAttributes
 		{
 			get
 			{
@@ -343,7 +343,7 @@ namespace Garbelio.Sentinel.V5
 		/// <remarks/>
 		[XmlArrayItemAttribute("namedUser", IsNullable = false)]
 		[XmlArray(ElementName = "namedUsers")]
-		public ProductKeyNamedUser[] NamedUsers
+		public EntitlementProductKeyNamedUser[] NamedUsers
 		{
 			get
 			{
@@ -359,7 +359,7 @@ namespace Garbelio.Sentinel.V5
 		/// <remarks/>
 		[XmlArrayItemAttribute("activationAttribute", IsNullable = false)]
 		[XmlArray(ElementName = "activationAttributes")]
-		public ProductKeyActivationAttribute[] ActivationAttributes
+		public EntitlementProductKeyActivationAttribute[] ActivationAttributes
 		{
 			get
 			{
@@ -625,12 +625,11 @@ namespace Garbelio.Sentinel.V5
 	public class EntitlementProductKeyItem : object, INotifyPropertyChanged
 	{
 
-		private object itemField;
+		private ItemProduct itemField;
 
 		/// <remarks/>
 		[XmlElementAttribute(ElementName = "itemProduct", Type = typeof(ItemProduct))]
-		[XmlElementAttribute(ElementName = "itemSuite", Type = typeof(ItemSuite))]
-		public object Item
+		public ItemProduct Item
 		{
 			get
 			{
@@ -967,7 +966,7 @@ namespace Garbelio.Sentinel.V5
 
 		private bool mandatoryFieldSpecified;
 
-		private EntitlementProductKeyActivationAttributeAssociatedAttribute associatedAttributeField;
+		private ProductKeyVariantProductActivationAttributeAssociatedAttribute associatedAttributeField;
 
 		private string groupNameField;
 
@@ -1074,7 +1073,7 @@ namespace Garbelio.Sentinel.V5
 		/// <remarks/>
 		[XmlElementAttribute(ElementName = "associatedAttribute")]
         [Newtonsoft.Json.JsonPropertyAttribute("associatedAttribute")]
-		public EntitlementProductKeyActivationAttributeAssociatedAttribute AssociatedAttribute
+		public ProductKeyVariantProductActivationAttributeAssociatedAttribute AssociatedAttribute
 		{
 			get
 			{

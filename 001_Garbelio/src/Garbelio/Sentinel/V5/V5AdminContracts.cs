@@ -1,4 +1,3 @@
-using Garbelio.Sentinel.Common;
 using Newtonsoft.Json;
 using System;
 using System.ComponentModel;
