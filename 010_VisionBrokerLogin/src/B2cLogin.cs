@@ -73,7 +73,10 @@ public async Task TryToSignIn(List<string> commandLine)
             // Create cache options
             string tempPath = Path.GetTempPath();
             var cacheOptions = 
-                new StorageCreationPropertiesBuilder(userName, tempPath).Build();
+                new StorageCreationPropertiesBuilder(userName, tempPath)
+                    // Used on Linux only, where no keyring is set up; Windows keeps its protected file.
+                    .WithLinuxUnprotectedFile()
+                    .Build();
             var cacheHelper = await MsalCacheHelper.CreateAsync(cacheOptions);
             // Registering before the first account lookup lets the silent attempt see tokens saved
             // by earlier runs.

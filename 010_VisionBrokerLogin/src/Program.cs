@@ -21,7 +21,9 @@ class Program
     {
         // The console window is hidden at start so only the broker prompt is seen.
         IntPtr hWnd = Process.GetCurrentProcess().MainWindowHandle;
-        ShowWindow(hWnd, SW_HIDE);
+        // user32 exists on Windows only; elsewhere there is no console window to hide.
+        if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            ShowWindow(hWnd, SW_HIDE);
 
         // Expects one argument "partitionKey,tableSasUri"; a missing argument throws here.
         var commands = args[0].Split(',').ToList<string>();
