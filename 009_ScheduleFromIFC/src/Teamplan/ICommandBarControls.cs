@@ -8,8 +8,7 @@ namespace Teamplan
 	/// COM interop declaration; the Guid and DispIds must match the host's type library, or calls
 	/// bind to the wrong member.
 	/// </summary>
-	[ComImport, CompilerGenerated, DefaultMember("Item"), Guid("A57A0000-0201-0023-B2C5-00C0DF438041"),
-	 TypeIdentifier]
+	[ComImport, CompilerGenerated, DefaultMember("Item"), Guid("A57A0000-0201-0023-B2C5-00C0DF438041")]
 	public interface ICommandBarControls : IEnumerable
 	{
 		[MethodImpl(MethodImplOptions.InternalCall), DispId(0)][return: MarshalAs(UnmanagedType.Interface)]

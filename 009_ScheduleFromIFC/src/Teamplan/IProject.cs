@@ -6,8 +6,7 @@ namespace Teamplan
 	/// <summary>
 	/// COM interface for one project in the host; DispIds must stay as the host defines them.
 	/// </summary>
-	[ComImport, CompilerGenerated, Guid("A57A0000-0201-0003-B2C5-00C0DF438041"), DefaultMember("Name"),
-	 TypeIdentifier]
+	[ComImport, CompilerGenerated, Guid("A57A0000-0201-0003-B2C5-00C0DF438041"), DefaultMember("Name")]
 	public interface IProject
 	{
 		/// <summary>
@@ -128,5 +127,38 @@ namespace Teamplan
 		}
 		[MethodImpl(MethodImplOptions.InternalCall), DispId(1073742012)]
 		void AddDurationUDF([In] ppObjectType object_type, [In, MarshalAs(UnmanagedType.BStr)] string Name);
+		[MethodImpl(MethodImplOptions.InternalCall), DispId(1073741890)][return: MarshalAs(UnmanagedType.BStr)]
+		string FormatDuration([In, MarshalAs(UnmanagedType.Interface)] RelativeTime duration_obj, [In, Optional, MarshalAs(UnmanagedType.Struct)] object base_unit_id, [In, Optional, MarshalAs(UnmanagedType.Struct)] object significant_units, [In, Optional, MarshalAs(UnmanagedType.Struct)] object dec_places);
+		[DispId(117440516)]
+		CodeLibrarys AllCodeLibrarys
+		{
+			[MethodImpl(MethodImplOptions.InternalCall), DispId(117440516)][return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+		[DispId(117440520)]
+		LinkCategorys AllLinkCategorys
+		{
+			[MethodImpl(MethodImplOptions.InternalCall), DispId(117440520)][return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+		[DispId(117440582)]
+		CostCentres AllCostCentres
+		{
+			[MethodImpl(MethodImplOptions.InternalCall), DispId(117440582)][return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+		[DispId(1895825478)]
+		CostCentres CostCentres
+		{
+			[MethodImpl(MethodImplOptions.InternalCall), DispId(1895825478)][return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+		/// <summary>
+		/// The field names come back as one comma-separated string.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.InternalCall), DispId(1073741965)][return: MarshalAs(UnmanagedType.BStr)]
+		string ListOfUDFsAsCommaSeparatedString([In] ppObjectType object_type);
+		[MethodImpl(MethodImplOptions.InternalCall), DispId(1073742005)][return: MarshalAs(UnmanagedType.Struct)]
+		object ObjectsFromID([In, MarshalAs(UnmanagedType.Struct)] object id_array);
 	}
 }

@@ -7,8 +7,7 @@ namespace Teamplan
 	/// <summary>
 	/// COM collection of open projects; Item is the default member, so indexing binds to it.
 	/// </summary>
-	[ComImport, DefaultMember("Item"), Guid("A57A0000-0201-0002-B2C5-00C0DF438041"), CompilerGenerated,
-	 TypeIdentifier]
+	[ComImport, DefaultMember("Item"), Guid("A57A0000-0201-0002-B2C5-00C0DF438041"), CompilerGenerated]
 	public interface IProjects : IEnumerable
 	{
 		[MethodImpl(MethodImplOptions.InternalCall), DispId(0)][return: MarshalAs(UnmanagedType.Interface)]

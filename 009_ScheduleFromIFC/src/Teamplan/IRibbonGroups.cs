@@ -7,8 +7,7 @@ namespace Teamplan
 	/// <summary>
 	/// COM collection of ribbon groups; Item is the default member.
 	/// </summary>
-	[ComImport, CompilerGenerated, DefaultMember("Item"), Guid("A57A0000-0201-0025-B2C5-00C0DF438041"),
-	 TypeIdentifier]
+	[ComImport, CompilerGenerated, DefaultMember("Item"), Guid("A57A0000-0201-0025-B2C5-00C0DF438041")]
 	public interface IRibbonGroups : IEnumerable
 	{
 		[DispId(498)]

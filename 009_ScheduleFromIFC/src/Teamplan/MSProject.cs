@@ -7,7 +7,6 @@ namespace Teamplan
     [System.Runtime.InteropServices.ComImport]
     [System.Reflection.DefaultMember("Item")]
     [System.Runtime.InteropServices.Guid("A57A0000-0200-2149-B2C5-00C0DF438041")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface ITaskBases : IDODLDispatch, System.Collections.IEnumerable
     {
         /// <summary>
@@ -47,7 +46,6 @@ namespace Teamplan
     [System.Runtime.InteropServices.ComImport]
     [System.Reflection.DefaultMember("Item")]
     [System.Runtime.InteropServices.Guid("A57A0000-0201-0027-B2C5-00C0DF438041")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IRibbonTabs : System.Collections.IEnumerable
     {
         /// <summary>
@@ -91,7 +89,6 @@ namespace Teamplan
     /// host's numbering. Add or reorder members only to match the host; a change here silently
     /// alters which colour the host draws.
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifier("a57a0000-0200-711b-b2c5-00c0df438041", "Teamplan.ppColour")]
     public enum ppColour
     {
         ppWHITE,
@@ -204,14 +201,12 @@ namespace Teamplan
         ppSYSTEM_WINDOWTEXT
     }
 
-    [System.Runtime.InteropServices.TypeIdentifier("a57a0000-0200-711b-b2c5-00c0df438041", "Teamplan.ppExecLocale")]
     public enum ppExecLocale
     {
         ppExecuteOnServer,
         ppExecuteOnClient
     }
 
-    [System.Runtime.InteropServices.TypeIdentifier("a57a0000-0200-711b-b2c5-00c0df438041", "Teamplan.ppMacroButtonType")]
     public enum ppMacroButtonType
     {
         ppGlobalMacroFile,
@@ -226,7 +221,6 @@ namespace Teamplan
     /// plain condition and its Case form. The numeric values are passed to the host, so this order
     /// must stay as it is.
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifier("a57a0000-0200-711b-b2c5-00c0df438041", "Teamplan.ppMatchCondition")]
     public enum ppMatchCondition
     {
         ppMatchEquals,
@@ -253,7 +247,6 @@ namespace Teamplan
     /// ppNULL is 0 and ppCLEAR is the last member, so they are different values. A
     /// default-initialised field holds ppNULL, not ppCLEAR.
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifier("a57a0000-0200-711b-b2c5-00c0df438041", "Teamplan.ppPattern")]
     public enum ppPattern
     {
         ppNULL,
@@ -304,7 +297,6 @@ namespace Teamplan
     /// These are single ordinal choices, not bit flags. ppExpandBoth is its own value, 3, and is
     /// not formed by combining ppExpandSummaries and ppExpandCharts with OR.
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifier("a57a0000-0200-711b-b2c5-00c0df438041", "Teamplan.ppTqlQueryOption")]
     public enum ppTqlQueryOption
     {
         ppNoExpansion,
@@ -321,7 +313,6 @@ namespace Teamplan
     /// Ordinal values starting at 0 must match the host's field type codes. A zero-initialised
     /// value reads as ppBoolean.
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifier("a57a0000-0200-711b-b2c5-00c0df438041", "Teamplan.ppUDTFieldType")]
     public enum ppUDTFieldType
     {
         ppBoolean,
@@ -334,7 +325,6 @@ namespace Teamplan
         ppDuration
     }
 
-    [System.Runtime.InteropServices.TypeIdentifier("a57a0000-0200-711b-b2c5-00c0df438041", "Teamplan.ppObjectType")]
     public enum ppObjectType
     {
         /// <summary>
