@@ -37,10 +37,11 @@ namespace Teamplan
 			get;
 		}
 		/// <summary>
-		/// The result is an IDispatch object whose concrete type depends on the ID given.
+		/// The result is an IDispatch object whose concrete type depends on the ID given; callers
+		/// use it late-bound, as embedded interop types give it to them.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall), DispId(1073741835)][return: MarshalAs(UnmanagedType.IDispatch)]
-		object ObjectFromID([In] int objectID);
+		dynamic ObjectFromID([In] int objectID);
 		[MethodImpl(MethodImplOptions.InternalCall), DispId(1073741836)]
 		void DeleteObject([In] int objectID);
 		[MethodImpl(MethodImplOptions.InternalCall), DispId(1073741838)]

@@ -27,7 +27,7 @@ namespace Teamplan
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(268437412)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
-        object AddTask([System.Runtime.InteropServices.In] System.DateTime start_date, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] object duration_or_end_date);
+        dynamic AddTask([System.Runtime.InteropServices.In] System.DateTime start_date, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] object duration_or_end_date);
 
         /// <summary>
         /// The return is also IDispatch and needs a cast. Passing only a date leaves the content of
@@ -36,7 +36,7 @@ namespace Teamplan
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(268437413)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
-        object AddSummaryTask([System.Runtime.InteropServices.In] System.DateTime drawn_date);
+        dynamic AddSummaryTask([System.Runtime.InteropServices.In] System.DateTime drawn_date);
     }
 
     /// <summary>
