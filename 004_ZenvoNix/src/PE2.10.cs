@@ -279,6 +279,18 @@ namespace ZenvoNix
         }
 
         /// <summary>
+        /// Clears the weight set on each task of the project, so the host weighs every task by its
+        /// duration again.
+        /// </summary>
+        internal static void ReclaculateWeights()
+        {
+            object[] ids = (object[])m_Proj.ExecuteTQL("Select # from taskbase", ppTqlQueryOption.ppNoExpansion, ppExecLocale.ppExecuteOnServer);
+            foreach (object id in ids)
+                ((TaskBase)m_Proj.ObjectFromID(Conversions.ToInteger(id))).OverallPercentCompleteWeight = 0d;
+            LogMsg(Langs.GT("WeightsReset") + Conversions.ToString(ids.Length), true);
+        }
+
+        /// <summary>
         /// The job's chart: the curves chosen in the options, the title, a drop line on the report
         /// date (column J) and the non-working days shaded when asked.
         /// </summary>

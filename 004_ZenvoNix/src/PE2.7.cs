@@ -603,7 +603,7 @@ namespace ZenvoNix
             }
             else
             {
-                if (TpProj.CurrentView.type == Teamplan.ppViewType.ppBarChartView)
+                if (TpProj.CurrentView.type == Teamplan.ppViewType.ppViewBarChart)
                 {
                     barChartView = (Teamplan.BarChartView)TpProj.CurrentView;
                 }
@@ -611,7 +611,7 @@ namespace ZenvoNix
                 {
                     foreach (var blothBlaugh in TpProj.Views)
                     {
-                        if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(blothBlaugh, (Type)null, "type", new object[0], (string[])null, (Type[])null, (bool[])null), (object)Teamplan.ppViewType.ppBarChartView, false))
+                        if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(blothBlaugh, (Type)null, "type", new object[0], (string[])null, (Type[])null, (bool[])null), (object)Teamplan.ppViewType.ppViewBarChart, false))
                         {
                             barChartView = (Teamplan.BarChartView)blothBlaugh;
                             break;

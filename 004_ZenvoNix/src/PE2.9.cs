@@ -63,7 +63,7 @@ internal sealed partial class PE2
 		bool hasCorrectViews;
 		// The wizard needs the bar-chart view. Any other view shows an error and ends the run
 		// through Terminate.
-		if ((int)m_Proj.CurrentView.type == (int)ppViewType.ppViewTypeGaant)
+		if ((int)m_Proj.CurrentView.type == (int)ppViewType.ppViewBarChart)
 		{
 				hasCorrectViews = true;
 		}

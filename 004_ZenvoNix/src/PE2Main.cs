@@ -369,7 +369,7 @@ namespace ZenvoNix
 			// The gap between the earned value at the end of actuals and the forecast at its start
 			// is spread evenly over the forecast slices, so both curves meet without a step. For
 			// example, a gap of 10 units over 5 slices gives 2 per slice.
-			float Change = m_DateSlices[(int)m_CT.Earned_EndIndex].EarnedUnits - m_DateSlices[(int)m_CT.EarnedForecast_StartIndex].EarnedForecastUnits;
+			float Change = (float)(m_DateSlices[(int)m_CT.Earned_EndIndex].EarnedUnits - m_DateSlices[(int)m_CT.EarnedForecast_StartIndex].EarnedForecastUnits);
 			float slicegap = m_CT.EarnedForecast_endindex - m_CT.Earned_EndIndex;
 
 			// Avoids division by zero when the forecast starts and ends on the same slice as the

@@ -56,6 +56,7 @@ namespace Teamplan
 
     public interface ProgressPeriod
     {
+        string Name { get; }
         DateTime ReportDate { get; }
     }
 
@@ -145,6 +146,7 @@ namespace Teamplan
         Money Cost { get; }
         Money ActualCost { get; }
         double OverallPercentComplete { get; }
+        double OverallPercentCompleteWeight { get; set; }
         double CalculatedOverallPercentCompleteWeight { get; }
         IEnumerable Allocations { get; }
         IEnumerable Codes { get; }
@@ -178,6 +180,7 @@ namespace Teamplan
 
     public interface Bar
     {
+        int ID { get; }
         string Name { get; set; }
         TaskBases Tasks { get; }
         void SetUDF(string name, object value);
