@@ -260,9 +260,9 @@ namespace ZenvoNix
             m_xlSheet.Cells[3, 1].Value = Langs.GT("pc_Cost");
             m_xlSheet.Cells[3, 2].Value = Langs.GT("pc_SelectRes");
             m_xlSheet.Cells[3, 3].Value = Langs.GT("pc_CodeLibs");
-            listListsToExcel(ref m_FilterList_Cost, 1);
-            listListsToExcel(ref m_FilterList_Res, 2);
-            listListsToExcel(ref m_FilterList_Code, 3);
+            if (m_FilterList_Cost != null) listListsToExcel(ref m_FilterList_Cost, 1);
+            if (m_FilterList_Res != null) listListsToExcel(ref m_FilterList_Res, 2);
+            if (m_FilterList_Code != null) listListsToExcel(ref m_FilterList_Code, 3);
             m_xlSheet.Cells[3, 5].Value = Langs.GT("pcRepOptions");
             m_xlSheet.Cells[4, 5].Value = Langs.GT("Percent");
             m_xlSheet.Cells[4, 6].Value = CYN(mod_settings.Y_Axis_As_Percentage);

@@ -128,7 +128,7 @@ namespace ZenvoNix
 		{
 			ResetGlobalVariables();
 			Langs.InitaliseModule();
-			return true;
+			return mod_settings.ApplyDefaultSettings();
 		}
 
 		private static bool GetPaths()
