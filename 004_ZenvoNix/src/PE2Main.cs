@@ -509,7 +509,7 @@ namespace ZenvoNix
 			if (m_refreshinProgress)
 				return;
 			m_refreshinProgress = true;
-			ListView.ListViewItemCollection ivs = new ListView.ListViewItemCollection(mod_settings.c_frm_Wizard.lst_log);
+			ListView.ListViewItemCollection ivs = mod_settings.c_frm_Wizard.lst_log.Items;
 			try
 			{
 				foreach (logmsgRecord mli in m_log)
