@@ -1,0 +1,378 @@
+// Stands in for the suite's (Teamplan's) objects: each one is a view of one element of the project file held in memory.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Xml.Linq;
+using Teamplan;
+using Calendar = Teamplan.Calendar;
+
+namespace TeamplanHost
+{
+    /// <summary>
+    /// One object of the project: its element in the project file, read and written through.
+    /// </summary>
+    public class Node
+    {
+        protected internal readonly HostProject P;
+        public readonly XElement E;
+
+        public Node(HostProject project, XElement element)
+        {
+            P = project;
+            E = element;
+        }
+
+        public int ID => (int)E.Attribute("id");
+
+        public string Name
+        {
+            get => S("name");
+            set => E.SetAttributeValue("name", value);
+        }
+
+        protected string S(string attribute) => (string)E.Attribute(attribute) ?? "";
+
+        protected double D(string attribute) => E.Attribute(attribute) == null ? 0 : double.Parse((string)E.Attribute(attribute), CultureInfo.InvariantCulture);
+
+        protected DateTime T(string attribute) => HostProject.Date(S(attribute));
+
+        protected bool B(string attribute) => string.Equals(S(attribute), "True", StringComparison.OrdinalIgnoreCase);
+
+        protected Node Up(string kind) => E.Ancestors(kind).Select(P.Wrap).FirstOrDefault();
+
+        public object GetUDF(string name) => (string)E.Elements("Value").FirstOrDefault(v => (string)v.Attribute("udf") == name);
+
+        public void SetUDF(string name, object value)
+        {
+            XElement v = E.Elements("Value").FirstOrDefault(x => (string)x.Attribute("udf") == name);
+            if (v == null)
+            {
+                E.Add(v = new XElement("Value", new XAttribute("udf", name)));
+            }
+            v.Value = Convert.ToString(value, CultureInfo.InvariantCulture);
+        }
+    }
+
+    public class HostRelativeTime : RelativeTime
+    {
+        public HostRelativeTime(double hours, ppRelativeTimeRtimeType type = ppRelativeTimeRtimeType.ppWorking)
+        {
+            Hours = hours;
+            this.type = type;
+        }
+
+        public double Hours { get; }
+        public ppRelativeTimeRtimeType type { get; }
+    }
+
+    public class HostMoney : Money
+    {
+        public HostMoney(double amount) => Amount = amount;
+        public double Amount { get; }
+    }
+
+    /// <summary>
+    /// The project's working calendar: whole working days of a fixed length, Monday to Friday.
+    /// </summary>
+    public class HostCalendar : Node, Calendar, WorkPattern
+    {
+        public HostCalendar(HostProject p, XElement e) : base(p, e) { }
+
+        public double HoursPerDay => E.Attribute("hoursperday") == null ? 8 : D("hoursperday");
+
+        public RelativeTime RelativeTimeBetween(ref DateTime start, ref DateTime end)
+        {
+            double days = 0;
+            for (DateTime d = start.Date; d < end; d = d.AddDays(1))
+            {
+                if (d.DayOfWeek != DayOfWeek.Saturday && d.DayOfWeek != DayOfWeek.Sunday)
+                {
+                    DateTime to = end < d.AddDays(1) ? end : d.AddDays(1);
+                    DateTime from = start > d ? start : d;
+                    days += (to - from).TotalDays;
+                }
+            }
+            return new HostRelativeTime(days * HoursPerDay);
+        }
+
+        public DateTime DatePlusRelativeTime(ref DateTime date, RelativeTime relative_time)
+        {
+            DateTime d = date;
+            double days = relative_time.Hours / HoursPerDay;
+            for (; days >= 1 || d.DayOfWeek == DayOfWeek.Saturday || d.DayOfWeek == DayOfWeek.Sunday; d = d.AddDays(1))
+            {
+                if (d.DayOfWeek != DayOfWeek.Saturday && d.DayOfWeek != DayOfWeek.Sunday) days--;
+            }
+            return d.AddDays(days);
+        }
+
+        public object GetPattern() => this;
+    }
+
+    public class HostTimeUnit : TimeUnit
+    {
+        readonly double days;
+
+        public HostTimeUnit(string name, double days)
+        {
+            Name = name;
+            this.days = days;
+        }
+
+        public string Name { get; }
+        public int GetSeconds(WorkPattern pattern) => (int)(days * ((HostCalendar)pattern).HoursPerDay * 3600);
+    }
+
+    public class HostTaskBase : Node, TaskBase
+    {
+        public HostTaskBase(HostProject p, XElement e) : base(p, e) { }
+
+        public ppObjectType ObjectType => P.TypeOf(E);
+        public Bar Bar => (Bar)Up("Bar");
+        public string BarAndTaskName => (Bar == null ? "" : Bar.Name + " - ") + Name;
+        public string Pathname => string.Join("\\", E.AncestorsAndSelf().Reverse().Where(x => x.Attribute("id") != null && x.Name != "Bar").Select(x => (string)x.Attribute("name")));
+        public DateTime Start => T("start");
+        public DateTime End => T("end");
+        public DateTime StartOrResume => E.Attribute("resume") == null ? Start : T("resume");
+        public Calendar Calendar => P.CurrentDefaultCalendar;
+        public RelativeTime Duration => new HostRelativeTime(Hours(Start, End), B("elapsed") ? ppRelativeTimeRtimeType.ppElapsed : ppRelativeTimeRtimeType.ppWorking);
+        public RelativeTime TotalDuration => Duration;
+        public RelativeTime TotalFloat => new HostRelativeTime(D("float"));
+        public Money Cost => new HostMoney(D("cost"));
+        public Money ActualCost => new HostMoney(D("actualcost"));
+        public double OverallPercentComplete => D("percent");
+        public double CalculatedOverallPercentCompleteWeight => E.Attribute("weight") == null ? Duration.Hours : D("weight");
+        public IEnumerable Allocations => new ArrayList();
+        public IEnumerable Codes => E.Elements("Code").Select(c => P.ObjectFromID((int)c.Attribute("entry"))).ToList();
+        public IEnumerable CompletedSections => E.Attribute("percent") == null ? new ArrayList() : new ArrayList { new HostCompletedSection(this) };
+
+        public IFCProductSearch IFCProductSet
+        {
+            get => E.Attribute("ifcproductset") == null ? null : (IFCProductSearch)P.ObjectFromID((int)E.Attribute("ifcproductset"));
+            set => E.SetAttributeValue("ifcproductset", value?.ID);
+        }
+
+        public object GetCodeLibraryEntry(CodeLibrary code_library) => Codes.Cast<CodeLibraryEntry>().FirstOrDefault(c => c.CodeLibrary == code_library);
+
+        /// <summary>
+        /// Progress is taken to have been made evenly from the start up to the current report date.
+        /// </summary>
+        public double GetActualPercentComplete(DateTime date)
+        {
+            DateTime report = P.CurrentUser().CurrentProgressPeriod?.ReportDate ?? End;
+            double done = Hours(Start, report);
+            return done <= 0 ? 0 : OverallPercentComplete * Math.Min(1, Hours(Start, date) / done);
+        }
+
+        public RelativeTime GetPlannedActualDuration(DateTime date) => new HostRelativeTime(Hours(Start, date < End ? date : End));
+
+        public double GetPlannedPercentCompleteM(int baseline_id, ref DateTime date, ppMopp mopp)
+        {
+            HostTaskBase planned = P.Baseline(baseline_id)?.ObjectFromID(ID) as HostTaskBase ?? this;
+            double all = planned.Hours(planned.Start, planned.End);
+            return all <= 0 ? (date >= planned.End ? 100 : 0) : 100 * Math.Min(1, planned.Hours(planned.Start, date) / all);
+        }
+
+        public double Hours(DateTime from, DateTime to)
+        {
+            if (to <= from) return 0;
+            return B("elapsed") ? (to - from).TotalHours : Calendar.RelativeTimeBetween(ref from, ref to).Hours;
+        }
+    }
+
+    public class HostTask : HostTaskBase, Task
+    {
+        public HostTask(HostProject p, XElement e) : base(p, e) { }
+
+        public bool DisplayInTimeline
+        {
+            get => B("timeline");
+            set => E.SetAttributeValue("timeline", value);
+        }
+
+        public void AssignCode(CodeLibraryEntry entry, bool assign)
+        {
+            E.Elements("Code").Where(c => (int)c.Attribute("entry") == entry.ID).Remove();
+            if (assign) E.Add(new XElement("Code", new XAttribute("entry", entry.ID)));
+        }
+    }
+
+    public class HostExpandedTask : HostTaskBase, ExpandedTask
+    {
+        public HostExpandedTask(HostProject p, XElement e) : base(p, e) { }
+
+        public object Project => E.AncestorsAndSelf("ExpandedTask").Where(x => (string)x.Attribute("isproject") == "True").Select(P.Wrap).FirstOrDefault();
+        public bool IsProject => B("isproject");
+        public int HierarchyLevel => E.Ancestors("ExpandedTask").Count();
+        public string ChartPath => string.Concat(E.AncestorsAndSelf("ExpandedTask").Reverse().Select(x => (string)x.Attribute("id") + "\\"));
+        public Bars ChildBars => new HostCollection(P, E, false, "Bar");
+    }
+
+    /// <summary>
+    /// The progress recorded on a task, one record for each progress period it names.
+    /// </summary>
+    public class HostCompletedSection : TaskCompletedSection
+    {
+        readonly HostTaskBase task;
+
+        public HostCompletedSection(HostTaskBase task) => this.task = task;
+
+        List<XElement> Records => task.E.Elements("Progress").ToList();
+        public DateTime Start => task.Start;
+        public DateTime End => NumProgressRecords() == 0 ? task.Start : GetProgressDate(NumProgressRecords() - 1);
+        public RelativeTime Duration => new HostRelativeTime(task.Hours(Start, End));
+        public double OverallPercentComplete => task.OverallPercentComplete;
+        public int NumProgressRecords() => Records.Count;
+        public DateTime GetProgressDate(int index) => ((ProgressPeriod)GetProgressPeriod(index)).ReportDate;
+        public object GetProgressPeriod(int index) => task.P.ObjectFromID((int)Records[index].Attribute("period"));
+    }
+
+    public class HostBar : Node, Bar
+    {
+        public HostBar(HostProject p, XElement e) : base(p, e) { }
+
+        public TaskBases Tasks => new HostCollection(P, E, false, "Task", "Milestone", "ExpandedTask");
+    }
+
+    public class HostCodeLibrary : Node, CodeLibrary
+    {
+        public HostCodeLibrary(HostProject p, XElement e) : base(p, e) { }
+
+        public CodeLibraryEntrys Entries => new HostCollection(P, E, false, "CodeLibraryEntry");
+    }
+
+    public class HostCodeLibraryEntry : Node, CodeLibraryEntry, Appearance
+    {
+        public HostCodeLibraryEntry(HostProject p, XElement e) : base(p, e) { }
+
+        public CodeLibrary CodeLibrary => (CodeLibrary)Up("CodeLibrary");
+        public CodeLibraryEntrys SubEntries => new HostCollection(P, E, false, "CodeLibraryEntry");
+        public Appearance Appearance => this;
+        public bool GetObjectAsFolder() => B("folder");
+
+        public ppColour ForegroundFillColour
+        {
+            get => (ppColour)(int)D("foreground");
+            set => E.SetAttributeValue("foreground", (int)value);
+        }
+
+        public ppColour BackgroundFillColour
+        {
+            get => (ppColour)(int)D("background");
+            set => E.SetAttributeValue("background", (int)value);
+        }
+
+        public ppPattern Pattern
+        {
+            get => (ppPattern)(int)D("pattern");
+            set => E.SetAttributeValue("pattern", (int)value);
+        }
+    }
+
+    public class HostCostCentre : Node, CostCentre
+    {
+        public HostCostCentre(HostProject p, XElement e) : base(p, e) { }
+
+        public CostCentres SubCostCentres => new HostCollection(P, E, false, "CostCentre");
+    }
+
+    public class HostLinkCategory : Node, LinkCategory
+    {
+        public HostLinkCategory(HostProject p, XElement e) : base(p, e) { }
+
+        public ppColour SpecialColour => (ppColour)(int)D("colour");
+    }
+
+    /// <summary>
+    /// A permanent resource; the suite hands out its skill and its player as one object here.
+    /// </summary>
+    public class HostResource : Node, PermResourceSkill, PermanentResource
+    {
+        public HostResource(HostProject p, XElement e) : base(p, e) { }
+
+        public PermanentResource Player => this;
+        public PermResourceSkills SubResources => new HostCollection(P, E, false, "Resource");
+    }
+
+    public class HostProgressPeriod : Node, ProgressPeriod
+    {
+        public HostProgressPeriod(HostProject p, XElement e) : base(p, e) { }
+
+        public DateTime ReportDate => T("reportdate");
+    }
+
+    public class HostBaselineSummary : Node, BaselineSummary
+    {
+        public HostBaselineSummary(HostProject p, XElement e) : base(p, e) { }
+
+        public int BaselineId => ID;
+        public int BaselineProjectId => (int)D("serverprojectid");
+        public string Pathname => P.PathOf(S("pathname"));
+        public DateTime CreationDate => T("created");
+    }
+
+    public class HostView : Node, BarChartView, ViewDefinition, ProjectTree, Filter
+    {
+        public HostView(HostProject p, XElement e) : base(p, e) { }
+
+        public ppViewType type => (ppViewType)(int)D("type");
+        public ViewDefinition Definition => this;
+        public Filter Filter => E.Attribute("filter") == null ? null : this;
+        string Filter.Name => S("filter");
+        public ProjectTree ProjectTree() => this;
+        public object AllTaskBaseIds() => P.Ids("Task", "Milestone", "ExpandedTask");
+        public object AllBarIds() => P.Ids("Bar");
+
+        public int[] GetProjectTreeSelection() => S("selection").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray();
+
+        public void SetProjectTreeSelection(int[] selection) => E.SetAttributeValue("selection", string.Join(",", selection));
+
+        /// <summary>
+        /// Opens the view on a chart and makes it the project's current view.
+        /// </summary>
+        public HostView Open(int chart_id)
+        {
+            P.Root.Elements("View").Attributes("current").Remove();
+            E.SetAttributeValue("current", "True");
+            return this;
+        }
+    }
+
+    public class HostIFCModel : Node, IFCModel, IFCGroupModel
+    {
+        public HostIFCModel(HostProject p, XElement e) : base(p, e) { }
+
+        public int ObjectType => (int)P.TypeOf(E);
+
+        IEnumerable<XElement> Products => E.Descendants("Product");
+
+        public string[] GetAllProperties() => Products.Attributes().Select(a => a.Name.LocalName).Distinct().ToArray();
+
+        public string[] GetAllPropertyValues(ref string property)
+        {
+            string name = property;
+            return Products.Select(x => (string)x.Attribute(name) ?? "").ToArray();
+        }
+
+        public string GetProductPropertyValue(string property, string guid) => (string)Products.FirstOrDefault(x => (string)x.Attribute("ID") == guid)?.Attribute(property) ?? "";
+
+        public void Select()
+        {
+            P.Root.Descendants().Attributes("active").Remove();
+            E.SetAttributeValue("active", "True");
+        }
+    }
+
+    public class HostIFCProductSearch : Node, IFCProductSearch
+    {
+        public HostIFCProductSearch(HostProject p, XElement e) : base(p, e) { }
+
+        public string OrderString => string.Join("\\", E.AncestorsAndSelf("IFCProductSearch").Reverse().Select(x => (string)x.Attribute("name")));
+        public IFCProductSearchs SubSearches => new HostCollection(P, E, false, "IFCProductSearch");
+
+        public void AddMatchAllCriteria(string property, ppMatchCondition condition, string value) =>
+            E.Add(new XElement("Criteria", new XAttribute("property", property), new XAttribute("condition", condition), new XAttribute("value", value)));
+    }
+}

@@ -1,0 +1,63 @@
+// Stands in for the suite (Teamplan), the scheduling program that loads add-ins: it opens a project file and runs one add-in on it.
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+using AddIn;
+
+namespace TeamplanHost
+{
+    public static class Program
+    {
+        /// <summary>
+        /// TeamplanHost.exe project-file add-in-dll [function_data]: loads the add-in as the suite
+        /// does, runs it on the project, then writes the project as it stands to project-file.out.xml.
+        /// </summary>
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            if (args.Length < 2)
+            {
+                Console.Error.WriteLine("usage: TeamplanHost.exe <project-file> <add-in dll> [function_data]");
+                return 2;
+            }
+            HostApplication app = new HostApplication();
+            app.Projects.Open(args[0]);
+            IGarbelioAPPAddIn addIn = Start(app, Path.GetFullPath(args[1]));
+            if (addIn == null)
+            {
+                Console.Error.WriteLine("TeamplanHost: no add-in started from " + args[1]);
+                return 1;
+            }
+            addIn.Load();
+            addIn.Execute(args.Length > 2 ? args[2] : "");
+            if (app.ActiveProject is HostProject project)
+            {
+                string output = Path.ChangeExtension(project.FileName, ".out.xml");
+                project.SaveAs(output);
+                Console.WriteLine("TeamplanHost: project written to " + output);
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Skips the libraries the suite never loads as add-ins, then hands the add-in the
+        /// application's IUnknown through the loader, as the suite's native side does.
+        /// </summary>
+        public static unsafe IGarbelioAPPAddIn Start(HostApplication app, string dll)
+        {
+            if (Module1.IsExcludedDll(dll))
+            {
+                return null;
+            }
+            IntPtr unknown = Marshal.GetIUnknownForObject(app);
+            try
+            {
+                return Module1.LoadAddIn(dll, (IUnknown*)unknown);
+            }
+            finally
+            {
+                Marshal.Release(unknown);
+            }
+        }
+    }
+}
