@@ -144,6 +144,12 @@ namespace TeamplanHost
         public Money ActualCost => new HostMoney(D("actualcost"));
         public double OverallPercentComplete => D("percent");
         public double CalculatedOverallPercentCompleteWeight => E.Attribute("weight") == null ? Duration.Hours : D("weight");
+
+        public double OverallPercentCompleteWeight
+        {
+            get => D("weight");
+            set => E.SetAttributeValue("weight", value);
+        }
         public IEnumerable Allocations => new ArrayList();
         public IEnumerable Codes => E.Elements("Code").Select(c => P.ObjectFromID((int)c.Attribute("entry"))).ToList();
         public IEnumerable CompletedSections => E.Attribute("percent") == null ? new ArrayList() : new ArrayList { new HostCompletedSection(this) };

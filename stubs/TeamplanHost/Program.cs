@@ -22,7 +22,16 @@ namespace TeamplanHost
             }
             HostApplication app = new HostApplication();
             app.Projects.Open(args[0]);
-            IGarbelioAPPAddIn addIn = Start(app, Path.GetFullPath(args[1]));
+            IGarbelioAPPAddIn addIn;
+            try
+            {
+                addIn = Start(app, Path.GetFullPath(args[1]));
+            }
+            catch (Exception e) when (e is IOException || e is BadImageFormatException)
+            {
+                Console.Error.WriteLine("TeamplanHost: cannot load " + args[1] + ": " + e.Message);
+                return 1;
+            }
             if (addIn == null)
             {
                 Console.Error.WriteLine("TeamplanHost: no add-in started from " + args[1]);
