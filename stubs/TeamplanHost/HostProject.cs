@@ -22,7 +22,10 @@ namespace TeamplanHost
         }
 
         public string Version => "16.02.200";
-        public string Fullname => typeof(HostApplication).Assembly.Location;
+        /// <summary>
+        /// The suite's executable in the host's folder; add-ins find their files beside it.
+        /// </summary>
+        public string Fullname => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Teamplan.exe");
         public Project ActiveProject => OpenProjects.Count == 0 ? null : OpenProjects.Item(OpenProjects.Count);
         public Projects Projects => OpenProjects;
         public CommandBars CommandBars { get; } = new HostRibbonList("CommandBar");
