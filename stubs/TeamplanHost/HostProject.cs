@@ -335,7 +335,7 @@ namespace TeamplanHost
 
         /// <summary>
         /// A field of an object: its id ("#"), an attribute, or the id or name of the object that
-        /// holds it (etask, project, codelibrary, libraryname).
+        /// holds it (etask, project, codelibrary, libraryname); isproject is True or False.
         /// </summary>
         object Field(XElement x, string field)
         {
@@ -346,6 +346,8 @@ namespace TeamplanHost
                     return (int)x.Attribute("id");
                 case "etask":
                     return (int?)x.Ancestors("ExpandedTask").FirstOrDefault()?.Attribute("id");
+                case "isproject":
+                    return (string)x.Attribute("isproject") == "True" ? "True" : "False";
                 case "project":
                     return (int?)x.AncestorsAndSelf("ExpandedTask").FirstOrDefault(a => (string)a.Attribute("isproject") == "True")?.Attribute("id");
                 case "codelibrary":
