@@ -32,6 +32,8 @@ namespace TeamplanHost
             set => E.SetAttributeValue("name", value);
         }
 
+        public ppObjectType ObjectType => P.TypeOf(E);
+
         protected string S(string attribute) => (string)E.Attribute(attribute) ?? "";
 
         protected double D(string attribute) => E.Attribute(attribute) == null ? 0 : double.Parse((string)E.Attribute(attribute), CultureInfo.InvariantCulture);
@@ -129,7 +131,6 @@ namespace TeamplanHost
     {
         public HostTaskBase(HostProject p, XElement e) : base(p, e) { }
 
-        public ppObjectType ObjectType => P.TypeOf(E);
         public Bar Bar => (Bar)Up("Bar");
         public string BarAndTaskName => (Bar == null ? "" : Bar.Name + " - ") + Name;
         public string Pathname => string.Join("\\", E.AncestorsAndSelf().Reverse().Where(x => x.Attribute("id") != null && x.Name != "Bar").Select(x => (string)x.Attribute("name")));
@@ -350,7 +351,10 @@ namespace TeamplanHost
     {
         public HostIFCModel(HostProject p, XElement e) : base(p, e) { }
 
-        public int ObjectType => (int)P.TypeOf(E);
+        /// <summary>
+        /// A number here: the add-ins compare it with 215 (model) and 231 (group model).
+        /// </summary>
+        public new int ObjectType => (int)P.TypeOf(E);
 
         IEnumerable<XElement> Products => E.Descendants("Product");
 
