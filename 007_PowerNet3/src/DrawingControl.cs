@@ -8,7 +8,7 @@ namespace PowerNet3
     /// Pairs a WM_SETREDRAW off with a later on; each SuspendDrawing call needs a matching
     /// ResumeDrawing or the window stays frozen.
     /// </summary>
-    static class DrawingControl
+    public static class DrawingControl
     {
         private const int WM_SETREDRAW = 11;
 
@@ -17,14 +17,27 @@ namespace PowerNet3
 
         public static void SuspendDrawing(Control parent)
         {
-            SendMessage(parent.Handle, WM_SETREDRAW, false, 0);
+            try
+            {
+                SendMessage(parent.Handle, WM_SETREDRAW, false, 0);
+            }
+            catch (DllNotFoundException)
+            {
+                // No user32 under Mono on Linux: drawing is not held back.
+            }
         }
 
         public static void ResumeDrawing(Control parent)
         {
             // Turning redraw back on does not repaint what changed meanwhile, so Refresh forces a
             // full repaint.
-            SendMessage(parent.Handle, WM_SETREDRAW, true, 0);
+            try
+            {
+                SendMessage(parent.Handle, WM_SETREDRAW, true, 0);
+            }
+            catch (DllNotFoundException)
+            {
+            }
             parent.Refresh();
         }
     }

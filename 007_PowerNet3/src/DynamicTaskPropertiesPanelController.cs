@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using SortAndTable.Times;
 using Teamplan;
 
 namespace PowerNet3

@@ -3,12 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using PowerNet3.Utilities;
-using Mirilio.PhysicalProgress.AddInInterfaces;  
-using MirilioPowerProject.AddIn.Utilities;
-using MirilioPowerProject.AddIn.Interfaces;
-using PowerNet3.Managers;
-using PowerNet3.Objects;
+using static PowerNet3.Managers;
 namespace PowerNet3
 {
     /// <summary>

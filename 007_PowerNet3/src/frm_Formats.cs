@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using PowerNet3.Managers;
+using static PowerNet3.Managers;
 using System.Globalization;
 using System.Threading;
 

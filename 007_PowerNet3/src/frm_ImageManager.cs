@@ -2,11 +2,8 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Collections.Generic;
-using RH_Common;
-using NetworkProtocolHelpers;
-using PositionTypes;
 using PowerNet3;
-using Managers;
+using static PowerNet3.Managers;
 
 namespace PowerNet3
 {

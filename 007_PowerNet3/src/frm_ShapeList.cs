@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
-using PowerNet3.Managers;
+using static PowerNet3.Managers;
 
 namespace PowerNet3
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Teamplan;
 using PowerNet3.Properties;
-using PowerNet3.Managers;
+using static PowerNet3.Managers;
 namespace PowerNet3
 {
     public partial class frm_itemSelector : Form

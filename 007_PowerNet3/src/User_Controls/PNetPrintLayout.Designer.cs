@@ -1,4 +1,3 @@
-using PowerNet3.Controls;
 
 namespace PowerNet3.User_Controls
 {

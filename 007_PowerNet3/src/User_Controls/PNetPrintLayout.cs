@@ -1,4 +1,3 @@
-using PowerNet3.Controls;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
