@@ -46,9 +46,9 @@ namespace PowerNet3
         private int _ImageHeight = DefaultSize;
         private int _ImageWidth = DefaultSize;
 
-        System.Drawing.Bitmap UnknownImage = Resources.missing;
+        System.Drawing.Bitmap UnknownImage = Properties.Resources.missing;
 
-        System.Drawing.Bitmap BlankImage = Resources.Blank16;
+        System.Drawing.Bitmap BlankImage = Properties.Resources.Blank16;
 
         public DisplayImageCollection()
         { }

@@ -17,27 +17,14 @@ namespace PowerNet3
 
         public static void SuspendDrawing(Control parent)
         {
-            try
-            {
-                SendMessage(parent.Handle, WM_SETREDRAW, false, 0);
-            }
-            catch (DllNotFoundException)
-            {
-                // No user32 under Mono on Linux: drawing is not held back.
-            }
+            SendMessage(parent.Handle, WM_SETREDRAW, false, 0);
         }
 
         public static void ResumeDrawing(Control parent)
         {
             // Turning redraw back on does not repaint what changed meanwhile, so Refresh forces a
             // full repaint.
-            try
-            {
-                SendMessage(parent.Handle, WM_SETREDRAW, true, 0);
-            }
-            catch (DllNotFoundException)
-            {
-            }
+            SendMessage(parent.Handle, WM_SETREDRAW, true, 0);
             parent.Refresh();
         }
     }

@@ -1310,7 +1310,7 @@ namespace PowerNet3
                     case PrinterLayoutSettings.PrintLayoutOptions.OnePage:
                     // Both layouts share one path; the guides from CalculatePageGuides decide how
                     // the network is cut into pages.
-                    case PrinterLayoutSettings.PrintLayoutOptions.ByNodesperPage:
+                    case PrinterLayoutSettings.PrintLayoutOptions.ByNodes:
                         {
                             return PrintAsBlocksPerPage(e, this.PrintGuidesH, this.PrintGuidesV, ref ReqPageNumber);
                         }
@@ -1847,7 +1847,7 @@ namespace PowerNet3
             switch (PLS.LayoutMethod)
             {
                 case PrinterLayoutSettings.PrintLayoutOptions.OnePage:
-                case PrinterLayoutSettings.PrintLayoutOptions.ByNodesperPage:
+                case PrinterLayoutSettings.PrintLayoutOptions.ByNodes:
                     {
                         //The called layout grid definition has to be adjusted due to the scaling, our target scale is relmated to the pagesize
                         
@@ -1996,7 +1996,7 @@ namespace PowerNet3
             switch (PS.LayoutMethod)
             {
                 case PrinterLayoutSettings.PrintLayoutOptions.OnePage:
-                case PrinterLayoutSettings.PrintLayoutOptions.ByNodesperPage:
+                case PrinterLayoutSettings.PrintLayoutOptions.ByNodes:
                     {
                         foreach (PrintPageLayoutGuide H in PrintGuidesH)
                         {

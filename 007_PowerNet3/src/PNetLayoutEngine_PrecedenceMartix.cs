@@ -170,7 +170,7 @@ namespace PowerNet3 {
             return 1;
         }
 
-        public List<int> GetTaskOutlinkIDs(int NetworkID, int Depth) {
+        public List<int> GetTaskOutlinkIDs(int NetworkID, int Depth = 1) {
 
             // NetworkID must be a valid NetworkMatrix row, that is PrecedenceNetworkID. An id out
             // of range throws.
@@ -196,7 +196,7 @@ namespace PowerNet3 {
 
         }
 
-        public List<int> GetTaskInlinkIDs(int NetworkID, int Depth) {
+        public List<int> GetTaskInlinkIDs(int NetworkID, int Depth = 1) {
 
             var TheParent = NetworkMatrix[NetworkID];
             var result = new List<int>();

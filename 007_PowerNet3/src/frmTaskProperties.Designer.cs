@@ -265,7 +265,7 @@ namespace PowerNet3
             resources.ApplyResources(this.chk_ShowInProperties, "chk_ShowInProperties");
             this.chk_ShowInProperties.Checked = true;
             this.chk_ShowInProperties.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.chk_ShowInProperties.LinkStlye = PowerNet3.User_Controls.ScalableCheckBox.LinkStyle.None;
+            this.chk_ShowInProperties.LinkStlye = 0;
             this.chk_ShowInProperties.Name = "chk_ShowInProperties";
             this.chk_ShowInProperties.SizeToParent = false;
             this.chk_ShowInProperties.UnderlineColour = System.Drawing.Color.Empty;
@@ -278,7 +278,7 @@ namespace PowerNet3
             this.chk_showInCell.BackColor = System.Drawing.SystemColors.Window;
             this.chk_showInCell.Checked = true;
             this.chk_showInCell.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.chk_showInCell.LinkStlye = PowerNet3.User_Controls.ScalableCheckBox.LinkStyle.None;
+            this.chk_showInCell.LinkStlye = 0;
             this.chk_showInCell.Name = "chk_showInCell";
             this.chk_showInCell.SizeToParent = false;
             this.chk_showInCell.UnderlineColour = System.Drawing.Color.Empty;

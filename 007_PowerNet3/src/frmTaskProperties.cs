@@ -663,7 +663,7 @@ namespace PowerNet3
             // sources.
             if (PVD.Moniker == ProjectValueDefinition.TaskValueName.Name)
             {
-                cbo_Source.Items.Add(new CustComboItem("TaskValueSource_BarAndTask" , (int)ProjectValueDefinition.TaskValueSource.BARTASK));
+                cbo_Source.Items.Add(new CustComboItem("TaskValueSource_BarAndTask" , (int)ProjectValueDefinition.TaskValueSource.BARANDTASK));
                 cbo_Source.Items.Add(new CustComboItem("TaskValueSource_Auto", (int)ProjectValueDefinition.TaskValueSource.AUTO));
             }
 

@@ -90,7 +90,7 @@ namespace PowerNet3
             // btn_PropertOrder_Add
             // 
             resources.ApplyResources(this.btn_PropertOrder_Add, "btn_PropertOrder_Add");
-            this.btn_PropertOrder_Add.Image = global::UI_Images.PlusBlue16;
+            this.btn_PropertOrder_Add.Image = global::PowerNet3.UI_Images.PlusBlue16;
             this.btn_PropertOrder_Add.Name = "btn_PropertOrder_Add";
             this.btn_PropertOrder_Add.Tag = "PlusBlue";
             this.btn_PropertOrder_Add.UseVisualStyleBackColor = true;
@@ -98,7 +98,7 @@ namespace PowerNet3
             // 
             // btn_PropertOrder_Remove
             // 
-            this.btn_PropertOrder_Remove.Image = global::UI_Images.MinusRed16;
+            this.btn_PropertOrder_Remove.Image = global::PowerNet3.UI_Images.MinusRed16;
             resources.ApplyResources(this.btn_PropertOrder_Remove, "btn_PropertOrder_Remove");
             this.btn_PropertOrder_Remove.Name = "btn_PropertOrder_Remove";
             this.btn_PropertOrder_Remove.Tag = "MinusRed";
@@ -107,7 +107,7 @@ namespace PowerNet3
             // 
             // btn_PropertOrder_Down
             // 
-            this.btn_PropertOrder_Down.Image = global::UI_Images.ArrowDownBlue16;
+            this.btn_PropertOrder_Down.Image = global::PowerNet3.UI_Images.ArrowDownBlue16;
             resources.ApplyResources(this.btn_PropertOrder_Down, "btn_PropertOrder_Down");
             this.btn_PropertOrder_Down.Name = "btn_PropertOrder_Down";
             this.btn_PropertOrder_Down.Tag = "ArrowDownBlue";
@@ -117,7 +117,7 @@ namespace PowerNet3
             // btn_PropertOrder_UP
             // 
             resources.ApplyResources(this.btn_PropertOrder_UP, "btn_PropertOrder_UP");
-            this.btn_PropertOrder_UP.Image = global::UI_Images.ArrowUpBlue16;
+            this.btn_PropertOrder_UP.Image = global::PowerNet3.UI_Images.ArrowUpBlue16;
             this.btn_PropertOrder_UP.Name = "btn_PropertOrder_UP";
             this.btn_PropertOrder_UP.Tag = "ArrowUpBlue";
             this.btn_PropertOrder_UP.UseVisualStyleBackColor = true;
@@ -126,7 +126,7 @@ namespace PowerNet3
             // btn_Apply
             // 
             resources.ApplyResources(this.btn_Apply, "btn_Apply");
-            this.btn_Apply.Image = global::UI_Images.Checkmark16;
+            this.btn_Apply.Image = global::PowerNet3.UI_Images.Checkmark16;
             this.btn_Apply.Name = "btn_Apply";
             this.btn_Apply.Tag = "Checkmark";
             this.btn_Apply.UseVisualStyleBackColor = true;
@@ -136,7 +136,7 @@ namespace PowerNet3
             // 
             resources.ApplyResources(this.btn_Cancel, "btn_Cancel");
             this.btn_Cancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btn_Cancel.Image = global::UI_Images.Delete16;
+            this.btn_Cancel.Image = global::PowerNet3.UI_Images.Delete16;
             this.btn_Cancel.Name = "btn_Cancel";
             this.btn_Cancel.Tag = "Delete";
             this.btn_Cancel.UseVisualStyleBackColor = true;
@@ -170,7 +170,7 @@ namespace PowerNet3
             // btn_linkHnW
             // 
             resources.ApplyResources(this.btn_linkHnW, "btn_linkHnW");
-            this.btn_linkHnW.Image = global::UI_Images.Link16;
+            this.btn_linkHnW.Image = global::PowerNet3.UI_Images.Link16;
             this.btn_linkHnW.Name = "btn_linkHnW";
             this.btn_linkHnW.TabStop = false;
             this.btn_linkHnW.Tag = "Link";
@@ -246,7 +246,7 @@ namespace PowerNet3
             // btn_saveAs
             // 
             resources.ApplyResources(this.btn_saveAs, "btn_saveAs");
-            this.btn_saveAs.Image = global::UI_Images.SaveAs16;
+            this.btn_saveAs.Image = global::PowerNet3.UI_Images.SaveAs16;
             this.btn_saveAs.Name = "btn_saveAs";
             this.btn_saveAs.Tag = "SaveAs";
             this.btn_saveAs.UseVisualStyleBackColor = true;
@@ -255,7 +255,7 @@ namespace PowerNet3
             // btn_load
             // 
             resources.ApplyResources(this.btn_load, "btn_load");
-            this.btn_load.Image = global::UI_Images.OpenFolderUp16;
+            this.btn_load.Image = global::PowerNet3.UI_Images.OpenFolderUp16;
             this.btn_load.Name = "btn_load";
             this.btn_load.Tag = "OpenFolderUp";
             this.btn_load.UseVisualStyleBackColor = true;

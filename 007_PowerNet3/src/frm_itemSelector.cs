@@ -96,7 +96,7 @@ namespace PowerNet3
         {
             f_mode = Mode.Codes;
             this.Text = Langs.GT("frm_Caption_CodePicker");
-            this.Icon = Resources.Codes_x16;
+            this.Icon = Properties.Resources.Codes_x16;
             HideAllModalControls();
             lbl_tagLine.Text = Langs.GT("frm_Select_CodeLibTagLine");
 
@@ -111,7 +111,7 @@ namespace PowerNet3
         internal string GetCodeLibraryAsStringWithSortCodeInfo(string defaultResult, Form Owner, Project MirilioProject, string SortCodeInfo)
         {
             f_mode = Mode.Codes;
-            this.Icon = Resources.Codes_x16;
+            this.Icon = Properties.Resources.Codes_x16;
             HideAllModalControls();
             lbl_tagLine.Text = Langs.GT("frm_Select_CodeLibTagLine");
 
@@ -137,7 +137,7 @@ namespace PowerNet3
         {
             f_mode = Mode.Costs;
             this.Text = Langs.GT("frm_Caption_CostPicker");
-            this.Icon = Resources.Costs_x16;
+            this.Icon = Properties.Resources.Costs_x16;
             HideAllModalControls();
             lbl_tagLine.Text = Langs.GT("frm_Select_CostLibTagLine");
 
@@ -161,13 +161,13 @@ namespace PowerNet3
             TaskbaseType = ppObjectType.ppTaskBase;
 
             this.Text = Langs.GT("frm_Caption_UDFPicker");
-            this.Icon = Resources.UDFx16;
+            this.Icon = Properties.Resources.UDFx16;
 
             HideAllModalControls();
 
             lbl_tagLine.Text = Langs.GT("frm_Select_UDFTagLine");
             lsv_UDF.MultiSelect = false;
-            lsv_UDF.View = View.Details;
+            lsv_UDF.View = System.Windows.Forms.View.Details;
             lsv_UDF.Columns[0].Text = Langs.GT("UDF_Name");
             lsv_UDF.Columns[1].Text = Langs.GT("UDF_ObjectType");
             lsv_UDF.Columns[2].Text = Langs.GT("UDF_ValueType");

@@ -155,6 +155,22 @@ namespace Teamplan
         double GetPlannedPercentCompleteM(int baseline_id, ref DateTime date, ppMopp mopp);
         object GetUDF(string name);
         void SetUDF(string name, object value);
+        bool Critical { get; }
+        DateTime EarlyStart { get; }
+        DateTime EarlyEnd { get; }
+        DateTime LateStart { get; }
+        DateTime LateEnd { get; }
+        RelativeTime FreeFloat { get; }
+        string Notes { get; }
+        /// <summary>
+        /// The cost or income booked to one cost centre and those under it; null gives the whole.
+        /// </summary>
+        Money GetCost(CostCentre cost_centre);
+        Money GetIncome(CostCentre cost_centre);
+        /// <summary>
+        /// The links that leave this task base.
+        /// </summary>
+        Links Successors { get; }
     }
 
     public interface Task : TaskBase
@@ -178,6 +194,11 @@ namespace Teamplan
 
     public interface Bar
     {
+        int ID { get; }
+        /// <summary>
+        /// The summary the bar sits in; null for a bar at the top of the chart.
+        /// </summary>
+        ExpandedTask Parent { get; }
         string Name { get; set; }
         TaskBases Tasks { get; }
         void SetUDF(string name, object value);
@@ -246,6 +267,23 @@ namespace Teamplan
     {
     }
 
+    public interface Link
+    {
+        int ID { get; }
+        TaskBase Predecessor { get; }
+        TaskBase Successor { get; }
+        ppLinkKind Type { get; }
+        RelativeTime Lag { get; }
+        LinkCategory Category { get; }
+        bool Driving { get; }
+        bool Critical { get; }
+    }
+
+    public interface Links : IEnumerable
+    {
+        int Count { get; }
+    }
+
     public interface LinkCategory
     {
         int ID { get; }
@@ -271,6 +309,7 @@ namespace Teamplan
 
     public interface CodeLibraryEntry
     {
+        string ShortName { get; }
         int ID { get; }
         string Name { get; set; }
         CodeLibrary CodeLibrary { get; }

@@ -33,11 +33,11 @@ namespace PowerNet3.User_Controls
             this.lbl_GroupingCodeTask = new System.Windows.Forms.Label();
             this.chk_ArrangeTasks = new System.Windows.Forms.CheckBox();
             this.grp_GroupControls = new System.Windows.Forms.GroupBox();
-            this.rdo_GroupTasksByCode = new PowerNet3.scalableRadioButton();
-            this.rdo_GroupBySummary = new PowerNet3.scalableRadioButton();
-            this.rdo_NoGrouping = new PowerNet3.scalableRadioButton();
-            this.chk_ShowHeadings = new PowerNet3.ScalableCheckBox();
-            this.chk_Show_FullPath = new PowerNet3.ScalableCheckBox();
+            this.rdo_GroupTasksByCode = new PowerNet3.User_Controls.scalableRadioButton();
+            this.rdo_GroupBySummary = new PowerNet3.User_Controls.scalableRadioButton();
+            this.rdo_NoGrouping = new PowerNet3.User_Controls.scalableRadioButton();
+            this.chk_ShowHeadings = new PowerNet3.User_Controls.ScalableCheckBox();
+            this.chk_Show_FullPath = new PowerNet3.User_Controls.ScalableCheckBox();
             this.lbl_spacer = new System.Windows.Forms.Label();
             this.grp_GroupControls.SuspendLayout();
             this.SuspendLayout();
