@@ -14,8 +14,9 @@ using System.Xml;
  
 using System.Linq;
 using ScheduleFromIFC;
-using ScheduleFromIFC.UserFormLogic;
-using ScheduleFromIFC.Shared;
+using static ScheduleFromIFC.UserFormLogic;
+using static ScheduleFromIFC.Shared;
+using PowerNet3;
  
  
 namespace ScheduleFromIFC

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using static ScheduleFromIFC.DrawingControl;
+using PowerNet3;
 
 namespace ScheduleFromIFC
 {

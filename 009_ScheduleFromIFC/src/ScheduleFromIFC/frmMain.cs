@@ -4,9 +4,8 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using IFCTools;
+using PowerNet3;
 using System.Reflection;
-using ScheduleFromIFC.UI_Elements;
 using System.Security.Policy;
 using ScheduleFromIFC.Properties;
 namespace ScheduleFromIFC
