@@ -788,7 +788,7 @@ namespace ScheduleFromIFC
 
         internal static ExpandedTask GetRootObject(Teamplan.Project Prj)
         {
-            return (ExpandedTask)Prj.ObjectFromID(37);
+            return Prj.ObjectFromID(37);
         }
 
         internal static void PopulateProject(string SubstituteValue,
@@ -1516,7 +1516,7 @@ namespace ScheduleFromIFC
 
                     if (!results.ContainsKey(key))
                     {
-                        results.Add(key, (Teamplan.CodeLibraryEntry)Prj.ObjectFromID((int)ro[2]));
+                        results.Add(key, Prj.ObjectFromID((int)ro[2]));
                     }
                 }
                 return results;
@@ -1676,7 +1676,7 @@ namespace ScheduleFromIFC
             {
                 Prj.Mount();
                 // reopen the view that was current before dismounting
-                BCV = ((dynamic)Prj.ObjectFromID(CurrView)).Open(37);
+                BCV = Prj.ObjectFromID(CurrView).Open(37);
                 BCV = Prj.CurrentView as Teamplan.BarChartView;
                 if (BCV == null) return CleanComplete; // shouldn't happen, but typed value so must test for cast
 
