@@ -1516,7 +1516,7 @@ namespace ScheduleFromIFC
 
                     if (!results.ContainsKey(key))
                     {
-                        results.Add(key, Prj.ObjectFromID(ro[2]));
+                        results.Add(key, Prj.ObjectFromID((int)ro[2]));
                     }
                 }
                 return results;
