@@ -63,7 +63,7 @@ internal sealed partial class PE2
 		bool hasCorrectViews;
 		// The wizard needs the bar-chart view. Any other view shows an error and ends the run
 		// through Terminate.
-		if ((int)m_Proj.CurrentView.type == (int)ppViewType.ppViewTypeGaant)
+		if ((int)m_Proj.CurrentView.type == (int)ppViewType.ppViewBarChart)
 		{
 				hasCorrectViews = true;
 		}
@@ -199,6 +199,15 @@ internal sealed partial class PE2
 				UDFS_Exist_Ret_Val = false;
 			}
 			return UDFS_Exist_Ret_Val;
+		}
+
+		private static bool isInlist(object list, string name)
+		{
+			if (list is System.Collections.IEnumerable items)
+				foreach (object item in items)
+					if (string.Equals(Conversions.ToString(item), name, StringComparison.OrdinalIgnoreCase))
+						return true;
+			return false;
 		}
 
 	private struct filterStack

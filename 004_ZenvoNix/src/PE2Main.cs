@@ -47,9 +47,9 @@ namespace ZenvoNix
 		private static bool OutofSyncAltActualsWarned = false;
 		private static int maxOpenBaseline;
 		private static object m_currencySymbol = "£";
-		private static object m_xlapp;
-		private static object m_xlbook;
-		private static object m_xlSheet;
+		private static dynamic m_xlapp;
+		private static dynamic m_xlbook;
+		private static dynamic m_xlSheet;
 		private static int m_lastRow;
 		private static string m_dataPageName;
 		private static string m_chartPagename;
@@ -122,6 +122,37 @@ namespace ZenvoNix
 				Terminate("");
 				return;
 			}
+		}
+
+		private static bool InitaliseMod()
+		{
+			ResetGlobalVariables();
+			Langs.InitaliseModule();
+			return mod_settings.ApplyDefaultSettings();
+		}
+
+		private static bool GetPaths()
+		{
+			m_iniFilePath = GetAddinsPath();
+			m_logFilePath = GetLogFilePath();
+			return true;
+		}
+
+		/// <summary>
+		/// Stops a running report and lets go of Excel; Excel itself stays open for the user.
+		/// </summary>
+		internal static void Terminate(string reason)
+		{
+			logDebug("Terminate " + reason);
+			if (ReportExecutionThread != null && ReportExecutionThread.IsAlive)
+				m_AbandonExport = true;
+			object sheet = m_xlSheet, book = m_xlbook, app = m_xlapp;
+			releaseObject(ref sheet);
+			releaseObject(ref book);
+			releaseObject(ref app);
+			m_xlSheet = null;
+			m_xlbook = null;
+			m_xlapp = null;
 		}
 
 		private static bool GetCostudfs()
@@ -338,7 +369,7 @@ namespace ZenvoNix
 			// The gap between the earned value at the end of actuals and the forecast at its start
 			// is spread evenly over the forecast slices, so both curves meet without a step. For
 			// example, a gap of 10 units over 5 slices gives 2 per slice.
-			float Change = m_DateSlices[(int)m_CT.Earned_EndIndex].EarnedUnits - m_DateSlices[(int)m_CT.EarnedForecast_StartIndex].EarnedForecastUnits;
+			float Change = (float)(m_DateSlices[(int)m_CT.Earned_EndIndex].EarnedUnits - m_DateSlices[(int)m_CT.EarnedForecast_StartIndex].EarnedForecastUnits);
 			float slicegap = m_CT.EarnedForecast_endindex - m_CT.Earned_EndIndex;
 
 			// Avoids division by zero when the forecast starts and ends on the same slice as the
