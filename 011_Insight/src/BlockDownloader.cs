@@ -20,4 +20,19 @@ internal class BlockDownloader
 		maxBlocks_ = maxBlocks;
 		type_ = type;
 	}
+
+	/// <summary>
+	/// Ranges are one block (4 MB) long unless the blob needs more than maxBlocks of them.
+	/// </summary>
+	public const long BlockSize = 4 * 1024 * 1024;
+
+	public long Download()
+	{
+		blob_.FetchAttributes();
+		long length = blob_.Properties.Length;
+		long blockSize = System.Math.Max(BlockSize, (length + maxBlocks_ - 1) / maxBlocks_);
+		for (long offset = 0; offset < length; offset += blockSize)
+			blob_.DownloadRangeToStream(stream_, offset, System.Math.Min(blockSize, length - offset));
+		return length;
+	}
 }

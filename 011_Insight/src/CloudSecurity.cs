@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.IdentityModel.Tokens.Jwt;
 using System.Security.Claims;
-using CloudSettings;
+using CloudSettings = VisionBrokerLogin;
 using System.Runtime.CompilerServices;
 
 public class SecurityInfo
@@ -100,6 +100,71 @@ public class SecurityInfo
         return _checkedFederatedSiteProgressCompany;
     }
 
+    /// <summary>
+    /// Signs in with the B2C client built from the settings: a cached account silently first,
+    /// then the interactive prompt, each on its own thread through AsyncCaller. Throws
+    /// LoginException when neither gives a token.
+    /// </summary>
+    public static void SignIn(CloudSettings.B2cSettings settings)
+    {
+        UseSettings(settings);
+        var caller = new AsyncCaller(_pca, _policy, settings.AppID, settings.Scopes);
+        var t = new Thread(caller.SilentGetToken);
+        t.Start();
+        t.Join();
+        if (caller.GetResult() == null)
+        {
+            t = new Thread(caller.InteractiveGetToken);
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            t.Join();
+        }
+        AuthenticationResult result = caller.GetResult();
+        if (result == null)
+            throw new LoginException(caller.GetException() ?? "Sign-in did not return a token", caller.GetHResult());
+        _accessToken = result.AccessToken;
+        GetClaimsInfo(result.IdToken ?? result.AccessToken);
+    }
+
+    /// <summary>
+    /// Takes a token that another sign-in (the broker program) already holds; a missing or
+    /// expired token goes through the client sign-in above instead.
+    /// </summary>
+    public static void SignIn(CloudSettings.B2cSettings settings, string token)
+    {
+        if (string.IsNullOrEmpty(token) || new JwtSecurityTokenHandler().ReadJwtToken(token).ValidTo < DateTime.UtcNow)
+        {
+            SignIn(settings);
+            return;
+        }
+        UseSettings(settings);
+        _accessToken = token;
+        GetClaimsInfo(token);
+    }
+
+    private static void UseSettings(CloudSettings.B2cSettings settings)
+    {
+        _settings = settings;
+        _policy = settings.SignInPolicy;
+        _pca = PublicClientApplicationBuilder.Create(settings.AppID)
+            .WithB2CAuthority(settings.Authority())
+            .WithRedirectUri("http://localhost")
+            .Build();
+    }
+
+    public static string GetAccessToken()
+    {
+        return _accessToken;
+    }
+
+    /// <summary>
+    /// The REST cloud's base address, from the sign-in settings.
+    /// </summary>
+    public static string GetCloudUrl()
+    {
+        return _settings.VisionApiEndpoint;
+    }
+
     public static void SignOut()
     {
         // SignOut runs on its own thread and Join blocks until every cached account is removed, so
@@ -109,6 +174,7 @@ public class SecurityInfo
         t.Join(); // waits for the thread to finish
         // Every cached identity value returns to its not-set state: empty strings, -1 for the
         // numeric IDs and false for the flags.
+        _accessToken = null;
         _loggedInUser = "";
         _issuerUserID = "";
         _companyGuid = "";
@@ -163,6 +229,7 @@ public class SecurityInfo
 
     static IPublicClientApplication _pca = null;
     static CloudSettings.B2cSettings _settings = null;
+    private static string _accessToken = null;
     private static string _loggedInUser = "";
     private static string _issuerUserID = "";
     private static string _loggedInUserGuid = "";
