@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Xml;
+using System.Xml.Serialization;
 using ASPEntModel.Pocos;
 using SiteProgress;
 using SiteProgressB2C;
@@ -135,6 +137,27 @@ internal partial class Module1
 	internal unsafe static void GetLogger2(LogEntryList* _this)
 	{
 		_this->Value = Portal.RetrieveLogEntries((int)TraceEventType.Verbose).Select(e => new LogEntryManaged { DateStamp = e.DateStamp, Title = e.Title, Details = e.Details }).ToList();
+	}
+
+	/// <summary>
+	/// The project exchange document as the element that Portal.UploadProject sends.
+	/// </summary>
+	internal static XmlElement ToXmlElement(MirilioSiteProgress xml_project)
+	{
+		XmlDocument doc = new XmlDocument();
+		using (XmlWriter writer = doc.CreateNavigator().AppendChild())
+		{
+			new XmlSerializer(typeof(MirilioSiteProgress)).Serialize(writer, xml_project);
+		}
+		return doc.DocumentElement;
+	}
+
+	/// <summary>
+	/// Reads the element that Portal.ImportSubmittedProject returns.
+	/// </summary>
+	internal static MirilioSiteProgress FromXmlElement(XmlElement element)
+	{
+		return (MirilioSiteProgress)new XmlSerializer(typeof(MirilioSiteProgress)).Deserialize(new XmlNodeReader(element));
 	}
 
 	internal unsafe static void FreeNative(sbyte* ptr)
