@@ -12,10 +12,15 @@ static unsafe class Program
 {
     /// <summary>
     /// SiteProgressExample.exe user password: signs in to the SOAP service named in the .config
-    /// and runs the suite's SiteProgress jobs against it.
+    /// and runs the suite's SiteProgress jobs against it. SiteProgressExample.exe cloud ...: see CloudJobs.
     /// </summary>
     static void Main(string[] args)
     {
+        if (args[0] == "cloud")
+        {
+            CloudJobs.Run(args);
+            return;
+        }
         Portal.Username = args[0];
         Portal.Password = args[1];
         Portal.ReConnect();
