@@ -86,9 +86,16 @@ public partial class RestMethods
 		CloudBlockBlob blob = new CloudBlobContainer(new Uri(sasToken)).GetBlockBlobReference(blobName);
 		std.FwHandle fileName = default(std.FwHandle);
 		fileName.Value = filePath;
-		using (FileStream stream = File.Create(filePath))
+		try
 		{
-			return new BlockDownloader(type, blob, stream, &fileName, MaxBlocks).Download();
+			using (FileStream stream = File.Create(filePath))
+			{
+				return new BlockDownloader(type, blob, stream, &fileName, MaxBlocks).Download();
+			}
+		}
+		finally
+		{
+			fileName.Free();
 		}
 	}
 }

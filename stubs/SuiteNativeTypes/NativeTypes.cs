@@ -50,6 +50,7 @@ namespace std
     {
         private IntPtr _value;
         public string Value { get { return (string)NativeValue.Get(_value); } set { NativeValue.Set(ref _value, value); } }
+        public void Free() { NativeValue.Free(ref _value); }
     }
 }
 public struct ProjectList { private IntPtr _value; public object Value { get { return NativeValue.Get(_value); } set { NativeValue.Set(ref _value, value); } } }
