@@ -19,7 +19,7 @@ public class SignInTests
     }
 
     [Fact]
-    public void Sign_in_reads_user_company_and_federation_claims_and_sign_out_clears_them()
+    public void Sign_in_reads_user_company_and_federation_claims()
     {
         string token = Token("emails=Site.Admin@Builder.example", "oid=5a1d0c3e", "extension_CompanyGUID=11111111-2222-3333-4444-555555555555",
             "extension_SiteProgressCompanyGuid=7c9e6679-7425-40de-944b-e07fc1f90ae7", "isFederated=false");
@@ -32,20 +32,25 @@ public class SignInTests
         Assert.Equal(token, SecurityInfo.GetAccessToken());
         Assert.Equal("http://cloud.builder.example/", SecurityInfo.GetCloudUrl());
 
+        // A federated user shows as the issuer's user id; the placeholder company leaves the real one.
+        SecurityInfo.SignIn(Settings, Token("email=federatedlogin@customer.example", "issuerUserId=Jo@Customer.example",
+            "extension_SiteProgressCompanyGuid=site_progress_company_id", "isFederated=TRUE"));
+        Assert.Equal("jo@customer.example", SecurityInfo.GetLoggedInUser());
+        Assert.Equal("7c9e6679-7425-40de-944b-e07fc1f90ae7", SecurityInfo.GetSiteProgressCompanyGuid());
+        Assert.True(SecurityInfo.GetIsFederated());
+    }
+
+    [Fact]
+    public void Sign_out_clears_the_cached_identity()
+    {
+        SecurityInfo.SignIn(Settings, Token("emails=site.admin@builder.example", "extension_SiteProgressCompanyGuid=7c9e6679-7425-40de-944b-e07fc1f90ae7", "isFederated=true"));
         SecurityInfo.CacheSiteProgressUser(4, true, 5001);
         SecurityInfo.SignOut();
         Assert.Equal("", SecurityInfo.GetLoggedInUser());
         Assert.Equal("", SecurityInfo.GetSiteProgressCompanyGuid());
         Assert.Equal(-1, SecurityInfo.GetSiteProgressUserID());
+        Assert.False(SecurityInfo.GetIsFederated());
         Assert.Null(SecurityInfo.GetAccessToken());
-
-        // A federated user shows as the issuer's user id, and the placeholder company is skipped.
-        SecurityInfo.SignIn(Settings, Token("email=federatedlogin@customer.example", "issuerUserId=Jo@Customer.example",
-            "extension_SiteProgressCompanyGuid=site_progress_company_id", "isFederated=TRUE"));
-        Assert.Equal("jo@customer.example", SecurityInfo.GetLoggedInUser());
-        Assert.Equal("", SecurityInfo.GetSiteProgressCompanyGuid());
-        Assert.True(SecurityInfo.GetIsFederated());
-        SecurityInfo.SignOut();
     }
 
     [Fact]
