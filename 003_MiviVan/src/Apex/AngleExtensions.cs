@@ -1,5 +1,5 @@
 using MiviVan;
-using Plan;
+using static Apex.Plan;
 using System;
 
 namespace Apex

@@ -6,9 +6,7 @@ using System.Collections;
 using APEXVERB = System.Int32;
 using CMD = System.Int32;
 using PARAM = System.Object;
-using Apex.Modelling;
 using static Apex.Inval;
-using Apex.Extensions;
 using MiviVan;
 using static System.Math;
 

@@ -1,4 +1,3 @@
-using Velnoro;
 
 namespace Apex
 {

@@ -1,7 +1,4 @@
 using Apex;
-using Apex.Editor;
-using Apex.Gdi;
-using Apex.Serialisation;
 using System;
 using System.Drawing;
 

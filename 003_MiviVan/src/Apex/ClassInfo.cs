@@ -6,9 +6,8 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Linq;
 using System.Reflection;
-using Velnoro;
 using MiviVan;
-using MiviVan.IfcFileSchema;
+using static MiviVan.IfcFileSchema;
 
 namespace Apex
 {

@@ -3,8 +3,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using Velnoro.Query;
-using Velnoro.Query.OpenGL;
 using System.Windows.Forms;
 using System.Drawing;
 using MiviVan;

@@ -1,7 +1,7 @@
 using System;
 
 using MiviVan;
-using Plan;
+using static Apex.Plan;
 
 namespace Apex
 {

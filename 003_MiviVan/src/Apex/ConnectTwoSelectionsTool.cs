@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using MiviVan;
-using Velnoro.Query;
 
 namespace Apex
 {

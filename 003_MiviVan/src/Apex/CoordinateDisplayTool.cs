@@ -1,9 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
 using MiviVan;
-using MiviVan.Props;
-using Velnoro.IO;
-using Velnoro.Query;
 
 namespace Apex
 {

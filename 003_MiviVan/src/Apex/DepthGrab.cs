@@ -5,7 +5,7 @@ namespace Apex;
 using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
-using static Plan.View;
+using static Apex.Plan.View;
 
 public partial class DepthGrab
 {

@@ -1,6 +1,6 @@
 #define strafeorbit
 
-using Plan;
+using static Apex.Plan;
 using System.Windows.Forms;
 
 namespace Apex

@@ -1,9 +1,8 @@
 using MiviVan;
-using Plan;
+using static Apex.Plan;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Realistic3D;
 
 namespace Apex
 {

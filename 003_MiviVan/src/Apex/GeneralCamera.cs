@@ -1,4 +1,4 @@
-using Plan;
+using static Apex.Plan;
 using System;
 using System.Linq;
 using System.Windows.Forms;

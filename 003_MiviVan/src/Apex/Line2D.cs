@@ -5,8 +5,7 @@ namespace Apex
     using System;
     using System.Drawing;
     using System.Linq;
-    using DirectX;
-    using OpenTK;
+    using static Apex.DirectX;
 
     /// <summary>
     /// Resource IDs on the properties below identify them to Transact for undo and invalidation;

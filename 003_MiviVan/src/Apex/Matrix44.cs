@@ -2,7 +2,6 @@ namespace Apex
 {
     using System;
     using System.Runtime.CompilerServices;
-    using Errata;
 
     /// <summary>
     /// Represents a 4x4 matrix of single-precision values that can be serialized in archives and packets.

@@ -8,7 +8,6 @@ namespace Apex
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
     using MiviVan;
-    using RuntimeExtension;
 
     /// <summary>
     /// Keeps the user's measurement nodes for every loaded model; each model's subset is picked out

@@ -3,8 +3,6 @@
 using System;
 using System.Collections.Generic;
 
-using GarbeLio.BIM.Geometry;
-using GarbeLio.BIM.Geometry3d;
 
 #endregion
 

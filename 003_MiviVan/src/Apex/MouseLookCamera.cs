@@ -1,4 +1,4 @@
-using Plan;
+using static Apex.Plan;
 using System;
 
 namespace Apex

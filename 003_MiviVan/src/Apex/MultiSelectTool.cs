@@ -5,9 +5,8 @@ namespace Apex
     using System.Drawing;
     using System.Linq;
     using System.Windows.Forms;
-    using DirectX;
+    using static Apex.DirectX;
     using MiviVan;
-    using OpenTK;
 
     /// <summary>
     /// Left-click tool: a double press of the bound button toggles selection, a drag past the

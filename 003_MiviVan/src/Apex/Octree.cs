@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Numerics;
-using Plan;
+using static Apex.Plan;
 
 namespace Apex
 {

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using Plan;
+using static Apex.Plan;
 
 namespace Apex
 {

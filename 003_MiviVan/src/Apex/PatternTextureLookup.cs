@@ -4,7 +4,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Diagnostics;
-using DirectX;
+using static Apex.DirectX;
 
 namespace Apex
 {

@@ -5,8 +5,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Linq;
 using System.Text;
-using System.Windows.Controls;
-using System.Windows.Media;
 
 namespace Apex
 {

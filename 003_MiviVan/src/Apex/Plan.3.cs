@@ -14,10 +14,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using DirectX;
-using DirectXSlider;
-using Garbelio.BIM.Version;
-using SlimMath;
+using static Apex.DirectX;
 using EmbeddableViewer;
 
 

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 
 using MiviVan;
-using Plan;
+using static Apex.Plan;
 
 namespace Apex
 {

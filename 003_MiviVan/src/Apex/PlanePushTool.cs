@@ -5,9 +5,7 @@ using System.Linq;
 using MiviVan;
 using Form = System.Windows.Forms.Form;
 using Cursors = System.Windows.Forms.Cursors;
-using Plan;
-using Tool;
-using Tweek;
+using static Apex.Plan;
 
 namespace Apex
 {

@@ -1,4 +1,3 @@
-using ApexAPI.Plan;
 using System.Drawing;
 using System.Numerics;
 using V2 = System.Numerics.Vector2;

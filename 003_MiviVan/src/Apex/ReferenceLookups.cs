@@ -1,5 +1,3 @@
-using Apex.Gui;
-using Apex.LibraryBuilding;
 using MiviVan;
 using System;
 using System.Collections.Generic;

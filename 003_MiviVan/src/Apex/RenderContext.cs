@@ -4,7 +4,6 @@ using System.Drawing.Imaging;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
-using System.Windows.Media.Media3D;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using static Apex.Plan;
@@ -15,7 +14,6 @@ using static MiviVan.IfcMesh;
 using static MiviVan.IfcPreAndPostStats;
 using OptimizedICloneable = System.ICloneable;
 using System.Runtime.CompilerServices;
-using System.Windows.Media.Animation;
 using MiviVan.IFC4;
 
 namespace Apex

@@ -6,9 +6,8 @@ using System.Linq;
 using System.Reflection;
 using Vector2 = System.Numerics.Vector2;
 using Vector4 = System.Numerics.Vector4;
-using Velnoro.Apex.IO;
 using MiviVan;
-using MiviVan.IfcFileSchema;
+using static MiviVan.IfcFileSchema;
 
 namespace Apex
 {

@@ -1,7 +1,7 @@
 namespace Apex
 {
     using System.Windows.Forms;
-    using Plan;
+    using static Apex.Plan;
 
     /// <summary>
     /// Base for interactive plan view mouse tools; subclasses override only the hooks they need,

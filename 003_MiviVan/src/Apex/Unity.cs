@@ -1,4 +1,4 @@
-using DirectX;
+using static Apex.DirectX;
 using MiviVan;
 using System;
 using System.Collections.Concurrent;
@@ -13,7 +13,7 @@ using System.Security.Principal;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using static Geometry;
+using static Apex.Geometry;
 using static Win32;
 using PointF = System.Drawing.PointF;
 using RectangleF = System.Drawing.RectangleF;

@@ -1,9 +1,5 @@
 using System;
 
-using GarbeLio.BIM.API;
-using GarbeLio.BIM.API.V17.Cartography;
-using GarbeLio.BIM.API.V17.Geometry.Drawing;
-using GarbeLio.BIM.API.V17.Math;
 
 namespace Apex
 {

@@ -1,5 +1,4 @@
 using MiviVan;
-using MiviVan.wx.Trimble.ConnectPlugin;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using MiviVan;
-using MiviVan.wx.Trimble.ConnectPlugin;
 using MIConvexHull;
 using System;
 using System.Linq;

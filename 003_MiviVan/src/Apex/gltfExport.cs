@@ -7,8 +7,8 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using MiviVan;
 using Newtonsoft.Json;
-using Plan;
-using Plan.View;
+using static Apex.Plan;
+using static Apex.Plan.View;
 
 namespace Apex;
 

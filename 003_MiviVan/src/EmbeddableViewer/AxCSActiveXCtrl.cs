@@ -3,10 +3,8 @@ using System.ComponentModel.Design;
 using System.Runtime.InteropServices;
 using System.IO;
 using System.Windows;
-using System.Windows.Interop;
 using Microsoft.Win32;
 
-using Velnoro;
 using MiviVan;
 using MiviVan.IFC4;
 using MiviVan.IFC4x3rc2;

@@ -1,5 +1,4 @@
 using Apex;
-using Apex.Geometry;
 using Newtonsoft.Json;
 using Clipper = ClipperLib.Clipper;
 using System.Collections.Concurrent;

@@ -13,12 +13,9 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Web.SessionState;
 using Apex;
-using Apex.IFC.IFCSESubtypes;
 using MiviVan;
 using MiviVan.IFC4;
-using Velnoro.Corp;
-using Apex.DirectX;
-using GarbeLio.BIM.Integration.Apex;
+using static Apex.DirectX;
 
 namespace MiviVan
 {

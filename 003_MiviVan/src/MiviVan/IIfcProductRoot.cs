@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Apex;
 using Apex.BIM;
-using Apex.Plan;
+using static Apex.Plan;
 
 namespace MiviVan {
   /// <summary>For recognizing as IfcProduct, IfcGroup, or similar</summary>

@@ -6,17 +6,6 @@ using System.Collections;
 using System.Security.Cryptography;
 
 using Apex;
-using Apex.Serialization;
-using Apex.Network;
-using Apex.LinearMath;
-using Apex.Steps;
-using Apex.Steps.Base;
-using Apex.Graphics;
-using Apex.Geometry2D;
-using Apex.Contacts;
-using Apex.Database;
-using Apex.Units;
-using Apex.MFCGeometry;
 using Apex.BIM;
 
 namespace MiviVan

@@ -1,16 +1,6 @@
 using System.Runtime.CompilerServices;
 
 using Apex;
-using Apex.Serialization;
-using Apex.Network;
-using Apex.LinearMath;
-using Apex.Steps;
-using Apex.Steps.Base;
-using Apex.Graphics;
-using Apex.Geometry2D;
-using Apex.Contacts;
-using Apex.Database;
-using Apex.MFCGeometry;
 
 namespace MiviVan
 {

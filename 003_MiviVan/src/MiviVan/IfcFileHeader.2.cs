@@ -1,6 +1,4 @@
 using Apex;
-using Apex.Compression;
-using Apex.GL;
 
 namespace MiviVan
 {

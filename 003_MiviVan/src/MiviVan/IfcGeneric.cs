@@ -1,6 +1,5 @@
 using System;
 using Apex;
-using Apex.Serialization;
 
 namespace MiviVan
 {

@@ -11,7 +11,7 @@ using static Apex.Geometry;
 using Apex;
 using static Apex.DisplayList;
 using System.IO;
-using Apex.Plan;
+using static Apex.Plan;
 namespace MiviVan
 {
 	/// <summary>

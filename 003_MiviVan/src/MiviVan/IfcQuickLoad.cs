@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using Apex;
 using Apex.BIM;
-using Apex.Runtimes;
 using MiviVan.IfcPreAndPostStats;
 
 namespace MiviVan

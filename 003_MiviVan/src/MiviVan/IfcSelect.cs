@@ -1,8 +1,5 @@
 using System;
 using Apex;
-using Apex.GL;
-using Apex.Serialization;
-using MiviVan.GL;
 
 namespace MiviVan
 {

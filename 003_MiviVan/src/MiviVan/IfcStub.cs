@@ -16,10 +16,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Apex;
 using Apex.BIM;
-using Apex.Database;
-using Apex.Express;
-using Apex.MetreRules;
-using Apex.Uniclass;
 
 namespace MiviVan
 {

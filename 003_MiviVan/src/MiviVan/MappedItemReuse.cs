@@ -4,7 +4,6 @@ using Apex;
 
 namespace MiviVan
 {
-  using Apex.Serialisation;
   using MiviVan;
   using System.Diagnostics;
 

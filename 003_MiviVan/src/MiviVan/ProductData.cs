@@ -1,7 +1,6 @@
 namespace MiviVan
 {
   using Apex;
-  using Apex.Graphics;
   using System;
   using System.Collections.Generic;
   using System.Linq;

@@ -4,7 +4,6 @@ using System.Linq;
 using System;
 using ClipperLib;
 using Apex;
-using Apex.Geometry;
 using System.Drawing;
 using System.Windows.Forms;
 using Clipper = ClipperLib.Clipper;

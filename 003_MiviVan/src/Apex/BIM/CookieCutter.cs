@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using DevTools;
-using Apex.UI;
 
 namespace Apex.BIM
 	{

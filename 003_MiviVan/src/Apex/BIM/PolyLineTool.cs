@@ -1,4 +1,3 @@
-using Apex.UI;
 
 namespace Apex.BIM
 	{

@@ -7,8 +7,6 @@ using Newtonsoft.Json.Linq;
 using System.Linq;
 
 using MiviVan;
-using BIM;
-using BIM.Geometry;
 using Color = System.Drawing.Color;
 
 namespace Apex.BIM {

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Apex;
-using Apex.Wrapper;
 using MiviVan;
-using Apex.Plan;
-using Apex.UI;
+using static Apex.Plan;
 
 namespace Apex.BIM
 {

@@ -1,6 +1,6 @@
 using MiviVan;
 using Newtonsoft.Json.Linq;
-using Plan;
+using static Apex.Plan;
 using System;
 using System.Collections.Generic;
 using System.Linq;

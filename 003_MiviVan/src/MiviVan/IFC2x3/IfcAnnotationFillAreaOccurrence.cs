@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Apex;
-using Apex.MicroThreading;
-using Apex.Spatial;
 
 namespace MiviVan.IFC2x3
 {

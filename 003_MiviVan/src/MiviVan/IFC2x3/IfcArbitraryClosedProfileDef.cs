@@ -1,10 +1,8 @@
 namespace MiviVan.IFC2x3
 {
-using DirectX;
-using Apex.Serialisation;
+using static Apex.DirectX;
 using Apex;
-using Apex.DirectX;
-using Apex.Steps;
+using static Apex.DirectX;
 
 [ApexResource(ClassID.IfcArbitraryClosedProfileDef)]
 public class IfcArbitraryClosedProfileDef : IfcProfileDef

@@ -1,10 +1,8 @@
 namespace MiviVan.IFC2x3
 {
 using System;
-using Apex.Serialisation;
 using Apex;
-using Apex.DirectX;
-using Apex.Steps;
+using static Apex.DirectX;
 using System.ServiceModel.Channels;
 
 [Apex.ApexResource(ClassID.IfcAxis2Placement3D)]

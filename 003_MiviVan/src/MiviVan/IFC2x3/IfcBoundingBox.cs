@@ -1,11 +1,9 @@
 namespace MiviVan.IFC2x3
 {
 using System;
-using Apex.DirectX;
-using Apex.Serialisation;
+using static Apex.DirectX;
 using Apex;
-using Apex.Steps;
-using DirectX;
+using static Apex.DirectX;
 
 	[ApexResource(ClassID.IfcBoundingBox)]
 	public partial class IfcBoundingBox : IfcGeometricRepresentationItem

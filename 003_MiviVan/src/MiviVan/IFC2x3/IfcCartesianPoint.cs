@@ -1,11 +1,9 @@
 namespace MiviVan.IFC2x3
 {
 	using System;
-	using Apex.DirectX;
-	using DirectX;
-	using Apex.Serialisation;
+	using static Apex.DirectX;
+	using static Apex.DirectX;
 	using Apex;
-	using Apex.Steps;
 
 	[Apex.ApexResource(ClassID.IfcCartesianPoint)]
 	public partial class IfcCartesianPoint : IfcPoint

@@ -1,5 +1,4 @@
 using Apex;
-using System.Windows.Media.Media3D;
 
 namespace MiviVan.IFC2x3
 {

@@ -1,6 +1,5 @@
 using Apex;
 using System;
-using System.Windows.Media.Media3D;
 
 namespace MiviVan.IFC2x3
 {

@@ -1,6 +1,5 @@
 using System;
 using Apex;
-using Apex.Units;
 
 namespace MiviVan.IFC2x3
 {

@@ -1,8 +1,8 @@
 namespace MiviVan.IFC2x3
 {
 	using Apex;
-	using Apex.DirectX;
-	using DirectX;
+	using static Apex.DirectX;
+	using static Apex.DirectX;
 	using System;
 	using System.Linq;
 

@@ -1,12 +1,9 @@
 namespace MiviVan.IFC2x3
 {
 	using System.Drawing;
-	using Apex.DirectX;
-	using Apex.Serialisation;
+	using static Apex.DirectX;
 	using Apex;
-	using Apex.Steps;
-	using DirectX;
-	using Apex.Steps.Base;
+	using static Apex.DirectX;
 	using System.ServiceModel.Channels;
 
 	[ApexResource(ClassID.IfcExtrudedAreaSolid)]

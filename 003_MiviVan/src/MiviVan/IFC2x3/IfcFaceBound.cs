@@ -2,11 +2,9 @@ namespace MiviVan.IFC2x3
 {
 	using System;
 	using System.Linq;
-	using Apex.DirectX;
-	using DirectX;
-	using Apex.Serialisation;
+	using static Apex.DirectX;
+	using static Apex.DirectX;
 	using Apex;
-	using Apex.Steps;
 	using System.ServiceModel.Channels;
 
 	[ApexResource(ClassID.IfcFaceBound)]

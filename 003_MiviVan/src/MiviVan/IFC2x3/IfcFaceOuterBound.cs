@@ -1,10 +1,8 @@
 namespace MiviVan.IFC2x3
 {
-using Apex.DirectX;
-using DirectX;
-using Apex.Serialisation;
+using static Apex.DirectX;
+using static Apex.DirectX;
 using Apex;
-using Apex.Steps;
 
 	[ApexResource(ClassID.IfcFaceOuterBound)]
 	public partial class IfcFaceOuterBound : IfcFaceBound

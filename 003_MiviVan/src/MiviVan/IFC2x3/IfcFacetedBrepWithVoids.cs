@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Apex;
-using Apex.MicroThreading;
-using Apex.Spatial;
 
 namespace MiviVan.IFC2x3
 {

@@ -1,7 +1,5 @@
 using System;
 using Apex;
-using Apex.MicroThreading;
-using Apex.Spatial;
 
 namespace MiviVan.IFC2x3
 {

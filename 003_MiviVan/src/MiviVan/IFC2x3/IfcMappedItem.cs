@@ -4,8 +4,7 @@ namespace MiviVan.IFC2x3
 	using System.Collections.Generic;
 	using System.Linq;
 	using Apex;
-	using Apex.DirectX;
-	using Apex.Serialisation;
+	using static Apex.DirectX;
 
 	[ApexResource(ClassID.IfcMappedItem)]
 	public partial class IfcMappedItem : IfcRepresentationItem, IIfcMappedItem

@@ -2,7 +2,6 @@ using Apex;
 using System;
 using System.Drawing;
 using System.Linq;
-using System.Windows.Media.Media3D;
 
 namespace MiviVan.IFC2x3
 {

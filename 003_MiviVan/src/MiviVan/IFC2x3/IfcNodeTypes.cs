@@ -1,9 +1,6 @@
 using System.Linq;
 using System.Xml.Serialization;
 using Apex;
-using Apex.Geometry;
-using Apex.Database;
-using Apex.Math;
 
 namespace MiviVan.IFC2x3
 {

@@ -1,8 +1,6 @@
 namespace MiviVan.IFC2x3
 {
-	using Apex.Serialisation;
 	using Apex;
-	using Apex.Steps;
 
 	public abstract partial class IfcPoint : IfcGeometricRepresentationItem
 	{

@@ -2,11 +2,9 @@ namespace MiviVan.IFC2x3
 {
 	using System;
 	using System.Linq;
-	using Apex.DirectX;
-	using Apex.Serialisation;
+	using static Apex.DirectX;
 	using Apex;
-	using Apex.Steps;
-	using DirectX;
+	using static Apex.DirectX;
 	using System.Windows;
 
 	[ApexResource(ClassID.IfcPolyline)]

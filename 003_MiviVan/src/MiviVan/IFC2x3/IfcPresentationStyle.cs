@@ -1,5 +1,4 @@
 using Apex;
-using Apex.Units;
 
 namespace MiviVan.IFC2x3
 {

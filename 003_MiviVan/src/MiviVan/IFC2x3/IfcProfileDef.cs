@@ -1,11 +1,9 @@
 namespace MiviVan.IFC2x3
 {
 	using System;
-	using DirectX;
-	using Apex.Serialisation;
+	using static Apex.DirectX;
 	using Apex;
-	using Apex.DirectX;
-	using Apex.Steps;
+	using static Apex.DirectX;
 
 	public abstract partial class IfcProfileDef : IfcEntity
 	{

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Apex;
-using Apex.Geometry;
 using MiviVan.IFC4;
 
 // ReSharper disable InconsistentNaming

@@ -1,5 +1,4 @@
 using Apex;
-using Apex.Geometry;
 using MiviVan.IFC4;
 
 // ReSharper disable InconsistentNaming

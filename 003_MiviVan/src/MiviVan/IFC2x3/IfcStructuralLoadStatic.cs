@@ -1,5 +1,4 @@
 using System.ServiceModel;
-using System.ServiceModel.Web;
 using System.Runtime.Serialization.Json;
 
 namespace MiviVan.IFC2x3

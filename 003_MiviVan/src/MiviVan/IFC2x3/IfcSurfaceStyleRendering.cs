@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Apex;
-using Apex.Units;
 
 namespace MiviVan.IFC2x3
 {

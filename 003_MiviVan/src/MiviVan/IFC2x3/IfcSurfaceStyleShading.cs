@@ -1,7 +1,6 @@
 using System;
 using Apex;
 using System.Linq;
-using Apex.Units;
 
 namespace MiviVan.IFC2x3
 {

@@ -2,10 +2,9 @@ namespace MiviVan.IFC2x3
 {
 	using System;
 	using System.Linq;
-	using Apex.DirectX;
+	using static Apex.DirectX;
 	using Apex;
-	using Apex.Steps;
-	using DirectX;
+	using static Apex.DirectX;
 
 	public abstract partial class IfcSweptAreaSolid : IfcSolidModel, IIfcInternalRotation
 	{

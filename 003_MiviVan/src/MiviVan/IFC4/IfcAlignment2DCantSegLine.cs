@@ -1,7 +1,4 @@
 using Apex;
-using Apex.MathFunctions;
-using Apex.Geometry;
-using Apex.Geometry.PortalGeometry;
 namespace MiviVan.IFC4
 {
 	//IfcAlignment2DCantSegLine

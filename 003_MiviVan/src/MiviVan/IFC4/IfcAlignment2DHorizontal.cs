@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Apex;
-using Apex.ExtensionMethods;
-using Apex.Geometry;
-using Apex.LinearMath;
 namespace MiviVan.IFC4
 {
 	// ENTITY IfcAlignment2DHorizontal

@@ -1,5 +1,4 @@
 using Apex;
-using Apex.Geometry;
 namespace MiviVan.IFC4
 {
 	// ENTITY IfcAlignment2DSegment

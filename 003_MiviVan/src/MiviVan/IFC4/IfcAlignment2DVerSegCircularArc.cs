@@ -1,6 +1,4 @@
 using Apex;
-using Apex.Geometry;
-using Apex.LinearMath;
 using System;
 namespace MiviVan.IFC4
 {

@@ -1,7 +1,4 @@
 using Apex;
-using Apex.ExtensionMethods;
-using Apex.Geometry;
-using Apex.LinearMath;
 namespace MiviVan.IFC4
 {
 	// ENTITY IfcAlignment2DVertical

@@ -1,8 +1,5 @@
 using System.Runtime.CompilerServices;
 using Apex;
-using Apex.ExtensionMethods;
-using Apex.Geometry;
-using Apex.LinearMath;
 namespace MiviVan.IFC4
 {
 	[ApexResource(ClassID.IfcAlignmentCurve)]

@@ -1,7 +1,6 @@
 namespace MiviVan.IFC4
 {
     using Apex;
-    using GarbeLio.BIM.API.Properties;
     using System;
     using System.Collections.Generic;
     using System.Linq;

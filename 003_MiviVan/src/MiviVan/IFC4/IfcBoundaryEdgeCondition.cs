@@ -1,5 +1,4 @@
 using Apex;
-using Apex.Parametrics;
 using MiviVan;
 
 namespace MiviVan.IFC4

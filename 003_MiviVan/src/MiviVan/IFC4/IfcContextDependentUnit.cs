@@ -1,4 +1,3 @@
-using Apex.Units;
 using Apex;
 
 namespace MiviVan.IFC4

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Apex;
-using Apex.MathFunctions;
-using Apex.Geometry;
-using Apex.Geometry.PortalGeometry;
 namespace MiviVan.IFC4
 {
 	//IfcDirectrixCurveSweptAreaSolid

@@ -1,7 +1,4 @@
 using Apex;
-using Apex.ExtensionMethods;
-using Apex.Geometry;
-using Apex.LinearMath;
 using System;
 
 namespace MiviVan.IFC4

@@ -1,8 +1,5 @@
 using System;
 using Apex;
-using Apex.MathFunctions;
-using Apex.Geometry;
-using Apex.Geometry.PortalGeometry;
 namespace MiviVan.IFC4
 {
 	//IfcDistributionBoard

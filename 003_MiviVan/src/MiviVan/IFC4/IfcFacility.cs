@@ -1,4 +1,3 @@
-using System.Windows.Media.Media3D;
 
 using Apex;
 

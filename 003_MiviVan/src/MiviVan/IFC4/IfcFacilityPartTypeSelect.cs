@@ -1,5 +1,4 @@
 using Apex;
-using Apex.Serialization;
 
 namespace MiviVan.IFC4
 {

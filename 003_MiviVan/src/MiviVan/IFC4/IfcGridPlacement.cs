@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using Apex;
-using Apex.Parametrics;
 using MiviVan;
 
 namespace MiviVan.IFC4

@@ -1,6 +1,5 @@
 using Apex;
 using System.Linq;
-using MiviVan.IFC;
 using System.Drawing;
 using System.Collections.Generic;
 

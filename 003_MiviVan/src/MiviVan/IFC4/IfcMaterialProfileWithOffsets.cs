@@ -1,6 +1,5 @@
 using System;
 using Apex;
-using Apex.Parametrics;
 using MiviVan;
 
 namespace MiviVan.IFC4

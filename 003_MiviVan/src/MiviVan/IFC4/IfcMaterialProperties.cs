@@ -1,5 +1,4 @@
 using Apex;
-using MiviVan.IFC;
 
 namespace MiviVan.IFC4
 {

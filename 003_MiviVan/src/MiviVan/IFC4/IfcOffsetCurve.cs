@@ -1,5 +1,4 @@
 using Apex;
-using Apex.LinearMath;
 namespace MiviVan.IFC4
 {
 	// ABSTRACT SUPERTYPE OF (ONEOF (IfcGradientOffsetCurve,IfcHorizontalOffsetCurve,IfcProfileOffsetCurve,IfcVerticalOffsetCurve))

@@ -1,7 +1,4 @@
 using Apex;
-using Apex.Geometry;
-using Apex.LinearMath;
-using Apex.ExtensionMethods;
 
 namespace MiviVan.IFC4
 {

@@ -1,6 +1,4 @@
 using Apex;
-using Apex.Geometry;
-using Apex.LinearMath;
 namespace MiviVan.IFC4
 {
 	[ApexResource(ClassID.IfcOrientationExpression)]

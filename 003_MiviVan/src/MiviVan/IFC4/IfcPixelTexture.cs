@@ -1,4 +1,3 @@
-using MiviVan.CoreModel;
 using System.Linq;
 using Apex;
 

@@ -1,7 +1,4 @@
 using Apex;
-using Apex.ExtensionMethods;
-using Apex.Geometry;
-using Apex.LinearMath;
 namespace MiviVan.IFC4
 {
 	// ABSTRACT SUPERTYPE OF (ONEOF (IfcAlignment, IfcLinearPositioningElement, IfcReferent) SUBTYPE OF OF IfcProduct;

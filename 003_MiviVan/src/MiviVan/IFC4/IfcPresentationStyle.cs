@@ -1,4 +1,3 @@
-using MiviVan.CoreModel;
 using Apex;
 
 namespace MiviVan.IFC4

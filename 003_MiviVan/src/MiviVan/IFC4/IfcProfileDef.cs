@@ -1,6 +1,5 @@
 using System;
 using Apex;
-using MiviVan.Presentation;
 
 namespace MiviVan.IFC4 {
 	[ApexResource(ClassID.IfcProfileDef4)]

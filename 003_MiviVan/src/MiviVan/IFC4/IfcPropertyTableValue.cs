@@ -1,7 +1,6 @@
 using System;
 using Apex;
 using System.Linq;
-using MiviVan.IFC;
 
 namespace MiviVan.IFC4
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Apex;
-using Apex.Parametrics;
 using MiviVan;
 
 namespace MiviVan.IFC4

@@ -1,6 +1,4 @@
 using Apex;
-using Apex.Geometry;
-using MiviVan.IFC3;
 
 namespace MiviVan.IFC4
 {

@@ -1,5 +1,4 @@
 using Apex;
-using Apex.Parametrics;
 
 namespace MiviVan.IFC4
 {

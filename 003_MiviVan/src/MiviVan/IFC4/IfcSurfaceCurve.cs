@@ -1,8 +1,5 @@
 using System;
 using Apex;
-using Apex.Geometry;
-using Apex.MathExpressions;
-using Apex.APerformance;
 
 namespace MiviVan.IFC4
 {

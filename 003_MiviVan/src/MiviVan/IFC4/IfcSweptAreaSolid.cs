@@ -1,5 +1,4 @@
 using Apex;
-using MiviVan.Presentation;
 
 namespace MiviVan.IFC4 {
 	public abstract class IfcSweptAreaSolid : IfcSolidModel, IIfcInternalRotation {

@@ -1,9 +1,6 @@
 using System;
 using System.Linq;
 using Apex;
-using Apex.Geometry;
-using Apex.MathExpressions;
-using Apex.APerformance;
 
 namespace MiviVan.IFC4
 {

@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 
 using Apex;
-using Apex.MathExtensions;
-using Apex.LinqExtensions;
 
 namespace MiviVan.IFC4
 {

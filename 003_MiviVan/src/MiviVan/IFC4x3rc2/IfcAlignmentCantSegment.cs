@@ -1,6 +1,5 @@
 using System;
 using Apex;
-using Apex.MeshGeometry;
 
 namespace MiviVan.IFC4x3rc2
 {

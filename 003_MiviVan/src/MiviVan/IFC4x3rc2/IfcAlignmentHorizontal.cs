@@ -1,7 +1,5 @@
 using System.Linq;
 using Apex;
-using Apex.Geometry;
-using Apex.MeshGeometry;
 using MiviVan.IFC4;
 
 namespace MiviVan.IFC4x3rc2

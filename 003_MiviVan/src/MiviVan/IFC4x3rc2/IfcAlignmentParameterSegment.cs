@@ -1,5 +1,4 @@
 using Apex;
-using Apex.MeshGeometry;
 
 namespace MiviVan.IFC4x3rc2
 {

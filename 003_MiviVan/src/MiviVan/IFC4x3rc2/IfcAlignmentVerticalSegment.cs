@@ -1,6 +1,5 @@
 using System;
 using Apex;
-using Apex.MeshGeometry;
 using MiviVan.IFC4;
 using static System.Math;
 

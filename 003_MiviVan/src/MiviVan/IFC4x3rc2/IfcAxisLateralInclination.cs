@@ -1,5 +1,4 @@
 using Apex;
-using Apex.MeshGeometry;
 using MiviVan.IFC4;
 
 namespace MiviVan.IFC4x3rc2

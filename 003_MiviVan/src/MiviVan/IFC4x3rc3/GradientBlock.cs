@@ -7,7 +7,7 @@ using System.Linq;
 using DD = Apex.DirectX.Definitions;
 using static System.Math;
 using MiviVan.IFC4;
-using Apex.DirectX;
+using static Apex.DirectX;
 
 #pragma warning disable CS0659
 

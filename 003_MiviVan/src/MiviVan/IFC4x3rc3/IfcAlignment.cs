@@ -1,4 +1,3 @@
-using Factory;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using Apex;
-using Apex.DirectX;
-using IfcConvertUI;
+using static Apex.DirectX;
 using System.Linq;
 using static System.Math;
 

@@ -1,5 +1,4 @@
 using Apex;
-using IfcConvertUI;
 using System;
 
 namespace MiviVan.IFC4x3rc3

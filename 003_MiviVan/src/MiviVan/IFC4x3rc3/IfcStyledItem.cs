@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MiviVan.IFC4;
 using Apex;
-using MiviVan.IFC4x3_rc4;
-using MiviVan.IFC4x3rc3.ApexVisualisation;
 
 namespace MiviVan.IFC4x3rc3
 {

@@ -1,7 +1,4 @@
 using Apex;
-using Apex.Extensions;
-using Apex.MathFunctions;
-using MiviVan.IFC4.Extensions;
 using MiviVan.IFC4x3rc2;
 using System;
 
