@@ -38,22 +38,22 @@ namespace Apex
         #region Args
 
         
-        public MiviVan.IfcFileSchema.ApexAttributeIfcSchema MinSchema { get; set; }
-        public MiviVan.IfcFileSchema.ApexAttributeIfcSchema MaxSchema { get; set; }
+        public MiviVan.IfcFileSchema.gs MinSchema { get; set; }
+        public MiviVan.IfcFileSchema.gs MaxSchema { get; set; }
 
         
         /// <summary>
         /// Both schema bounds are inclusive, and a bound left at None is not checked.
         /// </summary>
         public bool IsIFCAttribute(
-            MiviVan.IfcFileSchema.ApexAttributeIfcSchema currentSchema)
+            MiviVan.IfcFileSchema.gs currentSchema)
         {
             // The comparison uses the underlying enum values, so schema members must be declared
             // in ascending order.
-            if (MinSchema != MiviVan.IfcFileSchema.ApexAttributeIfcSchema.None &&
+            if (MinSchema != MiviVan.IfcFileSchema.gs.Unknown &&
                     currentSchema < MinSchema)
                 return (false);
-            if (MaxSchema != MiviVan.IfcFileSchema.ApexAttributeIfcSchema.None &&
+            if (MaxSchema != MiviVan.IfcFileSchema.gs.Unknown &&
                     currentSchema > MaxSchema)
                 return (false);
 

@@ -6,13 +6,13 @@ namespace MiviVan {
 	bool IsHidden { get; }
 
 	/// <summary>Set visible status</summary>
-	void SetHidden(bool wantHidden, Apex.BIM.DisplayLists dLists);
+	void SetHidden(bool wantHidden, DisplayLists dLists);
 
 	/// <summary>Get transparent status</summary>
 	[Apex.ApexResource(841)]
 	bool IsTransparent { get; }
 
 	/// <summary>Set transparent status</summary>
-	void SetTransparent(bool wantTransparent, Apex.BIM.DisplayLists dLists);
+	void SetTransparent(bool wantTransparent, DisplayLists dLists);
   }
 }

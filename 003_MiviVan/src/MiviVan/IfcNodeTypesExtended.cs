@@ -16,7 +16,7 @@ namespace MiviVan
 		/// This is the schema version of the file being assigned. It is settable only within the
 		/// assembly.
 		/// </summary>
-		internal IfcFileSchema.SchemaVersion Schema { get; set; }
+		internal IfcFileSchema.gs Schema { get; set; }
 
 		/// <summary>
 		/// A ConcurrentBag lets nodes be added from several threads during assignment. It keeps no

@@ -84,10 +84,10 @@ namespace MiviVan.IFC4
         }
 
         // Overrides: IfcMaterialProfileSetUsage        
-        internal override BIM.Bucket Bucket {
+        internal override Bucket Bucket {
             // Groups this usage with materials rather than with properties.
             get {
-                return BIM.Bucket.Material;
+                return Bucket.Material;
             }
         }
 

@@ -59,9 +59,9 @@ namespace MiviVan.IFC4
         }
 
         // Overrides: IfcMaterialProfileSetUsageTapering        
-        internal override BIM.Bucket Bucket {
+        internal override Bucket Bucket {
             get {
-                return BIM.Bucket.Material;
+                return Bucket.Material;
             }
         }
 

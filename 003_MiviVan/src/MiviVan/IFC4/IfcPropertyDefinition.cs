@@ -21,11 +21,11 @@ namespace MiviVan.IFC4
         }
 
         // Overrides: IfcPropertyDefinition        
-        internal override BIM.Bucket Bucket {
+        internal override Bucket Bucket {
             // Every property definition subclass falls in the properties bucket unless it
             // overrides this.
             get {
-                return BIM.Bucket.Properties;
+                return Bucket.Properties;
             }
         }
 

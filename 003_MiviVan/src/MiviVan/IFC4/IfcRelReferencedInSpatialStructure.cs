@@ -11,7 +11,7 @@ namespace MiviVan.IFC4
 		public const string TypeName = "IFCRELREFERENCEDINSPATIALSTRUCTURE";
 		#region Attributes
 		[ApexResource(320)]
-		public MiviVan.IFC4.IfcEntity[] RelatedElements 
+		public MiviVan.IfcEntity[] RelatedElements 
 		{
 			get {
 				var relStructure = RelatingStructure;

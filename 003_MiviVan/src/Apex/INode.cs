@@ -1,0 +1,12 @@
+namespace Apex
+{
+	/// <summary>
+	/// A member of the document tree: nodes, views and forms answer the tree's messages.
+	/// </summary>
+	public interface INode
+	{
+		INode[] Nodes { get; }
+
+		int Invoke(MSG cmd, object ip, object pp);
+	}
+}
