@@ -594,6 +594,8 @@ namespace Apex
 				SetNodes(oldNodes.Concat(additions));
 		}
 
+		public void AddNodes(params INode[] additions) => AddNodes((IEnumerable<INode>)additions);
+
 		public void InsertNodes(int index, IEnumerable<INode> additions)
 		{
 			var oldNodes = Nodes;
@@ -602,6 +604,8 @@ namespace Apex
 			else
 				SetNodes(oldNodes.Take(index).Concat(additions).Concat(oldNodes.Skip(index)));
 		}
+
+		public void RemoveNodes(params INode[] remove) => RemoveNodes((IEnumerable<INode>)remove);
 
 		public void RemoveNodes(IEnumerable<INode> remove)
 		{

@@ -38,7 +38,13 @@ namespace MiviVan
 		/// <summary>The STEP type name of this node's class (its TypeName constant), or null.</summary>
 		public string TypeName => DeclaredTypeName(GetType());
 
-		public virtual void AssignAttributes(IfcNode parent, AssignContext context, bool compress) { }
+		public virtual void AssignAttributes(IfcNode parent, AssignContext context, bool compress = false) { }
+
+		/// <summary>Wraps attribute <paramref name="index"/> of <paramref name="node"/> in a select of type T and assigns it.</summary>
+		public static void AssignAttributes<T>(IfcNode node, int index, AssignContext context, bool compress) where T : IfcSelect =>
+			IfcSelect.AssignAttributes<T>(node, index, context, compress);
+		public void AssignAttributes<T>(int index, AssignContext context, bool compress) where T : IfcSelect =>
+			IfcSelect.AssignAttributes<T>(this, index, context, compress);
 
 		internal virtual IfcNode Clone()
 		{
@@ -71,7 +77,8 @@ namespace MiviVan
 			return owner == null ? null : owner.OnMouse(pick, chord);
 		}
 
-		public void AddNodes(params INode[] additions) => base.AddNodes(additions);
+		/// <summary>The child nodes, with the members of lists lifted up when <paramref name="flattenLists"/>.</summary>
+		public IEnumerable<INode> GetSubNodes(bool flattenLists) => flattenLists ? ChildsAsStored() : Nodes;
 
 		#region Copying
 
@@ -145,11 +152,17 @@ namespace MiviVan
 
 		public static T GetValue<T>(IfcNode node, int index, T defaultValue) => Convert(PlainValue(Attribute(node, index)), defaultValue);
 		public T GetValue<T>(int index, T defaultValue) => GetValue(this, index, defaultValue);
+		public static string GetValue(IfcNode node, int index) => GetValue<string>(node, index, null);
+		public string GetValue(int index) => GetValue(this, index);
+		public static T GetValue<T>(IfcNode node, int index) => GetValue(node, index, default(T));
+		public T GetValue<T>(int index) => GetValue(this, index, default(T));
 
 		public static string GetOptionalValue(IfcNode node, int index, string defaultValue = null) => GetValue(node, index, defaultValue);
 		public string GetOptionalValue(int index, string defaultValue = null) => GetValue(this, index, defaultValue);
 		public static T GetOptionalValue<T>(IfcNode node, int index, T defaultValue) => GetValue(node, index, defaultValue);
 		public T GetOptionalValue<T>(int index, T defaultValue) => GetValue(this, index, defaultValue);
+		public static T GetOptionalValue<T>(IfcNode node, int index) => GetValue(node, index, default(T));
+		public T GetOptionalValue<T>(int index) => GetValue(this, index, default(T));
 
 		public static string GetOptionalString(IfcNode node, int index) => GetValue<string>(node, index, null);
 		public string GetOptionalString(int index) => GetOptionalString(this, index);
@@ -166,8 +179,10 @@ namespace MiviVan
 		public static int GetInt(IfcNode node, int index, int defaultValue = 0) => GetValue(node, index, defaultValue);
 		public int GetInt(int index, int defaultValue = 0) => GetInt(this, index, defaultValue);
 
-		public static int? GetOptionalInt(IfcNode node, int index, int? defaultValue = null) => GetValue(node, index, defaultValue);
-		public int? GetOptionalInt(int index, int? defaultValue = null) => GetOptionalInt(this, index, defaultValue);
+		public static int? GetOptionalInt(IfcNode node, int index) => GetValue<int?>(node, index, null);
+		public int? GetOptionalInt(int index) => GetOptionalInt(this, index);
+		public static int GetOptionalInt(IfcNode node, int index, int defaultValue) => GetValue(node, index, defaultValue);
+		public int GetOptionalInt(int index, int defaultValue) => GetOptionalInt(this, index, defaultValue);
 
 		public static bool? GetOptionalBool(IfcNode node, int index) => GetValue<bool?>(node, index, null);
 		public bool? GetOptionalBool(int index) => GetOptionalBool(this, index);
@@ -176,7 +191,7 @@ namespace MiviVan
 		public static Guid GetGuid(IfcNode node, int index) => GetValue(node, index, Guid.Empty);
 
 		/// <summary>An enumeration attribute (.NAME.) as the enum's number; -1 when absent or unknown.</summary>
-		public static sbyte GetEnum<T>(IfcNode node, int index) where T : struct => GetOptionalEnum<T>(node, index) ?? -1;
+		public static sbyte GetEnum<T>(IfcNode node, int index = 0) where T : struct => GetOptionalEnum<T>(node, index) ?? -1;
 		public sbyte GetEnum<T>(int index) where T : struct => GetEnum<T>(this, index);
 
 		public static sbyte? GetOptionalEnum<T>(IfcNode node, int index) where T : struct
@@ -251,10 +266,15 @@ namespace MiviVan
 					foreach (var member in group.FlatChilds<T>())
 						yield return member;
 				}
-				else if (Resolve(child) is T t)
+				else if (child is T t)
 					yield return t;
+				else if (Resolve(child) is T target)
+					yield return target;
 			}
 		}
+
+		/// <summary>The children (lists flattened, references followed) that are of <paramref name="type"/>.</summary>
+		public IEnumerable<IfcNode> FlatChildsDynamic(Type type) => FlatChilds<IfcNode>().Concat(ChildsAsStored().OfType<IfcReference>().Select(r => r.Ref)).Where(type.IsInstanceOfType).Distinct();
 
 		public static T GetChild<T>(IfcNode node) => node.FlatChilds<T>().FirstOrDefault();
 		public T GetChild<T>() => GetChild<T>(this);
@@ -277,8 +297,8 @@ namespace MiviVan
 		public T[] GetOptionalChilds<T>(int index) => GetList<T>(this, index, false);
 
 		/// <summary>The targets of the children that are references (not owned children), lists flattened.</summary>
-		public static IEnumerable<T> GetReferenceChilds<T>(IfcNode node) => node.ChildsAsStored().OfType<IfcReference>().Select(r => r.Ref).OfType<T>();
-		public IEnumerable<T> GetReferenceChilds<T>() => GetReferenceChilds<T>(this);
+		public static T[] GetReferenceChilds<T>(IfcNode node) => node.ChildsAsStored().OfType<IfcReference>().Select(r => r.Ref).OfType<T>().ToArray();
+		public T[] GetReferenceChilds<T>() => GetReferenceChilds<T>(this);
 		public static T GetReferenceChild<T>(IfcNode node) => GetReferenceChilds<T>(node).FirstOrDefault();
 		public T GetReferenceChild<T>() => GetReferenceChild<T>(this);
 
@@ -320,6 +340,9 @@ namespace MiviVan
 		}
 
 		public void CompressSubNodes() => CompressSubNodes(this);
+
+		/// <summary>Keeps only <paramref name="keep"/> as children.</summary>
+		public void CompressSubNodes(IEnumerable<INode> keep) => CompressSubNodes(this, keep.ToArray());
 
 		/// <summary>Compresses and, when <paramref name="flattenLists"/>, lifts list members to be direct children.</summary>
 		public void CompressSubNodes(bool flattenLists, bool keepReferences) => CompressSubNodes(this, null, flattenLists);

@@ -1536,11 +1536,11 @@ namespace MiviVan.Api
 					// Insert new objects
 					if (insertIndex < 0)
 					{
-						parentNode.AddNodes(objects.Select(r => new IfcReference(r)).ToArray());
+						parentNode.AddNodes(objects.Select(r => new IfcReference((IfcNode)r)).ToArray());
 					}
 					else
 					{
-						parentNode.InsertNodes(insertIndex, objects.Select(r => new IfcReference(r)).ToArray());
+						parentNode.InsertNodes(insertIndex, objects.Select(r => new IfcReference((IfcNode)r)).ToArray());
 					}
 				}
 			}

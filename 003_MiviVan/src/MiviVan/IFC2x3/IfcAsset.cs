@@ -41,7 +41,7 @@ namespace MiviVan.IFC2x3
 
 		public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
 		{
-			base.AssignAttributes(parent, context);
+			base.AssignAttributes(parent, context, false);
 			// Slot 5 is the asset identifier; slots 9 and 10 are the owner and user selects. Their
 			// order fixes which one GetChild index 0 or 1 returns.
 			assetID = GetValue(5);

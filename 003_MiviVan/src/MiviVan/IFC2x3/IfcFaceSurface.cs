@@ -35,7 +35,7 @@ namespace MiviVan.IFC2x3
         }
 
         public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress = false) {
-            base.AssignAttributes(parent, context);
+            base.AssignAttributes(parent, context, false);
 
             // Attribute 2 is read after the base has loaded the bounds; a missing value means
             // false.

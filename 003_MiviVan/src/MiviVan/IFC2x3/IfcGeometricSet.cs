@@ -21,7 +21,7 @@ namespace MiviVan.IFC2x3 {
 		}
 
 		public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress = false) {
-			base.AssignAttributes(parent, context);
+			base.AssignAttributes(parent, context, false);
 
 			// Attribute 0 holds the select list of elements, resolved before compression so the
 			// children exist.

@@ -30,7 +30,7 @@ namespace MiviVan.IFC2x3
 
 		public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
 		{
-			base.AssignAttributes(parent, context);
+			base.AssignAttributes(parent, context, false);
 			// Axis counts are taken before compression flattens the children, because afterwards
 			// U, V and W axes sit in one list and only these counts split them.
 			uAxLength = (Nodes[7] as IfcNode).GetSubNodes(true).Count();

@@ -30,7 +30,7 @@ namespace MiviVan.IFC2x3
 
 		public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
 		{
-			base.AssignAttributes(parent, context);
+			base.AssignAttributes(parent, context, false);
 			// Slot 5 is the enum, stored as sbyte for the archive. Slots 9 and 10 are optional; a
 			// missing one is recorded as null.
 			inventoryType = GetEnum<IfcInventoryTypeEnum>(5);

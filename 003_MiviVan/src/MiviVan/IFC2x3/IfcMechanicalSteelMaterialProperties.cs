@@ -39,7 +39,7 @@ namespace MiviVan.IFC2x3
 
 		public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
 		{
-			base.AssignAttributes(parent, context);
+			base.AssignAttributes(parent, context, false);
 			// Slots 6 to 11 follow the base mechanical properties. Each is optional and stays null
 			// when absent.
 			yieldStress = GetOptionalDouble(6);

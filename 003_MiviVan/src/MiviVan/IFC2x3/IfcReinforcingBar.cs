@@ -94,12 +94,12 @@ namespace MiviVan.IFC2x3
             // The role goes to the archive as its raw sbyte value, so changing enum member values
             // changes what old archives mean.
             sbyte localValue = this.barRole;
-            int ___ = ar.Serialize(ref localValue);
+            ar.Serialize(ref localValue);
             this.barRole = localValue;
         }
         {
             sbyte? localValue = this.barSurface;
-            int ___ = ar.Serialize(ref localValue);
+            ar.Serialize(ref localValue);
             this.barSurface = localValue;
         }
         }

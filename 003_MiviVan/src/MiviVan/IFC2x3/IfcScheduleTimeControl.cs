@@ -155,7 +155,7 @@ namespace MiviVan.IFC2x3
         {
             // The flag is archived as a nullable bool so "not given" stays distinct from false.
             bool? localValue = this.isCritical;
-            int ___ = ar.Serialize(ref localValue);
+            ar.Serialize(ref localValue);
             this.isCritical = localValue;
         }
         {

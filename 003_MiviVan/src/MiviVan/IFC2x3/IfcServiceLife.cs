@@ -57,7 +57,7 @@ namespace MiviVan.IFC2x3
             base.Serialize(ar);
         {
             sbyte localValue = this.serviceLifeType;
-            int ___ = ar.Serialize(ref localValue);
+            ar.Serialize(ref localValue);
             this.serviceLifeType = localValue;
         }
         {

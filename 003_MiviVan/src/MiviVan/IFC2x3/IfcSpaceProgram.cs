@@ -76,7 +76,7 @@ namespace MiviVan.IFC2x3
             base.Serialize(ar);
         {
             string localValue = this.spaceProgramIdentifier;
-            int ___ = ar.Serialize(ref localValue);
+            ar.Serialize(ref localValue);
             this.spaceProgramIdentifier = localValue;
         }
         {

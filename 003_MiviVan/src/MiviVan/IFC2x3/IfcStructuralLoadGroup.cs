@@ -74,17 +74,17 @@ namespace MiviVan.IFC2x3
             base.Serialize(ar);
         {
             sbyte localValue = this.predefinedType;
-            int ___ = ar.Serialize(ref localValue);
+            ar.Serialize(ref localValue);
             this.predefinedType = localValue;
         }
         {
             sbyte localValue = this.actionType;
-            int ___ = ar.Serialize(ref localValue);
+            ar.Serialize(ref localValue);
             this.actionType = localValue;
         }
         {
             sbyte localValue = this.actionSource;
-            int ___ = ar.Serialize(ref localValue);
+            ar.Serialize(ref localValue);
             this.actionSource = localValue;
         }
         {
@@ -94,7 +94,7 @@ namespace MiviVan.IFC2x3
         }
         {
             string localValue = this.purpose;
-            int ___ = ar.Serialize(ref localValue);
+            ar.Serialize(ref localValue);
             this.purpose = localValue;
         }
         }

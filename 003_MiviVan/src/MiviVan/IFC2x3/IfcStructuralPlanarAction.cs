@@ -51,7 +51,7 @@ namespace MiviVan.IFC2x3
             base.Serialize(ar);
         {
             sbyte localValue = this.projectedOrTrue;
-            int ___ = ar.Serialize(ref localValue);
+            ar.Serialize(ref localValue);
             this.projectedOrTrue = localValue;
         }
         }

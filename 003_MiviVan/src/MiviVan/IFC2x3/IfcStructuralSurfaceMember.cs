@@ -56,7 +56,7 @@ namespace MiviVan.IFC2x3
             base.Serialize(ar);
         {
             sbyte localValue = this.predefinedType;
-            int ___ = ar.Serialize(ref localValue);
+            ar.Serialize(ref localValue);
             this.predefinedType = localValue;
         }
         {

@@ -59,7 +59,7 @@ namespace MiviVan.IFC2x3
             base.Serialize(ar);
         {
             string localValue = this.jobDescription;
-            int ___ = ar.Serialize(ref localValue);
+            ar.Serialize(ref localValue);
             this.jobDescription = localValue;
         }
         }

@@ -49,7 +49,7 @@ namespace MiviVan.IFC2x3
 
 		public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
 		{
-			base.AssignAttributes(parent, context);
+			base.AssignAttributes(parent, context, false);
 			depth = GetDouble(3);
 			flangeWidth = GetDouble(4);
 			webThickness = GetDouble(5);

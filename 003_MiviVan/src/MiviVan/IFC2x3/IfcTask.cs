@@ -72,27 +72,27 @@ namespace MiviVan.IFC2x3
             base.Serialize(ar);
         {
             string localValue = this.taskId;
-            int ___ = ar.Serialize(ref localValue);
+            ar.Serialize(ref localValue);
             this.taskId = localValue;
         }
         {
             string localValue = this.status;
-            int ___ = ar.Serialize(ref localValue);
+            ar.Serialize(ref localValue);
             this.status = localValue;
         }
         {
             string localValue = this.workMethod;
-            int ___ = ar.Serialize(ref localValue);
+            ar.Serialize(ref localValue);
             this.workMethod = localValue;
         }
         {
             bool localValue = this.isMilestone;
-            int ___ = ar.Serialize(ref localValue);
+            ar.Serialize(ref localValue);
             this.isMilestone = localValue;
         }
         {
             int localValue = this.priority;
-            int ___ = ar.Serialize(ref localValue);
+            ar.Serialize(ref localValue);
             this.priority = localValue;
         }
         }

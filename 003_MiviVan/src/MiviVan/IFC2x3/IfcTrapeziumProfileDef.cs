@@ -25,7 +25,7 @@ namespace MiviVan.IFC2x3
 
 		public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
 		{
-			base.AssignAttributes(parent, context);
+			base.AssignAttributes(parent, context, false);
 			// Slots 3 to 6 follow the base profile attributes; the order must match the record
 			// layout.
 			bottomXDim = GetDouble(3);

@@ -64,9 +64,9 @@ namespace MiviVan.IFC4
             base.AssignAttributes(parent, context, false);
             // Attribute indices start at 5 because the group's attributes occupy 0–4.
             identification = GetOptionalValue(5, "");
-            originalValue = IfcNull.SetOptionalValueAsNull<IfcCostValue>(6) as IfcCostValue;
-            currentValue = IfcNull.SetOptionalValueAsNull<IfcCostValue>(7) as IfcCostValue;
-            totalReplacementCost = IfcNull.SetOptionalValueAsNull<IfcCostValue>(8) as IfcCostValue;
+            originalValue = IfcNull.SetOptionalValueAsNull<IfcCostValue>(this, 6) as IfcCostValue;
+            currentValue = IfcNull.SetOptionalValueAsNull<IfcCostValue>(this, 7) as IfcCostValue;
+            totalReplacementCost = IfcNull.SetOptionalValueAsNull<IfcCostValue>(this, 8) as IfcCostValue;
             // Parses the owner and user selects so they become child nodes.
             AssignAttributes<IfcActorSelect>(9, context, compress);
             AssignAttributes<IfcActorSelect>(10, context, compress);
