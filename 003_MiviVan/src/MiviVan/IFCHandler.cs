@@ -197,9 +197,20 @@ namespace MiviVan
             return root;
         }
 
+        /// <summary>
+        /// An .ifczip is a zip archive holding one .ifc file; that file is read.
+        /// </summary>
         public IfcNode ReadZipStream(Stream stream)
         {
-            throw new Exception("Not yet implemented");
+            using (var zip = new System.IO.Compression.ZipArchive(stream, System.IO.Compression.ZipArchiveMode.Read, true))
+            {
+                var entry = zip.Entries.FirstOrDefault(e => e.Name.EndsWith(".ifc", StringComparison.OrdinalIgnoreCase))
+                    ?? throw new InvalidIfcFileException();
+                var ifc = new MemoryStream();
+                using (var entryStream = entry.Open())
+                    entryStream.CopyTo(ifc);
+                return ReadStream(ifc);
+            }
         }
 
         public IfcNode ReadStream(Stream str)

@@ -283,16 +283,16 @@ namespace MiviVan.Api
 		{
 			switch (schema)
 			{
-				case MiviVan.Api.IfcFileSchema.gs.IFC2X3:
+				case IfcFileSchema.gs.IFC2X3:
 					return CreateIfc2x3OwnerHistory();
-				case MiviVan.Api.IfcFileSchema.gs.IFC4:
-				case MiviVan.Api.IfcFileSchema.gs.IFC4X1:
-				case MiviVan.Api.IfcFileSchema.gs.IFC4X2:
-				case MiviVan.Api.IfcFileSchema.gs.IFC4x3_RC1:
-				case MiviVan.Api.IfcFileSchema.gs.IFC4x3_RC2:
-				case MiviVan.Api.IfcFileSchema.gs.IFC4x3_RC2Update:
-				case MiviVan.Api.IfcFileSchema.gs.IFC4x3_RC3:
-				case MiviVan.Api.IfcFileSchema.gs.IFC4x3_RC4:
+				case IfcFileSchema.gs.IFC4:
+				case IfcFileSchema.gs.IFC4X1:
+				case IfcFileSchema.gs.IFC4X2:
+				case IfcFileSchema.gs.IFC4x3_RC1:
+				case IfcFileSchema.gs.IFC4x3_RC2:
+				case IfcFileSchema.gs.IFC4x3_RC2Update:
+				case IfcFileSchema.gs.IFC4x3_RC3:
+				case IfcFileSchema.gs.IFC4x3_RC4:
 					return CreateIfc4OwnerHistory();
 
 				default:

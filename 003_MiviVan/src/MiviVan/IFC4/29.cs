@@ -2,9 +2,6 @@ using Apex;
 using MiviVan.IFC4;
 using System.Linq;
 using System.Windows;
-using static MiviVan.CodeRunner.CodeText;
-using static MiviVan.Primitives;
-using static MiviVan.Utils;
 namespace MiviVan.IFC4
 {
     /// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static MiviVan.IGeometryDataNode;
+using static Apex.VecExtensions;
 using Apex;
 using MiviVan.IFC4;
 using MiviVan.IFC4x3rc2;

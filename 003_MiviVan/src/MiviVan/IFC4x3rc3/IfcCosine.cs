@@ -1,6 +1,5 @@
 using Apex;
 using System;
-using static MiviVan.IGeometryDataNode;
 
 namespace MiviVan.IFC4x3rc3
 {

@@ -2,7 +2,6 @@ using Apex;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static MiviVan.IGeometryDataNode;
 
 namespace MiviVan.IFC4x3rc3
 {

@@ -1,7 +1,6 @@
 using Apex;
 using MiviVan.IFC4;
 using System.Linq;
-using static MiviVan.IGeometryDataNode;
 
 namespace MiviVan.IFC4x3rc3
 {

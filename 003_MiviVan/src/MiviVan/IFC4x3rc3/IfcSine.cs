@@ -1,5 +1,4 @@
 using Apex;
-using static MiviVan.IGeometryDataNode;
 
 namespace MiviVan.IFC4x3rc3
 {
