@@ -72,7 +72,7 @@ namespace Apex
 		}
 
 		public ClassID ClassID
-		{ get { return (this as IfcStub)?.RepresentedClassID ?? GetType().ClassID(); } }
+		{ get { return (this as IfcStub)?.RepresentedClassID ?? (ClassID)GetType().ClassID(); } }
 		public ClassID StatsID
 		{ get { return ClassID.ClassIDToStatsID(); } }
 

@@ -146,7 +146,7 @@ namespace MiviVan
                     {
                              // Parent links are stored in the cache and restored here, so the
                              // loaded tree can be navigated upward just like a freshly parsed one.
-                             root = (IfcNode)Node.LoadFromStream(fs, null, updateParentLinks: true); //set parents
+                             root = (IfcNode)Node.LoadFromStream(fs, comparisonStream: null, activate: true); //set parents
                     }
                 }
             }
@@ -190,7 +190,7 @@ namespace MiviVan
             {
                  using (var fs = new FileStream(pbimOverrideFilename, FileMode.Create))
                 {
-                    root.SaveToStream(fs, saveParentLinks: true);
+                    root.SaveToStream(fs, activateDescendants: true);
                 }
             }
 

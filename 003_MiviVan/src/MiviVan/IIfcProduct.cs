@@ -3,7 +3,7 @@ using Apex.BIM;
 
 namespace MiviVan {
   /// <summary>For recognizing as IfcProduct</summary>
-  public interface IIfcProduct : Apex.INode, Apex.ISerialize {
+  public interface IIfcProduct : Apex.INode, Apex.ISerialize, IIfcGlobalID {
 	/// <summary>Make a copy;  do NOT copy representation</summary>
 	IIfcProduct Duplicate(DDC ddc, MeshWrapper mesh);
 

@@ -1,6 +1,6 @@
 using Apex;
 
-using Geometry;
+using static Apex.Geometry;
 using DS = Apex.DataStructures;
 using MG = Apex.MathLibrary;
 using MiviVan;

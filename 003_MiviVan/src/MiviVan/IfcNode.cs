@@ -565,6 +565,7 @@ namespace MiviVan
 
 		/// <summary>The properties that stand for this entity's STEP attributes, in the file's attribute order.</summary>
 		public PropertyInfo[] GetEntityProperties() => EntityProperties(GetType(), Schema);
+		public static PropertyInfo[] GetEntityProperties(Type type, gs schema) => EntityProperties(type, schema);
 
 		/// <summary>The IFC attribute property of this node's class with that name.</summary>
 		public PropertyInfo IFCPropertyFromType(string propertyName, BindingFlags flags) =>

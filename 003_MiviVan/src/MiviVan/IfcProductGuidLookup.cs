@@ -100,7 +100,7 @@ namespace MiviVan
 
                 // The scan stops at a product, so nodes below a product are not indexed.
                 if (node is IIfcProduct) { return; }
-                foreach (var child in node.Nodes) { _scan(child, node); }
+                foreach (var child in node.Nodes) { _scan((Node)child, node); }
             };
             if (productsRoot is Node n) { _scan(n, null); }
             return lookup;

@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using Apex;
 using Apex.BIM;
-using MiviVan.IfcPreAndPostStats;
+using static MiviVan.IfcPreAndPostStats;
 
 namespace MiviVan
 {
@@ -204,7 +204,7 @@ namespace MiviVan
 
         public void BuildGuidLookup()
         {
-            this.ProductLookup = new IfcProductGuidLookup( this, includeSplitMeshes: true );
+            this.ProductLookup = new IfcProductGuidLookup( this );
         }
 
         /// <summary> Inits displaylists for a new plan </summary>
@@ -389,7 +389,7 @@ namespace MiviVan
             }
             else
             {
-                ClassID classID = inputType.ClassID();
+                ClassID classID = (ClassID)inputType.ClassID();
                 Stack<Node> stack = new Stack<Node>();
 
                 stack.Push( this.AsNode );
@@ -442,7 +442,7 @@ namespace MiviVan
             }
             else
             {
-                ClassID classID = inputType.ClassID();
+                ClassID classID = (ClassID)inputType.ClassID();
                 Stack<Node> stack = new Stack<Node>();
 
                 stack.Push( this.AsNode );
@@ -558,7 +558,7 @@ namespace MiviVan
                 }
 
                 // Parents are set only after the whole child array is assigned to the destination.
-                existingChildlessDest.Nodes = newKids;
+                ((Node)existingChildlessDest).Nodes = newKids;
 
                 for( int kidIdx = 0; kidIdx < newKidsLen; kidIdx++ )
                     newKids[ kidIdx ].Parent = (Node)existingChildlessDest; //cast to base type Node to access member Parent (semi-temp)

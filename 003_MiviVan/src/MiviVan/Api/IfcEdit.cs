@@ -1599,7 +1599,7 @@ namespace MiviVan.Api
 					var node = (IfcSelect)Activator.CreateInstance(propertyType);
 					node.IDNumber = ++dataNode.MaxIDNumber;
 					parentNode.AddNodes(node);
-					node.AddNodes(new IfcReference(objects[0]));
+					node.AddNodes(new IfcReference((IfcNode)objects[0]));
 				}
 			}
 		}
@@ -1625,7 +1625,7 @@ namespace MiviVan.Api
 					value.Nodes = new INode[] { };
 				}
 
-				value.AddNodes(new IfcReference(objects[0]));
+				value.AddNodes(new IfcReference((IfcNode)objects[0]));
 			}
 		}
 

@@ -3231,109 +3231,109 @@ namespace MiviVan.Api
         {
             if (valueType != null)
             {
-                if (valueType is MiviVan.IFC4.IfcLengthMeasure ||
-                    valueType is MiviVan.IFC4.IfcNonNegativeLengthMeasure ||
-                    valueType is MiviVan.IFC4.IfcPositiveLengthMeasure)
+                if (valueType is MiviVan.IfcLengthMeasure ||
+                    valueType is MiviVan.IfcNonNegativeLengthMeasure ||
+                    valueType is MiviVan.IfcPositiveLengthMeasure)
                 {
                     return GetUnitAssignment("LENGTHUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcAreaMeasure)
+                else if (valueType is MiviVan.IfcAreaMeasure)
                 {
                     return GetUnitAssignment("AREAUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcTimeMeasure)
+                else if (valueType is MiviVan.IfcTimeMeasure)
                 {
                     return GetUnitAssignment("TIMEUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcVolumeMeasure)
+                else if (valueType is MiviVan.IfcVolumeMeasure)
                 {
                     return GetUnitAssignment("VOLUMEUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcMassMeasure)
+                else if (valueType is MiviVan.IfcMassMeasure)
                 {
                     return GetUnitAssignment("MASSUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcElectricCapacitanceMeasure)
+                else if (valueType is MiviVan.IfcElectricCapacitanceMeasure)
                 {
                     return GetUnitAssignment("ELECTRICCAPACITANCEUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcElectricChargeMeasure)
+                else if (valueType is MiviVan.IfcElectricChargeMeasure)
                 {
                     return GetUnitAssignment("ELECTRICCHARGEUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcElectricConductanceMeasure)
+                else if (valueType is MiviVan.IfcElectricConductanceMeasure)
                 {
                     return GetUnitAssignment("ELECTRICCONDUCTANCEUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcElectricCurrentMeasure)
+                else if (valueType is MiviVan.IfcElectricCurrentMeasure)
                 {
                     return GetUnitAssignment("ELECTRICCURRENTUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcElectricResistanceMeasure)
+                else if (valueType is MiviVan.IfcElectricResistanceMeasure)
                 {
                     return GetUnitAssignment("ELECTRICRESISTANCEUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcElectricVoltageMeasure)
+                else if (valueType is MiviVan.IfcElectricVoltageMeasure)
                 {
                     return GetUnitAssignment("ELECTRICVOLTAGEUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcEnergyMeasure)
+                else if (valueType is MiviVan.IfcEnergyMeasure)
                 {
                     return GetUnitAssignment("ENERGYUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcForceMeasure)
+                else if (valueType is MiviVan.IfcForceMeasure)
                 {
                     return GetUnitAssignment("FORCEUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcFrequencyMeasure)
+                else if (valueType is MiviVan.IfcFrequencyMeasure)
                 {
                     return GetUnitAssignment("FREQUENCYUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcIlluminanceMeasure)
+                else if (valueType is MiviVan.IfcIlluminanceMeasure)
                 {
                     return GetUnitAssignment("ILLUMINANCEUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcInductanceMeasure)
+                else if (valueType is MiviVan.IfcInductanceMeasure)
                 {
                     return GetUnitAssignment("INDUCTANCEUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcLuminousFluxMeasure)
+                else if (valueType is MiviVan.IfcLuminousFluxMeasure)
                 {
                     return GetUnitAssignment("LUMINOUSFLUXUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcLuminousIntensityMeasure)
+                else if (valueType is MiviVan.IfcLuminousIntensityMeasure)
                 {
                     return GetUnitAssignment("LUMINOUSINTENSITYUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcMagneticFluxDensityMeasure)
+                else if (valueType is MiviVan.IfcMagneticFluxDensityMeasure)
                 {
                     return GetUnitAssignment("MAGNETICFLUXDENSITYUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcMagneticFluxMeasure)
+                else if (valueType is MiviVan.IfcMagneticFluxMeasure)
                 {
                     return GetUnitAssignment("MAGNETICFLUXUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcPlaneAngleMeasure || valueType is MiviVan.IFC4.IfcPositivePlaneAngleMeasure)
+                else if (valueType is MiviVan.IfcPlaneAngleMeasure || valueType is MiviVan.IfcPositivePlaneAngleMeasure)
                 {
                     return GetUnitAssignment("PLANEANGLEUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcPowerMeasure)
+                else if (valueType is MiviVan.IfcPowerMeasure)
                 {
                     return GetUnitAssignment("POWERUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcPressureMeasure)
+                else if (valueType is MiviVan.IfcPressureMeasure)
                 {
                     return GetUnitAssignment("PRESSUREUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcRadioActivityMeasure)
+                else if (valueType is MiviVan.IfcRadioActivityMeasure)
                 {
                     return GetUnitAssignment("RADIOACTIVITYUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcSolidAngleMeasure)
+                else if (valueType is MiviVan.IfcSolidAngleMeasure)
                 {
                     return GetUnitAssignment("SOLIDANGLEUNIT", unitAssigment);
                 }
-                else if (valueType is MiviVan.IFC4.IfcThermodynamicTemperatureMeasure)
+                else if (valueType is MiviVan.IfcThermodynamicTemperatureMeasure)
                 {
                     return GetUnitAssignment("THERMODYNAMICTEMPERATUREUNIT", unitAssigment);
                 }
