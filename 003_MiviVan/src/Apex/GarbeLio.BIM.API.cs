@@ -445,7 +445,7 @@ namespace Apex
                             return;
                         case System.Windows.Forms.Keys.B:
                             {
-                                IfcNode node = Plan.CombinedQuickLoads.GetChild<IfcQuickLoad>();
+                                var node = Plan.CombinedQuickLoads.GetChild<IfcQuickLoad>();
                                 // This branch is guarded by a false argument.
                                 if (BoolExtensions.AvoidingCompileError(false))
                                 {

@@ -7,6 +7,8 @@ namespace MiviVan
 	public interface IIfcGlobalID
 	{
 		Guid GlobalId { get; set; }
+
+		string EncodedGlobalId { get; }
 	}
 
 	/// <summary>A product whose colour and alpha can be overridden in the view.</summary>

@@ -70,6 +70,15 @@ namespace MiviVan
 			base.Serialize(ar);
 		}
 
+		/// <summary>The nodes that are selected together with this one.</summary>
+		public virtual IEnumerable<Node> GetSelectionLump()
+		{
+			yield return this;
+		}
+
+		/// <summary>The nodes of type T in this subtree below this node, depth first.</summary>
+		public T[] GetIfcNodes<T>() where T : class => Api.IfcQuery.GetIfcNodes<T>(this);
+
 		/// <summary>Picking a part of a product acts on the product: the nearest ancestor that takes picks.</summary>
 		protected object ReactToPick(PickInfo pick, MouseChord chord)
 		{
@@ -79,6 +88,13 @@ namespace MiviVan
 
 		/// <summary>The child nodes, with the members of lists lifted up when <paramref name="flattenLists"/>.</summary>
 		public IEnumerable<INode> GetSubNodes(bool flattenLists) => flattenLists ? ChildsAsStored() : Nodes;
+		public static IEnumerable<INode> GetSubNodes(INode node, bool flattenLists) => ((IfcNode)node).GetSubNodes(flattenLists);
+
+		/// <summary>Sets the null attribute's base type to T; the attribute's node, or a reference's target.</summary>
+		public INode SetOptionalValueAsNull<T>(int index) => IfcNull.SetOptionalValueAsNull<T>(this, index);
+
+		/// <summary>The non-empty ones of two texts, joined by ", ".</summary>
+		public static string ToString(string first, string second) => string.Join(", ", new[] { first, second }.Where(t => !string.IsNullOrEmpty(t)));
 
 		#region Copying
 

@@ -871,7 +871,7 @@ namespace MiviVan.IFC4
 			base.AssignAttributes(parent, context, false);
 			// The schema decides where attribute 8 goes. For IFC4 and later it becomes a child
 			// select node. Otherwise it is read straight into the enum field.
-			if (context.Schema >= IfcSchema.Ifc4)
+			if (context.Schema >= IfcFileSchema.gs.IFC4)
 				IfcSelect.AssignAttributes<IfcSpatialReferenceSelect>(this, 8, context, compress);
 			else
 				predefinedType = GetOptionalEnum<IfcTransportElementTypeEnum>(8);
@@ -932,7 +932,7 @@ namespace MiviVan.IFC4
 		{
 			base.AssignAttributes(parent, context, false);
 			// The IFC4 path reads index 8, while the older path reads the enum at 9.
-			if (context.Schema >= IfcSchema.Ifc4)
+			if (context.Schema >= IfcFileSchema.gs.IFC4)
 				IfcSelect.AssignAttributes<IfcSpatialReferenceSelect>(this, 8, context, compress);
 			else
 				predefinedType = GetEnum<IfcTransportElementTypeEnum>(9);

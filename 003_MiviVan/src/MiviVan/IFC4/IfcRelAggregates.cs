@@ -59,7 +59,7 @@ namespace MiviVan.IFC4
         /// </summary>
         public void EmptyInto(IfcRelAggregates other)
         {
-            var objectsAndCompositions = Nodes.OfType<IfcReference>().Where(re => re.Ref is IfcObjectDefinition)
+            var objectsAndCompositions = Nodes.OfType<MiviVan.IfcReference>().Where(re => re.Ref is IfcObjectDefinition)
                                                                      .Skip(1).ToArray();
             RemoveNodes(objectsAndCompositions);
             // The parent is cleared before AddNodes, so no part is left owned by two nodes.

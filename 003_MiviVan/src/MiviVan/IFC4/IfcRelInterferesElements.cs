@@ -41,7 +41,7 @@ namespace MiviVan.IFC4
 			base.AssignAttributes(parent, context, compress: false);
 			// The select wrappers exist only for IFC4 and later. Older schemas leave plain element
 			// children, which the getters fall back to.
-			if(context.Schema >= IfcSchema.IFC4) {
+			if(context.Schema >= IfcFileSchema.gs.IFC4) {
 				IfcSelect.AssignAttributes<IfcInterferenceSelect>(this, 4, context, compress);
 				IfcSelect.AssignAttributes<IfcInterferenceSelect>(this, 5, context, compress);
 			}

@@ -26,7 +26,7 @@ namespace MiviVan.IFC4
       base.AssignAttributes( parent, context, false );
       
       // Tags are read only for Ifc2x3 or later schemas; otherwise tagList stays null.
-      if( context.Schema >= IfcSchema.Ifc2x3 )
+      if( context.Schema >= IfcFileSchema.gs.IFC2X3 )
         this.tagList = IfcNode.GetOptionalStringList( this, 7 );
     }
 
