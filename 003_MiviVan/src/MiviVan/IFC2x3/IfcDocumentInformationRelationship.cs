@@ -51,7 +51,7 @@ namespace MiviVan.IFC2x3
             base.AssignAttributes(parent, context, false);
 			// Attribute 2 is optional and becomes an empty string when absent, so the archive
 			// never receives a null here.
-			this.relationshipType = MiviVan.IFC2x3.IfcNode.GetOptionalValue(this, 2, "");
+			this.relationshipType = IfcNode.GetOptionalValue(this, 2, "");
             if (compress)
             {				
 				// Compression runs only after the attributes are read, since they are read from

@@ -1,0 +1,14 @@
+namespace MiviVan.IFC4 // IfcTendonConduitTypeEnum
+{
+
+    public enum IfcTendonConduitTypeEnum
+    {
+        COUPLER,
+        DIABOLO,
+        DUCT,
+        GROUTING_DUCT,
+        TRUMPET,
+        USERDEFINED,
+        NOTDEFINED,
+    }
+}
