@@ -504,9 +504,6 @@ namespace MiviVan
 			return field != null && field.IsLiteral ? (string)field.GetRawConstantValue() : null;
 		}
 
-		static Dictionary<string, List<SchemaAndType>> ifcNameToTypes;
-		static Dictionary<string, List<SchemaAndType>> classNameToTypes;
-
 		/// <summary>
 		/// Builds the lookups from class name (IfcWall) and from STEP name (IFCWALL) to the IfcNode classes of
 		/// every schema; a class's STEP name is its TypeName constant, else its name in capitals.
@@ -515,7 +512,7 @@ namespace MiviVan
 		{
 			var byClass = new Dictionary<string, List<SchemaAndType>>(StringComparer.OrdinalIgnoreCase);
 			var byIfcName = new Dictionary<string, List<SchemaAndType>>(StringComparer.OrdinalIgnoreCase);
-			foreach (var type in typeof(IfcNode).Assembly.GetTypes().Where(t => typeof(IfcNode).IsAssignableFrom(t) && t.Namespace != null && t.Namespace.StartsWith("MiviVan")))
+			foreach (var type in ClassInfo.GetAssemblyTypes().Where(t => typeof(IfcNode).IsAssignableFrom(t) && t.Namespace != null && t.Namespace.StartsWith("MiviVan")))
 			{
 				var entry = new SchemaAndType { Schema = SchemaOfType(type), Type = type };
 				Add(byClass, type.Name, entry);
@@ -540,12 +537,9 @@ namespace MiviVan
 		public static Type TypeByName(string name, gs schema, bool byClassName = false, bool allowAbstract = true)
 		{
 			if (string.IsNullOrEmpty(name)) return null;
-			if (ifcNameToTypes == null)
-				classNameToTypes = CreateTypeToNameDictionaries(out ifcNameToTypes);
-
 			var candidates = new List<SchemaAndType>();
-			if (ifcNameToTypes.TryGetValue(name, out var byIfcName)) candidates.AddRange(byIfcName);
-			if (byClassName && classNameToTypes.TryGetValue(name, out var byClass)) candidates.AddRange(byClass);
+			if (ClassLookups.ifcTYPENAMEToTypes.TryGetValue(name, out var byIfcName)) candidates.AddRange(byIfcName);
+			if (byClassName && ClassLookups.classNameToTypes.TryGetValue(name, out var byClass)) candidates.AddRange(byClass);
 			candidates = candidates.Where(c => allowAbstract || !c.Type.IsAbstract).ToList();
 
 			if (!schemaNamespaces.TryGetValue(schema, out var namespaces))
