@@ -182,6 +182,25 @@ namespace TeamplanHost
             return all <= 0 ? (date >= planned.End ? 100 : 0) : 100 * Math.Min(1, planned.Hours(planned.Start, date) / all);
         }
 
+        public bool Critical => B("critical");
+        public DateTime EarlyStart => E.Attribute("earlystart") == null ? Start : T("earlystart");
+        public DateTime EarlyEnd => E.Attribute("earlyend") == null ? End : T("earlyend");
+        public DateTime LateStart => E.Attribute("latestart") == null ? Start : T("latestart");
+        public DateTime LateEnd => E.Attribute("lateend") == null ? End : T("lateend");
+        public RelativeTime FreeFloat => new HostRelativeTime(D("freefloat"));
+        public string Notes => S("notes");
+
+        /// <summary>
+        /// The cost or income booked to one cost centre: a &lt;Cost centre="id" cost=".." income=".."/&gt; child.
+        /// </summary>
+        public Money GetCost(CostCentre cost_centre) => new HostMoney(Booked(cost_centre, "cost"));
+        public Money GetIncome(CostCentre cost_centre) => new HostMoney(Booked(cost_centre, "income"));
+
+        double Booked(CostCentre cost_centre, string what) => E.Elements("Cost").Where(c => (int?)c.Attribute("centre") == cost_centre?.ID)
+            .Sum(c => double.Parse((string)c.Attribute(what) ?? "0", CultureInfo.InvariantCulture));
+
+        public Links Successors => new HostLinks(P.Root.Descendants("Link").Where(l => (int)l.Attribute("from") == ID).Select(l => (Link)P.Wrap(l)).ToList());
+
         public double Hours(DateTime from, DateTime to)
         {
             if (to <= from) return 0;
@@ -241,6 +260,30 @@ namespace TeamplanHost
         public HostBar(HostProject p, XElement e) : base(p, e) { }
 
         public TaskBases Tasks => new HostCollection(P, E, false, "Task", "Milestone", "ExpandedTask");
+        public ExpandedTask Parent => Up("ExpandedTask") as ExpandedTask;
+    }
+
+    public class HostLink : Node, Link
+    {
+        public HostLink(HostProject p, XElement e) : base(p, e) { }
+
+        public TaskBase Predecessor => (TaskBase)P.ObjectFromID((int)E.Attribute("from"));
+        public TaskBase Successor => (TaskBase)P.ObjectFromID((int)E.Attribute("to"));
+        public ppLinkKind Type => (ppLinkKind)(int)D("kind");
+        public RelativeTime Lag => new HostRelativeTime(D("lag"));
+        public LinkCategory Category => E.Attribute("category") == null ? null : (LinkCategory)P.ObjectFromID((int)E.Attribute("category"));
+        public bool Driving => B("driving");
+        public bool Critical => B("critical");
+    }
+
+    public class HostLinks : Links
+    {
+        readonly List<Link> links;
+
+        public HostLinks(List<Link> links) { this.links = links; }
+
+        public int Count => links.Count;
+        public IEnumerator GetEnumerator() => links.GetEnumerator();
     }
 
     public class HostCodeLibrary : Node, CodeLibrary
@@ -255,6 +298,7 @@ namespace TeamplanHost
         public HostCodeLibraryEntry(HostProject p, XElement e) : base(p, e) { }
 
         public CodeLibrary CodeLibrary => (CodeLibrary)Up("CodeLibrary");
+        public string ShortName => S("short");
         public CodeLibraryEntrys SubEntries => new HostCollection(P, E, false, "CodeLibraryEntry");
         public Appearance Appearance => this;
         public bool GetObjectAsFolder() => B("folder");

@@ -110,6 +110,7 @@ namespace TeamplanHost
                     case "CodeLibraryEntry": n = new HostCodeLibraryEntry(this, e); break;
                     case "CostCentre": n = new HostCostCentre(this, e); break;
                     case "LinkCategory": n = new HostLinkCategory(this, e); break;
+                    case "Link": n = new HostLink(this, e); break;
                     case "Resource": n = new HostResource(this, e); break;
                     case "ProgressPeriod": n = new HostProgressPeriod(this, e); break;
                     case "Baseline": n = new HostBaselineSummary(this, e); break;
