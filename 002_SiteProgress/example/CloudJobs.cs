@@ -47,6 +47,9 @@ static unsafe class CloudJobs
         foreach (EvidenceTemplateEntryManaged entry in ((EvidenceTemplateManaged)templates.Value).Entries)
             foreach (EvidenceTemplateItemManaged item in entry.Items)
                 Console.WriteLine("Template " + entry.TaskName + ": " + item.SortIndex + " " + item.ItemName);
+        var foundations = new ASPEvidenceTemplate { Value = new EvidenceTemplateManaged { Entries = { new EvidenceTemplateEntryManaged { TaskName = "Foundations" } } } };
+        if (Module1.GetASPEvidenceTemplate(&foundations))
+            Console.WriteLine("Template of Foundations: " + ((EvidenceTemplateManaged)foundations.Value).Entries[0].Items.Count + " items");
         var items = new ASPEvidenceItems { Value = new EvidenceItemsManaged { SPMProjectUID = Project } };
         Module1.GetASPEvidenceItemsForTeamplate(&items);
         foreach (EvidenceItemTaskManaged task in ((EvidenceItemsManaged)items.Value).Tasks)
