@@ -13,12 +13,9 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Web.SessionState;
 using Apex;
-using Apex.IFC.IFCSESubtypes;
 using MiviVan;
 using MiviVan.IFC4;
-using Velnoro.Corp;
-using Apex.DirectX;
-using GarbeLio.BIM.Integration.Apex;
+using static Apex.DirectX;
 
 namespace MiviVan
 {
@@ -149,7 +146,7 @@ namespace MiviVan
                     {
                              // Parent links are stored in the cache and restored here, so the
                              // loaded tree can be navigated upward just like a freshly parsed one.
-                             root = (IfcNode)Node.LoadFromStream(fs, null, updateParentLinks: true); //set parents
+                             root = (IfcNode)Node.LoadFromStream(fs, comparisonStream: null, activate: true); //set parents
                     }
                 }
             }
@@ -193,16 +190,27 @@ namespace MiviVan
             {
                  using (var fs = new FileStream(pbimOverrideFilename, FileMode.Create))
                 {
-                    root.SaveToStream(fs, saveParentLinks: true);
+                    root.SaveToStream(fs, activateDescendants: true);
                 }
             }
 
             return root;
         }
 
+        /// <summary>
+        /// An .ifczip is a zip archive holding one .ifc file; that file is read.
+        /// </summary>
         public IfcNode ReadZipStream(Stream stream)
         {
-            throw new Exception("Not yet implemented");
+            using (var zip = new System.IO.Compression.ZipArchive(stream, System.IO.Compression.ZipArchiveMode.Read, true))
+            {
+                var entry = zip.Entries.FirstOrDefault(e => e.Name.EndsWith(".ifc", StringComparison.OrdinalIgnoreCase))
+                    ?? throw new InvalidIfcFileException();
+                var ifc = new MemoryStream();
+                using (var entryStream = entry.Open())
+                    entryStream.CopyTo(ifc);
+                return ReadStream(ifc);
+            }
         }
 
         public IfcNode ReadStream(Stream str)

@@ -283,16 +283,16 @@ namespace MiviVan.Api
 		{
 			switch (schema)
 			{
-				case MiviVan.Api.IfcFileSchema.gs.IFC2X3:
+				case IfcFileSchema.gs.IFC2X3:
 					return CreateIfc2x3OwnerHistory();
-				case MiviVan.Api.IfcFileSchema.gs.IFC4:
-				case MiviVan.Api.IfcFileSchema.gs.IFC4X1:
-				case MiviVan.Api.IfcFileSchema.gs.IFC4X2:
-				case MiviVan.Api.IfcFileSchema.gs.IFC4x3_RC1:
-				case MiviVan.Api.IfcFileSchema.gs.IFC4x3_RC2:
-				case MiviVan.Api.IfcFileSchema.gs.IFC4x3_RC2Update:
-				case MiviVan.Api.IfcFileSchema.gs.IFC4x3_RC3:
-				case MiviVan.Api.IfcFileSchema.gs.IFC4x3_RC4:
+				case IfcFileSchema.gs.IFC4:
+				case IfcFileSchema.gs.IFC4X1:
+				case IfcFileSchema.gs.IFC4X2:
+				case IfcFileSchema.gs.IFC4x3_RC1:
+				case IfcFileSchema.gs.IFC4x3_RC2:
+				case IfcFileSchema.gs.IFC4x3_RC2Update:
+				case IfcFileSchema.gs.IFC4x3_RC3:
+				case IfcFileSchema.gs.IFC4x3_RC4:
 					return CreateIfc4OwnerHistory();
 
 				default:
@@ -1536,11 +1536,11 @@ namespace MiviVan.Api
 					// Insert new objects
 					if (insertIndex < 0)
 					{
-						parentNode.AddNodes(objects.Select(r => new IfcReference(r)).ToArray());
+						parentNode.AddNodes(objects.Select(r => new IfcReference((IfcNode)r)).ToArray());
 					}
 					else
 					{
-						parentNode.InsertNodes(insertIndex, objects.Select(r => new IfcReference(r)).ToArray());
+						parentNode.InsertNodes(insertIndex, objects.Select(r => new IfcReference((IfcNode)r)).ToArray());
 					}
 				}
 			}
@@ -1599,7 +1599,7 @@ namespace MiviVan.Api
 					var node = (IfcSelect)Activator.CreateInstance(propertyType);
 					node.IDNumber = ++dataNode.MaxIDNumber;
 					parentNode.AddNodes(node);
-					node.AddNodes(new IfcReference(objects[0]));
+					node.AddNodes(new IfcReference((IfcNode)objects[0]));
 				}
 			}
 		}
@@ -1625,7 +1625,7 @@ namespace MiviVan.Api
 					value.Nodes = new INode[] { };
 				}
 
-				value.AddNodes(new IfcReference(objects[0]));
+				value.AddNodes(new IfcReference((IfcNode)objects[0]));
 			}
 		}
 
