@@ -1,7 +1,11 @@
 // Stands in for the suite (Teamplan), the scheduling program that loads add-ins: it opens a project file and runs one add-in on it.
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
 using AddIn;
 
 namespace TeamplanHost
@@ -39,6 +43,12 @@ namespace TeamplanHost
             }
             addIn.Load();
             addIn.Execute(args.Length > 2 ? args[2] : "");
+            // Like the suite, the host runs on while a window the add-in opened is shown.
+            while (Application.OpenForms.Cast<Form>().Any(f => f.Visible))
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
             if (app.ActiveProject is HostProject project)
             {
                 string output = Path.ChangeExtension(project.FileName, ".out.xml");
@@ -58,6 +68,12 @@ namespace TeamplanHost
             {
                 return null;
             }
+            // The add-in's own libraries lie beside it, not beside the suite.
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
+            {
+                string beside = Path.Combine(Path.GetDirectoryName(dll), new AssemblyName(e.Name).Name + ".dll");
+                return File.Exists(beside) ? Assembly.LoadFrom(beside) : null;
+            };
             IntPtr unknown = Marshal.GetIUnknownForObject(app);
             try
             {
