@@ -21,7 +21,7 @@ namespace TeamplanHost
             OpenProjects = new HostProjects(this);
         }
 
-        public string Version => "16.02.200";
+        public string Version => "16.0.2.200";
         /// <summary>
         /// The suite's executable in the host's folder; add-ins find their files beside it.
         /// </summary>
@@ -244,7 +244,8 @@ namespace TeamplanHost
 
         public void AbandonTransaction()
         {
-            if (transaction != null) Restore(transaction);
+            // Nothing to undo keeps the objects handed out valid, as a read-only transaction does.
+            if (transaction != null && !XNode.DeepEquals(transaction, doc)) Restore(transaction);
             transaction = null;
         }
 
