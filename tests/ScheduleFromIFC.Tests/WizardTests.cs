@@ -184,5 +184,30 @@ namespace ScheduleFromIFC.Tests
 
             Assert.Equal(before, ((HostProject)Shared.tpPrj).Root.ToString());
         }
+
+        class OlderSuite : Teamplan.Application
+        {
+            public Teamplan.Application Real;
+            public string Version => "16.0.2.113";
+            public string Fullname => Real.Fullname;
+            public Teamplan.Project ActiveProject => Real.ActiveProject;
+            public dynamic ActiveModel => Real.ActiveModel;
+            public Teamplan.Projects Projects => Real.Projects;
+            public Teamplan.CommandBars CommandBars => Real.CommandBars;
+        }
+
+        [Fact]
+        public void AnOlderSuiteGetsNoProject()
+        {
+            Shared.tpAPP = new OlderSuite { Real = app };
+            Shared.tpPrj = null;
+            frmMain form = new frmMain();
+
+            form.Show();
+            form.Close();
+
+            Assert.Null(Shared.tpPrj);
+            Assert.Contains(Get<ListView>(form, "lsv_log").Items.Cast<ListViewItem>(), i => i.SubItems[2].Text == " 16.02.114");
+        }
     }
 }
