@@ -3,7 +3,7 @@ namespace Apex
 	/// <summary>
 	/// A member of the document tree: nodes, views and forms answer the tree's messages.
 	/// </summary>
-	public interface INode
+	public interface INode : ISerialize
 	{
 		INode[] Nodes { get; }
 

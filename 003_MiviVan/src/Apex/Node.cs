@@ -653,7 +653,7 @@ namespace Apex
 			{
 				ar.SerializeStreamPositions(null);
 
-				n = (Node)ar.ReadNode(types);
+				n = (Node)ar.ReadNode(types, false);
 				if (lookUpShared)
 				{
 					var share = (Node)ar.ReadNode(types, true);

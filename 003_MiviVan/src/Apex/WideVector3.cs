@@ -432,6 +432,10 @@ namespace Apex
         public double DistanceSquared(in WideVector3 other) { double dx = X - other.X, dy = Y - other.Y, dz = Z - other.Z; return dx * dx + dy * dy + dz * dz; }
         public double LengthSquared => X * X + Y * Y + Z * Z;
         public double Length => Math.Sqrt(LengthSquared);
+        /// <summary>
+        /// This vector scaled to unit length; a zero vector stays zero.
+        /// </summary>
+        public WideVector3 Normalized { get { var length = Length; return length == 0 ? this : this * (1 / length); } }
 
         public double DistanceToLineSegment(in WideLine3 segment) => Math.Sqrt(DistanceSquaredToLineSegment(in segment));
         /// <summary>

@@ -1,3 +1,4 @@
+using System.Linq;
 using Apex;
 
 namespace MiviVan {
@@ -7,5 +8,7 @@ namespace MiviVan {
 [ApexResource(ClassID.IfcFileObjects)]
 public class IfcFileObjects : IfcFileNode, IIfcDontSave
 {
+  /// <summary>The file's IfcProject, or null.</summary>
+  public IfcNode GetProject() => FlatChildsDynamic(typeof(IIfcProject)).FirstOrDefault();
 }
 }

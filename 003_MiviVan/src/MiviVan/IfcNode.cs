@@ -294,23 +294,18 @@ namespace MiviVan
 
 		public static T GetChild<T>(IfcNode node) => node.FlatChilds<T>().FirstOrDefault();
 		public T GetChild<T>() => GetChild<T>(this);
-		public static T GetChild<T>(IfcNode node, int index) => Member<T>(Attribute(node, index));
+		/// <summary>The <paramref name="index"/>-th child of type T (0 the first), as in FlatChilds.</summary>
+		public static T GetChild<T>(IfcNode node, int index) => node.FlatChilds<T>().Skip(index).FirstOrDefault();
 		public T GetChild<T>(int index) => GetChild<T>(this, index);
 
 		public static T GetOptionalChild<T>(IfcNode node) => GetChild<T>(node);
 		public T GetOptionalChild<T>() => GetChild<T>(this);
-		public static T GetOptionalChild<T>(IfcNode node, int index) => GetChild<T>(node, index);
-		public T GetOptionalChild<T>(int index) => GetChild<T>(this, index);
 
 		public static T[] GetChilds<T>(IfcNode node) => node.FlatChilds<T>().ToArray();
 		public T[] GetChilds<T>() => GetChilds<T>(this);
-		public static T[] GetChilds<T>(IfcNode node, int index) => GetList<T>(node, index);
-		public T[] GetChilds<T>(int index) => GetList<T>(this, index);
 
 		public static T[] GetOptionalChilds<T>(IfcNode node) => GetChilds<T>(node);
 		public T[] GetOptionalChilds<T>() => GetChilds<T>(this);
-		public static T[] GetOptionalChilds<T>(IfcNode node, int index) => GetList<T>(node, index, false);
-		public T[] GetOptionalChilds<T>(int index) => GetList<T>(this, index, false);
 
 		/// <summary>The targets of the children that are references (not owned children), lists flattened.</summary>
 		public static T[] GetReferenceChilds<T>(IfcNode node) => node.ChildsAsStored().OfType<IfcReference>().Select(r => r.Ref).OfType<T>().ToArray();
