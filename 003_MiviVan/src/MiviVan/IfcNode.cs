@@ -572,9 +572,13 @@ namespace MiviVan
 		public PropertyInfo[] GetEntityProperties() => EntityProperties(GetType(), Schema);
 		public static PropertyInfo[] GetEntityProperties(Type type, gs schema) => EntityProperties(type, schema);
 
-		/// <summary>The IFC attribute property of this node's class with that name.</summary>
-		public PropertyInfo IFCPropertyFromType(string propertyName, BindingFlags flags) =>
-			GetEntityProperties().FirstOrDefault(p => p.Name == propertyName) ?? GetType().GetProperty(propertyName, flags);
+		/// <summary>The property of that name (found with <paramref name="flags"/>) that is an IFC attribute in this node's schema, or null.</summary>
+		public PropertyInfo IFCPropertyFromType(string propertyName, BindingFlags flags)
+		{
+			var schema = Schema;
+			return GetType().GetProperties(flags).FirstOrDefault(p => p.Name == propertyName
+				&& p.GetCustomAttributes(typeof(ApexResourceAttribute), true).Cast<ApexResourceAttribute>().Any(a => a.IsIFCAttribute(schema)));
+		}
 
 		/// <summary>
 		/// Checks that a class's IFC attribute properties can all be read on a new instance; with <paramref name="report"/>

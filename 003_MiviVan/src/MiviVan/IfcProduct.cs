@@ -191,7 +191,7 @@ namespace MiviVan
 					//Update any code that depends upon this setting to check this flag if doing a FromBytes
 					//rather than directly setting the boolean.
 					if (!ar.Storing)
-						SetTransparent(colourAndAlphaOverride[0] >> 24 < 255);
+						SetTransparent(colourAndAlphaOverride[0] >> 24 < 255, null);
 				}
 			}
 

@@ -71,7 +71,7 @@ namespace MiviVan.IFC4
                 // so a colour like 0x80FF0000 gives alpha 128 and a transparent product.
                 if (!ar.Storing)
                 {
-                    this.SetTransparent((this.colourAndAlphaOverride[0] >> 24) < 255u);
+                    this.SetTransparent((this.colourAndAlphaOverride[0] >> 24) < 255u, null);
                 }
             }
         }
