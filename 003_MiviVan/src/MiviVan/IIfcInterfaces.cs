@@ -19,11 +19,16 @@ namespace MiviVan
 		uint GetColourOnlyOverride(ColourUse use);
 	}
 
+	/// <summary>A product that carries its quantities (volumes, areas, silhouettes).</summary>
+	public interface IHasStats
+	{
+		ref IfcPreAndPostStats Stats { get; }
+	}
+
 	// Marker interfaces: what an entity class is, across the schema versions.
 	public interface IIfcDontSave { }
 	public interface IIfcDefaultToHidden { }
 	public interface IIfcUsedToDefaultToTransparent { }
-	public interface IHasStats { }
 	public interface IIfcActor { }
 	public interface IIfcBuilding { }
 	public interface IIfcBuildingStorey { }
