@@ -8,7 +8,7 @@ namespace PowerNet3
     /// Pairs a WM_SETREDRAW off with a later on; each SuspendDrawing call needs a matching
     /// ResumeDrawing or the window stays frozen.
     /// </summary>
-    static class DrawingControl
+    public static class DrawingControl
     {
         private const int WM_SETREDRAW = 11;
 

@@ -72,7 +72,7 @@ namespace Apex
 		}
 
 		public ClassID ClassID
-		{ get { return (this as IfcStub)?.RepresentedClassID ?? GetType().ClassID(); } }
+		{ get { return (this as IfcStub)?.RepresentedClassID ?? (ClassID)GetType().ClassID(); } }
 		public ClassID StatsID
 		{ get { return ClassID.ClassIDToStatsID(); } }
 
@@ -594,6 +594,8 @@ namespace Apex
 				SetNodes(oldNodes.Concat(additions));
 		}
 
+		public void AddNodes(params INode[] additions) => AddNodes((IEnumerable<INode>)additions);
+
 		public void InsertNodes(int index, IEnumerable<INode> additions)
 		{
 			var oldNodes = Nodes;
@@ -602,6 +604,8 @@ namespace Apex
 			else
 				SetNodes(oldNodes.Take(index).Concat(additions).Concat(oldNodes.Skip(index)));
 		}
+
+		public void RemoveNodes(params INode[] remove) => RemoveNodes((IEnumerable<INode>)remove);
 
 		public void RemoveNodes(IEnumerable<INode> remove)
 		{
@@ -649,7 +653,7 @@ namespace Apex
 			{
 				ar.SerializeStreamPositions(null);
 
-				n = (Node)ar.ReadNode(types);
+				n = (Node)ar.ReadNode(types, false);
 				if (lookUpShared)
 				{
 					var share = (Node)ar.ReadNode(types, true);
