@@ -279,14 +279,17 @@ namespace ZenvoNix
         }
 
         /// <summary>
-        /// Clears the weight set on each task of the project, so the host weighs every task by its
-        /// duration again.
+        /// Weighs every task of the project by its working hours again, replacing the weights set
+        /// by hand.
         /// </summary>
         internal static void ReclaculateWeights()
         {
             object[] ids = (object[])m_Proj.ExecuteTQL("Select # from taskbase", ppTqlQueryOption.ppNoExpansion, ppExecLocale.ppExecuteOnServer);
             foreach (object id in ids)
-                ((TaskBase)m_Proj.ObjectFromID(Conversions.ToInteger(id))).OverallPercentCompleteWeight = 0d;
+            {
+                var tbase = (TaskBase)m_Proj.ObjectFromID(Conversions.ToInteger(id));
+                tbase.OverallPercentCompleteWeight = tbase.TotalDuration.Hours;
+            }
             LogMsg(Langs.GT("WeightsReset") + Conversions.ToString(ids.Length), true);
         }
 

@@ -88,7 +88,7 @@ namespace ZenvoNix.Tests
         }
 
         [Fact]
-        public void ResetWeightingClearsTheWeightSetOnATask()
+        public void ResetWeightingWeighsATaskByItsHoursAgain()
         {
             var run = new WizardRun();
             TaskBase dig = run.Project.ObjectFromID(41);
