@@ -66,13 +66,16 @@ namespace ZenvoNix
         }
 
         /// <summary>
-        /// Adds each task of the query to the slices with the routines of the chosen report type.
-        /// The baseline tasks carry the live tasks' ids; the reporting baseline's task (or the live
+        /// Adds each task of the query that passes the page's code filter to the slices with the
+        /// routines of the chosen report type. The baseline tasks carry the live tasks' ids; the reporting baseline's task (or the live
         /// task when there is none) gives the weights and totals.
         /// </summary>
         private static bool AnalyseTasksv12()
         {
             DateTime firstDate = m_DateSlices[0].Slicedate;
+            CodeLibrary library = null;
+            CodeLibraryEntry entry = null;
+            SetCodeFilterParamaters(ref library, ref entry);
             mod_settings.c_frm_Wizard.UI30Job(m_taskList.Length);
             for (long i = 0; i < m_taskList.Length; i++)
             {
@@ -80,6 +83,9 @@ namespace ZenvoNix
                     return false;
                 mod_settings.c_frm_Wizard.IncUIProgressjob();
                 var tbase = (TaskBase)m_Proj.ObjectFromID(m_taskList[i]);
+                // A summary (expanded task) holds its children's work again, so only its children count.
+                if (tbase.ObjectType == ppObjectType.ppExpandedTask || !Conversions.ToBoolean(PassesCodeFilter(ref library, ref entry, ref tbase)))
+                    continue;
                 TaskBase asap = m_ASAPbsln?.ObjectFromID(m_taskList[i]) as TaskBase;
                 TaskBase alap = m_ALAPBsln?.ObjectFromID(m_taskList[i]) as TaskBase;
                 TaskBase rbase = mod_settings.ReportingBaseline == mod_settings.ReportAgainst.asap ? asap
@@ -193,13 +199,13 @@ namespace ZenvoNix
         }
 
         /// <summary>
-        /// The schedule variance in days: how far the reporting curve's day for the earned value
-        /// lies from the report date, written on the chart page.
+        /// The schedule variance in days: how far the day on which the reporting curve reaches the
+        /// earned value lies after (ahead) or before (behind) the report date, on the chart page.
         /// </summary>
         private static bool AddDayBasedStatistics()
         {
             long r = ReportDateIndex();
-            double days = r - getBaselineIndxForValue(GetEarnedValueatReportDate(r));
+            double days = getBaselineIndxForValue(GetEarnedValueatReportDate(r)) - r;
             dynamic page = m_xlbook.Sheets[m_chartPagename];
             page.Cells[1, 1].Value = Langs.GT("ch_ReportDate");
             page.Cells[1, 2].Value = m_RepDate;

@@ -11,9 +11,31 @@ using Calendar = Teamplan.Calendar;
 namespace TeamplanHost
 {
     /// <summary>
+    /// Answers late-bound callers in any case, as the suite's COM objects do ("objecttype", "name", "hours").
+    /// </summary>
+    public class HostDispatch : System.Dynamic.DynamicObject
+    {
+        const System.Reflection.BindingFlags Any = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase;
+
+        public override bool TryGetMember(System.Dynamic.GetMemberBinder binder, out object result)
+        {
+            var property = GetType().GetProperties(Any).FirstOrDefault(p => p.Name.Equals(binder.Name, StringComparison.OrdinalIgnoreCase) && p.GetIndexParameters().Length == 0);
+            result = property?.GetValue(this);
+            return property != null;
+        }
+
+        public override bool TryInvokeMember(System.Dynamic.InvokeMemberBinder binder, object[] args, out object result)
+        {
+            var method = GetType().GetMethods(Any).FirstOrDefault(m => m.Name.Equals(binder.Name, StringComparison.OrdinalIgnoreCase) && m.GetParameters().Length == args.Length);
+            result = method?.Invoke(this, args);
+            return method != null;
+        }
+    }
+
+    /// <summary>
     /// One object of the project: its element in the project file, read and written through.
     /// </summary>
-    public class Node
+    public class Node : HostDispatch
     {
         protected internal readonly HostProject P;
         public readonly XElement E;
@@ -57,7 +79,7 @@ namespace TeamplanHost
         }
     }
 
-    public class HostRelativeTime : RelativeTime
+    public class HostRelativeTime : HostDispatch, RelativeTime
     {
         public HostRelativeTime(double hours, ppRelativeTimeRtimeType type = ppRelativeTimeRtimeType.ppWorking)
         {
@@ -69,7 +91,7 @@ namespace TeamplanHost
         public ppRelativeTimeRtimeType type { get; }
     }
 
-    public class HostMoney : Money
+    public class HostMoney : HostDispatch, Money
     {
         public HostMoney(double amount) => Amount = amount;
         public double Amount { get; }
@@ -151,7 +173,7 @@ namespace TeamplanHost
             get => D("weight");
             set => E.SetAttributeValue("weight", value);
         }
-        public IEnumerable Allocations => new ArrayList();
+        public IEnumerable Allocations => E.Elements("Allocation").Select(P.Wrap).ToList();
         public IEnumerable Codes => E.Elements("Code").Select(c => P.ObjectFromID((int)c.Attribute("entry"))).ToList();
         public IEnumerable CompletedSections => E.Attribute("percent") == null ? new ArrayList() : new ArrayList { new HostCompletedSection(this) };
 
@@ -343,6 +365,7 @@ namespace TeamplanHost
     {
         public HostResource(HostProject p, XElement e) : base(p, e) { }
 
+        public new ppObjectType ObjectType => ppObjectType.ppPermResourceSkill;
         public PermanentResource Player => this;
         public PermResourceSkills SubResources => new HostCollection(P, E, false, "Resource");
     }
@@ -428,5 +451,50 @@ namespace TeamplanHost
 
         public void AddMatchAllCriteria(string property, ppMatchCondition condition, string value) =>
             E.Add(new XElement("Criteria", new XAttribute("property", property), new XAttribute("condition", condition), new XAttribute("value", value)));
+    }
+
+    /// <summary>
+    /// A cost centre's or resource's allocation to a task: its amount (cost) or hours (effort)
+    /// spread evenly over the task's working time, and the actual cost and effort recorded in
+    /// each progress period.
+    /// </summary>
+    public class HostAllocation : Node
+    {
+        public HostAllocation(HostProject p, XElement e) : base(p, e) { }
+
+        public Node AllocationOf => P.ObjectFromID((int)E.Attribute("of"));
+        public HostTaskBase AllocatedTo => (HostTaskBase)P.Wrap(E.Parent);
+        public new ppObjectType ObjectType => AllocationOf is CostCentre ? ppObjectType.ppCostAllocation : ppObjectType.ppPermanentScheduledAllocation;
+        public DateTime Start => AllocatedTo.Start;
+        public DateTime End => AllocatedTo.End;
+        public bool PointSpend => B("pointspend");
+        public Money Value => new HostMoney(D("value"));
+        public Money GivenValue => Value;
+        public Money Cost => Value;
+        public double Effort => D("effort") * 3600;
+        public string PermResPlayerName => AllocationOf.Name;
+        public IEnumerable Rates => new ArrayList();
+        public IEnumerable CompletedSections => E.Elements("Progress").Select(x => new HostAllocationSection(P, x)).ToList();
+
+        double Done(DateTime date) => AllocatedTo.Hours(Start, date < End ? date : End) / Math.Max(1, AllocatedTo.Hours(Start, End));
+
+        public Money GetBudgetCostOfWorkScheduled(object baseline_id, DateTime date)
+        {
+            var planned = Convert.ToInt32(baseline_id) > 0 ? P.Baseline(Convert.ToInt32(baseline_id))?.ObjectFromID(ID) as HostAllocation : null;
+            return new HostMoney((planned ?? this).D("value") * (planned ?? this).Done(date));
+        }
+
+        public RelativeTime GetPlannedActualEffort(DateTime date) => new HostRelativeTime(D("effort") * Done(date));
+    }
+
+    /// <summary>The actual cost and effort (in seconds) of an allocation in one progress period.</summary>
+    public class HostAllocationSection : Node, AllocationCompletedSection
+    {
+        public HostAllocationSection(HostProject p, XElement e) : base(p, e) { }
+
+        public Money ActualCost => new HostMoney(D("cost"));
+        public double ActualEffort => D("effort") * 3600;
+        public int NumProgressRecords() => 1;
+        public object GetProgressPeriod(int index) => P.ObjectFromID((int)E.Attribute("period"));
     }
 }

@@ -113,6 +113,7 @@ namespace TeamplanHost
                     case "Link": n = new HostLink(this, e); break;
                     case "Resource": n = new HostResource(this, e); break;
                     case "ProgressPeriod": n = new HostProgressPeriod(this, e); break;
+                    case "Allocation": n = new HostAllocation(this, e); break;
                     case "Baseline": n = new HostBaselineSummary(this, e); break;
                     case "Calendar": n = new HostCalendar(this, e); break;
                     case "View": n = new HostView(this, e); break;

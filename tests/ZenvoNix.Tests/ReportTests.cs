@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using OfficeOpenXml;
+using Xunit;
+
+namespace ZenvoNix.Tests
+{
+    /// <summary>
+    /// Reports on EVA.project.xml, worked by hand: Dig (Mon 3 to Fri 7 March, 40 h, 1000 of Labour,
+    /// 40 h of Crew) is done by period 1 (report date 8 March, so its slice is the 7th) with 1100
+    /// and 44 h spent; Build (10 to 14 March, 2000, 40 h) is half done by period 2 (the 13th) with
+    /// 900 and 16 h spent. The baseline has the same dates.
+    /// </summary>
+    public class ReportTests
+    {
+        static IEnumerable<TreeNode> All(TreeNodeCollection nodes) => nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(All(n.Nodes)));
+
+        /// <summary>
+        /// Runs a report from the wizard with smoothing and rescheduling off, the baseline chosen,
+        /// every listed object ticked (codes too when byCode), and gives the workbook written when
+        /// Excel is shown.
+        /// </summary>
+        static ExcelPackage Report(WizardRun run, RadioButton type, bool byCode = false)
+        {
+            string dir = Path.GetDirectoryName(run.ProjectFile);
+            string book = Path.Combine(dir, "EVA Reporter Template1.xlsx");
+            File.Delete(book);
+            Directory.SetCurrentDirectory(dir);
+            run.Run(w =>
+            {
+                w.cmd_Options.PerformClick();
+                w.chk_SmoothGraph.Checked = false;
+                w.chk_NoReschedule.Checked = true;
+                w.cmd_optsClose.PerformClick();
+                // The report runs on the wizard's own thread, so the test's run ends with it.
+                mod_settings.DebugMode = true;
+                w.cmd_Next.PerformClick();
+                ((RadioButton)w.GetType().GetProperty(type.Name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(w)).Checked = true;
+                while (true)
+                {
+                    if (w.MPageCntrl.SelectedTab == w.pgeCodes)
+                        w.chk_byCodelibrary.Checked = byCode;
+                    foreach (TreeView tree in new[] { w.trvCost, w.trvResources, byCode ? w.trvCodes : null }.Where(t => t != null && t.Visible))
+                        foreach (TreeNode node in All(tree.Nodes).Where(n => n.Parent != null && n.Nodes.Count == 0))
+                            node.Checked = true;
+                    if (w.cbo_bslnASAP.Visible)
+                        w.cbo_bslnASAP.SelectedItem = w.cbo_bslnASAP.Items.Cast<object>().First(i => i.ToString() == "Original");
+                    if (!w.cmd_Next.Enabled)
+                        break;
+                    w.cmd_Next.PerformClick();
+                }
+                w.cmd_Finnish.PerformClick();
+            });
+            return new ExcelPackage(new FileInfo(book));
+        }
+
+        /// <summary>Live, planned ASAP, earned, earned forecast, actual and actual forecast on a day of a data page.</summary>
+        static double?[] Day(ExcelPackage book, string page, int march)
+        {
+            ExcelWorksheet ws = book.Workbook.Worksheets["Data " + page];
+            int row = Enumerable.Range(2, ws.Dimension.End.Row - 1).First(r => DateTime.FromOADate(Convert.ToDouble(ws.Cells[r, 1].Value)) == new DateTime(2025, 3, march));
+            return new[] { 2, 3, 5, 6, 7, 8 }.Select(c => ws.Cells[row, c].Value == null ? (double?)null : Math.Round(Convert.ToDouble(ws.Cells[row, c].Value), 2)).ToArray();
+        }
+
+        [Fact]
+        public void ByCostCentreTheLabourPageHoldsPlannedEarnedActualAndForecastCost()
+        {
+            var run = new WizardRun();
+            ExcelPackage book = Report(run, new RadioButton { Name = "opt_report_Cost" });
+
+            Assert.Equal(new double?[] { 1000, 1000, 1000, null, 1100, null }, Day(book, "Labour", 7));
+            Assert.Equal(new double?[] { 2600, 2600, 2000, 2600, 2000, 2000 }, Day(book, "Labour", 13));
+            Assert.Equal(new double?[] { 3000, 3000, null, 3000, null, 2400 }, Day(book, "Labour", 14));
+            Assert.Contains(run.Messages, m => m.Contains("The report is complete."));
+        }
+
+        [Fact]
+        public void ByResourceTheCrewPageHoldsPlannedEarnedAndActualHours()
+        {
+            ExcelPackage book = Report(new WizardRun(), new RadioButton { Name = "opt_report_Resource" });
+
+            Assert.Equal(new double?[] { 40, 40, 40, null, 44, null }, Day(book, "Crew", 7));
+            Assert.Equal(new double?[] { 72, 72, 60, 72, 60, 60 }, Day(book, "Crew", 13));
+        }
+
+        [Fact]
+        public void ByCodeEachCodeGetsItsOwnPageInDays()
+        {
+            ExcelPackage book = Report(new WizardRun(), new RadioButton { Name = "opt_report_Duration" }, byCode: true);
+
+            Assert.Equal(new double?[] { 5, 5, 5, null, 5, null }, Day(book, "Civil", 13));
+            Assert.Equal(new double?[] { 4, 4, 2.5, 4, 4, 4 }, Day(book, "Steel", 13));
+        }
+
+        [Fact]
+        public void WithoutProgressNothingIsEarnedAndTheForecastFollowsThePlan()
+        {
+            var run = new WizardRun();
+            foreach (var progress in run.Project.Root.Descendants("Progress").ToList())
+                progress.Remove();
+
+            ExcelPackage book = Report(run, new RadioButton { Name = "opt_report_Duration" });
+
+            Assert.Equal(new double?[] { 9, 9, null, 9, null, 9 }, Day(book, "Unfiltered", 13));
+            Assert.Contains(run.Messages, m => m.Contains("The report is complete."));
+        }
+    }
+}
