@@ -81,7 +81,7 @@ public class ASPAdminServiceStandIn : IASPAdminService
     public static ServiceHost Host(ASPAdminServiceStandIn service, string address)
     {
         var host = new ServiceHost(service, new Uri(address));
-        host.AddServiceEndpoint(typeof(IASPAdminService), new BasicHttpBinding(), "");
+        host.AddServiceEndpoint(typeof(IASPAdminService), new BasicHttpBinding { HostNameComparisonMode = HostNameComparisonMode.Exact }, "");
         host.Open();
         return host;
     }

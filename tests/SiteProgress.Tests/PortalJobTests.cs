@@ -20,7 +20,7 @@ public unsafe class PortalJobTests : IDisposable
     public PortalJobTests()
     {
         Uri address = new ASPAdminServiceClient(Portal.EndpointConfigurationName).Endpoint.Address.Uri;
-        _host = ASPAdminServiceStandIn.Host(_service, address.AbsoluteUri.Replace("localhost", "127.0.0.1"));
+        _host = ASPAdminServiceStandIn.Host(_service, address.AbsoluteUri);
         SignIn("admin-pass");
     }
 
