@@ -1,15 +1,12 @@
 namespace ConnectedClientLib
 {
     /// <summary>
-    /// Client of the licence server's administration service for the given settings.
+    /// Client of the licence server's administration service for the given settings; nothing calls a member of it.
     /// </summary>
     public class EmsClient
     {
-        public EmsSettings Settings { get; }
-
         public EmsClient(EmsSettings settings)
         {
-            Settings = settings;
         }
     }
 }
