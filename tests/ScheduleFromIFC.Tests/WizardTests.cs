@@ -96,6 +96,7 @@ namespace ScheduleFromIFC.Tests
             Assert.Equal(new[] { "Building" }, Shared.HierarchyLevels);
             ListView analysis = Get<ListView>(page, "lsv_Analysis");
             Assert.Contains(analysis.Items.Cast<ListViewItem>(), i => i.Text == "IfcType has 5 Distinct entries");
+            Assert.Contains(analysis.Items.Cast<ListViewItem>(), i => i.Text == "There are 0 blank entries out of 6 items");
             Assert.Contains(analysis.Items.Cast<ListViewItem>(), i => i.Text == "IfcWall" && i.SubItems[1].Text == "x 2");
         }
 

@@ -402,9 +402,8 @@ namespace ScheduleFromIFC
 
                 Shared.LG.SetProgressBarSetSize(values);
                 Shared.LG.StatusMsg(mdl.Name);
-                // This adds the upper bound, which is one less than the number of values for each
-                // model.
-                ItemCount += (values.GetUpperBound(0));
+                // adding 1 because the upper bound is one less than the number of values.
+                ItemCount += (values.GetUpperBound(0) + 1);
 
                 foreach (string ms in values)
                 {
