@@ -9,9 +9,8 @@ namespace AddIn.Tests
     public class TestAddIn : IGarbelioAPPAddIn
     {
         public object Application;
-        public bool Loaded;
 
-        public void Load() => Loaded = true;
+        public void Load() { }
 
         public void ApplicationStart(object application) => Application = application;
 
