@@ -63,35 +63,15 @@ namespace ScheduleFromIFC.UserControls
             List<Teamplan.IFCModel> kept = new List<Teamplan.IFCModel>();
             foreach (ComboObject co in models)
             {
-                bool isChecked = false;
-                foreach (Teamplan.IFCModel mdl in ModelsOf(co))
-                {
-                    if (Shared.SelectedModels.Contains(mdl))
-                    {
-                        isChecked = true;
-                        kept.Add(mdl);
-                    }
-                }
+                // The "no model" entry, and any entry that is no IFCModel, stands for none.
+                Teamplan.IFCModel mdl = co.ObjRef as Teamplan.IFCModel;
+                bool isChecked = mdl != null && Shared.SelectedModels.Contains(mdl);
+                if (isChecked) kept.Add(mdl);
                 clb_Models.Items.Add(co, isChecked);
             }
             Shared.SelectedModels = kept;
             clb_Models.ItemCheck += clb_Models_ItemCheck;
             OnStatusChange();
-        }
-
-        /// <summary>
-        /// The model an entry stands for; the "no model" entry, and any entry that is no
-        /// IFCModel, stands for none.
-        /// </summary>
-        private static List<Teamplan.IFCModel> ModelsOf(ComboObject co)
-        {
-            List<Teamplan.IFCModel> result = new List<Teamplan.IFCModel>();
-            Teamplan.IFCModel mdl = co.ObjRef as Teamplan.IFCModel;
-            if (mdl != null)
-            {
-                result.Add(mdl);
-            }
-            return result;
         }
 
         private void rdo_Range_CheckedChanged(object sender, EventArgs e)
@@ -110,7 +90,8 @@ namespace ScheduleFromIFC.UserControls
         /// </summary>
         private void clb_Models_ItemCheck(object sender, ItemCheckEventArgs e)
         {
-            foreach (Teamplan.IFCModel mdl in ModelsOf((ComboObject)clb_Models.Items[e.Index]))
+            Teamplan.IFCModel mdl = ((ComboObject)clb_Models.Items[e.Index]).ObjRef as Teamplan.IFCModel;
+            if (mdl != null)
             {
                 if (e.NewValue == CheckState.Checked)
                 {
