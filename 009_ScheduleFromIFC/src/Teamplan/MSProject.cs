@@ -1,7 +1,7 @@
 namespace Teamplan
 {
     /// <summary>
-    /// Declared as an embedded COM type. The GUID and DispIds must match the host's type library
+    /// Declared as a COM type. The GUID and DispIds must match the host's type library
     /// exactly, because calls are dispatched by these numbers, not by the member names.
     /// </summary>
     [System.Runtime.InteropServices.ComImport]
@@ -21,8 +21,8 @@ namespace Teamplan
 
         /// <summary>
         /// The second argument is a VARIANT. Leaving it out passes Type.Missing, and the host then
-        /// decides the duration or end. The return is IDispatch, so the caller casts it to the task
-        /// interface it expects.
+        /// decides the duration or end. The return is IDispatch, late-bound as embedded interop types
+        /// give it, so the caller assigns it to the task interface it expects.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(268437412)]
@@ -30,7 +30,7 @@ namespace Teamplan
         dynamic AddTask([System.Runtime.InteropServices.In] System.DateTime start_date, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] object duration_or_end_date);
 
         /// <summary>
-        /// The return is also IDispatch and needs a cast. Passing only a date leaves the content of
+        /// The return is also IDispatch, late-bound. Passing only a date leaves the content of
         /// the summary to the host.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
