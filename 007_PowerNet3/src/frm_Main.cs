@@ -1783,6 +1783,9 @@ namespace PowerNet3
 
         private void frm_Main_Shown(object sender, EventArgs e)
         {
+            // Under Mono the split container of a form hidden during Load gets its final size only
+            // once shown, so the right-hand panels are sized again here.
+            splitContainer_LR_SplitterMoved(null, null);
             this.Focus();
             ApplyTabSelectionHighlight();
         }
