@@ -28,7 +28,10 @@ namespace TeamplanHost
         public string Fullname => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Teamplan.exe");
         public Project ActiveProject => OpenProjects.Count == 0 ? null : OpenProjects.Item(OpenProjects.Count);
         public Projects Projects => OpenProjects;
-        public CommandBars CommandBars { get; } = new HostRibbonList("CommandBar");
+        /// <summary>
+        /// No add-in job reaches the ribbon (009's shortcut helper is never called), so the host has none.
+        /// </summary>
+        public CommandBars CommandBars => throw new NotSupportedException("The stand-in host has no ribbon.");
 
         public dynamic ActiveModel
         {
