@@ -15,7 +15,7 @@ namespace ZenvoNix
     {
         /// <summary>
         /// One slice per day, from the day before the earliest task start or progress period to
-        /// the latest task end or report date, with the default calendar's working hours. The
+        /// the latest task end or progress period, with the default calendar's working hours. The
         /// column tracker starts empty: start indexes at the end, end indexes at 0.
         /// </summary>
         private static bool BuildDatelist()
@@ -37,7 +37,10 @@ namespace ZenvoNix
                             if (btask.End.Date > last) last = btask.End.Date;
                         }
             foreach (ProgressPeriod pp in m_Proj.AllProgressPeriods)
+            {
                 if (Da(pp.ReportDate).Date < first) first = Da(pp.ReportDate).Date;
+                if (Da(pp.ReportDate).Date > last) last = Da(pp.ReportDate).Date;
+            }
             first = first.AddDays(-1);
 
             int upper = (int)(last - first).TotalDays;
@@ -67,8 +70,9 @@ namespace ZenvoNix
 
         /// <summary>
         /// Adds each task of the query that passes the page's code filter to the slices with the
-        /// routines of the chosen report type. The baseline tasks carry the live tasks' ids; the reporting baseline's task (or the live
-        /// task when there is none) gives the weights and totals.
+        /// routines of the chosen report type. The baseline tasks carry the live tasks' ids; the
+        /// reporting baseline's task (or the live task when there is none) gives the weights and
+        /// totals.
         /// </summary>
         private static bool AnalyseTasksv12()
         {
@@ -83,9 +87,16 @@ namespace ZenvoNix
                     return false;
                 mod_settings.c_frm_Wizard.IncUIProgressjob();
                 var tbase = (TaskBase)m_Proj.ObjectFromID(m_taskList[i]);
-                // A summary (expanded task) holds its children's work again, so only its children count.
-                if (tbase.ObjectType == ppObjectType.ppExpandedTask || !Conversions.ToBoolean(PassesCodeFilter(ref library, ref entry, ref tbase)))
+                if (!Conversions.ToBoolean(PassesCodeFilter(ref library, ref entry, ref tbase)))
                     continue;
+                // A summary (expanded task) holds its children's work again, so it only gives the
+                // alternate actual costs kept on it.
+                if (tbase is ExpandedTask exp)
+                {
+                    if (mod_settings.UseAlterenateActuals && mod_settings.SelectedReport == mod_settings.ReportType.ByCostCenter)
+                        GetAltActuals(ref exp);
+                    continue;
+                }
                 TaskBase asap = m_ASAPbsln?.ObjectFromID(m_taskList[i]) as TaskBase;
                 TaskBase alap = m_ALAPBsln?.ObjectFromID(m_taskList[i]) as TaskBase;
                 TaskBase rbase = mod_settings.ReportingBaseline == mod_settings.ReportAgainst.asap ? asap
@@ -115,8 +126,6 @@ namespace ZenvoNix
                         if (asap != null) GetASAPCost(asap);
                         if (alap != null) GetALAPCost(alap);
                         GetCostActual(tbase, rbase);
-                        if (mod_settings.UseAlterenateActuals && tbase is ExpandedTask exp)
-                            GetAltActuals(ref exp);
                         break;
                     case mod_settings.ReportType.ByResource:
                         GetAllocationEffortLive(tbase, rbase);
