@@ -23,7 +23,7 @@ namespace ZenvoNix.Tests
         /// every listed object ticked (codes too when byCode), and gives the workbook written when
         /// Excel is shown.
         /// </summary>
-        static ExcelPackage Report(WizardRun run, RadioButton type, bool byCode = false)
+        static ExcelPackage Report(WizardRun run, RadioButton type, bool byCode = false, bool alternateActuals = false)
         {
             string dir = Path.GetDirectoryName(run.ProjectFile);
             string book = Path.Combine(dir, "EVA Reporter Template1.xlsx");
@@ -37,6 +37,7 @@ namespace ZenvoNix.Tests
                 w.cmd_optsClose.PerformClick();
                 // The report runs on the wizard's own thread, so the test's run ends with it.
                 mod_settings.DebugMode = true;
+                mod_settings.UseAlterenateActuals = alternateActuals;
                 w.cmd_Next.PerformClick();
                 ((RadioButton)w.GetType().GetProperty(type.Name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(w)).Checked = true;
                 while (true)
@@ -75,6 +76,25 @@ namespace ZenvoNix.Tests
             Assert.Equal(new double?[] { 2600, 2600, 2000, 2600, 2000, 2000 }, Day(book, "Labour", 13));
             Assert.Equal(new double?[] { 3000, 3000, null, 3000, null, 2400 }, Day(book, "Labour", 14));
             Assert.Contains(run.Messages, m => m.Contains("The report is complete."));
+        }
+
+        [Fact]
+        public void AlternateActualsTakeTheCostsFromTheFieldsOfEachProgressPeriod()
+        {
+            var run = new WizardRun();
+            string mask = (string)PE2.GetRegionalDateFormatMask();
+            dynamic project = run.Project.ObjectFromID(37);
+            foreach (var (period, cost) in new[] { (5, "1200"), (6, "2100") })
+            {
+                string field = PE2.BuildUDFName(run.Project.ObjectFromID(period), mask);
+                run.Project.AddFloatingUDF(Teamplan.ppObjectType.ppExpandedTask, field);
+                project.SetUDF(field, cost);
+            }
+
+            ExcelPackage book = Report(run, new RadioButton { Name = "opt_report_Cost" }, alternateActuals: true);
+
+            Assert.Equal(new double?[] { 1000, 1000, 1000, null, 1200, null }, Day(book, "Labour", 7));
+            Assert.Equal(new double?[] { 2600, 2600, 2000, 2600, 3300, 3300 }, Day(book, "Labour", 13));
         }
 
         [Fact]
