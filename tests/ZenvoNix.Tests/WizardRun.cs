@@ -81,16 +81,6 @@ namespace ZenvoNix.Tests
                 throw new Exception("drive failed", failure);
         }
 
-        /// <summary>Lets the wizard's loop run (message boxes included) until done says so.</summary>
-        public static void WaitFor(Func<bool> done)
-        {
-            for (int i = 0; i < 600 && !done(); i++)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(50);
-            }
-        }
-
         static IEnumerable<Control> Controls(Control parent) =>
             parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
     }
