@@ -1,4 +1,4 @@
-// Stands in for Microsoft Excel over COM ("Excel.Application"): workbooks, sheets, cells and charts kept in memory; a workbook is written to an .xlsx file (EPPlus) when Excel is made visible or it is saved.
+// Stands in for Microsoft Excel over COM ("Excel.Application"): workbooks, sheets, cells and charts kept in memory; a workbook is written to an .xlsx file (EPPlus) when Excel is made visible.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -33,7 +33,6 @@ namespace Microsoft.Office.Interop.Excel
     public class Workbooks : IEnumerable
     {
         private readonly List<Workbook> books = new List<Workbook>();
-        public int Count => books.Count;
         public IEnumerator GetEnumerator() => books.GetEnumerator();
 
         /// <summary>A new workbook holds a copy of the template's sheets, cells, named ranges and charts, and is named after the template.</summary>
@@ -59,17 +58,11 @@ namespace Microsoft.Office.Interop.Excel
             Sheets = new Sheets(this);
         }
 
-        public string FullName { get; private set; }
+        internal string FullName { get; }
         public Sheets Sheets { get; }
         public Sheets Worksheets => Sheets;
 
-        public void SaveAs(object Filename)
-        {
-            FullName = Path.GetFullPath((string)Filename);
-            Save();
-        }
-
-        public void Save()
+        internal void Save()
         {
             using (var package = new ExcelPackage())
             {
@@ -164,8 +157,6 @@ namespace Microsoft.Office.Interop.Excel
 
         public string Name { get; set; }
         public object Visible { get; set; } = true;
-        public Workbook Parent => book;
-        public int Index => book.Sheets.List.IndexOf(this) + 1;
 
         /// <summary>The whole sheet; index it with a row and column, an address such as "A1:B9", a range name, or two corner ranges.</summary>
         public Range Cells => new Range(this, 1, 1, 1048576, 16384);
@@ -187,11 +178,6 @@ namespace Microsoft.Office.Interop.Excel
             foreach (ChartObject chart in charts)
                 copy.charts.Add(new ChartObject());
             book.Sheets.Insert(copy, Before as Worksheet, After as Worksheet ?? (Before == null ? this : null));
-        }
-
-        public void Delete()
-        {
-            book.Sheets.List.Remove(this);
         }
 
         internal void WriteTo(ExcelWorksheet ws)
@@ -247,7 +233,6 @@ namespace Microsoft.Office.Interop.Excel
         public int Row { get; }
         public int Column { get; }
         public Range Cells => this;
-        public Worksheet Worksheet => Sheet;
         public Borders Borders { get; } = new Borders();
 
         internal string FullAddress => "'" + Sheet.Name.Replace("'", "''") + "'!" + ExcelCellBase.GetAddress(Row, Column, R2, C2, true);
@@ -372,7 +357,6 @@ namespace Microsoft.Office.Interop.Excel
     {
         private readonly List<ChartObject> charts;
         internal ChartObjects(List<ChartObject> charts) { this.charts = charts; }
-        public int Count => charts.Count;
         public ChartObject Item(object Index) => charts[Convert.ToInt32(Index) - 1];
 
         public ChartObject Add(double Left, double Top, double Width, double Height)
@@ -397,7 +381,6 @@ namespace Microsoft.Office.Interop.Excel
         public XlChartType ChartType { get; set; } = XlChartType.xlLine;
         public bool HasTitle { get; set; }
         public ChartTitle ChartTitle { get; } = new ChartTitle();
-        public bool HasLegend { get; set; } = true;
         public Legend Legend { get; } = new Legend();
 
         /// <summary>The first column (or first area) gives the categories, each further column one series, named from its first cell when that is text.</summary>
@@ -440,13 +423,10 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class SeriesCollection : IEnumerable
+    public class SeriesCollection
     {
         private readonly List<Series> series;
         internal SeriesCollection(List<Series> series) { this.series = series; }
-        public int Count => series.Count;
-        public IEnumerator GetEnumerator() => series.GetEnumerator();
-        public Series Item(object Index) => series[Convert.ToInt32(Index) - 1];
 
         public Series NewSeries()
         {
@@ -479,8 +459,6 @@ namespace Microsoft.Office.Interop.Excel
         public bool AxisBetweenCategories { get; set; }
         public bool HasTitle { get; set; }
         public ChartTitle AxisTitle { get; } = new ChartTitle();
-        public object MinimumScale { get; set; }
-        public object MaximumScale { get; set; }
     }
 
     public class ChartTitle
@@ -502,14 +480,14 @@ namespace Microsoft.Office.Interop.Excel
         public void Delete() { deleted.Add(this); }
     }
 
-    public enum XlLineStyle { xlContinuous = 1, xlDash = -4115, xlLineStyleNone = -4142 }
+    public enum XlLineStyle { xlContinuous = 1, xlDash = -4115 }
     public enum XlChartType { xlLine = 4, xlColumnStacked = 52 }
     public enum XlAxisType { xlCategory = 1, xlValue = 2 }
-    public enum XlAxisGroup { xlPrimary = 1, xlSecondary = 2 }
+    public enum XlAxisGroup { xlPrimary = 1 }
     public enum XlBordersIndex { xlEdgeLeft = 7, xlEdgeTop = 8, xlEdgeBottom = 9, xlEdgeRight = 10, xlInsideVertical = 11, xlInsideHorizontal = 12 }
     public enum XlBorderWeight { xlThin = 2, xlMedium = -4138 }
     public enum XlPattern { xlPatternSolid = 1 }
-    public enum XlAxisCrosses { xlAxisCrossesAutomatic = -4105, xlAxisCrossesMinimum = 4, xlAxisCrossesMaximum = 2 }
-    public enum XlRowCol { xlRows = 1, xlColumns = 2 }
+    public enum XlAxisCrosses { }
+    public enum XlRowCol { xlColumns = 2 }
     public enum Constants { xlCorner = 2, xlBoth = 1, xlCross = 4 }
 }
