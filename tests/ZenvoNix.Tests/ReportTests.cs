@@ -115,6 +115,15 @@ namespace ZenvoNix.Tests
             Assert.Equal(new double?[] { 4, 4, 2.5, 4, 4, 4 }, Day(book, "Steel", 13));
         }
 
+        /// <summary>Each task weighs its 40 hours: Build earns half its weight (20) but has worked 32 hours by the 13th.</summary>
+        [Fact]
+        public void ByWeightingTheTasksEarnTheirWeightAndSpendTheirWorkedHours()
+        {
+            ExcelPackage book = Report(new WizardRun(), new RadioButton { Name = "Opt_weighted" });
+
+            Assert.Equal(new double?[] { 72, 72, 60, 72, 72, 72 }, Day(book, "Unfiltered", 13));
+        }
+
         [Fact]
         public void WithoutProgressNothingIsEarnedAndTheForecastFollowsThePlan()
         {
