@@ -143,16 +143,15 @@ namespace ZenvoNix
         }
 
         /// <summary>
-        /// The duration report counts hours; its curves are shown in days of the user's day
-        /// length, or of the standard day of the default calendar.
+        /// The duration report, and the weighting report shown as days, count hours; their curves
+        /// are shown in days of the user's day length, or of the standard day of the default calendar.
         /// </summary>
         private static bool ConvertToDays()
         {
-            if (mod_settings.SelectedReport != mod_settings.ReportType.ByProgressDuration)
+            if (mod_settings.SelectedReport != mod_settings.ReportType.ByProgressDuration
+                && !(mod_settings.SelectedReport == mod_settings.ReportType.ByOPCWeighting && mod_settings.ShowOPCW_AsDays))
                 return true;
             double day = mod_settings.OverideDayLength ? mod_settings.OverrideDayHours : FindStandardDay();
-            if (day <= 0d)
-                day = 8d;
             for (int i = 0; i < m_DateSlices.Length; i++)
             {
                 ref DateSlice ds = ref m_DateSlices[i];
