@@ -16,7 +16,8 @@ namespace ZenvoNix
         /// <summary>
         /// One slice per day, from the day before the earliest task start or progress period to
         /// the latest task end or progress period, with the default calendar's working hours. The
-        /// column tracker starts empty: start indexes at the end, end indexes at 0.
+        /// column tracker starts empty: start indexes at the end, end indexes at 0, but the slices'
+        /// own end index is the last slice.
         /// </summary>
         private static bool BuildDatelist()
         {

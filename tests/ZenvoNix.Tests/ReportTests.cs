@@ -76,6 +76,7 @@ namespace ZenvoNix.Tests
             Assert.Equal(new double?[] { 2600, 2600, 2000, 2600, 2000, 2000 }, Day(book, "Labour", 13));
             Assert.Equal(new double?[] { 3000, 3000, null, 3000, null, 2400 }, Day(book, "Labour", 14));
             Assert.Contains(run.Messages, m => m.Contains("The report is complete."));
+            Assert.DoesNotContain(run.Messages, m => m.Contains("Errors: "));
         }
 
         [Fact]
