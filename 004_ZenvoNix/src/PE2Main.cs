@@ -139,11 +139,14 @@ namespace ZenvoNix
 		}
 
 		/// <summary>
-		/// Stops a running report and lets go of Excel; Excel itself stays open for the user.
+		/// Ends the run: stops a running report, closes the wizard while it is still open and lets
+		/// go of Excel; Excel itself stays open for the user.
 		/// </summary>
 		internal static void Terminate(string reason)
 		{
 			logDebug("Terminate " + reason);
+			if (mod_settings.c_frm_Wizard != null && mod_settings.c_frm_Wizard.Modal && mod_settings.c_frm_Wizard.DialogResult == DialogResult.None)
+				mod_settings.c_frm_Wizard.Close();
 			if (ReportExecutionThread != null && ReportExecutionThread.IsAlive)
 				m_AbandonExport = true;
 			object sheet = m_xlSheet, book = m_xlbook, app = m_xlapp;

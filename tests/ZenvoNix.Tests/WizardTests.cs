@@ -48,9 +48,11 @@ namespace ZenvoNix.Tests
             var run = new WizardRun();
             run.Project.Root.Element("View").SetAttributeValue("type", 1);
 
-            run.Run(w => { });
+            bool opened = false;
+            run.Run(w => opened = true);
 
             Assert.Contains(run.Messages, m => m.Contains("must be a bar chart"));
+            Assert.False(opened);
         }
 
         [Fact]
