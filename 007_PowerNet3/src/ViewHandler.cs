@@ -387,7 +387,7 @@ namespace PowerNet3
         TaskPropertyQueryResult ReadCost(TaskBase TB, ProjectValueDefinition PVD)
         {
             CostCentre Centre = FindCostCentre(_Project.AllCostCentres, PVD.Paramater);
-            double Cost = TB.GetCost(Centre).Amount;
+            double Cost = Centre == null ? TB.Cost.Amount : TB.GetCost(Centre).Amount;
             double Income = TB.GetIncome(Centre).Amount;
             CostSymbolPair Pair = new CostSymbolPair();
             switch (PVD.Moniker)

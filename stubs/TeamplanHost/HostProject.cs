@@ -275,7 +275,7 @@ namespace TeamplanHost
         /// </summary>
         public object ListOfUDFs(ppObjectType object_type) => Udfs(object_type).SelectMany(u => new object[] { (string)u.Attribute("name"), (int)u.Attribute("type") }).ToArray();
 
-        public string ListOfUDFsAsCommaSeparatedString(ppObjectType object_type) => string.Join(",", Udfs(object_type).Select(u => (string)u.Attribute("name")));
+        public string ListOfUDFsAsCommaSeparatedString(ppObjectType object_type) => string.Join(",", Udfs(object_type).Select(u => (string)u.Attribute("name") + "," + (int)u.Attribute("type")));
 
         void AddUDF(ppObjectType object_type, string name, int type_code) =>
             Root.Add(new XElement("UDF", new XAttribute("objecttype", (int)object_type), new XAttribute("name", name), new XAttribute("type", type_code)));

@@ -1,0 +1,310 @@
+using System.Collections.Generic;
+using System.Xml.Linq;
+using System.Linq;
+using System.Windows.Forms;
+using PowerNet3.User_Controls;
+using TeamplanHost;
+using Xunit;
+
+namespace PowerNet3.Tests
+{
+    /// <summary>
+    /// Each job acts on the viewer that the stand-in host started on the example project.
+    /// </summary>
+    public abstract class ViewerTest
+    {
+        protected readonly ViewerFixture v;
+        protected ViewerTest(ViewerFixture fixture) { v = fixture; }
+        protected static ViewHandler VH => Managers.ViewManager;
+    }
+
+    [Collection("viewer")]
+    public class OpensTheProjectAndDrawsItsNetworkTest : ViewerTest
+    {
+        public OpensTheProjectAndDrawsItsNetworkTest(ViewerFixture fixture) : base(fixture) { }
+
+        [Fact]
+        public void OpensTheProjectAndDrawsItsNetwork()
+        {
+            Assert.True(v.Ui(() => v.Main.Visible));
+            TaskBaseData foundations = VH.GetTaskDataByMirilioID(42);
+            Assert.Equal("Site works - Foundations", foundations.BarAndTaskName);
+            Assert.True(VH.GetTaskDataByMirilioID(47).GridX > foundations.GridX);
+            Assert.Null(VH.GetTaskDataByMirilioID(37));
+            LinkData lagged = VH.GetLinkDataByMirilioID(63);
+            Assert.Equal(Teamplan.ppLinkKind.ppSs, lagged.LinkType);
+            Assert.Equal(31, lagged.MirilioLinkCategoryID);
+            Assert.Equal("2d", lagged.LagDays);
+            Assert.Equal("Foundations", ((TaskPropertyQueryResult_Text)foundations.DataSlots[0]).Value);
+        }
+    }
+
+    [Collection("viewer")]
+    public class RefreshReadsTheProjectAgainTest : ViewerTest
+    {
+        public RefreshReadsTheProjectAgainTest(ViewerFixture fixture) : base(fixture) { }
+
+        [Fact]
+        public void RefreshReadsTheProjectAgain()
+        {
+            v.Element(48).SetAttributeValue("name", "Roof beams");
+            v.Click("toolStripLower", "tsb_Data");
+            Assert.Equal("Frame - Roof beams", VH.GetTaskDataByMirilioID(48).BarAndTaskName);
+            v.Element(48).SetAttributeValue("name", "Beams");
+            v.Click("toolStripLower", "tsb_Data");
+        }
+    }
+
+    [Collection("viewer")]
+    public class ArrangesBySummaryAndByACodeChosenInThePickerTest : ViewerTest
+    {
+        public ArrangesBySummaryAndByACodeChosenInThePickerTest(ViewerFixture fixture) : base(fixture) { }
+
+        [Fact]
+        public void ArrangesBySummaryAndByACodeChosenInThePicker()
+        {
+            v.Click("toolStripLower", "tsb_TaskOrder");
+            v.Ui(() => v.Find<RadioButton>("rdo_GroupBySummary").PerformClick());
+            Assert.Equal(PowerNetViewDefinition.TaskGroupMode.BySummaries, VH.GetCurrentViewDefinition().GroupMode);
+            Assert.Equal(45, VH.GetTaskDataByMirilioID(50).SummaryID);
+            Assert.Equal("Substructure", VH.GetTaskDataByMirilioID(44).SummaryName);
+
+            v.Ui(() => v.Find<RadioButton>("rdo_GroupTasksByCode").PerformClick());
+            v.WithDialog<frm_itemSelector>(() => v.Find<Button>("btn_SelectGroupingCode").PerformClick(), picker =>
+            {
+                ListBox codes = (ListBox)picker.Controls.Find("lstCodes", true)[0];
+                codes.SelectedItem = "Trade";
+                ((Button)picker.Controls.Find("btn_ok", true)[0]).PerformClick();
+            });
+            Assert.Equal("Trade", VH.GetCurrentViewDefinition().GroupingCode);
+            Assert.Equal("Steelwork", VH.GetTaskDataByMirilioID(48).GroupCodeName);
+            Assert.Equal(3, VH.GetTaskDataByMirilioID(50).GroupCodeSortOrder);
+
+            v.Ui(() => v.Find<RadioButton>("rdo_NoGrouping").PerformClick());
+            Assert.Equal(PowerNetViewDefinition.TaskGroupMode.None, VH.GetCurrentViewDefinition().GroupMode);
+        }
+    }
+
+    [Collection("viewer")]
+    public class SelectingATaskShowsItsValuesAndItsChainTest : ViewerTest
+    {
+        public SelectingATaskShowsItsValuesAndItsChainTest(ViewerFixture fixture) : base(fixture) { }
+
+        [Fact]
+        public void SelectingATaskShowsItsValuesAndItsChain()
+        {
+            v.Ui(() => Managers.InterfaceManager.SelectedTask = VH.GetTaskDataByMirilioID(42));
+            TableLayoutPanel panel = v.Find<TableLayoutPanel>("tableLayoutTaskProperties");
+            Assert.Contains("Foundations", v.Ui(() => panel.Controls.Cast<Control>().Select(c => c.Text).ToList()));
+
+            List<int> chain = v.Ui(() => VH.BuildEmphasisSetFor_PredecssorSuccessorRange());
+            Assert.Contains(60, chain);
+            Assert.Contains(62, chain);
+            Assert.DoesNotContain(61, chain);
+
+            v.Ui(() =>
+            {
+                v.Find<CheckBox>("chk_showCompactView").Checked = true;
+                v.Find<ComboBox>("cbo_LinkStyleMode").SelectedIndex = (int)PowerNetViewDefinition.LinkDisplayStyle.PrceccessorSuccessorHighlight;
+            });
+            List<TaskBaseData> compact = ViewerFixture.Get<List<TaskBaseData>>(Managers.CompactRenderEngine, "CurrentTaskData");
+            Assert.Contains(compact, t => t.MirilioId == 41);
+            Assert.DoesNotContain(compact, t => t.MirilioId == 44);
+            v.Ui(() =>
+            {
+                v.Find<ComboBox>("cbo_LinkStyleMode").SelectedIndex = 0;
+                v.Find<CheckBox>("chk_showCompactView").Checked = false;
+                Managers.InterfaceManager.SelectedTask = null;
+            });
+        }
+    }
+
+    [Collection("viewer")]
+    public class FindsTasksByTheirValuesTest : ViewerTest
+    {
+        public FindsTasksByTheirValuesTest(ViewerFixture fixture) : base(fixture) { }
+
+        [Fact]
+        public void FindsTasksByTheirValues()
+        {
+            v.Click("toolStripLower", "tsb_Properties");
+            v.Ui(() =>
+            {
+                ComboBox slots = v.Find<ComboBox>("cbo_searchableProperties");
+                slots.SelectedIndex = 0;
+                v.Find<TextBox>("txt_search").Text = "beams";
+                v.Find<Button>("btnSearch").PerformClick();
+            });
+            Assert.Equal(1, VH.SearchResultSetSize);
+            Assert.Equal(48, v.Ui(() => Managers.InterfaceManager.SelectedTask.MirilioId));
+
+            v.Ui(() => v.Find<CheckBox>("chk_MatchCase").Checked = true);
+            Assert.Equal(0, VH.SearchResultSetSize);
+
+            v.Ui(() =>
+            {
+                v.Find<CheckBox>("chk_MatchCase").Checked = false;
+                v.Find<TextBox>("txt_search").Text = "s";
+                v.Find<Button>("btnSearch").PerformClick();
+            });
+            Assert.Equal(6, VH.SearchResultSetSize);
+            v.Ui(() => v.Find<Button>("btn_searchResultsNext").PerformClick());
+            Assert.Equal(1, VH.SearchResultSelectedIndex);
+
+            v.Ui(() => v.Find<CheckBox>("chk_WholeWord").Checked = true);
+            Assert.Equal(0, VH.SearchResultSetSize);
+            v.Ui(() =>
+            {
+                v.Find<CheckBox>("chk_WholeWord").Checked = false;
+                v.Find<Button>("btn_ClearSearchResults").PerformClick();
+            });
+        }
+    }
+
+    [Collection("viewer")]
+    public class FiltersLinksByCategoryAndStyleTest : ViewerTest
+    {
+        public FiltersLinksByCategoryAndStyleTest(ViewerFixture fixture) : base(fixture) { }
+
+        [Fact]
+        public void FiltersLinksByCategoryAndStyle()
+        {
+            CheckBox resource = v.Ui(() => v.Main.Controls.Find("LCC_2_Resource", true).OfType<CheckBox>().Single());
+            v.Ui(() => resource.Checked = false);
+            Assert.True(VH.GetLinkCategoryByID(31).isFiltered);
+            v.Ui(() => v.Main.Refresh());
+            Assert.True(VH.GetLinkDataByMirilioID(63).isHidden);
+            v.Ui(() => resource.Checked = true);
+
+            v.Ui(() => v.Find<ComboBox>("cbo_LinkStyleMode").SelectedIndex = 1);
+            Assert.Equal(PowerNetViewDefinition.LinkDisplayStyle.Criticality, VH.GetCurrentViewDefinition().LinkAppearance);
+            v.Ui(() => v.Find<CheckBox>("chk_ShowNonDrivingLinks").Checked = false);
+            Assert.False(VH.GetCurrentViewDefinition().ShowNonDrivingLinks);
+            v.Ui(() => v.Find<CheckBox>("chk_ShowNonDrivingLinks").Checked = true);
+        }
+    }
+
+    [Collection("viewer")]
+    public class PreviewsThePrintTest : ViewerTest
+    {
+        public PreviewsThePrintTest(ViewerFixture fixture) : base(fixture) { }
+
+        [Fact]
+        public void PreviewsThePrint()
+        {
+            v.Click("toolStripLower", "tsb_print");
+            v.WithDialog<PrintPreviewDialog>(() => v.Find<Button>("btn_Preview").PerformClick(), preview => preview.Close());
+            Assert.True(v.Ui(() => v.Find<Button>("btn_Preview").Enabled));
+        }
+    }
+
+    [Collection("viewer")]
+    public class FormatsAreKeptInTheSavedViewTest : ViewerTest
+    {
+        public FormatsAreKeptInTheSavedViewTest(ViewerFixture fixture) : base(fixture) { }
+
+        [Fact]
+        public void FormatsAreKeptInTheSavedView()
+        {
+            v.WithDialog<frm_Formats>(() => v.Click("toolStripUpper", "tsb_Font"), formats =>
+            {
+                ((TextBox)formats.Controls.Find("txt_dateFormat", true)[0]).Text = "yyyy-MM-dd";
+                ((Button)formats.Controls.Find("btn_Ok", true)[0]).PerformClick();
+            });
+            Assert.Equal("2025-03-10", ((TaskPropertyQueryResult_Text)VH.GetTaskDataByMirilioID(42).DataSlots[1]).Value);
+            Assert.Equal("yyyy-MM-dd", v.Ui(() => new ViewHandler().GetCurrentViewDefinition().OverrideDateFormat));
+
+            v.WithDialog<frm_Formats>(() => v.Click("toolStripUpper", "tsb_Font"), formats =>
+            {
+                ((TextBox)formats.Controls.Find("txt_dateFormat", true)[0]).Text = "";
+                ((Button)formats.Controls.Find("btn_Ok", true)[0]).PerformClick();
+            });
+            v.Ui(() =>
+            {
+                ViewHandler saved = new ViewHandler();
+                saved.GetCurrentViewDefinition().FontSize = 14;
+                saved.ResetViewHandler();
+            });
+            Assert.Equal(8, v.Ui(() => new ViewHandler().GetCurrentViewDefinition().FontSize));
+        }
+    }
+
+    [Collection("viewer")]
+    public class ChoosesACodeLibraryForTheNodeCellsTest : ViewerTest
+    {
+        public ChoosesACodeLibraryForTheNodeCellsTest(ViewerFixture fixture) : base(fixture) { }
+
+        [Fact]
+        public void ChoosesACodeLibraryForTheNodeCells()
+        {
+            frmTaskProperties dialog = null;
+            v.WithDialog<frmTaskProperties>(() => v.Click("toolStripUpper", "tsb_ChooseTaskProperties"), d =>
+            {
+                dialog = d;
+                ((Button)d.Controls.Find("btn_PropertOrder_Add", true)[0]).PerformClick();
+                ComboBox properties = (ComboBox)d.Controls.Find("cbo_properties", true)[0];
+                properties.SelectedItem = properties.Items.Cast<object>().First(i => ViewerFixture.Get<string>(i, "Description") == "Code");
+                typeof(frmTaskProperties).GetMethod("cbo_properties_SelectionChangeCommitted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(d, new object[] { properties, System.EventArgs.Empty });
+            }, closes: false);
+            v.WithDialog<frm_itemSelector>(() => ((Button)dialog.Controls.Find("btn_SelectSpecificParamater", true)[0]).PerformClick(), picker =>
+            {
+                ((ListBox)picker.Controls.Find("lstCodes", true)[0]).SelectedItem = "Trade";
+                ((Button)picker.Controls.Find("btn_ok", true)[0]).PerformClick();
+            });
+            v.Ui(() => ((Button)dialog.Controls.Find("btn_Apply", true)[0]).PerformClick());
+            System.Threading.Thread.Sleep(500);
+            Assert.Contains(VH.GetTaskDataByMirilioID(47).DataSlots, s => (s as TaskPropertyQueryResult_Text)?.Value == "Steelwork");
+        }
+    }
+
+    [Collection("viewer")]
+    public class OpensTheImageAndShapeManagersAndTheMessageLogTest : ViewerTest
+    {
+        public OpensTheImageAndShapeManagersAndTheMessageLogTest(ViewerFixture fixture) : base(fixture) { }
+
+        [Fact]
+        public void OpensTheImageAndShapeManagersAndTheMessageLog()
+        {
+            v.WithDialog<frm_ImageManager>(() => v.Click("toolStripUpper", "tsBtnImages"), images => ((Button)images.Controls.Find("btn_Cancel", true)[0]).PerformClick());
+            bool shapesChanged = false;
+            v.Ui(() => VH.ShapeSetChanged += (s, e) => shapesChanged = true);
+            v.WithDialog<Frm_ShapeList>(() => v.Click("toolStripUpper", "tsbtn_shapeManager"), shapes =>
+                typeof(Frm_ShapeList).GetMethod("btn_Ok_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(shapes, new object[] { null, System.EventArgs.Empty }));
+            Assert.True(shapesChanged);
+            v.Click("toolStripLower", "tsb_Log");
+            frm_MessageLog log = v.Ui(() => Application.OpenForms.OfType<frm_MessageLog>().Single());
+            Assert.True(v.Ui(() => log.Visible));
+            v.Ui(() => log.Close());
+        }
+    }
+
+    [Collection("viewer")]
+    public class CreateViewReportsWhatIsMissingTest : ViewerTest
+    {
+        public CreateViewReportsWhatIsMissingTest(ViewerFixture fixture) : base(fixture) { }
+
+        [Fact]
+        public void CreateViewReportsWhatIsMissing()
+        {
+            List<ViewHandler.CreateViewReturnConstants> results = v.Ui(() =>
+            {
+                List<ViewHandler.CreateViewReturnConstants> r = new List<ViewHandler.CreateViewReturnConstants>();
+                ViewHandler handler = new ViewHandler();
+                r.Add(handler.CreateView(ViewHandler.ViewType.LiveProjectView, new List<TaskBaseData>(), new List<LinkData>()));
+                HostApplication app = new HostApplication();
+                handler.SetApplication(app);
+                r.Add(handler.CreateView(ViewHandler.ViewType.LiveProjectView, new List<TaskBaseData>(), new List<LinkData>()));
+                HostProject project = (HostProject)app.Projects.Open(v.Project.FileName);
+                project.Root.Elements("View").Remove();
+                r.Add(handler.CreateView(ViewHandler.ViewType.LiveProjectView, new List<TaskBaseData>(), new List<LinkData>()));
+                project.Root.Add(new XElement("View", new XAttribute("id", 2), new XAttribute("type", 0)));
+                project.Root.Descendants("Task").Remove();
+                project.Root.Descendants("Milestone").Remove();
+                r.Add(handler.CreateView(ViewHandler.ViewType.LiveProjectView, new List<TaskBaseData>(), new List<LinkData>()));
+                return r;
+            });
+            Assert.Equal(new[] { ViewHandler.CreateViewReturnConstants.APPLICATIONNOTOPEN, ViewHandler.CreateViewReturnConstants.PROJECTNOTOPEN,
+                ViewHandler.CreateViewReturnConstants.VIEWNOTOPEN, ViewHandler.CreateViewReturnConstants.NOTASKS }, results.ToArray());
+        }
+    }
+}
