@@ -84,11 +84,11 @@ namespace PowerNet3.Tests
             for (int i = 0; i < 300 && dialog == null && failure == null; i++)
             {
                 Thread.Sleep(100);
-                dialog = Ui(() => Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible));
+                dialog = Ui(() => Application.OpenForms.OfType<TForm>().LastOrDefault(f => f.Visible));
             }
             if (dialog == null) throw new Exception(typeof(TForm).Name + " did not open", failure);
             // Under Mono a dialog shows before its Load handler has run.
-            Thread.Sleep(300);
+            Thread.Sleep(1000);
             Ui(() => { });
             Ui(() => use(dialog));
             for (int i = 0; closes && i < 300 && Ui(() => dialog.Visible); i++) Thread.Sleep(100);

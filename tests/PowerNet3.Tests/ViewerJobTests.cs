@@ -64,11 +64,6 @@ namespace PowerNet3.Tests
         public void ArrangesBySummaryAndByACodeChosenInThePicker()
         {
             v.Click("toolStripLower", "tsb_TaskOrder");
-            v.Ui(() => v.Find<RadioButton>("rdo_GroupBySummary").PerformClick());
-            Assert.Equal(PowerNetViewDefinition.TaskGroupMode.BySummaries, VH.GetCurrentViewDefinition().GroupMode);
-            Assert.Equal(45, VH.GetTaskDataByMirilioID(50).SummaryID);
-            Assert.Equal("Substructure", VH.GetTaskDataByMirilioID(44).SummaryName);
-
             v.Ui(() => v.Find<RadioButton>("rdo_GroupTasksByCode").PerformClick());
             v.WithDialog<frm_itemSelector>(() => v.Find<Button>("btn_SelectGroupingCode").PerformClick(), picker =>
             {
@@ -79,6 +74,11 @@ namespace PowerNet3.Tests
             Assert.Equal("Trade", VH.GetCurrentViewDefinition().GroupingCode);
             Assert.Equal("Steelwork", VH.GetTaskDataByMirilioID(48).GroupCodeName);
             Assert.Equal(3, VH.GetTaskDataByMirilioID(50).GroupCodeSortOrder);
+
+            v.Ui(() => v.Find<RadioButton>("rdo_GroupBySummary").PerformClick());
+            Assert.Equal(PowerNetViewDefinition.TaskGroupMode.BySummaries, VH.GetCurrentViewDefinition().GroupMode);
+            Assert.Equal(45, VH.GetTaskDataByMirilioID(50).SummaryID);
+            Assert.Equal("Substructure", VH.GetTaskDataByMirilioID(44).SummaryName);
 
             v.Ui(() => v.Find<RadioButton>("rdo_NoGrouping").PerformClick());
             Assert.Equal(PowerNetViewDefinition.TaskGroupMode.None, VH.GetCurrentViewDefinition().GroupMode);
