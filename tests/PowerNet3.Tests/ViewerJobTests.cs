@@ -226,6 +226,7 @@ namespace PowerNet3.Tests
                 saved.ResetViewHandler();
             });
             Assert.Equal(8, v.Ui(() => new ViewHandler().GetCurrentViewDefinition().FontSize));
+            v.Ui(() => VH.SaveViewSettings());
         }
     }
 
