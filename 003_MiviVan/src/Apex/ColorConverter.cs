@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms;
+using MiviVan;
 using Microsoft.Win32;
 
 namespace Apex

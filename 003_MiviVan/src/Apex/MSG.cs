@@ -31,6 +31,6 @@ namespace Apex
 		TreeList = 8,
 		Selection = 16,
 		Nodes = 32,
-		Idle = 64,
+		Idle = 1024,
 	}
 }

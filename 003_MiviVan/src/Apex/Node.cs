@@ -10,7 +10,6 @@ using System.ComponentModel;
 
 using MiviVan;
 using MiviVan.Api;
-using Apex.Document;
 
 namespace Apex
 {
@@ -30,7 +29,7 @@ namespace Apex
 		#region Method Lookup Stuff
 
 		public virtual bool MeshyNode { get { return false; } }
-		public virtual Document.Document Doc { get { return GetAncestral<Document.Document>(); } }
+		public virtual Document Doc { get { return GetAncestral<Document>(); } }
 
 		internal Plan Plan { get { var d = Doc; return d==null ? null : d.Nodes.OfType<Plan>().FirstOrDefault(); } }
 		internal ViewPort3D Portal { get { var p = Plan; return p==null ? null : p.Nodes.OfType<ViewPort3D>().FirstOrDefault(); } }

@@ -304,7 +304,7 @@ namespace Apex
 						if (samples == times)
 							return 2;
 						if (maxSamples < times)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						return 1;
 					}
 					View.RunAccessingDC(() =>
@@ -371,7 +371,7 @@ namespace Apex
 				}
 
                 [DontSerializeTest]
-                public MouseChord currentChord = new ApexLib.UserInterface.MouseChord();
+                public MouseChord currentChord = new MouseChord();
 
 				[DontSerializeTest] internal StringBuilder debugText = new StringBuilder();
 				[DontSerializeTest] long firstTimestamp = Stopwatch.GetTimestamp();
@@ -591,7 +591,7 @@ namespace Apex
 					ViewPort3D port = Portal;
 					if (test != null)
 					{
-						if (port == null) return Command.Disabled;
+						if (port == null) return CommandFlags.Disabled;
 						else if (port.Perspective) return 3;
 						else return 1;
 					}
@@ -606,7 +606,7 @@ namespace Apex
 					ViewPort3D port = Portal;
 					if (test != null)
 					{
-						if (port == null) return Command.Disabled;
+						if (port == null) return CommandFlags.Disabled;
 						else if (port.ShowBackFaces) return 3;
 						else return 1;
 					}
@@ -621,7 +621,7 @@ namespace Apex
 				{
 					if (test != null)
 					{
-						return PlanView.FindInteractiveSplit() != null ? Command.Disabled : 1;
+						return PlanView.FindInteractiveSplit() != null ? CommandFlags.Disabled : 1;
 					}
 
 					foreach (IIfcProductRoot rootPart in AllRenderRoots)
@@ -631,16 +631,16 @@ namespace Apex
 							quickLoad.modelMetaData.SaveToMetaTest(rootPart);
 					}
 
-					// This returns Command.Disabled after doing the work, as the other action
+					// This returns CommandFlags.Disabled after doing the work, as the other action
 					// handlers in this file do after running.
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				int OnLoadModelTransforms(object test)
 				{
 					if (test != null)
 					{
-						return PlanView.FindInteractiveSplit() != null ? Command.Disabled : 1;
+						return PlanView.FindInteractiveSplit() != null ? CommandFlags.Disabled : 1;
 					}
 
 					foreach (IIfcProductRoot rootPart in AllRenderRoots)
@@ -660,7 +660,7 @@ namespace Apex
 						}
 					}
 
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				/// <summary>
@@ -671,7 +671,7 @@ namespace Apex
 				{
 					if (test != null)
 					{
-						return products.Any() ? 1 : Command.Disabled;
+						return products.Any() ? 1 : CommandFlags.Disabled;
 					}
 					View.RunAccessingDC(() =>
 					{
@@ -680,7 +680,7 @@ namespace Apex
 							PlanView.SplitProductWithProducts(product, markedAsObjectSplitters, cut);
 						}
 					});
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				/// <summary>
@@ -693,11 +693,11 @@ namespace Apex
 				{
 					if (test != null)
 					{
-						return products.Any() ? 1 : Command.Disabled;
+						return products.Any() ? 1 : CommandFlags.Disabled;
 					}
 
 					markedAsObjectSplitters = new List<IfcStub>(products);
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				int OnFreeHandSplitSelected(List<IfcStub> products, object test, bool local)
@@ -705,8 +705,8 @@ namespace Apex
 					if (test != null)
 					{
 						if (PlanView.FindInteractiveSplit() != null)
-							return Command.Disabled;
-						return products.Any() ? 1 : Command.Disabled;
+							return CommandFlags.Disabled;
+						return products.Any() ? 1 : CommandFlags.Disabled;
 					}
 
 					View.RunAccessingDC(() =>
@@ -728,7 +728,7 @@ namespace Apex
 
 					});
 
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				int OnGridSplitSelected(List<IfcStub> products, object test, bool local)
@@ -736,8 +736,8 @@ namespace Apex
 					if (test != null)
 					{
 						if (PlanView.FindInteractiveSplit() != null)
-							return Command.Disabled;
-						return products.Any() ? 1 : Command.Disabled;
+							return CommandFlags.Disabled;
+						return products.Any() ? 1 : CommandFlags.Disabled;
 					}
 
 					View.RunAccessingDC(() =>
@@ -752,7 +752,7 @@ namespace Apex
 							SplitStub(product as IfcStub, s, o, local, true);
 						}
 					});
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				/// <summary>
@@ -785,13 +785,13 @@ namespace Apex
 					if (test != null)
 					{
 						if (PlanView.FindInteractiveSplit() != null)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						// Null stubs are skipped both in the enable test and when applying. The
 						// entry is enabled only if at least one stub can unsplit.
 						if (products.Count() < 1 || !products.Any())
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						if (!products.Any(stub => stub != null && stub.CanUnsplit()))
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						return 1;
 					}
 					View.RunAccessingDC(() =>
@@ -812,7 +812,7 @@ namespace Apex
 							}
 						}
 					});
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				int OnUnmergeSplits(List<IfcStub> products, object test)
@@ -820,11 +820,11 @@ namespace Apex
 					if (test != null)
 					{
 						if (PlanView.FindInteractiveSplit() != null)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						if (products.Count() < 1)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						if (!products.Any(stub => stub.CanUnmerge()))
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						return 1;
 					}
 					View.RunAccessingDC(() =>
@@ -836,7 +836,7 @@ namespace Apex
 								stub.SplitDefinitions.Unmerge(stub, out _);
 						}
 					});
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				int OnMergeSplits(List<IfcStub> products, object test)
@@ -844,13 +844,13 @@ namespace Apex
 					if (test != null)
 					{
 						if (PlanView.FindInteractiveSplit() != null)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						// Merging needs at least two products, all under the same root of this
 						// plan.
 						if (products.Count() < 2)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
                         if(!IfcStub.SameRoot(products, PlanView.Plan))
-                            return Command.Disabled;
+                            return CommandFlags.Disabled;
                         return 1;
 					}
 
@@ -859,7 +859,7 @@ namespace Apex
 						var guids = products.ProductsToGuids().ToArray();
 						PlanView.MergeProducts(guids);
 					});
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				int OnClearSplits(object test)
@@ -868,10 +868,10 @@ namespace Apex
 					if (test != null)
 					{
 						if (render.FindInteractiveSplit() != null)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						// Clearing is disabled when no render root has any split definitions.
 						if (AllRenderRoots.All(rr => rr.SplitDefinitions.Count == 0))
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						return 1;
 					}
 					View.RunAccessingDC(() =>
@@ -879,7 +879,7 @@ namespace Apex
 						foreach (var rr in AllRenderRoots)
 							rr.SplitDefinitions.UnapplyAll(render);
 					});
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				int OnSaveSplits(object test)
@@ -887,7 +887,7 @@ namespace Apex
 					if (test != null)
 					{
 						if (PlanView.FindInteractiveSplit() != null)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						return 1;
 					}
 					View.RunAccessingDC(() =>
@@ -895,7 +895,7 @@ namespace Apex
 						foreach (var rr in AllRenderRoots)
 							rr.SplitDefinitions.SaveToCloudMeta(rr.CloudModelStringID, PlanView);
 					});
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				int OnLoadSplits(object test)
@@ -904,7 +904,7 @@ namespace Apex
 					{
 
 						if (PlanView.FindInteractiveSplit() != null)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						return 1;
 					}
 					View.RunAccessingDC(() =>
@@ -918,7 +918,7 @@ namespace Apex
 								System.Windows.Forms.MessageBox.Show("Load splits failed for project " + rr.CloudModelStringID);
 						}
 					});
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				int OnSplitSelected(List<IfcStub> products, object test)
@@ -929,11 +929,11 @@ namespace Apex
 					if (test != null)
 					{
 						if (PlanView.FindInteractiveSplit() != null)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						if (!products.Any())
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						if (splitter == null)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						return 1;
 					}
 
@@ -944,14 +944,14 @@ namespace Apex
 						// splitter line is gone.
 						CancelSplit(Portal);
 					});
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 				int OnCancelSplit(object test)
 				{
 					if (test != null)
 					{
 						if (PlanView.FindInteractiveSplit() != null)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						return 1;
 					}
 					View.RunAccessingDC(() =>
@@ -960,7 +960,7 @@ namespace Apex
 						f.OnLine(true, new Vector3(), new Vector3());
 						CancelSplit(Portal);
 					});
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 
@@ -996,7 +996,7 @@ namespace Apex
 					var portal = Portal;
 					if (test != null)
 					{
-						if (portal == null) return Command.Disabled;
+						if (portal == null) return CommandFlags.Disabled;
 						else return 1;
 					}
 					else
@@ -1022,7 +1022,7 @@ namespace Apex
 					var portal = Portal;
 					if (test != null)
 					{
-						if (portal == null) return Command.Disabled;
+						if (portal == null) return CommandFlags.Disabled;
 						return 1;
 					}
 

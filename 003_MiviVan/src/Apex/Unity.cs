@@ -21,7 +21,7 @@ using Size = System.Drawing.Size;
 
 #region import api specific
 
-using View = Plan.View;
+using View = Apex.Plan.View;
 
 #endregion
 

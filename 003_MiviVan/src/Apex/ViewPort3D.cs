@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using DynaApex;
 using MiviVan;
 using Color = System.Drawing.Color;
 using Point = System.Drawing.Point;
@@ -66,7 +65,7 @@ namespace Apex
         /// <summary>
         /// Calculate the world to view matrix.
         /// </summary>
-        public static Matrix44 CalculateWorldToView(DynaApex.IDC dc, Plan plan, in Matrix44 worldToCamera, bool perspective, float orthoZoom, in Range1 zClip, Vector2 magnifyAround = default, float magnificationBoost = 1)
+        public static Matrix44 CalculateWorldToView(IDC dc, Plan plan, in Matrix44 worldToCamera, bool perspective, float orthoZoom, in Range1 zClip, Vector2 magnifyAround = default, float magnificationBoost = 1)
         {
             Matrix44 v2p = CalculateCameraToView(dc, plan, perspective, orthoZoom, zClip, magnifyAround, magnificationBoost, false);
             Matrix44 w2v = worldToCamera * v2p;
@@ -106,7 +105,7 @@ namespace Apex
         /// <summary>
         /// Calculate the camera to view matrix.
         /// </summary>
-        public static Matrix44 CalculateCameraToView(DynaApex.IDC dc, Plan plan, bool perspective, float orthoZoom, in Range1 zClip, Vector2 magnifyAround = default, float magnificationBoost = 1, bool forShadowMap = false)
+        public static Matrix44 CalculateCameraToView(IDC dc, Plan plan, bool perspective, float orthoZoom, in Range1 zClip, Vector2 magnifyAround = default, float magnificationBoost = 1, bool forShadowMap = false)
         {
             dc.SetZClip(zClip.Min, zClip.Max);
             Size pixelSize = plan.RenderSize;
@@ -155,7 +154,7 @@ namespace Apex
 
         private static double fovFudge = 500d;
 
-        public void CalculateRenderMatrices(DynaApex.DDC ddc, ZoomDetails zoom)
+        public void CalculateRenderMatrices(DDC ddc, ZoomDetails zoom)
         {
             Plan plan = this.Plan;
             if (plan == null) return;
@@ -409,7 +408,7 @@ namespace Apex
             return planeDef;
         }
 
-        internal void ApplyUserClipPlanes(DynaApex.IDC dc, Plane? except = null, bool forShadowMap = false)
+        internal void ApplyUserClipPlanes(IDC dc, Plane? except = null, bool forShadowMap = false)
         {
             // With no planes, or with clipping turned off, the device planes are cleared
             // explicitly. Otherwise planes from an earlier pass would stay in effect.
@@ -461,7 +460,7 @@ namespace Apex
         /// <summary>
         /// User clip plane picking necessitates increasing the selection volume, originally just the scene's BB.
         /// </summary>
-        internal WideSphere GetSceneAndClipsBoundsWorld(DynaApex.IDC dc, bool includeTools = false)
+        internal WideSphere GetSceneAndClipsBoundsWorld(IDC dc, bool includeTools = false)
         {
             var which = ListConstraint.Solids | ListConstraint.Transparents | ListConstraint.SingleCluster;
             if (includeTools) which |= ListConstraint.Tool3D;
@@ -495,7 +494,7 @@ namespace Apex
             return sceneWorld;
         }
 
-        bool TryActivate(DynaApex.IDC dc, PlaneDefOnly planeDef)
+        bool TryActivate(IDC dc, PlaneDefOnly planeDef)
         {
             // not if already showing
             if (planeDef.Active) return false;
@@ -525,7 +524,7 @@ namespace Apex
             return false;
         }
 
-        UserClipPlaneCollection TryInitUserClipPlanes(DynaApex.IDC dc, List<PlaneDefOnly> activePlaneDefs,
+        UserClipPlaneCollection TryInitUserClipPlanes(IDC dc, List<PlaneDefOnly> activePlaneDefs,
             UserClipPlane currentPlane = null)
         {
             List<WideSphere> sceneSolar = null;
@@ -552,7 +551,7 @@ namespace Apex
             return false;
         }
 
-        internal bool InitUserClipPlanes(DynaApex.IDC dc, bool compact = false, UserClipPlane currentPlane = null)
+        internal bool InitUserClipPlanes(IDC dc, bool compact = false, UserClipPlane currentPlane = null)
         {
             var newClips = TryInitUserClipPlanes(dc, ActiveClipPlaneDefs, currentPlane);
             if (!SetCurrentUCPCollection(newClips)) return false;
@@ -987,7 +986,7 @@ namespace Apex
             renderTargets = new RenderTargets();
         }
 
-        public void ZoomSceneToFit(DynaApex.IDC dc, float lerpSpeed = 1)
+        public void ZoomSceneToFit(IDC dc, float lerpSpeed = 1)
         {
             CalculateInitialUnzoomedCameraConfig(dc, perspective, out Matrix44 targetW2C, out double scaling,
                 ListConstraint.Solids | ListConstraint.Transparents | ListConstraint.SingleCluster, true);
@@ -1005,7 +1004,7 @@ namespace Apex
         public int clipRejectedObjects;
         [DontSerializeTest]
         public int frustumCorners;
-        public void DXFrustumTest(DynaApex.IDC dc)
+        public void DXFrustumTest(IDC dc)
         {
             Matrix44 viewToClip = (worldToCamera.Inverted * WorldToView)
                 * Matrix.IdScale(0.5f, -0.5f, 1)
@@ -1025,7 +1024,7 @@ namespace Apex
         /// Return the pullaway in world units required so that a perspective camera
         /// can enclose the supplied world space radius.
         /// </summary>
-        private static double GetPerspectivePullbackForSphere(DynaApex.IDC dc, double worldRadius, Plan plan,
+        private static double GetPerspectivePullbackForSphere(IDC dc, double worldRadius, Plan plan,
             in Range1 zClip)
         {
             Matrix44 pv4 = CalculateWorldToView(dc, plan, Matrix44.Identity, true, 0f, zClip);
@@ -1043,7 +1042,7 @@ namespace Apex
             return pullaway;
         }
 
-        private void CalculateInitialUnzoomedCameraConfig(DynaApex.IDC dc, bool perspective, out Matrix44 targetW2C,
+        private void CalculateInitialUnzoomedCameraConfig(IDC dc, bool perspective, out Matrix44 targetW2C,
             out double scaling, ListConstraint whichLists, bool resetAngle = true)
         {
             WideVector3 quartering;
@@ -1104,7 +1103,7 @@ namespace Apex
                 LookAtSphere(dc, worldLookDirection, worldUpDirection, bigsphere);
         }
 
-        public Sphere GetWorldBoundingSphere(DynaApex.IDC dc, IEnumerable<IfcStub> stubs)
+        public Sphere GetWorldBoundingSphere(IDC dc, IEnumerable<IfcStub> stubs)
         {
             Sphere bigsphere = default;
 
@@ -1736,7 +1735,7 @@ namespace Apex
         }
         private float? tGrowth;
 
-        internal void SetMultisampling(int times, DynaApex.IDC dc)
+        internal void SetMultisampling(int times, IDC dc)
         {
             if (dc == null) return;
             // The sample count is capped at the device maximum. Changing it drops all targets so
@@ -2699,7 +2698,7 @@ namespace Apex
             return scaling;
         }
 
-        private void TraceDisplayLists(DynaApex.IDC dc, ListConstraint whichLists = ListConstraint.AllFlags)
+        private void TraceDisplayLists(IDC dc, ListConstraint whichLists = ListConstraint.AllFlags)
         {
             foreach (var list in MainDisplayLists(whichLists))
             {
@@ -3189,7 +3188,7 @@ namespace Apex
             ClippedMeasurementDisplayList.End(pv);
         }
 
-        private void RenderMeasurements(RenderContext context, DynaApex.IDC dc, RenderFlags renderFlags)
+        private void RenderMeasurements(RenderContext context, IDC dc, RenderFlags renderFlags)
         {
             void render(DisplayList dList)
             {
@@ -3284,7 +3283,7 @@ namespace Apex
             dc.GpuPop();
         }
 
-        public void Set3DLens(IIfcProductRoot renderRoot, DynaApex.IDC dc, DisplayList dList, bool force = false)
+        public void Set3DLens(IIfcProductRoot renderRoot, IDC dc, DisplayList dList, bool force = false)
         {
             var ql = renderRoot as IfcQuickLoad;
             // Only IfcQuickLoad roots carry the extra model-to-world transform; all others use

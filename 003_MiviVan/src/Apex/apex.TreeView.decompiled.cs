@@ -1576,7 +1576,7 @@ namespace Apex
 			// selected.
 			AppRootForm.DeselectAllAllowed(rootDocuments, null);
 			iNode.Nodes = nodes;
-			ApexMDI.Instance.RootForm.Invalidate(MiviVan.Inval.Nodes);
+			ApexMDI.Instance.RootForm.Invalidate(Inval.Nodes);
 			return 1;
 		}
 

@@ -73,7 +73,7 @@ namespace EmbeddableViewer {
                 this.LostFocus += this.CSActiveXCtrl_LostFocus;
                 this.ControlAdded += this.CSActiveXCtrl_ControlAdded;
 
-                ContextMenuStrip = new Apex.DynaForm.ContextMenu(this);
+                ContextMenuStrip = new MiviVan.DynaForm.ContextMenu(this);
 
                 if(System.Threading.Thread.CurrentThread.GetApartmentState() != System.Threading.ApartmentState.STA) {
                     MessageBox.Show("Apartment " + System.Threading.Thread.CurrentThread.GetApartmentState().ToString());
@@ -2429,8 +2429,8 @@ namespace EmbeddableViewer {
             CameraAlignedVertical = 5
         }
 
-        Apex.Plan.View.PlaneType ConvertPlaneType(PlaneType type) {
-            return (Apex.Plan.View.PlaneType) Enum.ToObject(typeof(Apex.Plan.View.PlaneType), (int)type);
+        Apex.Plan.PlaneType ConvertPlaneType(PlaneType type) {
+            return (Apex.Plan.PlaneType) Enum.ToObject(typeof(Apex.Plan.PlaneType), (int)type);
         }
 
         public bool CreateClippingPlaneFromClick(PlaneType style) {

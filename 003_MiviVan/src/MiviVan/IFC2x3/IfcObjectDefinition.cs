@@ -227,7 +227,7 @@ namespace MiviVan.IFC2x3 {
         }
     }
 
-    public abstract class IfcFeatureElementSubtraction : IfcFeatureElement, IIfcFeatureElementSubtraction
+    public abstract class IfcFeatureElementSubtraction : IfcFeatureElement, MiviVan.IFC4.IIfcFeatureElementSubtraction
     {
     }
 
@@ -358,12 +358,12 @@ namespace MiviVan.IFC2x3 {
             if (needEmbed)
                 context.Embed(ddc);
             if (context.Voids == null)
-                context.Voids = new Stack<List<IIfcFeatureElementSubtraction>>();
+                context.Voids = new Stack<List<MiviVan.IFC4.IIfcFeatureElementSubtraction>>();
             // The openings pushed here stay on the stack while this element and its aggregate
             // children render, so GetVoids can see them; they are popped before the openings
             // themselves are drawn, so an opening is never cut by its own list.
             if (voidsCount > 0)
-                context.Voids.Push(Voids.Cast<IIfcFeatureElementSubtraction>().ToList());
+                context.Voids.Push(Voids.Cast<MiviVan.IFC4.IIfcFeatureElementSubtraction>().ToList());
 
             if (renderSelf)
                 RenderIt(context, prodRep, mainTransform);
@@ -395,7 +395,7 @@ namespace MiviVan.IFC2x3 {
         /// so no subtraction is done. The stack must be non-null here, which RenderParts ensures
         /// before any child renders.
         /// </summary>
-        protected override IIfcFeatureElementSubtraction[] GetVoids(RenderContext context)
+        protected override MiviVan.IFC4.IIfcFeatureElementSubtraction[] GetVoids(RenderContext context)
         {
             if ((context.Voids.Count > 0) && CSGEnabled)
                 return context.Voids.Peek().ToArray();
