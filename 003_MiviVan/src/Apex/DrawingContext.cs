@@ -1,0 +1,18 @@
+namespace Apex
+{
+    public static class DrawingContext
+    {
+        /// <summary>
+        /// The reference numbers that IDC.PushTransform and PopTransform pair up for the things
+        /// DisplayList draws under their own transform (ViewPort3D uses 56 and 58 directly).
+        /// </summary>
+        public static class Transformee
+        {
+            public const int PolylineVertex = 60;
+            public const int TextLabel = 61;
+            public const int Graphic2DUnderArrows = 62;
+            public const int TimelineNumbers = 63;
+            public const int ChainNumber = 64;
+        }
+    }
+}
