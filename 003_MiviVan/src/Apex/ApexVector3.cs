@@ -83,6 +83,33 @@ namespace Apex
 				Start.Y*(1-ty) + End.Y*ty);
 		}
 
+		public WideVector2 Lerp(double t= .5)
+		{
+			return new WideVector2(Start.X*(1-t) + End.X*t, Start.Y*(1-t) + End.Y*t);
+		}
+
+		/// <summary>
+		/// Parameter of the point on the infinite line nearest pos; a zero-length line gives degenerateT.
+		/// </summary>
+		public double NearestT(in WideVector2 pos, double degenerateT)
+		{
+			double dx= End.X-Start.X, dy= End.Y-Start.Y;
+			double lenSq= dx*dx + dy*dy;
+			if(lenSq==0) return degenerateT;
+			return ((pos.X-Start.X)*dx + (pos.Y-Start.Y)*dy) / lenSq;
+		}
+
+		/// <summary>
+		/// Distance of pos from the infinite line, positive on the left (counter-clockwise) side.
+		/// </summary>
+		public double SignedPointLineDistance(in WideVector2 pos)
+		{
+			double dx= End.X-Start.X, dy= End.Y-Start.Y;
+			double len= System.Math.Sqrt(dx*dx + dy*dy);
+			if(len==0) return System.Math.Sqrt(pos.DistanceSquared(Start));
+			return (dx*(pos.Y-Start.Y) - dy*(pos.X-Start.X)) / len;
+		}
+
 		//----------------------------------------
 
 		WideRange1 TRangeForX(in WideRange1 range)
@@ -343,6 +370,113 @@ namespace Apex
             WideVector3 start= Lerp(t.Min), end= Lerp(t.Max);
             return new WideLine3(start, end);
         }
+
+		public WideVector3 Lerp(in double t= .5)
+		{
+			return new WideVector3(Start.X*(1-t) + End.X*t, Start.Y*(1-t) + End.Y*t, Start.Z*(1-t) + End.Z*t);
+		}
+
+		public WideVector3 Mid => Lerp(.5);
+
+		/// <summary>
+		/// Parameter of the point on the infinite line nearest point (0 at Start, 1 at End); a
+		/// zero-length line gives the midpoint parameter.
+		/// </summary>
+		public double TOf(in WideVector3 point)
+		{
+			var d= Delta;
+			double lenSq= d.LengthSquared;
+			if(lenSq==0) return .5;
+			return (point-Start).Dot(d) / lenSq;
+		}
+
+		/// <summary>
+		/// The range of parameters covered by the triangle's corners projected onto this line.
+		/// </summary>
+		public WideRange1 TRangeOf(IGroup<WideVector3> triangle)
+		{
+			var ret= WideRange1.Empty;
+			for(int i= 0; i<triangle.Length; i++)
+				ret.Include(TOf(triangle.pos(i)));
+			return ret;
+		}
+
+		/// <summary>
+		/// For a segment colinear with this one, the part of this segment's 0..1 parameters that
+		/// the other covers; false when they do not overlap.
+		/// </summary>
+		public bool GetSegmentOverlap(in WideLine3 other, out double start, out double end)
+		{
+			double t0= TOf(other.Start), t1= TOf(other.End);
+			start= System.Math.Max(0, System.Math.Min(t0, t1));
+			end= System.Math.Min(1, System.Math.Max(t0, t1));
+			return start<=end;
+		}
+
+		/// <summary>
+		/// Closest approach of the infinite lines through a and b: 1 with the parameters of the
+		/// nearest points (where they meet, for lines that cross), 2 when the lines are colinear,
+		/// 0 when they are parallel apart (or either is degenerate).
+		/// </summary>
+		public static int LineIntersectsLineAtPoint(in WideLine3 a, in WideLine3 b, out double ta, out double tb)
+		{
+			var u= a.Delta;
+			var v= b.Delta;
+			var w= a.Start-b.Start;
+			double uu= u.Dot(u), uv= u.Dot(v), vv= v.Dot(v), uw= u.Dot(w), vw= v.Dot(w);
+			double denom= uu*vv - uv*uv;
+			ta= tb= 0;
+			if(uu==0 || vv==0) return 0;
+			if(System.Math.Abs(denom) <= 1e-12*uu*vv)
+			{
+				// Parallel: colinear when b's start lies on a's line.
+				var offset= w - u*(u.Dot(w)/uu);
+				return offset.LengthSquared <= 1e-16*System.Math.Max(1, uu) ? 2 : 0;
+			}
+			ta= (uv*vw - vv*uw) / denom;
+			tb= (uu*vw - uv*uw) / denom;
+			return 1;
+		}
+
+		/// <summary>
+		/// Where the infinite line meets the sphere, as parameters; returns how many (0, 1 or 2).
+		/// </summary>
+		public int IntersectSphere(in WideSphere sphere, out double t1, out double t2)
+		{
+			return IntersectSphere(Start, Delta, sphere.Centre, sphere.Radius, out t1, out t2);
+		}
+
+		internal static int IntersectSphere(in WideVector3 start, in WideVector3 delta, in WideVector3 centre, double radius, out double t1, out double t2)
+		{
+			var m= start-centre;
+			double a= delta.Dot(delta), b= 2*m.Dot(delta), c= m.Dot(m) - radius*radius;
+			t1= t2= 0;
+			if(a==0) return 0;
+			double disc= b*b - 4*a*c;
+			if(disc<0) return 0;
+			double root= System.Math.Sqrt(disc);
+			t1= (-b-root) / (2*a);
+			t2= (-b+root) / (2*a);
+			return disc==0 ? 1 : 2;
+		}
+
+		/// <summary>
+		/// Two random segments of unit-ish size for exercising the shortest-segment search: they meet
+		/// at a point (onA/onB say whether that point lies within each segment), or run parallel.
+		/// distance is the expected length of the shortest connecting segment.
+		/// </summary>
+		public static void GenerateRandomSegsForTesting(bool onA, bool onB, bool atPoint, bool parallel, System.Random r, out WideLine3 A, out WideLine3 B, out double distance)
+		{
+			var meet= new WideVector3(r.NextDouble(), r.NextDouble(), r.NextDouble());
+			var dirA= WideVector3.RandomUnitNormal(r);
+			var dirB= parallel ? dirA : WideVector3.RandomUnitNormal(r);
+			var gap= parallel || !atPoint ? dirA.ExamplePerpendicular * r.NextDouble() : WideVector3.Zero;
+			double ta= onA ? r.NextDouble() : 1 + r.NextDouble();
+			double tb= onB ? r.NextDouble() : 1 + r.NextDouble();
+			A= new WideLine3(meet - dirA*ta, meet + dirA*(1-ta));
+			B= new WideLine3(meet + gap - dirB*tb, meet + gap + dirB*(1-tb));
+			distance= ShortestSegmentConnectingTwoSegments(A, B).Length;
+		}
 
 		//----------
 
@@ -707,6 +841,31 @@ namespace Apex
 		public ShortestSegmentTracker(WideLine3? idealSegment)
 		{
 			idealEndpoints= idealSegment;
+		}
+
+		/// <summary>
+		/// Keeps the candidate when it is shorter than the best so far; between equally short ones the
+		/// one whose ends lie nearer the ideal segment's ends wins.
+		/// </summary>
+		public bool Consider(in WideLine3 candidate)
+		{
+			segments?.Add(candidate);
+			double distSq= candidate.LengthSquared;
+			if(best.HasValue)
+			{
+				if(distSq>bestDistSq) return false;
+				if(distSq==bestDistSq)
+				{
+					if(!idealEndpoints.HasValue) return false;
+					var ideal= idealEndpoints.Value;
+					var was= best.Value;
+					if(candidate.Start.DistanceSquared(ideal.Start) + candidate.End.DistanceSquared(ideal.End)
+						>= was.Start.DistanceSquared(ideal.Start) + was.End.DistanceSquared(ideal.End)) return false;
+				}
+			}
+			best= candidate;
+			bestDistSq= distSq;
+			return true;
 		}
 
 		public static void RenderCandidates(DisplayList dList)

@@ -119,6 +119,32 @@ namespace Apex
             };
         }
         
+        public WideVector3 ProjectPointOnto(in WideVector3 point) => point.ProjectedOnto(in this);
+
+        /// <summary>
+        /// The point of the plane nearest the origin (for any normal length).
+        /// </summary>
+        public WideVector3 ProjectOriginOnto() => WideVector3.Zero.ProjectedOnto(in this);
+
+        public WideVector3 PointNearestOrigin => ProjectOriginOnto();
+
+        /// <summary>
+        /// The line where two planes meet, running along the cross product of their normals from
+        /// the point of it nearest the origin; null for parallel planes.
+        /// </summary>
+        public static WideLine3? PlaneIntersectPlane(in Plane a, in Plane b)
+        {
+            var dir = a.normal.Cross(b.normal);
+            double lenSq = dir.LengthSquared;
+            if (lenSq < 1e-20) return null;
+            var point = (a.normal * b.d - b.normal * a.d).Cross(dir) * (1 / lenSq);
+            return new WideLine3(point, point + dir);
+        }
+
+        public bool Equals(Plane other) => d == other.d && normal.Equals(other.normal);
+
+        public override bool Equals(object obj) => obj is Plane other && Equals(other);
+
         public Vector3 ProjectPointOnto(in Vector3 point)
         {
             return ProjectPointOnto(point.Wide).Narrow;

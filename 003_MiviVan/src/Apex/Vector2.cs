@@ -202,6 +202,12 @@ namespace Apex
         /// </summary>
         public float LengthSq => X * X + Y * Y;
 
+        public static readonly Vector2 Zero = new Vector2(0, 0);
+
+        public Vector2 Lerp(in Vector2 to, float fraction = 0.5f) => new Vector2(X + (to.X - X) * fraction, Y + (to.Y - Y) * fraction);
+
+
+
         /// <summary>
         /// Widens to double before multiplying so large coordinates don't lose precision the way
         /// LengthSq can.

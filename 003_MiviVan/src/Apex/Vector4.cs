@@ -133,6 +133,11 @@ namespace Apex
         /// </summary>
         public double Dot(in Vector4 b) => (X * b.X) + (Y * b.Y) + (Z * b.Z) + (W * b.W);
 
+        /// <summary>
+        /// Spherical interpolation between unit quaternions, worked in double precision.
+        /// </summary>
+        public Vector4 Slerp(in Vector4 to, double t) => Wide.Slerp(to.Wide, t).Narrow;
+
         public override string ToString()
             => String.Format("{0}; {1}; {2}; {3}", X, Y, Z, W);
         /// <summary>

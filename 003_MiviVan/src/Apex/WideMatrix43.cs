@@ -1479,6 +1479,86 @@ namespace Apex
         #endregion
 
 
+        #region Transform a single 3D point as an affine location
+        public WideVector3 TransformCoord(in WideVector3 p) => new WideVector3(
+            p.X * M00 + p.Y * M10 + p.Z * M20 + M30,
+            p.X * M01 + p.Y * M11 + p.Z * M21 + M31,
+            p.X * M02 + p.Y * M12 + p.Z * M22 + M32);
+
+        public WideVector3 TransformCoord(in WideVector2 p) => new WideVector3(
+            p.X * M00 + p.Y * M10 + M30,
+            p.X * M01 + p.Y * M11 + M31,
+            p.X * M02 + p.Y * M12 + M32);
+        #endregion
+
+        #region Chained transforms (this first, then the named step)
+        /// <summary>
+        /// The transform that applies this matrix first and then <paramref name="next"/>.
+        /// </summary>
+        public WideMatrix43 Then(in WideMatrix43 next) => new WideMatrix43
+        {
+            XDirection = next.TransformNorm(XDirection),
+            YDirection = next.TransformNorm(YDirection),
+            ZDirection = next.TransformNorm(ZDirection),
+            Translation = next.TransformCoord(Translation)
+        };
+
+        public WideMatrix43 Translate(in WideVector3 offset)
+        {
+            WideMatrix43 m = this;
+            m.Translation += offset;
+            return m;
+        }
+
+        public WideMatrix43 Translate(double x, double y, double z) => Translate(new WideVector3(x, y, z));
+
+        public WideMatrix43 RotateX(double radians) => Then(RotatedX(radians));
+
+        public WideMatrix43 RotateY(double radians) => Then(RotatedY(radians));
+
+        public WideMatrix43 RotateZ(double radians) => Then(RotatedZ(radians));
+
+        public WideMatrix43 Scale(double scale) => Then(Scaled(scale));
+
+        public WideMatrix43 Scale(in WideVector3 scale) => Then(Scaled(scale));
+
+        public WideMatrix43 Scale(double x, double y, double z) => Then(Scaled(x, y, z));
+
+        /// <summary>
+        /// Rotation by <paramref name="radians"/> about <paramref name="axis"/> through the origin, in the
+        /// same sense as RotatedX/Y/Z for the principal axes.
+        /// </summary>
+        public static WideMatrix43 Rotated(double radians, in WideVector3 axis, bool normalizeAxis)
+        {
+            WideVector3 a = normalizeAxis ? axis.Normalized : axis;
+            double c = Math.Cos(radians), s = Math.Sin(radians), t = 1 - c;
+            return new WideMatrix43
+            {
+                M00 = c + t * a.X * a.X,
+                M01 = t * a.X * a.Y + s * a.Z,
+                M02 = t * a.X * a.Z - s * a.Y,
+                M10 = t * a.X * a.Y - s * a.Z,
+                M11 = c + t * a.Y * a.Y,
+                M12 = t * a.Y * a.Z + s * a.X,
+                M20 = t * a.X * a.Z + s * a.Y,
+                M21 = t * a.Y * a.Z - s * a.X,
+                M22 = c + t * a.Z * a.Z
+            };
+        }
+        #endregion
+
+        /// <summary>
+        /// The plane holding this transform's X and Y directions, through its origin.
+        /// </summary>
+        public Plane XYPlane => new Plane(ZDirection, Translation, true);
+
+        public string AsString() => $"[{XDirection}] [{YDirection}] [{ZDirection}] [{Translation}]";
+
+        public bool Equals(WideMatrix43 other) => XDirection.Equals(other.XDirection) && YDirection.Equals(other.YDirection)
+            && ZDirection.Equals(other.ZDirection) && Translation.Equals(other.Translation);
+
+        public override bool Equals(object obj) => obj is WideMatrix43 other && Equals(other);
+
         /// <summary>
         /// Rotating between terms makes the hash depend on which group holds each value, so swapped
         /// directions hash differently.

@@ -52,6 +52,8 @@ namespace Apex
         public WideVector2 Perp => new WideVector2(Y, -X);
         public WideVector2 Floor => new WideVector2(Math.Floor(X), Math.Floor(Y));
         public WideVector2 Ceiling => new WideVector2(Math.Ceiling(X), Math.Ceiling(Y));
+        public double x { get => X; set => X = value; }
+        public double y { get => Y; set => Y = value; }
         public WideVector2(double x, double y)
         {
             X = x;
@@ -175,6 +177,19 @@ namespace Apex
             return segment.Lerp(t).DistanceSquared(this);
         }
 
+        public WideVector2 Lerp(in WideVector2 to, double fraction = 0.5) => new WideVector2(X + (to.X - X) * fraction, Y + (to.Y - Y) * fraction);
+
+        /// <summary>
+        /// Parameter of the point nearest this on the infinite line (the line's X and Y).
+        /// </summary>
+        public double NearestTOnLine2D(in WideLine3 line) => line.XY.NearestT(this, .5);
+        public double NearestTOnLine2D(in WideLine2 line) => line.NearestT(this, .5);
+
+        /// <summary>
+        /// Twice the signed area of (a, b, this): positive when this lies left of the line from a to b.
+        /// </summary>
+        public double LeftnessOf(in WideVector2 a, in WideVector2 b) => (b.X - a.X) * (Y - a.Y) - (X - a.X) * (b.Y - a.Y);
+
         public double NearestTOnLineSegment2D(in WideLine3 line)
         {
             return NearestTOnLine2D(line).Clamp01();
@@ -271,7 +286,7 @@ namespace Apex
         /// <summary>
         /// X is written before Y, and Read must consume them in the same order.
         /// </summary>
-        public void Serialize(MiviVan.ezEJSon.Archive archive)
+        public void Serialize(Archive archive)
         {
             archive.Serialize(ref X);
             archive.Serialize(ref Y);

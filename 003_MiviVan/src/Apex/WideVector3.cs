@@ -437,6 +437,50 @@ namespace Apex
         /// </summary>
         public WideVector3 Normalized { get { var length = Length; return length == 0 ? this : this * (1 / length); } }
 
+        public static readonly WideVector3 ZAxis = new WideVector3(0, 0, 1);
+        public bool IsAnyNaN => HasNaN;
+
+        public WideVector3 Lerp(in WideVector3 to, double fraction = 0.5) => new WideVector3(
+            X + (to.X - X) * fraction, Y + (to.Y - Y) * fraction, Z + (to.Z - Z) * fraction);
+
+        /// <summary>
+        /// This point dropped straight onto the plane (along its normal, which need not be unit).
+        /// </summary>
+        public WideVector3 ProjectedOnto(in Plane plane)
+        {
+            double lenSq = plane.normal.LengthSquared;
+            if (lenSq == 0) return this;
+            return this - plane.normal * (plane.SignedDistanceToPoint(in this) / lenSq);
+        }
+
+        public double DistanceSquaredToLine(in WideVector3 start, in WideVector3 end) => DistanceSquaredToLineSegment(new WideLine3(start, end));
+
+        /// <summary>
+        /// Ray (start + t * direction) against triangle v0 v1 v2 (Moller-Trumbore). With cullBackFaces only
+        /// triangles facing the ray (counter-clockwise seen from the start) are hit; with
+        /// withinSegment only hits with t in 0..1 count, otherwise any t >= 0.
+        /// </summary>
+        public static bool IntersectTriangle(in WideVector3 start, in WideVector3 direction, in WideVector3 v0, in WideVector3 v1, in WideVector3 v2,
+            out double t, bool cullBackFaces = false, bool withinSegment = false)
+        {
+            t = 0;
+            var e1 = v1 - v0;
+            var e2 = v2 - v0;
+            var p = direction.Cross(e2);
+            double det = e1.Dot(p);
+            if (cullBackFaces ? det < 1e-20 : Math.Abs(det) < 1e-20) return false;
+            double inv = 1 / det;
+            var s = start - v0;
+            double u = s.Dot(p) * inv;
+            if (u < 0 || u > 1) return false;
+            var q = s.Cross(e1);
+            double v = direction.Dot(q) * inv;
+            if (v < 0 || u + v > 1) return false;
+            t = e2.Dot(q) * inv;
+            if (t < 0) return false;
+            return !withinSegment || t <= 1;
+        }
+
         public double DistanceToLineSegment(in WideLine3 segment) => Math.Sqrt(DistanceSquaredToLineSegment(in segment));
         /// <summary>
         /// Clamps to the endpoints when the foot of the perpendicular lies outside the segment's

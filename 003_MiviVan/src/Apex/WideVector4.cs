@@ -106,6 +106,26 @@ namespace Apex
 			get { return Math.Sqrt(LengthSquared); }
 		}
 
+		public WideVector4 Normalized
+		{
+			get { var length = Length; return length == 0 ? this : this * (1 / length); }
+		}
+
+		public WideVector4 Lerp(in WideVector4 to, double fraction = 0.5) => this + (to - this) * fraction;
+
+		/// <summary>
+		/// Spherical interpolation between unit quaternions along the shorter arc.
+		/// </summary>
+		public WideVector4 Slerp(in WideVector4 to, double t)
+		{
+			double cos = Dot(to);
+			WideVector4 end = to;
+			if (cos < 0) { cos = -cos; end = -to; }
+			if (cos > 0.9995) return Lerp(end, t).Normalized;
+			double angle = Math.Acos(cos), sin = Math.Sin(angle);
+			return this * (Math.Sin((1 - t) * angle) / sin) + end * (Math.Sin(t * angle) / sin);
+		}
+
 		public double Dot(in WideVector4 b)
 		{
 			return (X * b.X) + (Y * b.Y) + (Z * b.Z) + (W * b.W);
