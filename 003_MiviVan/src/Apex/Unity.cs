@@ -14,7 +14,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using static Apex.Geometry;
-using static Win32;
+using static Apex.Win32;
 using PointF = System.Drawing.PointF;
 using RectangleF = System.Drawing.RectangleF;
 using Size = System.Drawing.Size;

@@ -1,8 +1,6 @@
 using Apex;
 
 using static Apex.Geometry;
-using DS = Apex.DataStructures;
-using MG = Apex.MathLibrary;
 using MiviVan;
 using Newtonsoft.Json;
 using System.Runtime.Serialization.Json;

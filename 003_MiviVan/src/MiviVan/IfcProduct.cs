@@ -639,30 +639,7 @@ namespace MiviVan
 
 			public IIfcProduct Duplicate(DDC ddc, MeshWrapper mesh)
 			{
-				IfcProduct copy = null;
-				using (var ms = new MemoryStream())
-				{
-					// Duplicate round-trips the product through an in-memory archive in both
-					// directions; both archives must use the same version.
-					Archive ar = new Archive(ms, true);
-					ar.referenceLookUp = new Dictionary<int, Node>();
-					// Add a handler so that we can catch when the back-referecnes are being added
-					ar.RefAdded += (sender, args) =>
-					{
-						// Records each back-reference as it is written, so references can be
-						// resolved when reading; a repeated ID throws from Dictionary.Add.
-						ar.referenceLookUp.Add(args.ID, args.Node);
-					};
-					ar.Version = 60;
-					INode node = this;
-					ar.Serialize(ref node);
-					ms.Position = 0;
-
-					ar = new Archive(ms, false);
-					ar.Version = 60;
-					ar.Serialize(ref copy);
-					ar.referenceLookUp = null;
-				}
+				IfcProduct copy = CopyThroughArchive(this);
 
 				var Guid = System.Guid.NewGuid();
 				((IIfcGlobalID)copy).GlobalId = Guid;
@@ -817,7 +794,39 @@ namespace MiviVan
 				return prodDefShapeFound;
 			}
 
-			static int FindUnusedIDNumber(IIfcProductRoot productsRoot)
+			/// <summary>
+			/// A copy of the product made by writing it to an archive and reading it back.
+			/// </summary>
+			internal static T CopyThroughArchive<T>(T product) where T : Node
+			{
+				T copy = null;
+				using (var ms = new MemoryStream())
+				{
+					// Duplicate round-trips the product through an in-memory archive in both
+					// directions; both archives must use the same version.
+					Archive ar = new Archive(ms, true);
+					ar.referenceLookUp = new Dictionary<int, Node>();
+					// Add a handler so that we can catch when the back-referecnes are being added
+					ar.RefAdded += (sender, args) =>
+					{
+						// Records each back-reference as it is written, so references can be
+						// resolved when reading; a repeated ID throws from Dictionary.Add.
+						ar.referenceLookUp.Add(args.ID, args.Node);
+					};
+					ar.Version = 60;
+					INode node = product;
+					ar.Serialize(ref node);
+					ms.Position = 0;
+
+					ar = new Archive(ms, false);
+					ar.Version = 60;
+					ar.Serialize(ref copy);
+					ar.referenceLookUp = null;
+				}
+				return copy;
+			}
+
+			internal static int FindUnusedIDNumber(IIfcProductRoot productsRoot)
 			{
 				int highest = 0;
 

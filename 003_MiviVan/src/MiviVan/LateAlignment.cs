@@ -1,6 +1,8 @@
 using Apex;
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
 
 namespace MiviVan
 {
@@ -45,6 +47,26 @@ namespace MiviVan
 		}
 
 		/// <inheritdoc/>
+		private uint colour;
+
+		/// <summary>
+		/// Draws the alignment's polyline through its placement, each alignment in a hue of its own.
+		/// </summary>
+		internal override void RenderLate(RenderContext context, in WideMatrix43 solarTransform, Size clientSize)
+		{
+			if (colour == 0)
+			{
+				distinctHues.MoveNext();
+				colour = (uint)Colour.HSLToColor(distinctHues.Current, 1, 0.5).ToArgb();
+			}
+			var dc = context.DDC.dc;
+			dc.PushTransform(0);
+			dc.Transform = o2w.Then(solarTransform).Narrow;
+			context.DDC.Colour(colour);
+			context.DDC.DisplayList.PlacePolyLine(points.Select(p => p.Narrow).ToArray(), false);
+			dc.PopTransform(0);
+		}
+
 		public override object OnMouse(PickInfo pick, MouseChord chord) => ReactToPick(pick, chord);
 
 		/// <summary>

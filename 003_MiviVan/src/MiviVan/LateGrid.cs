@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using Apex;
 
@@ -40,6 +41,25 @@ namespace MiviVan
 				}
 
 			return max;
+		}
+
+		/// <summary>
+		/// Draws each axis with its tags. The axes' points lie in the grid's own plane, so the
+		/// display list draws them through the grid's placement in the view's world.
+		/// </summary>
+		internal override void RenderLate(RenderContext context, in WideMatrix43 solarTransform, Size clientSize)
+		{
+			WideMatrix43 gridToWorld = o2w.Then(solarTransform);
+			WideMatrix43 worldToGrid = gridToWorld.Inverted;
+			var portal = context.PlanView.Plan.Portal;
+			var frustum = new Frustum(portal);
+			Plane[] userClips = portal.WorldUserClipPlanes.ToArray();
+			var dc = context.DDC.dc;
+			dc.PushTransform(0);
+			dc.Transform = gridToWorld.Narrow;
+			foreach (var axis in ValidAxes())
+				axis.RenderLate(context, gridToWorld, worldToGrid, frustum, userClips, 0.1f);
+			dc.PopTransform(0);
 		}
 
 		internal string name;

@@ -757,6 +757,12 @@ namespace MiviVan.IFC2x3
 		}
 
 		/// <summary>
+		/// The operator as a matrix (see the IFC4 operator).
+		/// </summary>
+		public Apex.WideMatrix43 Transform => MiviVan.IFC4.IfcCartesianTransformationOperator.Matrix(axis1?.DirectionRatiosAsWideVector3,
+			(this as IfcCartesianTransformationOperator3D)?.Axis3?.DirectionRatiosAsWideVector3, localOrigin, scale, Scale2, Scale3);
+
+		/// <summary>
 		/// Without a separate second factor the scaling is uniform, so Scale2 and Scale3 both
 		/// repeat Scale. The non-uniform subtypes override them.
 		/// </summary>

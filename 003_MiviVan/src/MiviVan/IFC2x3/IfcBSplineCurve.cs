@@ -44,6 +44,11 @@ namespace MiviVan.IFC2x3
             }
         }
 
+        /// <summary>
+        /// The dimension of the control points, as for a polyline.
+        /// </summary>
+        public override int Dim => ControlPointsList.First().Dim;
+
         [Apex.ApexResource(312)]
         public IfcBSplineCurveForm CurveForm
         {

@@ -22,6 +22,15 @@ namespace MiviVan.IFC2x3
 
 		private MappedItemReuse Reuse { get; set; }
 
+		/// <summary>
+		/// The map's origin placement, then the target operator.
+		/// </summary>
+		public WideMatrix43 TargetSourceTransform(RenderContext context)
+		{
+			var origin = MappingSource.MappingOrigin?.Transform(context) ?? WideMatrix43.Identity;
+			return origin.Then(MappingTarget.Transform);
+		}
+
 		public override object OnMouse(PickInfo pick, MouseChord chord)
 		{
 			return this.ReactToPick(pick, chord);

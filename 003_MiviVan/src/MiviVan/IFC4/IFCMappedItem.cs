@@ -28,6 +28,15 @@ namespace MiviVan.IFC4
         {
             //Render occurs through: IIfcShapeRepresentation [BuildFaceList]
         }
+        /// <summary>
+        /// The map's origin placement, then the target operator.
+        /// </summary>
+        public WideMatrix43 TargetSourceTransform(RenderContext context)
+        {
+        	var origin = MappingSource.MappingOrigin?.Transform(context) ?? WideMatrix43.Identity;
+        	return origin.Then(MappingTarget.Transform);
+        }
+
         public override object OnMouse(PickInfo pick, MouseChord chord)
         {
             return ReactToPick(pick, chord);

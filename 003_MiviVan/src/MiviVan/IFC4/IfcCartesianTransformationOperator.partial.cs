@@ -62,5 +62,29 @@ namespace MiviVan.IFC4
         public virtual double? Scale2 => scale;
 
         public virtual double? Scale3 => scale;
+
+        /// <summary>
+        /// The operator as a matrix: the mapped item's coordinates go through it after the map's origin.
+        /// </summary>
+        public WideMatrix43 Transform => Matrix(axis1?.DirectionRatiosAsWideVector3, (this as IfcCartesianTransformationOperator3D)?.Axis3?.DirectionRatiosAsWideVector3,
+            localOrigin, scale, Scale2 ?? scale, Scale3 ?? scale);
+
+        /// <summary>
+        /// The file format's base axes: Z is Axis3 or up, X is Axis1 (or the X axis) made
+        /// perpendicular to Z, Y completes the frame; each axis is scaled, then moved to the origin.
+        /// </summary>
+        internal static WideMatrix43 Matrix(WideVector3? axis1, WideVector3? axis3, in WideVector3 origin, double scale1, double scale2, double scale3)
+        {
+            var frame = new WideMatrix43
+            {
+                XDirection = axis1 ?? new WideVector3(1, 0, 0),
+                ZDirection = axis3 ?? new WideVector3(0, 0, 1),
+            }.RenormalizedFromZX();
+            frame.XDirection = frame.XDirection * scale1;
+            frame.YDirection = frame.YDirection * scale2;
+            frame.ZDirection = frame.ZDirection * scale3;
+            frame.Translation = origin;
+            return frame;
+        }
     }
 }

@@ -71,5 +71,19 @@ namespace MiviVan.IFC4
 		}
 
 
+
+		/// <summary>
+		/// The point at the fraction t01 of the arc's length: the start point turned about the
+		/// centre, which lies to the left of the start direction for a counter-clockwise arc.
+		/// </summary>
+		public override WideVector2 GetXZAtT01(RenderContext context, double t01)
+		{
+			var toCentre = IsCCW ? StartVector(context).Perp * -1 : StartVector(context).Perp;
+			var centre = StartXY + toCentre * Radius;
+			var fromCentre = toCentre * -Radius;
+			double swept = t01 * SegmentLength / Radius * (IsCCW ? 1 : -1);
+			double cos = System.Math.Cos(swept), sin = System.Math.Sin(swept);
+			return centre + new WideVector2(fromCentre.X * cos - fromCentre.Y * sin, fromCentre.X * sin + fromCentre.Y * cos);
+		}
 	}
 }

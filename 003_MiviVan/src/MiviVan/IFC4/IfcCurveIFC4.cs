@@ -192,6 +192,31 @@ namespace MiviVan.IFC4
             throw new Exception(String.Format("UToPoint NYI {0}", this));
         }
 
+        /// <summary>
+        /// The parameter of the curve's sample point nearest to point; curves that know their
+        /// parameter exactly override this.
+        /// </summary>
+        internal virtual double PointToU(RenderContext context, in WideVector3 point)
+        {
+            var points = WholeCurvePoints3D(context, false, out double[] t);
+            if (points == null || t == null || points.Length == 0)
+                throw new Exception(String.Format("PointToU NYI {0}", this));
+            int nearest = 0;
+            for (int i = 1; i < points.Length; i++)
+                if ((points[i] - point).LengthSquared < (points[nearest] - point).LengthSquared)
+                    nearest = i;
+            return t[nearest];
+        }
+
+        /// <summary>
+        /// The unit direction of the curve at parameter u, from the points just before and after it.
+        /// </summary>
+        public virtual WideVector3 UToTangent(RenderContext context, double u)
+        {
+            const double step = 1e-6;
+            return (UToPoint(context, u + step) - UToPoint(context, u - step)).Normalized;
+        }
+
         internal virtual WideVector3[] CurvePoints3DTrimToEdgeCurve(RenderContext context, IfcEdgeCurve edgeCurve, bool sameSense)
         {
             // Both edge ends must be vertex points or the cast throws.

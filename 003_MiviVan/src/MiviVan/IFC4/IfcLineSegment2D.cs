@@ -17,5 +17,13 @@ namespace MiviVan.IFC4
 		{ 
 			get { return 2; } 
 		}
+
+		/// <summary>
+		/// The point at the fraction t01 of the segment's length along its start direction.
+		/// </summary>
+		public override WideVector2 GetXZAtT01(RenderContext context, double t01)
+		{
+			return StartXY + StartVector(context) * (t01 * SegmentLength);
+		}
 	}
 }

@@ -511,6 +511,21 @@ namespace MiviVan.IFC4
             return recurse(0, voidGeometries.Count - 1); // Recursion is so simple here that we don't need a stack and goto
         }
 
+        /// <summary>
+        /// A copy of the product under a new id, added to the plan's products. The copy keeps
+        /// this product's representation; mesh is not used.
+        /// </summary>
+        public IIfcProduct Duplicate(DDC ddc, MeshWrapper mesh)
+        {
+            IfcProduct copy = IFC2x3.IfcProduct.CopyThroughArchive(this);
+            var guid = Guid.NewGuid();
+            ((IIfcGlobalID)copy).GlobalId = guid;
+            IIfcProductRoot ap = Plan.CombinedQuickLoads;
+            copy.IDNumber = IFC2x3.IfcProduct.FindUnusedIDNumber(ap);
+            ap.Add(guid, copy);
+            return copy;
+        }
+
         public override object OnMouse(PickInfo pick, MouseChord chord)
         {
             return ReactToPick(pick, chord);

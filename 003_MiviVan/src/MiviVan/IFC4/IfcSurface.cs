@@ -76,6 +76,19 @@ namespace MiviVan.IFC4
 			return bestUV;
 		}
 
+		/// <summary>
+		/// The unit normal at a point on the surface: the cross product of the surface's steps in
+		/// u and in v at the point's uv.
+		/// </summary>
+		public virtual WideVector3 GetNormalAt(in WideVector3 point, SampleContext sampleContext)
+		{
+			const double step = 1e-4;
+			var uv = PointToUV(point, sampleContext);
+			var du = UVToPoint(new WideVector2(uv.X + step, uv.Y), sampleContext) - UVToPoint(new WideVector2(uv.X - step, uv.Y), sampleContext);
+			var dv = UVToPoint(new WideVector2(uv.X, uv.Y + step), sampleContext) - UVToPoint(new WideVector2(uv.X, uv.Y - step), sampleContext);
+			return WideVector3.Cross(du, dv).Normalized;
+		}
+
 		public virtual bool WrapsInU => false;
 
 		public WideVector2[] EnsureNonWrappingLoopUs_Alternate(

@@ -191,6 +191,17 @@ namespace MiviVan.IFC4 {
 			return c;
 		}
 		#endregion
+
+		/// <summary>
+		/// The point at the fraction t01 of the transition's length: the curve's local coordinates
+		/// laid along the start direction, bending left for a counter-clockwise working radius.
+		/// </summary>
+		public override WideVector2 GetXZAtT01(RenderContext context, double t01) {
+			double r = WorkingRadius;
+			WideVector2 local = RawCurve(TransitionCurveType, t01 * SegmentLength, SegmentLength, Math.Abs(r));
+			var dir = StartVector(context);
+			return StartXY + dir * local.X + dir.Perp * (r < 0 ? -local.Y : local.Y);
+		}
 	}
 
     

@@ -1,10 +1,8 @@
-using CE = MiviVan.IFC4x3rc2.IfcCurveEnumerator;
 using System;
 using System.Diagnostics;
 using System.Collections.Generic;
 using Apex;
 using System.Linq;
-using DD = Apex.DirectX.Definitions;
 using static System.Math;
 using MiviVan.IFC4;
 using static Apex.DirectX;

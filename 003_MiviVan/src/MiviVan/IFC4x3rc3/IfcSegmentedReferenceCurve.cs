@@ -1,6 +1,5 @@
 using Apex;
 using System;
-using DD = Apex.DirectX.Definitions;
 using static System.Math;
 using MiviVan.IFC4;
 
