@@ -319,14 +319,14 @@ namespace Apex
       if (document != null)
       {
         this.CloseDocWindows(preserveWindow);
-        document.Parent = (INode) null;
+        document.Parent = null;
       }
       this.document = newdoc;
       this.path = (string) null;
       if (newdoc != null)
       {
         // The new document is set as its own parent, making it the root of the node tree.
-        newdoc.Parent = (INode) newdoc;
+        newdoc.Parent = newdoc;
         if (wnds != null)
           this.ShowDocWindows(wnds);
       }
@@ -544,7 +544,7 @@ namespace Apex
         // IFC files are parsed directly and the parent links are set up afterwards; other files
         // load as a document whose first node is used.
         IfcNode ifcNode = new IFCHandler().ReadFile(fileName, "");
-        ifcNode.ApplyParentageRecursive((INode) ifcNode);
+        ifcNode.ApplyParentageRecursive(ifcNode);
         return (INode) ifcNode;
       }
       Document document = Document.Load(fileName, true);
@@ -566,7 +566,7 @@ namespace Apex
           fileName = ApexMDI.MaybeDeleteRelatedQBim(new RegStrings("mru"), fileName);
           string fileName1 = ((IEnumerable<string>) fileName.Split('\\')).Last<string>();
           // .Result blocks the UI thread until the load task finishes.
-          if (!Plan.View.LoadIfcDocument(fileName, fileName1, "", (AppRootForm) this, false).Result)
+          if (!Plan.View.LoadIfcDocument(fileName, fileName1, "", this, false).Result)
           {
             ErrorStack.Push("Couldn't load " + fileName);
             ErrorStack.Display();

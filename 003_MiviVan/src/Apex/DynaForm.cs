@@ -279,6 +279,7 @@ namespace MiviVan
 			public INode[] Nodes
 			{
 				get { return Content is INode node ? new INode[] { node } : new INode[0]; }
+				set { SetContent((Control)value.Single()); }
 			}
 
 			public int Invoke(MSG cmd, object ip, object pp)
@@ -291,7 +292,7 @@ namespace MiviVan
 				INode[] nodes = Nodes;
 				ar.Serialize(ref nodes);
 				if (!ar.Storing && nodes.Length == 1)
-					SetContent((Control)nodes[0]);
+					Nodes = nodes;
 			}
 		}
 
@@ -306,6 +307,7 @@ namespace MiviVan
 			public INode[] Nodes
 			{
 				get { return null; }
+				set { throw new NotSupportedException(); }
 			}
 
 			public int Invoke(MSG cmd, object ip, object pp)
@@ -332,6 +334,7 @@ namespace MiviVan
 			public INode[] Nodes
 			{
 				get { return items; }
+				set { items = value; }
 			}
 
 			public int Invoke(MSG cmd, object ip, object pp)
@@ -384,6 +387,7 @@ namespace MiviVan
 			public INode[] Nodes
 			{
 				get { return items; }
+				set { items = value; }
 			}
 
 			public int Invoke(MSG cmd, object ip, object pp)
@@ -423,6 +427,7 @@ namespace MiviVan
 			public INode[] Nodes
 			{
 				get { return null; }
+				set { throw new NotSupportedException(); }
 			}
 
 			public int Invoke(MSG cmd, object ip, object pp)
@@ -469,6 +474,7 @@ namespace MiviVan
 			public INode[] Nodes
 			{
 				get { return null; }
+				set { throw new NotSupportedException(); }
 			}
 
 			public int Invoke(MSG cmd, object ip, object pp)

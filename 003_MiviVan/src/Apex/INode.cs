@@ -5,7 +5,7 @@ namespace Apex
 	/// </summary>
 	public interface INode : ISerialize
 	{
-		INode[] Nodes { get; }
+		INode[] Nodes { get; set; }
 
 		int Invoke(MSG cmd, object ip, object pp);
 	}

@@ -192,7 +192,7 @@ namespace Apex
                 return null;
 
             uint[] indices = new uint[indexCount];
-            System.Numerics.Vector3[] positions = new System.Numerics.Vector3[vertexCount];
+            Apex.Vector3[] positions = new Apex.Vector3[vertexCount];
 
             // Colours are read per triangle: col goes up once per three indices, so colourCount
             // must be at least indexCount / 3.
@@ -203,10 +203,10 @@ namespace Apex
             Geometry geo = new Geometry(indexCount / 3);
             for (int tri = 0, col=0; tri < indexCount;)
             {
-                Plan.Geometry.LoopyFace face;
+                Geometry.LoopyFace face;
                         // Indices 0, 2, 1 reverse each triangle's winding as it goes into the
                         // face.
-                        face = new Plan.Geometry.LoopyFace(new WideVector3(positions[indices[tri]]), new WideVector3(positions[indices[tri + 2]]), new WideVector3(positions[indices[tri + 1]]), uint.MaxValue);
+                        face = new Geometry.LoopyFace(new WideVector3(positions[indices[tri]]), new WideVector3(positions[indices[tri + 2]]), new WideVector3(positions[indices[tri + 1]]), uint.MaxValue);
 
                 if (colourCount>0)
                 {

@@ -114,7 +114,7 @@ namespace Apex
                     {
                         // GlobalSize can be larger than the data that was written, so the bytes
                         // may carry trailing padding.
-                        int size = ((IntPtr)Win32.GlobalSize(medium.unionmember)).ToInt32();
+                        int size = (int)Win32.GlobalSize(medium.unionmember).ToUInt64();
                         byte[] bytes = new byte[size];
 
                         Marshal.Copy(Win32.GlobalLock(medium.unionmember), bytes, 0, size);

@@ -31,7 +31,7 @@ namespace Apex
 			{
 				if (include.Add(node as IfcStub) || !(node is IfcStub))
 				{
-					foreach (var child in node.Nodes) _addDescendants(child);
+					foreach (Node child in node.Nodes) _addDescendants(child);
 				}
 			};
 

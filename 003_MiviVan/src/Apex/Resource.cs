@@ -122,6 +122,25 @@ namespace Apex
 			return ImageToBytes(bitmap);
 		}
 
+		private static byte[] RandomUnitNormalsToBytes()
+		{
+			// A 4x4 tile of random unit vectors, each component mapped from -1..1 to a byte in
+			// red, green and blue; the same tile on every run.
+			Random random = new Random(1);
+			using (Bitmap bitmap = new Bitmap(4, 4))
+			{
+				for (int row = 0; row < 4; row++)
+				{
+					for (int col = 0; col < 4; col++)
+					{
+						var normal = new Vector3((float)(random.NextDouble() * 2 - 1), (float)(random.NextDouble() * 2 - 1), (float)(random.NextDouble() * 2 - 1)).Normalized;
+						bitmap.SetPixel(col, row, Color.FromArgb(255, (int)((normal.X + 1) * 127.5f), (int)((normal.Y + 1) * 127.5f), (int)((normal.Z + 1) * 127.5f)));
+					}
+				}
+				return ImageToBytes(bitmap);
+			}
+		}
+
 		private static byte[] StringToBitmapBytes(string name)
 		{
 			using (Bitmap bitmap = new Bitmap(256, 256))

@@ -311,7 +311,7 @@ namespace Apex
         /// <summary>
         /// IDs outside the product map fall back to Node.
         /// </summary>
-        public static ClassID ClassIDToStatsID(ClassID id)
+        public static ClassID ClassIDToStatsID(this ClassID id)
         {
             EnsureClassIDToStatsIDBuilt();
             return classIDToStatsID.TryGetValue(id, out var statsID) ? statsID : Apex.ClassID.Node;

@@ -736,6 +736,19 @@ namespace Apex
             }
         }
 
+        /// <summary>
+        /// A packet the viewer sent of its own accord. This side handles none of its commands: a
+        /// question gets an empty answer so that the viewer does not wait, anything else is logged.
+        /// </summary>
+        internal void ProcessPacket(ReadPacket packet)
+        {
+            packet.Ignore();
+            if (packet.PacketType == PacketType.Question)
+                packet.Answer.Deliver(this, out _);
+            else
+                Msg.Log($"{this}: unhandled {packet}");
+        }
+
         internal PlaneStorage PlaneDefCache => planView.Plan?.Portal?.planeStorage;
 
         private bool ProcessSelect(in Guid guid)
