@@ -635,5 +635,25 @@ namespace MiviVan
 		}
 
 		#endregion
+
+		#region Curve points
+
+		/// <summary>
+		/// Drops the points at the front of next that lie within tolerance of the last point
+		/// collected so far, so the joint of two curve segments is not repeated.
+		/// </summary>
+		internal static void CleanUpPoints(double tolerance, List<WideVector2> soFar, List<WideVector2> next)
+		{
+			while (soFar.Count > 0 && next.Count > 0 && soFar[soFar.Count - 1].Distance(next[0]) <= tolerance)
+				next.RemoveAt(0);
+		}
+
+		internal static void CleanUpPoints(double tolerance, List<WideVector3> soFar, List<WideVector3> next)
+		{
+			while (soFar.Count > 0 && next.Count > 0 && soFar[soFar.Count - 1].Distance(next[0]) <= tolerance)
+				next.RemoveAt(0);
+		}
+
+		#endregion
 	}
 }

@@ -69,6 +69,33 @@ namespace MiviVan.IFC2x3
             return new WideVector3(0, 0, 1);
         }
 
+        /// <summary>
+        /// Removes the points that lie on the straight line through their neighbours, repeated
+        /// points included; with wraps the first and last points count as neighbours too.
+        /// </summary>
+        /// <returns>true when at least three points are left.</returns>
+        internal static bool RemoveColinearPointsFromLoop(ref WideVector3[] points, bool wraps)
+        {
+            if (points == null)
+                return false;
+            var kept = new List<WideVector3>(points);
+            for (int i = 0; i < kept.Count && kept.Count >= 3; i++)
+            {
+                if (!wraps && (i == 0 || i == kept.Count - 1))
+                    continue;
+                var before = kept[i] - kept[(i + kept.Count - 1) % kept.Count];
+                var after = kept[(i + 1) % kept.Count] - kept[i];
+                if (WideVector3.Cross(before, after).LengthSquared <= 1e-12 * before.LengthSquared * after.LengthSquared)
+                {
+                    kept.RemoveAt(i);
+                    // The neighbours of the removed point are looked at again.
+                    i = Math.Max(-1, i - 2);
+                }
+            }
+            points = kept.ToArray();
+            return points.Length >= 3;
+        }
+
         internal void AppendPointsTo(RenderContext context, List<FlatGeometry> faceList, uint faceColour)
         {
             var ddc = context.DDC;

@@ -77,6 +77,24 @@ namespace MiviVan.IFC2x3
         }
 
         /// <summary>
+        /// Turns all faces of a closed shell outwards: when the shell's signed volume, measured from
+        /// the middle of its faces, is negative, every face is reversed.
+        /// </summary>
+        internal static void FixNormals(Geometry geometry)
+        {
+            var faces = geometry?.Cast<FlatGeometry>().ToList();
+            if (faces == null || faces.Count == 0)
+                return;
+            var middle = new WideVector3();
+            foreach (var face in faces)
+                middle += face.AveragePoint();
+            middle = middle * (1.0 / faces.Count);
+            if (faces.Sum(face => face.SignedTetrahedronVolumeX6(middle)) < 0)
+                foreach (var face in faces)
+                    face.Reverse();
+        }
+
+        /// <summary>
         /// Produces one geometry per item, so each item can be picked or handled separately.
         /// </summary>
         public void BuildFaceListPerItem(uint representationDiffuse, IList<Geometry> geometries, RenderContext context, WideMatrix43? transform, bool fixNormals = false)

@@ -25,7 +25,7 @@ namespace MiviVan.IFC2x3
 		public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
 		{
 			base.AssignAttributes(parent, context, false);
-			title = GetString(2);
+			title = GetValue(2);
 			if (compress)
 				CompressSubNodes();
 		}

@@ -15,7 +15,7 @@ namespace MiviVan.IFC2x3
 		public IfcPointOrVertexPoint PointOnRelatingElement { get { return GetChild<IfcPointOrVertexPoint>(0); } }
 
 		[ApexResource(311)]
-		public IfcPointOrVertexPoint PointOnRelatedElement { get { return GetOptionalChild<IfcPointOrVertexPoint>(1); } }
+		public IfcPointOrVertexPoint PointOnRelatedElement { get { return GetChild<IfcPointOrVertexPoint>(1); } }
 
 		public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
 		{

@@ -41,7 +41,7 @@ namespace MiviVan.IFC4
 			var bounds = this.Bounds;
 			IfcFaceOuterBound faceOuterBound = bounds.OfType<IfcFaceOuterBound>().FirstOrDefault();
 			if( faceOuterBound != null ) {
-				points = faceOuterBound.Bound.GetLoopPoints(context);
+				points = faceOuterBound.Bound.GetLoopPoints(context, true);
 
 				var normal = faceOuterBound.UnitNormal(points);
 				if (!faceOuterBound.Orientation)
@@ -52,10 +52,10 @@ namespace MiviVan.IFC4
 			}
 			else {
 				foreach( IfcFaceBound bound in bounds ) {
-					points = bound.Bound.GetLoopPoints(context);
+					points = bound.Bound.GetLoopPoints(context, true);
 
 					var normal = bound.UnitNormal(points);
-					if( !normal.X.IsNaN() ) {
+					if( !double.IsNaN(normal.X) ) {
 						if (!bound.Orientation)
 							normal = -normal;
 

@@ -74,7 +74,7 @@ namespace MiviVan.IFC4
 		internal int AddFlatGeometry(RenderContext context, WideVector3[] points = null)
 		{
 			if (points == null) {
-				points = Bound.GetLoopPoints(context);
+				points = Bound.GetLoopPoints(context, true);
 				IFC2x3.IfcFace.RemoveColinearPointsFromLoop(ref points, false);
 
 				if (!Orientation)
@@ -84,7 +84,7 @@ namespace MiviVan.IFC4
 			int ptCount = points.Length;
 
 			// avoid ill-formed polyloop internal SDK exception
-			if( UnitNormal(points).X.IsNaN() )
+			if( double.IsNaN(UnitNormal(points).X) )
 				return 0;
 
 			context.DDC.dc.AddTessContour3(points, (uint)ptCount);

@@ -49,7 +49,7 @@ namespace MiviVan.IFC4 {
 			base.AssignAttributes(parent, context, false);
 			this.state = this.GetOptionalEnum<IfcStateEnum>(2);
 			this.changeAction = this.GetOptionalEnum<IfcChangeActionEnum>(3);
-			this.lastModifiedDate = this.GetOptionalInt(4);
+			this.lastModifiedDate = this.GetOptionalInt(4, 0);
 			this.creationDate = this.GetInt(7);
 			if(compress) {
 				this.CompressSubNodes();

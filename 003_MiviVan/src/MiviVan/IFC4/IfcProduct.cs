@@ -424,7 +424,7 @@ namespace MiviVan.IFC4
             MeshEmitter emitter;
             if (!geometryGenSkipped)
             {
-                var sw = options.Time(StatsArea.BuildMesh);
+                var sw = options.Time(StatsArea.BuildMesh, true);
                 context.EdgesOfInfinityObjectSpace = new List<WideLine3>();
                 // The scale is worked out before geometry generation so that tessellation can
                 // follow it.

@@ -77,7 +77,7 @@ namespace MiviVan.IFC4
             // when the project has no display children.
             if (!nested.Any()) // Special-case: Files that begin with an IfcProject, rather that having the root IfcSite directly
             {
-                var productFiles = Parent.Nodes.Where(node => node is MiviVan.IFC4.IfcFileProducts).FirstOrDefault();
+                var productFiles = Parent.Nodes.Where(node => node is MiviVan.IfcFileProducts).FirstOrDefault();
                 if (productFiles != null)
                 {
                     nested = productFiles.Nodes.SelectMany(node => node.Nodes).Cast<IfcNode>()
