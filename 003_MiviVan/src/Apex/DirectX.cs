@@ -275,6 +275,11 @@ namespace Apex
                 fnCreateFactory.Invoke(out IFactory f);
                 return f;
             }
+            catch (DllNotFoundException)
+            {
+                // No Windows library loader (Mono off Windows): the managed stand-in renderer.
+                return ApexRenderer.Factory.Create();
+            }
             catch (Exception x)
             {
                 MessageBox.Show(x.Message + "\n\n" + x.StackTrace, x.GetType().ToString());
