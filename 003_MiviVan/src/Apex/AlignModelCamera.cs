@@ -30,6 +30,16 @@ namespace Apex
             planView.RequestRepaint();
             return bOK;
         }
+        /// <summary>
+        /// Places every model where it started, moved by the transform.
+        /// </summary>
+        protected override void TransformAll(in WideMatrix43 transform)
+        {
+            foreach (var item in quickLoadToStartM2W)
+                item.Key.SimulatedModelToWorld = item.Value.Then(transform);
+            PlanView.RequestRepaint();
+        }
+
         protected override bool IrrelevantStub(IfcStub stub)
         {
             // A stub whose ProductsRoot is not one of the aligned models, or is not an

@@ -39,6 +39,19 @@ namespace Apex
             // class too.
             base.OnMouse(pick);
         }
+        /// <summary>
+        /// Flies while the button is held: the mouse's travel from where it was pressed sets the
+        /// speed forward (up the screen) and the rate of turn (across), a frame at a time.
+        /// </summary>
+        internal override void Process(ViewPort3D portal, CameraWinBits winBits)
+        {
+            var travel = freeMouse.Poll;
+            var speed = portal.GetSceneBoundsWorld(dc, ViewPort3D.ListConstraint.AllFlags).Radius * 0.0005;
+            WorldToCameraWide = FixUpCamera(WorldToCameraWide.Translate(0, 0, travel.Y * speed).RotateY(-travel.X * 0.0002 * MouseLookCamera.UserRotationSpeed));
+            CacheStuff();
+            PlanView.RequestRepaint();
+        }
+
         #region Camera inertia
 
         internal override bool OnMouseWheel(float wheelNotchesTowardsScreen)

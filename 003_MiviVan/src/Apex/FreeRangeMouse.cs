@@ -28,6 +28,8 @@ namespace Apex
         private ICamera owningCamera;
         internal Point startCursorPosScreen;
         private bool zOnly;
+        private bool vertical = true;
+        private bool horizontal = true;
 
         public FreeRangeMouse(ICamera tool, bool zOnly, bool relative)
         {
@@ -38,6 +40,34 @@ namespace Apex
         {
             CommonInit(tool, relative);
         }
+        public FreeRangeMouse(ICamera tool, bool vertical, bool horizontal, bool relative = false)
+        {
+            CommonInit(tool, relative);
+            this.vertical = vertical;
+            this.horizontal = horizontal;
+        }
+
+        /// <summary>
+        /// Takes the mouse movement since the last read from the drawing context: x and y in
+        /// pixels, z in wheel units. Axes the mouse was not made for stay still.
+        /// </summary>
+        private void Update()
+        {
+            Vector3 delta = default(Vector3);
+            dc.GetMouseRelative(ref delta);
+            if (zOnly || !horizontal)
+                delta.X = 0;
+            if (zOnly || !vertical)
+                delta.Y = 0;
+            lastDelta = delta;
+            cumulativeDeltas = cumulativeDeltas + delta;
+            Mileage += delta.Length;
+        }
+
+        /// <summary>
+        /// Where the cursor would be on screen had it followed the mouse from where it started.
+        /// </summary>
+        public virtual Point RawToVisual() => new Point(startCursorPosScreen.X + (int)cumulativeDeltas.X, startCursorPosScreen.Y + (int)cumulativeDeltas.Y);
 
         /// <summary>
         /// The dc must be taken from the tool before Reset, which reads from it.
@@ -73,7 +103,7 @@ namespace Apex
         public IntPtr Handle { get; private set; }
         public Point PointToClient(Point screenPos) { Point p = screenPos; p.Offset(pointToClient); return p; }
         private Point pointToClient;
-        public CameraWinBits(View planView)
+        public CameraWinBits(Plan.View planView)
         {
             // Adding this offset converts a screen point to view client coordinates.
             pointToClient = planView.PointToClient(new Point()); // assuming view window is entirely on screen, this is the view window's origin relative to the screen origin (a -ve point)

@@ -131,7 +131,7 @@ namespace Apex
             double sceneEndDistantFromCam = WorldToCamera.TransformCoord(sceneBoundsWorld.Centre.Narrow).Z;
             // Dollies along camera Z so the centre ends up sceneRadiusWorld deep; e.g. radius 10
             // with the centre at depth 4 moves by 6.
-            WorldToCamera = (Matrix44)WorldToCamera.Translate(0f, 0f, (float)(sceneRadiusWorld - sceneEndDistantFromCam));
+            WorldToCamera = (Matrix44)((Matrix)WorldToCamera).Translate(0f, 0f, (float)(sceneRadiusWorld - sceneEndDistantFromCam));
             // Cached derived matrices must be refreshed after WorldToCamera changes.
             CacheStuff();
             dc.ConsoleWriteLine("back out scene radius " + sceneBoundsWorld.Radius);
@@ -151,6 +151,24 @@ namespace Apex
             wheelDeltaToApply += wheelNotchesTowardsScreen * 120f;
 
             return true;
+        }
+
+        /// <summary>
+        /// The resting camera answers the wheel: perspective dollies towards the scene by a tenth
+        /// of its radius a notch, orthographic zooms by a tenth.
+        /// </summary>
+        internal override void Process(ViewPort3D portal, CameraWinBits winBits)
+        {
+            if (wheelDeltaToApply == 0)
+                return;
+            double notches = wheelDeltaToApply / 120f;
+            wheelDeltaToApply = 0;
+            if (portal.Perspective)
+                WorldToCameraWide = WorldToCameraWide.Translate(0, 0, -notches * portal.GetSceneBoundsWorld(dc, ViewPort3D.ListConstraint.AllFlags).Radius * 0.1);
+            else
+                portal.Scaling *= Math.Pow(1.1, notches);
+            CacheStuff();
+            PlanView.RequestRepaint();
         }
 
         internal override void Eat()

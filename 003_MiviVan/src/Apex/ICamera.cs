@@ -74,6 +74,17 @@ namespace Apex
             return true;
         }
 
+        /// <summary>
+        /// Moves the world by the change before the camera looks at it, and refreshes the cached
+        /// matrices.
+        /// </summary>
+        protected void ApplyAlteration(in WideMatrix43 change)
+        {
+            w2c = change.Then(w2c);
+            CacheStuff();
+            PlanView.RequestRepaint();
+        }
+
         internal void CacheStuff()
         {
             worldToDerotatedCam = Granulate(ref w2c);
@@ -99,7 +110,7 @@ namespace Apex
             portal.PickToWorldSpaceRay(pickPos, out _, out WideVector3 directionWorld, true);
             return worldToDerotatedCam.TransformNorm(directionWorld);
         }
-        public static WideVector3? FatRayCast(View planView, Plane[] worldPreClipPlanes, Plane[] worldPlanes, IEnumerable<IfcStub> inputStubs, out IfcStub hitStub, Plane? nonCameraPlungerWorld = null)
+        public static WideVector3? FatRayCast(Plan.View planView, Plane[] worldPreClipPlanes, Plane[] worldPlanes, IEnumerable<IfcStub> inputStubs, out IfcStub hitStub, Plane? nonCameraPlungerWorld = null)
         {
             // No planes means nothing to hit, so the result is null with no stub.
             if (worldPlanes == null)
@@ -144,7 +155,7 @@ namespace Apex
                 PlanView.RequestRepaint();
             return true;
         }
-        internal void DrawCentreMarker(DDC ddc, int clicks, in Vector2 originMarkerPos, bool red = false)
+        internal void DrawCentreMarker(DDC ddc, int clicks, in WideVector2 originMarkerPos, bool red = false)
         {
             if (ddc.HUDDisplayList == null)
                 return;
@@ -153,10 +164,10 @@ namespace Apex
             if (!Chord.WithinClickLimits(portal.PlanView, clicks))
             {
                 ddc.Colour(red ? Color.Red : Color.Black);
-                View portal = this.portal.PlanView;
+                Plan.View portal = this.portal.PlanView;
                 // Marker size follows user scaling and screen DPI, e.g. 5 × 1 × 1.5 = 7.5.
                 float markerSizeMm = 5 * portal.FocusDotUserScaling * portal.DPIMagnification;
-                ddc.HUDDisplayList.PlaceCircle(originMarkerPos, markerSizeMm, CircleType.SolidLate, 0, 2 * (float)Math.PI, 0);
+                ddc.HUDDisplayList.PlaceCircle(originMarkerPos.Narrow, markerSizeMm, CircleType.SolidLate, 0, 2 * (float)Math.PI, 0);
                 drawnMarker = true;
             }
         }

@@ -73,6 +73,22 @@ namespace Apex
             return true;
         }
 
+        /// <summary>
+        /// Turns the camera about the eye with the mouse's travel since the gesture began:
+        /// across turns about the upright, up and down tilts.
+        /// </summary>
+        internal override void Process(ViewPort3D portal, CameraWinBits winBits)
+        {
+            var travel = freeMouse.Poll;
+            var rate = 0.005 * UserRotationSpeed;
+            var start = camOld.WorldToCameraWide;
+            var eye = start.Inverted.Translation;
+            var turned = WideMatrix43.Translated(-eye).RotateY(-travel.X * rate).Translate(eye).Then(start);
+            WorldToCameraWide = FixUpCamera(turned.RotateX(-travel.Y * rate));
+            CacheStuff();
+            PlanView.RequestRepaint();
+        }
+
         internal override void OnMouse(PickInfo pick)
         {
             // A double toggle press switches to flying; a double press of the third button only

@@ -1,3 +1,4 @@
+using MiviVan;
 using System.Windows.Forms;
 using static Apex.Plan;
 
@@ -53,7 +54,7 @@ namespace Apex
                 // has a global id.
                 if (summary == mainButton + subButton + subButton + mainButton)
                 {
-                    var p = pick.Node as IIfcGlobalID;
+                    var p = pick.Node as IfcStub;
                     if (p != null)
                     {
                         PlanView.ZoomInside(p.GlobalId);
@@ -126,6 +127,22 @@ namespace Apex
             return true;
         }
 
+
+        /// <summary>
+        /// Turns the world about the upright through the pivot with the mouse's sideways travel,
+        /// then tilts it about the camera's across axis through the pivot with the upward travel.
+        /// </summary>
+        internal override void Process(ViewPort3D portal, CameraWinBits winBits)
+        {
+            var travel = freeMouse.Poll;
+            var pivot = initialSelectionPosWorld;
+            var turned = WideMatrix43.Translated(-pivot).RotateY(travel.X * sidewaysSpeedX).Translate(pivot).Then(camOld.WorldToCameraWide);
+            var pivotEye = turned.TransformCoord(pivot);
+            var tilted = turned.Translate(-pivotEye).RotateX(travel.Y * sidewaysSpeedY).Translate(pivotEye);
+            WorldToCameraWide = FixUpCamera(tilted);
+            CacheStuff();
+            PlanView.RequestRepaint();
+        }
 
         #region Camera inertia
 

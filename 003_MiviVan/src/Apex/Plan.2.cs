@@ -79,6 +79,25 @@ namespace Apex
                         }
                     }
 
+                    /// <summary>
+                    /// Solar space is world space moved by the cluster's site position.
+                    /// </summary>
+                    public WideVector3 WorldToSolar(in WideVector3 world) => world + SolarPosition;
+
+                    /// <summary>
+                    /// Moves this cluster's projects into dest, and points their data at it.
+                    /// </summary>
+                    public void DumpInto(ProjectCluster dest, Dictionary<Node, ProjectData> projectsLookup)
+                    {
+                        foreach (var project in projectStubs)
+                        {
+                            dest.AddProject(project);
+                            if (projectsLookup.TryGetValue(project, out var projectData))
+                                projectData.Cluster = dest;
+                        }
+                        projectStubs.Clear();
+                    }
+
                     public void AddProject(Node project)
                     {
                         projectStubs.Add(project);

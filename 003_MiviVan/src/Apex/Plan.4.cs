@@ -964,6 +964,10 @@ namespace Apex  // begin Apex
 				return result;
 			}
 
+			public WideVector3 SolarToWorld(in WideVector3 solar) => SolarToApexWorldMatrix().TransformCoord(solar);
+
+			public WideVector3 WorldToSolar(in WideVector3 world) => SolarToApexWorldMatrix().Inverted.TransformCoord(world);
+
 			public WideVector3 WorldToSolar(in Vector3 world)
 			{
 				WideVector3 interim = world.Wide;

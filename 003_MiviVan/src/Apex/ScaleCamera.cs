@@ -1,4 +1,5 @@
 using static Apex.Plan;
+using System;
 
 namespace Apex
 {
@@ -42,10 +43,22 @@ namespace Apex
             // requested.
             portal.Scaling = currentScale;
 
-            portal.CorrectCamerasPointingNowhere(midRender: false);
+            portal.CorrectCamerasPointingNowhere();
             PlanView.RequestRepaint();
             return true;
         }
+        /// <summary>
+        /// Scales the orthographic view with the mouse's upward travel: a tenth of the scale for
+        /// each ten pixels; OnUp keeps it.
+        /// </summary>
+        internal override void Process(ViewPort3D portal, CameraWinBits winBits)
+        {
+            var travel = freeMouse.Poll;
+            currentScale = oldScaling * Math.Exp(-travel.Y * 0.01);
+            portal.Scaling = currentScale;
+            PlanView.RequestRepaint();
+        }
+
         #region Camera inertia
 
         internal override bool OnMouseWheel(float wheelNotchesTowardsScreen)

@@ -51,6 +51,27 @@ namespace Apex
             return true;
         }
 
+        /// <summary>
+        /// Slides the camera with the mouse's travel since the gesture began, slowDown world units
+        /// a pixel: across and up in the camera plane, or across and forward over the floor.
+        /// </summary>
+        internal override void Process(ViewPort3D portal, CameraWinBits winBits)
+        {
+            var travel = freeMouse.Poll;
+            double x = travel.X * slowDown, y = travel.Y * slowDown;
+            if (perspective && InvertPerspectiveSlideXMouse)
+                x = -x;
+            if (perspective && InvertPerspectiveSlideYMouse)
+                y = -y;
+            var deviation = slideInCameraPlane ? new WideVector3(x, -y, 0) : new WideVector3(x, 0, -y);
+            if (deviation == lastDeviation)
+                return;
+            lastDeviation = deviation;
+            WorldToCameraWide = camOld.WorldToCameraWide.Translate(deviation);
+            CacheStuff();
+            PlanView.RequestRepaint();
+        }
+
         #region Camera inertia
 
         internal override bool OnMouseWheel(float wheelNotchesTowardsScreen)

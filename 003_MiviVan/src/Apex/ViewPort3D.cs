@@ -223,6 +223,64 @@ namespace Apex
         }
 
         /// <summary>
+        /// The world ray under a pick position: from the near plane (depth 0) towards the far one
+        /// (depth 1), its direction unit length when asked.
+        /// </summary>
+        internal void PickToWorldSpaceRay(in WideVector2 pickPos, out WideVector3 rayOrigin, out WideVector3 rayDirection, bool normalize)
+        {
+            var pickToWorld = new WideMatrix44(PickToWorld);
+            rayOrigin = pickToWorld.TransformCoord(new WideVector3(pickPos.X, pickPos.Y, 0));
+            rayDirection = pickToWorld.TransformCoord(new WideVector3(pickPos.X, pickPos.Y, 1)) - rayOrigin;
+            if (normalize)
+                rayDirection = rayDirection.Normalized;
+        }
+
+        internal void PickToWorldSpaceRay(in Vector2 pickPos, out Vector3 rayOrigin, out Vector3 rayDirection, bool normalize)
+        {
+            PickToWorldSpaceRay(pickPos.Wide, out WideVector3 origin, out WideVector3 direction, normalize);
+            rayOrigin = origin.Narrow;
+            rayDirection = direction.Narrow;
+        }
+
+        /// <summary>
+        /// How many world units a pixel of mouse travel is worth at the trackball pivot (or the
+        /// scene's centre when there is none), and the pick position the cursor is at. False
+        /// when there is nothing to measure against.
+        /// </summary>
+        internal bool GetCompensation(out double slowDown, out WideVector2 nearbyPick)
+        {
+            var cursor = PlanView.PointToClient(Cursor.Position);
+            nearbyPick = new WideVector2(cursor.X, cursor.Y);
+            var pivot = PlanView.TrackballPivotWorld;
+            if (pivot.LengthSquared >= 9e18f)
+                pivot = GetSceneBoundsWorld(PlanView.DDC.dc).Centre;
+            slowDown = PixelSizeAt(pivot);
+            return slowDown > 0 && !double.IsInfinity(slowDown) && !double.IsNaN(slowDown);
+        }
+
+        /// <summary>
+        /// The point under the pick position at the depth of the scene's centre, for when the
+        /// cursor is over no object.
+        /// </summary>
+        internal WideVector3 GetWorldPosNearPick(Point pick, out WideVector2 nearbyPick)
+        {
+            nearbyPick = new WideVector2(pick.X, pick.Y);
+            PickToWorldSpaceRay(nearbyPick, out WideVector3 origin, out WideVector3 direction, true);
+            var centre = GetSceneBoundsWorld(PlanView.DDC.dc).Centre;
+            return origin + direction * (centre - origin).Dot(direction);
+        }
+
+        /// <summary>
+        /// Makes the project cluster nearest the camera's site position the current one.
+        /// </summary>
+        internal void ChooseWorldToCameraForSolar(Plan plan, in WideVector3 camPosSolar)
+        {
+            var best = plan.Clusters.BestClusterFor(camPosSolar);
+            if (best != null)
+                plan.CurrentCluster = best;
+        }
+
+        /// <summary>
         /// Given a point in 3d space, find where it is on the screen in view space.
         /// </summary>
         public Vector2 WorldSpaceToPick(in Vector3 worldPos)
@@ -234,6 +292,15 @@ namespace Apex
         {
             Vector3 p = worldPos;
             return (float)PixelSizeAt(p.Wide);
+        }
+
+        /// <summary>
+        /// The world length that one pixel across the view covers at the point.
+        /// </summary>
+        public double PixelSizeAt(in WideVector3 worldPos)
+        {
+            var pick = new WideMatrix44(WorldToPick).TransformCoord(worldPos);
+            return (new WideMatrix44(PickToWorld).TransformCoord(new WideVector3(pick.X + 1, pick.Y, pick.Z)) - worldPos).Length;
         }
 
         /// <summary>
