@@ -172,7 +172,7 @@ namespace Apex
         /// With takeOwnership the given face objects themselves are added. Otherwise they go
         /// through AddFaces, which adds them the same way when no transform is given.
         /// </summary>
-        public Geometry(List<FlatGeometry> faces, MiviVan.IfcNode representationItem, bool takeOwnership)
+        public Geometry(List<FlatGeometry> faces, MiviVan.IfcNode representationItem, bool takeOwnership = false)
         {
             if (faces == null)
                 return;

@@ -620,7 +620,7 @@ namespace Apex.BIM
 			return faces;
 		}
 
-		public static FlatGeometry CapPairsToFaces(DDC ddc, List<Edge> cappingPairsIn, in WideVector3 normal, Plan.View planView, bool timeout)
+		public static FlatGeometry CapPairsToFaces(DDC ddc, List<Edge> cappingPairsIn, in WideVector3 normal, Plan.View planView, bool timeout = false)
 		{
 			// With no edges there is nothing to cap, and an empty LoopyFace is returned instead.
 			if (!cappingPairsIn.Any())

@@ -213,7 +213,7 @@ namespace Apex.BIM
 						mpiFaces, 
 						planView, 
 						"osplit", 
-						quadrilateralPreferred: false, 
+						smooth: false, 
 						hasColours: hasColours);
 
 				// Parts are reused by index across runs and only appended, so earlier guids stay
