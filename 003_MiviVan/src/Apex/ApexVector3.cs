@@ -838,7 +838,7 @@ namespace Apex
 
 		//----------
 
-		public ShortestSegmentTracker(WideLine3? idealSegment)
+		public ShortestSegmentTracker(WideLine3? idealSegment = null)
 		{
 			idealEndpoints= idealSegment;
 		}

@@ -155,6 +155,19 @@ namespace Apex
 
 		#endif
 
+		/// <summary>
+		/// Moves one of the three defining points as one undoable step and recalculates the circle.
+		/// </summary>
+		void SetPoint(ref Vector2 value, int index, int resourceID)
+		{
+			if (Definition.Points[index].Equals(value))
+				return;
+
+			Transact(this, resourceID, Inval.Properties | Inval.Render);
+			Definition.Points[index] = value;
+			Definition.Recalc();
+		}
+
 		[ApexResource(160)]
 		public Vector2 Point1
 		{
@@ -468,7 +481,7 @@ namespace Apex
 				var result2 = displayList.PlaceCircle(
 					Definition.Centre,
 					Definition.Radius,
-					pick ? CircleType.Fill : CircleType.Outline,
+					pick ? CircleType.Solid : CircleType.Hollow,
 					(float)(sweepStart + Math.PI / 2),
 					(float)(sweepEnd - sweepStart),
 					0);
@@ -489,7 +502,7 @@ namespace Apex
 				var result = displayList.PlaceCircle(
 					Definition.Centre,
 					Definition.Radius,
-					pick ? CircleType.Fill : CircleType.Outline,
+					pick ? CircleType.Solid : CircleType.Hollow,
 					0,
 					(float)(2 * Math.PI),
 					0);

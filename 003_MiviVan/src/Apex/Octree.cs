@@ -737,6 +737,18 @@ namespace Apex
         /// Queues each child whose furthest corner is at least minDistance from the point, so every
         /// child that may hold something that far away is kept.
         /// </summary>
+        /// <summary>
+        /// Distance from a point to the furthest corner of the cube with the given centre and
+        /// half-width.
+        /// </summary>
+        protected static double DistanceToFurthestPoint(in WideVector3 from, in WideVector3 centre, double halfWidth)
+        {
+            double dx = Math.Abs(from.X - centre.X) + halfWidth;
+            double dy = Math.Abs(from.Y - centre.Y) + halfWidth;
+            double dz = Math.Abs(from.Z - centre.Z) + halfWidth;
+            return Math.Sqrt(dx * dx + dy * dy + dz * dz);
+        }
+
         private void QueueRelevantChildrenFurthest(Queue<SearchContext> queue, ref WideVector3 split, double childNodeSize, in WideVector3 from, double minDistance)
         {
 
@@ -937,6 +949,18 @@ namespace Apex
             bbox.Include(range);
         }
 
+        /// <summary>
+        /// Ends planning: the root becomes the cube around the planned box, centred on it.
+        /// </summary>
+        public void EndPlan()
+        {
+            if (bbox.IsEmpty) return;
+            splitOrigin = bbox.Mid;
+            maxSize = Math.Max(bbox.X.Size, Math.Max(bbox.Y.Size, bbox.Z.Size)) * 0.5;
+            var half = new WideVector3(maxSize, maxSize, maxSize);
+            bbox = new WideRange3(new List<WideVector3> { splitOrigin - half, splitOrigin + half });
+        }
+
         public WideRange3 BoundingCube { get { return bbox; } }
 
         /// <summary>
@@ -1022,7 +1046,7 @@ namespace Apex
             return GetContentsOfNodesFarFrom(from,minDistance, maxSize, splitOrigin);
         }
 
-        public void  DepthFirstCallbacks(Action<List<Object>,int> enter, Action<List<Object>, int> exit)
+        public void  DepthFirstCallbacks(Action<List<Object>,int> enter, Action<List<Object>, int> exit = null)
         {
             DepthFirstCallbacks(enter, exit, 0);
         }

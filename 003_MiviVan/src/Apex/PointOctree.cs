@@ -42,6 +42,46 @@ namespace Apex
 
         PointOctree[] kids;
 
+        /// <summary>Points a leaf holds before it splits.</summary>
+        const int LeafCapacity = 16;
+        /// <summary>Leaves this deep never split, so coincident points cannot recurse forever.</summary>
+        const int MaxDepth = 24;
+
+        public PointOctree()
+        {
+        }
+
+        /// <summary>
+        /// Adds a point below this node (centre and arm length as given); points live in leaves only.
+        /// </summary>
+        protected void AddPoint(in PointOctreeFruit fruit, double armLength, WideVector3 center)
+        {
+            var context = new SearchContext(this, center, armLength);
+            for (int depth = 0; ; depth++)
+            {
+                PointOctree node = context.node;
+                if (node.kids == null)
+                {
+                    if (node.fruits == null) node.fruits = new List<PointOctreeFruit>();
+                    if (node.fruits.Count < LeafCapacity || depth >= MaxDepth)
+                    {
+                        node.fruits.Add(fruit);
+                        return;
+                    }
+                    // Full leaf: push its points down into new children.
+                    node.kids = new PointOctree[8];
+                    var held = node.fruits;
+                    node.fruits = null;
+                    foreach (var f in held)
+                    {
+                        var child = node.ChooseChildFor(f, context.ArmLength, context.center);
+                        child.node.AddPoint(f, child.ArmLength, child.center);
+                    }
+                }
+                context = node.ChooseChildFor(fruit, context.ArmLength, context.center);
+            }
+        }
+
         /// <summary>
         /// Picks the octant holding the point and moves the center half the arm length toward it,
         /// creating the child if needed. A point lying exactly on the split goes to the right,

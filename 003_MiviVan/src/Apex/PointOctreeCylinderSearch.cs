@@ -56,6 +56,38 @@ namespace Apex
 				return t.Min <= t.Max;
 			}
 
+			/// <summary>
+			/// Points within radius of the segment from start to end (or of the whole line when
+			/// segment is false).
+			/// </summary>
+			public CylinderSearch(in WideVector3 start, in WideVector3 end, double radius, bool segment)
+			{
+				this.start = start;
+				this.end = end;
+				this.radius = radius;
+				this.segment = segment;
+				radiusSq = radius * radius;
+				delta = end - start;
+				deltaLenSq = delta.LengthSquared;
+				invDiff = new WideVector3(1 / delta.X, 1 / delta.Y, 1 / delta.Z);
+				deltaTimesInvDeltaDotDelta = deltaLenSq == 0 ? WideVector3.Zero : delta * (1 / deltaLenSq);
+				var r = new WideVector3(radius, radius, radius);
+				var box = new WideRange3(new System.Collections.Generic.List<WideVector3> { start, end });
+				bboxSearch = new CuboidSearch(box.Min - r, box.Max + r);
+			}
+
+			public bool Contains(in WideVector3 pos)
+			{
+				double t = (pos - start).Dot(deltaTimesInvDeltaDotDelta);
+				if (segment) t = t.Clamp01();
+				return (start + delta * t).DistanceSquared(pos) <= radiusSq;
+			}
+
+			/// <summary>
+			/// The children the cylinder's bounding box reaches; an unbounded line may reach all.
+			/// </summary>
+			public int GetOverlappingChildren(SearchContext context) => segment ? bboxSearch.GetOverlappingChildren(context) : 255;
+
 			bool IPointOctreeSearchVolume.Contains(in WideVector3 pos)
 			{
 				return Contains(pos);

@@ -44,6 +44,16 @@ namespace Apex
 		}
 
 		/// <summary>
+		/// Ends planning: the root becomes the cube around the planned box.
+		/// </summary>
+		public void EndPlan()
+		{
+			if (bbox.IsEmpty) return;
+			center = bbox.Mid;
+			armLength = NextDouble(Math.Max(bbox.X.Size, Math.Max(bbox.Y.Size, bbox.Z.Size)) * 0.5);
+		}
+
+		/// <summary>
 		/// Node lists come from leaves that may only partly overlap the search, so every point is
 		/// filtered with Contains.
 		/// </summary>

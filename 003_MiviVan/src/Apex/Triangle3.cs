@@ -3,7 +3,7 @@ namespace Apex
     /// <summary>
     /// Triangle3 - A triangle (3 points) in space.
     /// </summary>
-    public class Triangle3
+    public partial class Triangle3
     {
         /// <summary>
         /// Constructor

@@ -68,6 +68,20 @@ namespace Apex
             return shortest;
         }
 
+        public static double UnsignedAreaX2(in WideVector3 a, in WideVector3 b, in WideVector3 c) => UnsignedAreaX2(b - a, c - a);
+
+        /// <summary>
+        /// Four times the squared area: the squared length of the cross product of two edges.
+        /// </summary>
+        public static double UnsignedAreaSqX4(in WideVector3 a, in WideVector3 b, in WideVector3 c) => WideVector3.Cross(b - a, c - a).LengthSquared;
+
+        public static bool HasArea(in WideVector3 a, in WideVector3 b, in WideVector3 c) => UnsignedAreaSqX4(a, b, c) >= 1e-24;
+
+        /// <summary>
+        /// The unit normal of the counter-clockwise triangle a, b, c (zero for a degenerate one).
+        /// </summary>
+        public static WideVector3 UnitNormal(in WideVector3 a, in WideVector3 b, in WideVector3 c) => WideVector3.Cross(b - a, c - a).Normalized;
+
         public static bool HasArea(IGroup<WideVector3> tri)
         {
             return HasArea(tri.pos(0), tri.pos(1), tri.pos(2));

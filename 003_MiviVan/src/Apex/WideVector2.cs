@@ -231,6 +231,8 @@ namespace Apex
             return a.X * b.Y - a.Y * b.X;
         }
 
+        public static double SignedAreaOfTriangleX2(in WideVector2 a, in WideVector2 b, in WideVector2 c) => SignedAreaOfTriangleX2(b - a, c - a);
+
         public static double SignedAreaOfTriangleX2(in WideVector2 b, in WideVector2 c)
         {
             return Cross(b, c);

@@ -229,6 +229,11 @@ namespace Apex
         /// (0,a,b,c). The sign tells which side of the plane through 0, b and c the point a lies
         /// on.
         /// </summary>
+        /// <summary>
+        /// Six times the signed volume of the tetrahedron a, b, c, apex.
+        /// </summary>
+        public static double SignedVolumeOfTetrahedronX6(in WideVector3 a, in WideVector3 b, in WideVector3 c, in WideVector3 apex) => SignedVolumeOfTetrahedronX6(a - apex, b - apex, c - apex);
+
         public static double SignedVolumeOfTetrahedronX6(in WideVector3 a, in WideVector3 b, in WideVector3 c)
         {
             var bxc = Cross(in b, in c);
