@@ -11,6 +11,19 @@ namespace Apex
         private double denom;
         private double invDenom;
 
+        /// <summary>
+        /// Barycentric weights of pos: U for the first corner, V for the second; W (1 - U - V) is
+        /// the third's.
+        /// </summary>
+        public WideVector2 UV(in WideVector2 pos)
+        {
+            var v2 = pos - origin;
+            double d20 = v2.Dot(v0), d21 = v2.Dot(v1);
+            double v = (d11 * d20 - d01 * d21) * invDenom;
+            double w = (d00 * d21 - d01 * d20) * invDenom;
+            return new WideVector2(1 - v - w, v);
+        }
+
         public WideVector3 UnitNormal => WideVector3.Cross(v0.XY0, v1.XY0).Normalized;
 
         /// <summary>

@@ -1016,7 +1016,7 @@ namespace Apex
                 // triangle is split on its own.
                 if (intersections > 2)
                 {
-                    dc.StartTess3((uint)undupedVertices.Count, 0, bPerFaceColours: false, Plane.Normal);
+                    dc.StartTess3((uint)undupedVertices.Count, 0, false, Plane.Normal);
                     dc.AddTessContour3(undupedVertices.Select(v => v.pos).ToArray(), (uint)undupedVertices.Count);
                     FlatTriangleSoup flattened = new FlatTriangleSoup(perFaceColours: false,
                         words: 9);
@@ -1162,7 +1162,7 @@ namespace Apex
                 // receive any further cap points.
                 if (intersections > 2)
                 {
-                    dc.StartTess3((uint)undupedVertices.Count, 0, bPerFaceColours: false, Plane.Normal);
+                    dc.StartTess3((uint)undupedVertices.Count, 0, false, Plane.Normal);
                     dc.AddTessContour3(undupedVertices.Select(v => v.pos).ToArray(), (uint)undupedVertices.Count);
                     FlatTriangleSoup flattened = new FlatTriangleSoup(perFaceColours: false,
                         words: 9);

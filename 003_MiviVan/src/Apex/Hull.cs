@@ -237,6 +237,34 @@ namespace Apex
 			return poly;
 		}
 
+		/// <summary>
+		/// Adds to the planes (each keeping its positive side) the six faces of the box round the
+		/// bounds, grown by ClosePlanesExtraRadius, so that together they enclose a finite region.
+		/// </summary>
+		static List<Plane> ClosePlanes(List<Plane> planes, List<WideSphere> bounds, out WideRange3 searchBounds)
+		{
+			searchBounds = WideRange3.Empty;
+			foreach (var sphere in bounds)
+			{
+				var r = new WideVector3(sphere.Radius, sphere.Radius, sphere.Radius);
+				searchBounds.Include(sphere.Centre - r);
+				searchBounds.Include(sphere.Centre + r);
+			}
+			var closed = new List<Plane>(planes);
+			if (searchBounds.IsEmpty) return closed;
+			var extra = new WideVector3(ClosePlanesExtraRadius, ClosePlanesExtraRadius, ClosePlanesExtraRadius);
+			WideVector3 min = searchBounds.Min - extra, max = searchBounds.Max + extra;
+			searchBounds.Include(min);
+			searchBounds.Include(max);
+			for (int axis = 0; axis < 3; axis++)
+			{
+				var n = new WideVector3(axis == 0 ? 1 : 0, axis == 1 ? 1 : 0, axis == 2 ? 1 : 0);
+				closed.Add(new Plane(n, min, false));
+				closed.Add(new Plane(-n, max, false));
+			}
+			return closed;
+		}
+
 		static double ClosePlanesExtraRadius = 10;
 
 		internal class PlaneEdge

@@ -76,6 +76,23 @@ namespace Apex
         /// <returns>True if this instance is vertical, otherwise false.</returns>
         public bool IsVertical(double epsilon) { return System.Math.Abs(DeltaX) < epsilon; }
 
+        public double LengthSquared => (double)DeltaX * DeltaX + (double)DeltaY * DeltaY;
+
+        public double Length => Math.Sqrt(LengthSquared);
+
+        /// <summary>
+        /// Distance of p from the infinite line, positive on the left (counter-clockwise) side; the
+        /// distance to Start for a zero-length line.
+        /// </summary>
+        public double SignedPointLineDistance(in Vector2 p)
+        {
+            double length = Length;
+            if (length == 0) return Math.Sqrt((p.X - Start.X) * (double)(p.X - Start.X) + (p.Y - Start.Y) * (double)(p.Y - Start.Y));
+            return (DeltaX * (double)(p.Y - Start.Y) - DeltaY * (double)(p.X - Start.X)) / length;
+        }
+
+        public double PointLineDistance(in Vector2 p) => Math.Abs(SignedPointLineDistance(p));
+
         /// <summary>
         /// Gets the angle of the line with the X axis.
         /// </summary>

@@ -20,6 +20,12 @@ namespace Apex
                 Start.Z * (1 - t.Z) + End.Z * t.Z
                 ).Narrow;
 
+        /// <summary>
+        /// Where the infinite line meets the sphere, as parameters; returns how many (0, 1 or 2).
+        /// </summary>
+        public int IntersectSphere(in Sphere sphere, out double t1, out double t2) =>
+            WideLine3.IntersectSphere(Start.Wide, (End - Start).Wide, sphere.Centre.Wide, sphere.Radius, out t1, out t2);
+
         public Vector3 Start;
         public Vector3 End;
     }

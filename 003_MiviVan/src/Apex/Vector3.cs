@@ -6,7 +6,7 @@ namespace Apex
     /// A 3d single precision floating point (32bit) vector: the narrow form of <see cref="WideVector3"/>
     /// that meshes and display lists hold.
     /// </summary>
-    public struct Vector3 : IComparable<Vector3>, IEquatable<Vector3>, ISerialize, ISerializePacket
+    public struct Vector3 : IComparable<Vector3>, IEquatable<Vector3>, ISerialize, ISerializePacket, MIConvexHull.IVertex
     {
         /// <summary>
         /// Position along the X coordinate (in metres).
@@ -38,6 +38,13 @@ namespace Apex
         }
 
         public WideVector3 Wide => new WideVector3(X, Y, Z);
+        public double[] Position => new double[] { X, Y, Z };
+
+        /// <summary>
+        /// Each component rounded to the nearest multiple of granule.
+        /// </summary>
+        public Vector3 Rounded(double granule) => new Vector3(
+            (float)(Math.Round(X / granule) * granule), (float)(Math.Round(Y / granule) * granule), (float)(Math.Round(Z / granule) * granule));
         public Vector2 XY => new Vector2(X, Y);
 
         public bool IsInfinite => float.IsInfinity(X) | float.IsInfinity(Y) | float.IsInfinity(Z);
@@ -74,6 +81,7 @@ namespace Apex
         public float Distance(in Vector3 other) => (this - other).Length;
         public float DistanceSquared(in Vector3 other) => (this - other).LengthSquared;
         public Vector3 Lerp(in Vector3 to, float t) => this + (to - this) * t;
+        public Vector3 Lerp(in Vector3 to, double t) => Lerp(to, (float)t);
 
         /// <summary>
         /// Angles (radians) held in a vector: the rotation about X is the pitch, about Y the yaw and about Z the roll.

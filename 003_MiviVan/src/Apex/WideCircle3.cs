@@ -16,6 +16,23 @@ namespace Apex
 
         public WideSphere Sphere => new WideSphere() {Centre = Centre, Radius = Radius};
 
+        /// <summary>
+        /// A regular polygon with the given number of corners on the circle, counter-clockwise
+        /// seen from the side the normal points to.
+        /// </summary>
+        public Geometry.LoopyFace GetExamplePolygon(int corners)
+        {
+            Normal.GetExampleTangents(out WideVector3 u, out WideVector3 v);
+            if (u.Cross(v).Dot(Normal) < 0) v = -v;
+            var face = new Geometry.LoopyFace(corners);
+            for (int i = 0; i < corners; i++)
+            {
+                double angle = i * 2 * Math.PI / corners;
+                face.undupedVertices.Add(new Geometry.Vertex(Centre + u * (Radius * Math.Cos(angle)) + v * (Radius * Math.Sin(angle))));
+            }
+            return face;
+        }
+
         public override string ToString()
             => $"(xyz {Centre}, r {Radius}, n {Normal})";
 

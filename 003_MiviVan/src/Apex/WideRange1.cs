@@ -76,6 +76,17 @@ namespace Apex
         /// <summary>
         /// A single-point range is not empty: Min == Max, Size is 0 and Dimension is 0.
         /// </summary>
+        /// <summary>
+        /// The gap between two ranges that do not overlap (from the lower one's Max to the higher
+        /// one's Min); null when they overlap or touch.
+        /// </summary>
+        public static WideRange1? Separation(in WideRange1 a, in WideRange1 b)
+        {
+            if (a.Max < b.Min) return new WideRange1(a.Max, b.Min);
+            if (b.Max < a.Min) return new WideRange1(b.Max, a.Min);
+            return null;
+        }
+
         public WideRange1(double point)
         {
             Min = point;

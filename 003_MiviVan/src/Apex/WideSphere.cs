@@ -109,6 +109,23 @@ namespace Apex
         }
 
         /// <summary>
+        /// A tiny sphere at the middle of the spheres' joint box, so that combining grows round a
+        /// central point rather than round the first sphere; zero radius (unset) when there are none.
+        /// </summary>
+        static WideSphere InitialBoundsEstimate(IEnumerable<WideSphere> spheres)
+        {
+            var box = WideRange3.Empty;
+            foreach (var sphere in spheres)
+            {
+                var r = new WideVector3(sphere.Radius, sphere.Radius, sphere.Radius);
+                box.Include(sphere.Centre - r);
+                box.Include(sphere.Centre + r);
+            }
+            if (box.IsEmpty) return default;
+            return new WideSphere { Centre = box.Mid, Radius = 0.00000001 };
+        }
+
+        /// <summary>
         /// Each point becomes a tiny non-zero sphere, because Combine treats radius 0 as "no
         /// sphere" and would drop it.
         /// </summary>
@@ -306,6 +323,16 @@ namespace Apex
         }
 
         /// <summary>
+        /// How far the sphere centre lies outside the edge from a to b, within the triangle's
+        /// plane (the triangle winds counter-clockwise about the plane normal); negative inside.
+        /// </summary>
+        static double EdgeSeparation(in WideVector3 a, in WideVector3 b, ref TriangleTest test)
+        {
+            var outward = (b - a).Cross(test.plane.Normal).Normalized;
+            return (test.sphereCenter - a).Dot(outward);
+        }
+
+        /// <summary>
         /// Works on a copy, because IntersectSphere is called on the line and the `in` argument
         /// must stay unchanged. The return value is passed straight through.
         /// </summary>
@@ -333,6 +360,18 @@ namespace Apex
             w = Math.Sqrt((-2.0 * Math.Log(w)) / w);
 
             return new WideVector2(x1 * w, x2 * w);
+        }
+
+        /// <summary>
+        /// A point in a uniformly random direction from the centre, at the given fraction of the
+        /// radius (on the surface by default).
+        /// </summary>
+        public WideVector3 RandomPointOnSurface(Random rnd, double radiusFraction = 1)
+        {
+            var g1 = GaussianRandomNumbers(rnd);
+            var g2 = GaussianRandomNumbers(rnd);
+            var direction = new WideVector3(g1.X, g1.Y, g2.X).Normalized;
+            return Centre + direction * (Radius * radiusFraction);
         }
 
         /// <summary>
@@ -375,7 +414,7 @@ namespace Apex
                 }
                 txt.AppendLine();
             }
-            System.Windows.MessageBox.Show(txt.ToString());
+            System.Windows.Forms.MessageBox.Show(txt.ToString());
         }
 
         /// <summary>

@@ -270,6 +270,69 @@ namespace Apex
             }
             return tracker.Shortest;
         }
+        /// <summary>
+        /// The shortest segment from triangle a to triangle b: corner to triangle, edge to edge,
+        /// or a zero-length one where an edge of one passes through the other.
+        /// </summary>
+        public static WideLine3 ShortestSegmentConnectingTwoTriangles(IGroup<WideVector3> a, IGroup<WideVector3> b, WideLine3? idealSegment)
+        {
+            var tracker = new ShortestSegmentTracker(idealSegment);
+            var edgesA = GetEdges(a);
+            var edgesB = GetEdges(b);
+            for (int i = 0; i < 3; i++)
+            {
+                tracker.Consider(new WideLine3(a.pos(i), a.pos(i).NearestPointOnTriangle(b)));
+                tracker.Consider(new WideLine3(b.pos(i).NearestPointOnTriangle(a), b.pos(i)));
+                if (WideVector3.IntersectTriangle(edgesA[i].Start, edgesA[i].Delta, b.pos(0), b.pos(1), b.pos(2), out double ta, false, true))
+                {
+                    var hit = edgesA[i].Lerp(ta);
+                    tracker.Consider(new WideLine3(hit, hit));
+                }
+                if (WideVector3.IntersectTriangle(edgesB[i].Start, edgesB[i].Delta, a.pos(0), a.pos(1), a.pos(2), out double tb, false, true))
+                {
+                    var hit = edgesB[i].Lerp(tb);
+                    tracker.Consider(new WideLine3(hit, hit));
+                }
+                for (int j = 0; j < 3; j++)
+                    tracker.Consider(WideLine3.ShortestSegmentConnectingTwoSegments(edgesA[i], edgesB[j], idealSegment));
+            }
+            return tracker.Shortest;
+        }
+
+        /// <summary>
+        /// The shortest segment between two triangle meshes (already flattened onto a plane when
+        /// one is given).
+        /// </summary>
+        public static WideLine3 ShortestSegmentConnectingTwoTriangleMeshes(List<IGroup<WideVector3>> a, List<IGroup<WideVector3>> b,
+            WideLine3? idealSegment, Plane? flattenedOnto = null)
+        {
+            return ShortestSegmentConnectingTwoTriangleMeshesNaive(a, b, idealSegment);
+        }
+
+        /// <summary>
+        /// The gap between the meshes measured along the axis only, as a segment parallel to it
+        /// midway between them; null when their extents along the axis overlap.
+        /// </summary>
+        public static WideLine3? SeparationOfTwoTriangleMeshes1DOF(List<IGroup<WideVector3>> a, List<IGroup<WideVector3>> b,
+            in WideVector3 axis, WideLine3? idealSegment)
+        {
+            var unit = axis.Normalized;
+            WideRange1 rangeA = WideRange1.Empty, rangeB = WideRange1.Empty;
+            var all = WideRange3.Empty;
+            foreach (var tri in a)
+                for (int i = 0; i < tri.Length; i++) { rangeA.Include(tri.pos(i).Dot(unit)); all.Include(tri.pos(i)); }
+            foreach (var tri in b)
+                for (int i = 0; i < tri.Length; i++) { rangeB.Include(tri.pos(i).Dot(unit)); all.Include(tri.pos(i)); }
+            if (rangeA.IsEmpty || rangeB.IsEmpty) return null;
+            var gap = WideRange1.Separation(rangeA, rangeB);
+            if (!gap.HasValue) return null;
+            var across = all.Mid - unit * all.Mid.Dot(unit);
+            bool aFirst = rangeA.Max <= rangeB.Min;
+            var from = across + unit * (aFirst ? gap.Value.Min : gap.Value.Max);
+            var to = across + unit * (aFirst ? gap.Value.Max : gap.Value.Min);
+            return new WideLine3(from, to);
+        }
+
         public static WideLine3? HorizontalSeparationOfTwoTriangleMeshes(List<IGroup<WideVector3>> a, List<IGroup<WideVector3>> b,
             WideLine3? idealSegment)
         {
@@ -376,6 +439,11 @@ namespace Apex
             private WideRange1? separationX;
             private WideRange1? separationY;
             private WideRange1? separationZ;
+
+            /// <summary>
+            /// The point midway between the two meshes' boxes, back in world space.
+            /// </summary>
+            public WideVector3 GetMidpoint() => rotate.TransformCoord(obbA.Mid.Lerp(obbB.Mid, 0.5));
 
             /// <summary>
             /// Returns false when the boxes do not separate along the third rotated axis. In that
