@@ -3,13 +3,13 @@ using static Apex.Plan;
 
 namespace Apex
 {
-    internal class UintColour
+    internal static class UintColour
     {
         /// <summary>
         /// Channels here are read as R,G,B,A from high byte to low; frac is fixed point with 65536
         /// = 1, e.g. 0.5 gives 32768.
         /// </summary>
-        public static uint Lerp(uint colFrom, uint colTo, float fraction)
+        public static uint Lerp(this uint colFrom, uint colTo, float fraction)
         {
             byte fromR = (byte)(colFrom >> 24);
             byte fromG = (byte)(colFrom >> 16);
@@ -55,7 +55,7 @@ namespace Apex
         /// Here the top byte is treated as alpha and kept; each colour channel becomes 0xff if dark
         /// (below 128), else 0.
         /// </summary>
-        public static uint Contrast(uint col)
+        public static uint Contrast(this uint col)
         {
             byte oldA = (byte)(col >> 24);
             byte oldR = (byte)(col >> 16);

@@ -71,6 +71,29 @@ namespace MiviVan
             }
         }
 
+        /// <summary>
+        /// What the simulation adds to the model's own placement: the meshes are kept placed by the
+        /// model's metadata, and this moves them to the simulated place. Identity while not simulating.
+        /// </summary>
+        public WideMatrix43 SimulatedAdditionalModelToWorld
+        {
+            get { return this.simulating ? this.modelMetaData.ModelToWorld.Inverted.Then( this.simulatedModelToWorld ) : WideMatrix43.Identity; }
+        }
+
+        /// <summary>
+        /// Hands the simulated placement to the renderer for each of the model's display lists.
+        /// </summary>
+        public void ApplySimulation()
+        {
+            var portal = this.PlanView?.Plan?.Portal;
+            if( portal == null )
+                return;
+            foreach( var list in new[] { this.SolidDisplayList, this.TransparentDisplayList, this.HiddenDisplayList } )
+                if( list != null )
+                    portal.Set3DLens( this, list.dc, list, false );
+            this.PlanView.RequestRepaint();
+        }
+
         [ApexResource( ApexStringClass.Show )]
         public bool Show
         {

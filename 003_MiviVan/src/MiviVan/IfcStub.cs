@@ -2283,6 +2283,79 @@ namespace MiviVan
 			dc.SetRenderRecOmitFromBounds( list.ptr, primitive, omit );
 		}
 
+		/// <summary>
+		/// The things a copy of this stub carries besides its mesh and id: the class it stands for,
+		/// its colours, pattern, growth and placement, and with someAreCopied its stats too (a divided
+		/// piece gets stats of its own). The split definitions live with the products root, so with
+		/// shareSplits the copy already sees the same ones.
+		/// </summary>
+		internal void CopyMiscellaneousThingsTo( IfcStub dest, bool someAreCopied = true, bool shareSplits = false )
+		{
+			dest.classID				=	classID;
+			dest.predefinedType			=	predefinedType;
+			dest.colourAndAlphaOverride	=	( uint[] )colourAndAlphaOverride?.Clone( );
+			dest.patternOverrideID		=	patternOverrideID;
+			dest.growthAmount			=	growthAmount;
+			dest.growthDirection		=	growthDirection;
+			dest.objectToModelPristine	=	objectToModelPristine;
+			dest.objectToWorldTransform	=	objectToWorldTransform;
+			dest.extraRotationTransform	=	extraRotationTransform;
+
+			if ( someAreCopied )
+				dest.preAndPostStats	=	preAndPostStats;
+		}
+
+		/// <summary>
+		/// The pristine object-to-model transform takes the stub's current position; with
+		/// hierarchic the whole subtree's does.
+		/// </summary>
+		public void DeriveO2MFromCurrentPosition( bool hierarchic = false )
+		{
+			objectToModelPristine = objectToWorldTransform.Wide;
+
+			if ( hierarchic )
+				foreach ( var child in Nodes.OfType<IfcStub>( ) )
+					child.DeriveO2MFromCurrentPosition( true );
+		}
+
+		/// <summary>
+		/// Keeps with the stats where the product stands in its storey: the bottom middle of its model
+		/// box less the storey's own position. A product outside a storey keeps none.
+		/// </summary>
+		public void CalculateRelativePos( IDC dc )
+		{
+			var bboxModel = Range3.Empty;
+			GetModelBoundingBoxHierarchic( dc, ref bboxModel );
+
+			var storey = Storey;
+
+			if ( storey == null || bboxModel.Dimension <= 0 )
+				return;
+
+			preAndPostStats.RelativePos = preAndPostStats.BottomMiddleModel - storey.ObjectToModelPristine.Translation.Narrow;
+		}
+
+		/// <summary>
+		/// The base of the product: the middle of the lowest side of its box, which stands in for
+		/// its convex hull, in world space (up is -Y). plane is the level of that base, facing up.
+		/// </summary>
+		public Vector3 RayIntersectImplicitConvexHullHeightSort( IDC dc, out Plane plane, Range3? objectBBox = null )
+		{
+			var box = objectBBox ?? GetObjectBoundingBox( dc );
+			var o2w = Obj2World;
+			var centre = o2w.TransformCoord( box.Lerp( ) );
+			float lowest = float.MinValue;
+
+			foreach ( var x in new[] { box.X.Min, box.X.Max } )
+				foreach ( var y in new[] { box.Y.Min, box.Y.Max } )
+					foreach ( var z in new[] { box.Z.Min, box.Z.Max } )
+						lowest = Math.Max( lowest, o2w.TransformCoord( new Vector3( x, y, z ) ).Y );
+
+			var bottom = new Vector3( centre.X, lowest, centre.Z );
+			plane = new Plane( new Vector3( 0, -1, 0 ), bottom );
+			return bottom;
+		}
+
 		public Vector3 RayIntersectBBox( IDC dc )
 		{
 			var objBBox = GetObjectBoundingBox( dc );
