@@ -568,7 +568,7 @@ namespace MiviVan
 						// The first style item on a representation sets its colour; otherwise the
 						// product's diffuse, or white, is used.
 						uint baseCol = rep.FindStyleItems()?.FirstOrDefault()?.Diffuse() ?? diffuse;
-						rep.BuildFaceList(baseCol, scaleGuideline, scaledObjectSpaceGeom, context);
+						rep.BuildFaceList(baseCol, scaleGuideline, scaledObjectSpaceGeom, context, null);
 						// Keeps the face count after the first representation only, ignoring later
 						// ones.
 						unconvertedFaceCount = unconvertedFaceCount > 0 ? unconvertedFaceCount : scaledObjectSpaceGeom.Faces.Count;
@@ -611,6 +611,101 @@ namespace MiviVan
 				Geometry scaledObjectSpaceGeom2 = new Geometry() {scaledObjectSpaceGeom1};
 
 				mesh = MeshEmitter.BuildMeshPossiblySmooth(context.ProductRoot.Meshes, scaledObjectSpaceGeom2, PlanView, ToString(), out var emitter, false, false); 
+			}
+
+			/// <summary>
+			/// Draws the product: its mesh is built on the first draw (unless one was handed in with
+			/// SetMesh) and placed in the current display list through the product's placement.
+			/// </summary>
+			protected void RenderIt(RenderContext context, IfcProductRepresentation prodRep, in WideMatrix43 mainTransform)
+			{
+				WideMatrix43 o2w = suppressMeshConstruction ? meshO2W : mainTransform;
+				if (mesh == null && !suppressMeshConstruction)
+					ConstructMesh(context, prodRep, mainTransform, o2w);
+				PlaceMesh(context, mesh, o2w, Diffuse());
+			}
+
+			internal static void PlaceMesh(RenderContext context, MeshWrapper mesh, in WideMatrix43 o2w, uint diffuse)
+			{
+				if (mesh == null)
+					return;
+				var ddc = context.DDC;
+				ddc.dc.Transform = o2w.Narrow;
+				ddc.Colour(diffuse);
+				ddc.DisplayList.PlaceMesh(mesh);
+			}
+
+			/// <summary>
+			/// The middle of building a product's mesh: mapped items leave their mapping for here, and
+			/// it goes into the geometry together with the step from the placement's space into the
+			/// mesh's object space. The first product of a shared representation map builds the
+			/// shared mesh; the others take its emitter. Gives the offset that the geometry was moved
+			/// by (none), which the voids follow.
+			/// </summary>
+			internal static WideVector3 ConstructMeshMiddle(IIfcProduct product, RenderContext context, in WideMatrix43 mainTransform,
+				in WideMatrix43 outputObjectSpaceTransform, in WideMatrix43 inputObjectSpaceTransform, Geometry geom,
+				out MeshEmitter emitter, bool shareMeshOfMap, bool neverBeenMeshed)
+			{
+				var toObjectSpace = (context.DelayedMappingTransform ?? WideMatrix43.Identity).Then(mainTransform).Then(inputObjectSpaceTransform);
+				context.DelayedMappingTransform = null;
+				if (!toObjectSpace.IsRoughlyIdentity)
+					geom.Transform(toObjectSpace);
+
+				emitter = null;
+				if (shareMeshOfMap)
+				{
+					ref MappedItemReuse reuse = ref product.ReusableRepMap.Reuse;
+					if (neverBeenMeshed)
+					{
+						reuse.Mesh = MeshEmitter.BuildMeshPossiblySmooth(context.ProductRoot.Meshes, geom, context.PlanView, product.ToString(), out emitter, false, geom.MultiColoured);
+						reuse.Emitter = emitter;
+					}
+					else
+						emitter = reuse.Emitter;
+				}
+				return new WideVector3();
+			}
+
+			BSPTree ConvertToBSPAndRemoveVoids(uint diffuse, double scale, RenderContext context, in WideMatrix43 w2o, Geometry geom, in WideVector3 objectSpace, IIfcFeatureElementSubtraction[] voids)
+			{
+				var positive = new BSPTree(geom, context.BSPRandom, context.DDC.dc);
+				ChipAwaySeparately(context, positive, VoidGeometries(diffuse, scale, context, w2o, objectSpace, voids));
+				return positive;
+			}
+
+			/// <summary>
+			/// The openings' geometry in the object space of the product they cut (moved by the same
+			/// offset as its geometry); the cut faces take the product's colour.
+			/// </summary>
+			internal static List<Geometry> VoidGeometries(uint diffuse, double scale, RenderContext context, in WideMatrix43 w2o, in WideVector3 objectSpace, IIfcFeatureElementSubtraction[] voids)
+			{
+				var result = new List<Geometry>();
+				foreach (var opening in voids)
+				{
+					WideMatrix43 o2w;
+					IIfcRepresentation[] reps;
+					switch (opening)
+					{
+						case IfcProduct p:
+							o2w = p.ObjectPlacement?.CumulativeTransform(context) ?? context.RootTransform;
+							reps = p.Representation?.VettedRepresentations;
+							break;
+						case MiviVan.IFC4.IfcProduct p4:
+							o2w = p4.SpecifiedTransform(context, false) ?? context.RootTransform;
+							reps = p4.Representation?.VettedRepresentations;
+							break;
+						default:
+							continue;
+					}
+					var geometry = new Geometry();
+					if (reps == null || !BuildGeometry((IIfcProduct)opening, scale, context, geometry, reps, null))
+						continue;
+					geometry.Transform(o2w.Then(w2o).Translate(objectSpace));
+					foreach (var face in geometry.OfType<Geometry.LoopyFace>())
+						face.Colour = diffuse;
+					result.Add(geometry);
+				}
+				return result;
 			}
 
 			internal static void ChipAwaySeparately(RenderContext context, BSPTree positive, List<Geometry> voidGeometries)

@@ -483,9 +483,45 @@ namespace MiviVan.IFC4
                 }
                 else
                     mesh = MeshEmitter.BuildMeshPossiblySmooth
-                        (context.ProductRoot.Meshes, geom, PlanView, ToString(), out emitter, multiColoured: geom.MultiColoured);
+                        (context.ProductRoot.Meshes, geom, PlanView, ToString(), out emitter, false, geom.MultiColoured);
                 GeneratePostCSGTakeOffStats(emitter, context, in o2wRotAndReflect, options, statsClassID);
             }
+        }
+
+        /// <summary>
+        /// The product's placement in the world: its object placement's cumulative transform,
+        /// worked out again when forced; null when it has no placement.
+        /// </summary>
+        public WideMatrix43? SpecifiedTransform(RenderContext context, bool forced = false)
+        {
+            var placement = ObjectPlacement;
+            if (placement == null)
+                return null;
+            return forced ? placement.UncachedCumulativeTransform(context) : placement.CumulativeTransform(context);
+        }
+
+        /// <summary>
+        /// Draws the product: its mesh is built on the first draw (unless one was handed in with
+        /// SetMesh) and placed in the current display list.
+        /// </summary>
+        protected void RenderIt(RenderContext context, IfcProductRepresentation prodRep, in WideMatrix43 mainTransform)
+        {
+            WideMatrix43 o2w = suppressMeshConstruction ? meshO2W : mainTransform;
+            if (mesh == null && !suppressMeshConstruction)
+                ConstructMesh(context, prodRep, mainTransform, o2w);
+            IFC2x3.IfcProduct.PlaceMesh(context, mesh, o2w, Diffuse());
+        }
+
+        /// <summary>
+        /// The openings are united first and cut out of the product's BSP tree at once.
+        /// </summary>
+        BSPTree ConvertToBSPAndRemoveVoids(uint diffuse, double scale, RenderContext context, in WideMatrix43 w2o, Geometry geom, in WideVector3 objectSpace, IIfcFeatureElementSubtraction[] voids)
+        {
+            var positive = new BSPTree(geom, context.BSPRandom, context.DDC.dc);
+            var voidGeometries = IFC2x3.IfcProduct.VoidGeometries(diffuse, scale, context, w2o, objectSpace, voids);
+            if (voidGeometries.Count > 0)
+                positive.InPlaceSubtract(RecursiveUnion(context, voidGeometries), context.BSPRandom, context.DDC.dc);
+            return positive;
         }
 
         private BSPTree RecursiveUnion(RenderContext context, List<Geometry> voidGeometries)
