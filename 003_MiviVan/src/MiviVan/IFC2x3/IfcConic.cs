@@ -111,6 +111,50 @@ namespace MiviVan.IFC2x3
 			return points;
 		}
 
+		/// <summary>
+		/// Points of the conic from uStartRadians to uEndRadians on an ellipse with the two semi
+		/// axes, placed by the conic's Position; as many points as PointCount gives.
+		/// </summary>
+		internal WideVector3[] CurvePoints3D(RenderContext context, bool backwards, double uStartRadians, double uEndRadians, double semiAxis1, double semiAxis2)
+		{
+			return EllipsePoints(Transform(context), backwards, uStartRadians, uEndRadians, semiAxis1, semiAxis2, out _);
+		}
+
+		/// <summary>
+		/// Points of an ellipse in its placement from uStart to uEnd radians; t gives each point's
+		/// angle, in the order the points are returned.
+		/// </summary>
+		internal static WideVector3[] EllipsePoints(in WideMatrix43 placement, bool backwards, double uStart, double uEnd, double semiAxis1, double semiAxis2, out double[] t)
+		{
+			int count = PointCount(uEnd - uStart, Math.Max(semiAxis1, semiAxis2));
+			var points = new WideVector3[count];
+			t = new double[count];
+			for (int i = 0; i < count; i++)
+			{
+				int at = backwards ? count - 1 - i : i;
+				double u = uStart + (uEnd - uStart) * i / (count - 1);
+				t[at] = u;
+				points[at] = placement.TransformCoord(new WideVector3(Math.Cos(u) * semiAxis1, Math.Sin(u) * semiAxis2, 0));
+			}
+			return points;
+		}
+
+		/// <summary>
+		/// The length of the ellipse's arc between the points at the angles start and end: the
+		/// arc is halved until its chord and the two half chords agree.
+		/// </summary>
+		static double SolveArcLength(WideVector2 point1, WideVector2 point2, double start, double end, double a, double b)
+		{
+			steps++;
+			double middle = (start + end) * 0.5;
+			var pointMiddle = new WideVector2(Math.Cos(middle) * a, Math.Sin(middle) * b);
+			double chord = point1.Distance(point2);
+			double halves = point1.Distance(pointMiddle) + pointMiddle.Distance(point2);
+			if (halves - chord <= 1e-9 * Math.Max(1.0, halves) || steps > 100000)
+				return halves;
+			return SolveArcLength(point1, pointMiddle, start, middle, a, b) + SolveArcLength(pointMiddle, point2, middle, end, a, b);
+		}
+
 		static int steps;
 
 

@@ -31,7 +31,7 @@ namespace MiviVan.IFC2x3
 			throw new Exception("Don't know how to add curve of type " + this.GetType());
 		}
 
-		internal virtual WideVector3[] CurvePoints3D(Apex.RenderContext context, bool backwards, WideVector2? u)
+		internal virtual WideVector3[] CurvePoints3D(Apex.RenderContext context, bool backwards = false, WideVector2? u = null)
 		{
 			// Returns null after logging only once per run, so callers must handle null.
 			TraceOnce.Trace(ref nyi, this.GetType().Name + " CurvePoints3D NYI");

@@ -54,7 +54,7 @@ namespace MiviVan.IFC2x3
         public override Geometry BuildFaceList( uint representationDiffuse, RenderContext context )
         {
             var ddc = context.DDC;
-            ddc.dc.StartTess( 100 );
+            ddc.dc.StartTess( 100, 0, false );
 
             var outerBoundaryPoints = OuterBoundary.CurvePoints3D( context );
             // Only X and Y are kept, so boundary points are taken to lie in the plane's local XY

@@ -29,6 +29,18 @@ namespace MiviVan.IFC2x3 {
 			return p.SignedDistanceToPoint(pos) / Dir.Magnitude;
 		}
 
+		/// <summary>
+		/// The points of the line at the two parameters, in the order of the curve's sense.
+		/// </summary>
+		public Apex.WideVector3[] PointWhereU(double[] u, bool senseAgreement) {
+			var start = Pnt.ToWideVector3();
+			var step = Dir.Orientation.UnitDirection * Dir.Magnitude;
+			var points = new[] { start + step * u[0], start + step * u[1] };
+			if (!senseAgreement)
+				System.Array.Reverse(points);
+			return points;
+		}
+
 		internal override void AddToMesh(Apex.RenderContext context) {
 		}
 	}

@@ -268,7 +268,7 @@ namespace MiviVan.IFC2x3
         /// The point is moved into the circle's local frame and its angle is normalised to [0, 2π).
         /// For example, local (0,−1) gives −π/2, which becomes 3π/2.
         /// </summary>
-        private static double RadiansFromPoint(RenderContext context, in WideVector3 point, IfcCircle circle)
+        private static double RadiansFromPoint(RenderContext context, in WideVector3 point, IfcConic circle)
         {
             var transform = circle.Transform(context);
             var relPoint = transform.Inverted.TransformCoordXY(point);

@@ -29,6 +29,15 @@ namespace MiviVan.IFC4
 			base.Serialize(ar);
 		}
 
+		/// <summary>
+		/// Points of the conic from tStart to tEnd radians on an ellipse with the two semi axes,
+		/// placed by the conic's Position (see the IFC2x3 conic).
+		/// </summary>
+		internal WideVector3[] CurvePoints3D(RenderContext context, bool backwards, double tStart, double tEnd, double semiAxis1, double semiAxis2, out double[] t)
+		{
+			return MiviVan.IFC2x3.IfcConic.EllipsePoints(Transform(context), backwards, tStart, tEnd, semiAxis1, semiAxis2, out t);
+		}
+
 		internal abstract WideVector3[] ConicPoints3D(RenderContext context, bool backwards, double uStartRadians, double uEndRadians, out double[] t);
 
 		internal WideVector3[] CurvePoints3DTrimToEdgeCurve(RenderContext context, IfcEdgeCurve edgeCurve, bool sameSense, in WideMatrix43 toObj, double radius1, double radius2)

@@ -141,7 +141,7 @@ namespace MiviVan.IFC4
 		/// The point is mapped into the circle's local frame and its angle folded into [0, 2π). For
 		/// example, an atan of -π/2 becomes 3π/2.
 		/// </summary>
-		internal static double PointToRadians(RenderContext context, in WideVector3 point, IfcCircle circle)
+		internal static double PointToRadians(RenderContext context, in WideVector3 point, IfcConic circle)
 		{
 			WideMatrix43 dct = circle.Transform(context);
 			WideVector2 pCC = dct.Inverted.TransformCoordXY(in point);
