@@ -126,7 +126,7 @@ namespace MiviVan.IFC4
             return before.Concat(middle).Concat(after).ToList();
         }
 
-        internal virtual WideVector2[] CurvePoints2D(RenderContext context, bool backwards, double? start, double? length)
+        internal virtual WideVector2[] CurvePoints2D(RenderContext context, bool backwards, double? start = null, double? length = null)
         {
             // Base version logs its trace once and returns null; callers must handle null.
             TraceOnce.Trace(ref nyi, this.GetType().Name + " Append NYI");

@@ -68,7 +68,7 @@ namespace MiviVan.IFC4
       }
       else
       {
-        segments0 = curveA.CurvePoints3D( context, closed: false, 0.0, 1.0, out _ ) ;
+        segments0 = curveA.CurvePoints3D( context, false, 0.0, 1.0, out _ ) ;
       }
       WideVector3[] segments1 ;
       var curveB = axes[1].AxisCurve ;
@@ -79,7 +79,7 @@ namespace MiviVan.IFC4
       }
       else
       {
-        segments1 = curveB.CurvePoints3D( context, closed: false, 0.0, 1.0, out _ ) ;
+        segments1 = curveB.CurvePoints3D( context, false, 0.0, 1.0, out _ ) ;
       }
       if ( segments0.Length < 2 || segments1.Length < 2 )
       {

@@ -224,6 +224,21 @@ public partial class IfcCurveSegment : IfcSegment
         };
     }
 
+    /// <summary>
+    /// The point at parameter u counted from the segment's start: the parent curve from its point
+    /// at the segment's start, turned so that its tangent there runs along X, then placed by the
+    /// segment's placement.
+    /// </summary>
+    internal Apex.WideVector3 UToPoint(Apex.RenderContext context, double u)
+    {
+        double start = SegmentStartParamSpace(context);
+        var startPoint = parentCurve.UToPoint(context, start);
+        var along = parentCurve.UToTangent(context, start);
+        var offset = parentCurve.UToPoint(context, start + (Sense ? u : -u)) - startPoint;
+        var local = new Apex.WideVector3(offset.X * along.X + offset.Y * along.Y, offset.Y * along.X - offset.X * along.Y, offset.Z);
+        return placement == null ? local : placement.Transform(context).TransformCoord(local);
+    }
+
     internal Apex.WideVector3 DistToPoint(Apex.RenderContext context, double dist)
     {
         double u = DistToU(context, dist);
