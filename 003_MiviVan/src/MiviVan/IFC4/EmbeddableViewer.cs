@@ -289,7 +289,13 @@ namespace MiviVan.IFC4x3rc2
 		BLOSSCURVE,
 		COSINECURVE,
 		SINECURVE,
-		VIENNESEBEND
+		VIENNESEBEND,
+		// The types of the earlier draft, which IfcAlignmentCantSegment still reads.
+		NONE,
+		LINEAR,
+		DOUBLELINEAR,
+		CIRCULARARC,
+		CLOTHOID
 	}
 
 	public enum IfcAlignmentVerticalSegmentTypeEnum

@@ -132,6 +132,37 @@ namespace MiviVan.IFC4x3rc2
         }
 
         /// <summary>
+        /// The point at the fraction t01 of the segment, laid along its start direction: straight
+        /// for a line, round the circle for an arc (a positive radius turns left), else the
+        /// transition curve towards the radius of GetR.
+        /// </summary>
+        public WideVector2 GetXZAtT01(RenderContext context, double t01)
+        {
+            double el = t01 * SegmentLength;
+            var dir = StartVector(context);
+            switch (PredefinedType)
+            {
+                case MiviVan.IFC4.IfcAlignmentHorizontalSegmentTypeEnum.LINE:
+                    return StartXY + dir * el;
+                case MiviVan.IFC4.IfcAlignmentHorizontalSegmentTypeEnum.CIRCULARARC:
+                {
+                    double radius = StartRadiusOfCurvature;
+                    var toCentre = dir.Perp * -Sign(radius);
+                    var fromCentre = toCentre * -Abs(radius);
+                    double swept = el / radius;
+                    return StartXY + toCentre * Abs(radius)
+                        + new WideVector2(fromCentre.X * Cos(swept) - fromCentre.Y * Sin(swept), fromCentre.X * Sin(swept) + fromCentre.Y * Cos(swept));
+                }
+                default:
+                {
+                    double r = GetR(PredefinedType, t01);
+                    var local = RawCurve(PredefinedType, el, SegmentLength, Abs(r));
+                    return StartXY + dir * local.X + dir.Perp * (r < 0 ? -local.Y : local.Y);
+                }
+            }
+        }
+
+        /// <summary>
         /// Evaluates a transition curve at arc length el, with total length L and radius R. Types
         /// with no entry here, such as circular arcs and lines, throw.
         /// </summary>

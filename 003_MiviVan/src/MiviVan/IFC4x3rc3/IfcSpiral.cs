@@ -549,6 +549,18 @@ namespace MiviVan.IFC4x3rc3
     }
 
     /// <summary>
+    /// Draws the spiral's raw curve as a polyline through its points at every whole distance
+    /// from d to distMax.
+    /// </summary>
+    void TestDrawFixedStepsInDistance(RenderContext context, DisplayList dl, DDC dc, double d, double distMax)
+    {
+      var points = new System.Collections.Generic.List<Vector2>();
+      for (var dist = d; dist <= distMax; dist += 1)
+        points.Add(DistToRawPos(context, dist).Narrow);
+      dl.PlacePolyLine(points);
+    }
+
+    /// <summary>
     /// Capped cumulative curvature at both ends of a range; steps is raised to at least 1 so
     /// CurvePerStep never divides by zero.
     /// </summary>
@@ -575,4 +587,11 @@ namespace MiviVan.IFC4x3rc3
 
   }
 
+  /// <summary>
+  /// Number formatting of the debug output: a value with the given number of decimals.
+  /// </summary>
+  internal static class std
+  {
+    internal static string num(double value, int decimals) => value.ToString("F" + decimals, System.Globalization.CultureInfo.InvariantCulture);
+  }
 }
