@@ -80,6 +80,25 @@ namespace MiviVan.IFC4
 		#endregion
 
 		/// <summary>
+		/// The point at this distance along the curve; with offsets, moved along the curve, to
+		/// the left across it and up. tangent is the curve's direction there, per unit of distance.
+		/// </summary>
+		public WideVector3 Evaluate(RenderContext context, IfcCurve curve, out WideVector3 tangent, bool withOffsets)
+		{
+			return PointAlong(context, curve, DistanceAlong, withOffsets ? OffsetLongitudinal : null,
+				withOffsets ? OffsetLateral : null, withOffsets ? OffsetVertical : null, out tangent);
+		}
+
+		internal static WideVector3 PointAlong(RenderContext context, IfcCurve curve, double distance, double? longitudinal, double? lateral, double? vertical, out WideVector3 tangent)
+		{
+			const double step = 0.001;
+			double along = distance + (longitudinal ?? 0);
+			tangent = (curve.DistToPoint(context, along + step) - curve.DistToPoint(context, along - step)) * (0.5 / step);
+			var left = new WideVector3(-tangent.Y, tangent.X, 0).Normalized;
+			return curve.DistToPoint(context, along) + left * (lateral ?? 0) + new WideVector3(0, 0, vertical ?? 0);
+		}
+
+		/// <summary>
 		/// This blends two positions along a curve. Offsets that are absent count as 0, and the
 		/// result always has all three offsets set. Both sides must agree on AlongHorizontal.
 		/// </summary>

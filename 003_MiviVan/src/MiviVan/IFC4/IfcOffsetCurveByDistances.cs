@@ -1,3 +1,4 @@
+using System.Linq;
 using Apex;
 
 namespace MiviVan.IFC4
@@ -42,6 +43,14 @@ namespace MiviVan.IFC4
 		}
 
 		#endregion
+
+		/// <summary>
+		/// The offset curve's points: each offset value placed along the basis curve.
+		/// </summary>
+		public WideVector3[] InterpretOffsetValues(RenderContext context)
+		{
+			return OffsetValues.Select(value => value.Evaluate(context, BasisCurve, out _, true)).ToArray();
+		}
 
 		/// <summary>
 		/// Nothing is drawn for this curve. It only serves as a reference for other geometry.

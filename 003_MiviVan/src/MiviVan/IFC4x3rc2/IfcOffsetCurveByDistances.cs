@@ -39,4 +39,12 @@ public class IfcOffsetCurveByDistances : MiviVan.IFC4.IfcOffsetCurve, ITaggedCur
         ar.Serialize<IfcPointByDistanceExpression>(ref offsetValues);
         ar.Serialize(ref tag);
     }
+
+    /// <summary>
+    /// The offset curve's points: each offset value placed along the basis curve; worked out once.
+    /// </summary>
+    public Apex.WideVector3[] InterpretOffsetValues(Apex.RenderContext context)
+    {
+        return cookedValues ??= System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(offsetValues, value => value.Evaluate(context, BasisCurve, out _, true)));
+    }
 }

@@ -142,6 +142,16 @@ namespace MiviVan.IFC4x3rc2
             };
         }
 
+        /// <summary>
+        /// The point at this distance along the curve, with offsets when asked (see the IFC4
+        /// distance expression).
+        /// </summary>
+        public WideVector3 Evaluate(RenderContext context, IfcCurve curve, out WideVector3 tangent, bool withOffsets)
+        {
+            return IfcDistanceExpression.PointAlong(context, curve, GetDist(context, curve), withOffsets ? OffsetLongitudinal : null,
+                withOffsets ? OffsetLateral : null, withOffsets ? OffsetVertical : null, out tangent);
+        }
+
         public double GetDist(RenderContext context, IfcCurve basisCurve, IfcNode distanceAlong = null)
         {
             switch (distanceAlong ??  DistanceAlong)

@@ -211,7 +211,7 @@ namespace MiviVan.IFC4x3rc3
                     double u = 0;
                     while (u < 1)
                     {
-                        horizontalDistances.Add(Lerp(startDistance, endDistance, u));
+                        horizontalDistances.Add(startDistance.Lerp(endDistance, u));
                         u += w;
                     }
                     horizontalDistances.Add(endDistance);
@@ -235,7 +235,7 @@ namespace MiviVan.IFC4x3rc3
                     double u = 0;
                     while (u < 1)
                     {
-                        verticalDistances.Add(Lerp(startDistance, endDistance, u));
+                        verticalDistances.Add(startDistance.Lerp(endDistance, u));
                         u += step;
                     }
                     verticalDistances.Add(endDistance);
@@ -261,7 +261,7 @@ namespace MiviVan.IFC4x3rc3
                     double u = 0;
                     while (u < 1)
                     {
-                        cantDists.Add(Lerp(startDistance, endDistance, u));
+                        cantDists.Add(startDistance.Lerp(endDistance, u));
                         u += step;
                     }
                     cantDists.Add(endDistance);
