@@ -187,6 +187,20 @@ namespace MiviVan.IFC2x3 {
 			return null;
 		}
 
+		/// <summary>
+		/// Twice the area of the closed loop through the points, positive when the loop runs
+		/// clockwise.
+		/// </summary>
+		internal static double AreaOfLoopX2(Apex.WideVector2[] points) {
+			double sum = 0;
+			for (int i = 0, n = points.Length; i < n; i++) {
+				var a = points[i];
+				var b = points[(i + 1) % n];
+				sum += (b.X - a.X) * (b.Y + a.Y);
+			}
+			return sum;
+		}
+
 		internal Apex.WideVector2[] AntiClockwiseCurvePoints2D(Apex.RenderContext context) {
 			var pts = CurvePoints2D(context);
 			// A positive doubled area is reversed here, so the returned loop has a non-positive

@@ -115,6 +115,12 @@ namespace MiviVan.IFC4
             }
         }
 
+        internal void GetPositionsAndTangentsFromSampleUs(RenderContext context, List<double> uValues, out WideVector3[] positions, out WideVector3[] tangents)
+        {
+            GetPositionsFromSampleUs(context, uValues, out positions);
+            tangents = uValues.Select(u => UToTangent(context, u)).ToArray();
+        }
+
         internal static List<double> TrimmedUValues(List<double> uValues, double startU, double endU)
         {
             // The result always starts at startU and ends at endU; samples outside or equal to the

@@ -82,6 +82,37 @@ namespace MiviVan.IFC4
         }
 
         /// <summary>
+        /// Hands on the points of the circular arc that starts at p0, passes p1 and ends at p2,
+        /// both ends included; three points in a line give the line.
+        /// </summary>
+        private static void AddArcPoints(in Apex.WideVector3 p0, in Apex.WideVector3 p1, in Apex.WideVector3 p2, System.Action<Apex.WideVector3> add)
+        {
+            var u = p1 - p0;
+            var v = p2 - p0;
+            var w = Apex.WideVector3.Cross(u, v);
+            if (w.LengthSquared < 1e-18 * u.LengthSquared * v.LengthSquared)
+            {
+                add(p0);
+                add(p2);
+                return;
+            }
+            var centre = p0 + (Apex.WideVector3.Cross(v, w) * u.LengthSquared + Apex.WideVector3.Cross(w, u) * v.LengthSquared) * (0.5 / w.LengthSquared);
+            double radius = (p0 - centre).Length;
+            var e1 = (p0 - centre) * (1 / radius);
+            var e2 = Apex.WideVector3.Cross(w.Normalized, e1);
+            var toEnd = p2 - centre;
+            double sweep = System.Math.Atan2(toEnd.Dot(e2), toEnd.Dot(e1));
+            if (sweep <= 0)
+                sweep += 2 * System.Math.PI;
+            int count = MiviVan.IFC2x3.IfcConic.PointCount(sweep, radius);
+            for (int i = 0; i < count; i++)
+            {
+                double angle = sweep * i / (count - 1);
+                add(centre + e1 * (radius * System.Math.Cos(angle)) + e2 * (radius * System.Math.Sin(angle)));
+            }
+        }
+
+        /// <summary>
         /// The threshold is on squared distance, so points closer than 1e-4 units (1e-8 squared) to
         /// the previous point are dropped. Only consecutive duplicates are removed.
         /// </summary>

@@ -52,6 +52,15 @@ namespace MiviVan.IFC4
 		/// Builds the outer contour counter-clockwise and the inner contour the opposite way, then
 		/// tessellates both as one hollow section.
 		/// </summary>
+		/// <summary>
+		/// The point of a fillet about centre at step index: the steps run clockwise from the
+		/// plus-x direction, radiansDelta apart.
+		/// </summary>
+		static WideVector2 pointAtIndex(in WideVector2 centre, int index, double radius, double radiansDelta)
+		{
+			return new WideVector2(centre.X + radius * Math.Cos(index * radiansDelta), centre.Y - radius * Math.Sin(index * radiansDelta));
+		}
+
 		internal override FlatTriangleSoup DefineCrossSection(RenderContext context)
 		{
 			double halfX = XDim * 0.5;

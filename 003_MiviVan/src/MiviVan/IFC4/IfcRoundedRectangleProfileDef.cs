@@ -51,6 +51,20 @@ namespace MiviVan.IFC4
 			return points2D;
 		}
 
+		/// <summary>
+		/// Adds a quarter of the rounding circle about centre, counter-clockwise from the angle
+		/// start; without a radius only the corner itself.
+		/// </summary>
+		static void pointAtAngle(in WideVector2 centre, double start, List<WideVector2> points, double radius)
+		{
+			int count = radius > 0 ? MiviVan.IFC2x3.IfcConic.PointCount(Math.PI / 2, radius) : 1;
+			for (int i = 0; i < count; i++)
+			{
+				double angle = count > 1 ? start + Math.PI / 2 * i / (count - 1) : start;
+				points.Add(new WideVector2(centre.X + radius * Math.Cos(angle), centre.Y + radius * Math.Sin(angle)));
+			}
+		}
+
 		internal override WideVector2[] GetObjectSpacePoints(RenderContext context)
 		{
 			double halfX = XDim * 0.5;
