@@ -49,5 +49,25 @@ namespace MiviVan.IFC4
                 DiffuseOr(representationDiffuse),
                 context);
         }
+
+        /// <summary>
+        /// The cone's faces: its base circle at the placement's origin and its sides up to the apex
+        /// on the z axis.
+        /// </summary>
+        internal static Geometry BuildFaceList(in WideMatrix43 placement, double height, double bottomRadius, uint colour, RenderContext context)
+        {
+            var rim = IfcRightCircularCylinder.CirclePoints(bottomRadius, 0);
+            var apex = new WideVector3(0, 0, height);
+            var geometry = new Geometry();
+            for (int i = 0; i < rim.Length; i++)
+            {
+                var a = rim[i];
+                var b = rim[(i + 1) % rim.Length];
+                geometry.Add(new Geometry.LoopyFace(a, b, apex, colour));
+                geometry.Add(new Geometry.LoopyFace(b, a, new WideVector3(), colour));
+            }
+            geometry.Transform(placement);
+            return geometry;
+        }
     }
 }

@@ -49,5 +49,40 @@ namespace MiviVan.IFC4
                 DiffuseOr(representationDiffuse),
                 context);
         }
+
+        /// <summary>
+        /// The cylinder's faces: its base circle at the placement's origin, its top at the height
+        /// on the z axis and the sides between.
+        /// </summary>
+        internal static Geometry BuildFaceList(in WideMatrix43 placement, double height, double radius, uint colour, RenderContext context)
+        {
+            var bottom = CirclePoints(radius, 0);
+            var top = CirclePoints(radius, height);
+            var geometry = new Geometry();
+            for (int i = 0; i < bottom.Length; i++)
+            {
+                int next = (i + 1) % bottom.Length;
+                geometry.Add(new Geometry.LoopyFace(bottom[i], bottom[next], top[next], top[i]) { Colour = colour });
+                geometry.Add(new Geometry.LoopyFace(top[i], top[next], new WideVector3(0, 0, height), colour));
+                geometry.Add(new Geometry.LoopyFace(bottom[next], bottom[i], new WideVector3(), colour));
+            }
+            geometry.Transform(placement);
+            return geometry;
+        }
+
+        /// <summary>
+        /// Points of a circle about the z axis at height z, anticlockwise seen from above.
+        /// </summary>
+        internal static WideVector3[] CirclePoints(double radius, double z)
+        {
+            int count = MiviVan.IFC2x3.IfcConic.PointCount(2 * System.Math.PI, radius) - 1;
+            var points = new WideVector3[count];
+            for (int i = 0; i < count; i++)
+            {
+                double angle = 2 * System.Math.PI * i / count;
+                points[i] = new WideVector3(radius * System.Math.Cos(angle), radius * System.Math.Sin(angle), z);
+            }
+            return points;
+        }
     }
 }
