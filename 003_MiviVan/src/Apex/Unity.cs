@@ -878,6 +878,95 @@ namespace Apex
             return newPos.ToArray();
         }
 
+        /// <summary>
+        /// Sweeps the cross-section along the directrix with its X axis kept along the fixed
+        /// reference (made square to the path).
+        /// </summary>
+        public static Geometry BuildSweptSoup(RenderContext context, WideVector3[] positions, WideVector3[] tangents,
+            FlatTriangleSoup crossSection, in WideVector3 fixedReference, uint diffuse)
+        {
+            var reference = fixedReference;
+            return Sweep(positions, tangents, crossSection, tangent => reference - tangent * reference.Dot(tangent), diffuse);
+        }
+
+        /// <summary>
+        /// Sweeps the cross-section along the directrix with its Y axis along the reference
+        /// surface's normal (a plane's normal; up for other surfaces).
+        /// </summary>
+        public static Geometry BuildSweptSoup(RenderContext context, WideVector3[] positions, WideVector3[] tangents,
+            FlatTriangleSoup crossSection, MiviVan.IFC4.IfcSurface referenceSurface, uint diffuse)
+        {
+            var up = (referenceSurface as MiviVan.IFC4.IfcElementarySurface)?.Position?.Transform(context).ZDirection ?? new WideVector3(0, 0, 1);
+            return Sweep(positions, tangents, crossSection, tangent => WideVector3.Cross(up - tangent * up.Dot(tangent), tangent), diffuse);
+        }
+
+        /// <summary>
+        /// The swept solid: the cross-section (lying across its own normal) is set at each point of
+        /// the path, square to the path's tangent, its X axis along acrossFor(tangent); the sides
+        /// join its outline from point to point, and the ends close it.
+        /// </summary>
+        static Geometry Sweep(WideVector3[] positions, WideVector3[] tangents, FlatTriangleSoup crossSection,
+            Func<WideVector3, WideVector3> acrossFor, uint diffuse)
+        {
+            var geometry = new Geometry();
+            if (tangents == null || tangents.Length != positions.Length)
+            {
+                positions = DedupeLocal(positions);
+                tangents = null;
+            }
+            int stations = positions.Length;
+            if (stations < 2)
+                return geometry;
+
+            // The cross-section's own axes: its normal runs along the path.
+            var indices = new List<uint>();
+            var vertices = new List<WideVector3>();
+            crossSection.AddIndicesAndVerticesTo(indices, vertices);
+            var normal = crossSection.Normal(true);
+            var across = Math.Abs(normal.X) < 0.9 ? new WideVector3(1, 0, 0) : new WideVector3(0, 0, 1);
+            across = (across - normal * across.Dot(normal)).Normalized;
+            var up = WideVector3.Cross(normal, across);
+
+            // Corners shared by triangles are one corner; an edge of one triangle only is outline.
+            var corners = new List<WideVector3>();
+            var cornerOf = new int[vertices.Count];
+            for (int i = 0; i < vertices.Count; i++)
+            {
+                int found = corners.FindIndex(c => c.DistanceSquared(vertices[i]) < 1e-16);
+                cornerOf[i] = found >= 0 ? found : corners.Count;
+                if (found < 0)
+                    corners.Add(vertices[i]);
+            }
+            var edges = new Dictionary<(int, int), int>();
+            for (int i = 0; i + 2 < indices.Count; i += 3)
+                for (int k = 0; k < 3; k++)
+                {
+                    var edge = (cornerOf[indices[i + k]], cornerOf[indices[i + (k + 1) % 3]]);
+                    edges[edge] = edges.TryGetValue(edge, out int n) ? n + 1 : 1;
+                }
+            var outline = edges.Keys.Where(e => !edges.ContainsKey((e.Item2, e.Item1))).ToList();
+
+            var rings = new WideVector3[stations][];
+            for (int s = 0; s < stations; s++)
+            {
+                var tangent = (tangents?[s] ?? positions[Math.Min(s + 1, stations - 1)] - positions[Math.Max(s - 1, 0)]).Normalized;
+                var x = acrossFor(tangent).Normalized;
+                var y = WideVector3.Cross(tangent, x);
+                rings[s] = corners.Select(c => positions[s] + x * c.Dot(across) + y * c.Dot(up)).ToArray();
+            }
+
+            for (int s = 0; s + 1 < stations; s++)
+                foreach (var (from, to) in outline)
+                    geometry.Add(new LoopyFace(rings[s][from], rings[s][to], rings[s + 1][to], rings[s + 1][from]) { Colour = diffuse });
+            for (int i = 0; i + 2 < indices.Count; i += 3)
+            {
+                int a = cornerOf[indices[i]], b = cornerOf[indices[i + 1]], c = cornerOf[indices[i + 2]];
+                geometry.Add(new LoopyFace(rings[stations - 1][a], rings[stations - 1][b], rings[stations - 1][c], diffuse));
+                geometry.Add(new LoopyFace(rings[0][c], rings[0][b], rings[0][a], diffuse));
+            }
+            return geometry;
+        }
+
         private static void AddSolidEnds(List<FlatGeometry> faces,
             bool hasHole, int circlesCount, int circlePointCount, WideVector3[,,] circlePoints)
         {
