@@ -25,6 +25,22 @@ namespace MiviVan.IFC4
             /// </summary>
             public double AxisEscapeSpeed;
 
+            /// <summary>
+            /// The surface in the given placement: its profile, and the extrusion's direction and
+            /// depth in the placement's space.
+            /// </summary>
+            public LocalSampleContext(IfcSurfaceOfLinearExtrusion surface, in WideMatrix43 transform, RenderContext context)
+            {
+                Transform = transform;
+                InvTransform = transform.Inverted;
+                CurveToXYTransform = WideMatrix43.Identity;
+                RenderContext = context;
+                Profile = surface.SweptCurve;
+                Axis = surface.ExtrudedDirection.DirectionRatiosAsWideVector3.Normalized;
+                depth = surface.Depth;
+                AngleUnitInRadians = context.AngleUnitInRadians;
+            }
+
             public WideVector3 CurveFn(double t)
             {
                 return Profile.CurvePoint3D(RenderContext, t);

@@ -27,6 +27,34 @@ namespace MiviVan.IFC4
             /// Undoes the spin transform first, then converts to (radius, angle, z) cylindrical
             /// form.
             /// </summary>
+            /// <summary>
+            /// The surface in its placement, spun about its axis; the profile is sampled once in
+            /// cylindrical coordinates about the axis.
+            /// </summary>
+            public LocalSampleContext(IfcSurfaceOfRevolution surface, RenderContext context)
+            {
+                SORCount++;
+                Transform = surface.Position?.Transform(context) ?? WideMatrix43.Identity;
+                InvTransform = Transform.Inverted;
+                SpinTransform = surface.AxisPosition?.Transform(context) ?? WideMatrix43.Identity;
+                InvSpinTransform = SpinTransform.Inverted;
+                RenderContext = context;
+                Profile = surface.SweptCurve;
+                AngleUnitInRadians = context.AngleUnitInRadians;
+                MaxErrorSquared = 1e-6;
+
+                const int samples = 20;
+                var range = Profile.SampleRange(context);
+                V = new double[samples + 1];
+                CylindricalPoints = new WideVector3[samples + 1];
+                SeamAdjustRadians = new double[samples + 1];
+                for (int i = 0; i <= samples; i++)
+                {
+                    V[i] = range.Min + (range.Max - range.Min) * i / samples;
+                    CylindricalPoints[i] = CartesianToUntippedCylindrical(ProfileVToPoint(V[i]));
+                }
+            }
+
             public WideVector3 CartesianToUntippedCylindrical(in WideVector3 point)
             {
                 var temp = point;
