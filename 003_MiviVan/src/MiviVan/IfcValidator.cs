@@ -403,7 +403,7 @@ namespace MiviVan
 
             IfcFileProducts rootFileProducts = IfcQuery.GetIfcNodes<IfcFileProducts>(rootNode).FirstOrDefault();
             var schema = rootFileProducts.RootSchema;
-            Product[] products = IfcQuery.GetProducts(rootNode);
+            Product[] products = IfcQuery.GetProducts(rootNode, null, null, null);
             Classification[] classifications = IfcQuery.GetClassifications(rootNode);
             var sets = IfcQuery.GetObjectPropertySetDictionary(rootNode);
 

@@ -38,6 +38,19 @@ namespace MiviVan.IFC2x3
             return GetPlaneApproximation(representationDiffuse, ref transform);
         }
 
+        /// <summary>
+        /// A copy of the face grown by size about its middle.
+        /// </summary>
+        static Geometry.LoopyFace ScaleFaceAboutCenter( Geometry.LoopyFace face, double size )
+        {
+            var scaled = ( Geometry.LoopyFace )face.Clone( );
+            var middle = scaled.AveragePoint( );
+            scaled.AddOffset( -middle );
+            scaled.Scale( new WideVector3( size, size, size ) );
+            scaled.AddOffset( middle );
+            return scaled;
+        }
+
         public static Geometry GetPlaneApproximation( uint diffuse, ref WideMatrix43 transform )
         {
             // The unit square spans -1 to 1 in local X and Y at Z 0, wound counter-clockwise seen

@@ -24,6 +24,40 @@ namespace MiviVan.IFC4
         }
 
         /// <summary>
+        /// Lifts the triangles tessellated in the surface's UV space onto the surface. On a curved
+        /// surface each triangle is first split into sixteen so the faces follow the curve;
+        /// reverse turns the winding round.
+        /// </summary>
+        static void Convert2DSoupTo3DTriangles(Geometry geom, IfcSurface surface, bool isPlane, SampleContext sampleContext, FlatTriangleSoup flatSoup, bool reverse)
+        {
+            var indices = new List<uint>();
+            var uvs = new List<WideVector3>();
+            flatSoup.AddIndicesAndVerticesTo(indices, uvs);
+
+            void lift(WideVector2 a, WideVector2 b, WideVector2 c, int splits, uint colour)
+            {
+                if (splits > 0)
+                {
+                    var ab = (a + b) * 0.5;
+                    var bc = (b + c) * 0.5;
+                    var ca = (c + a) * 0.5;
+                    lift(a, ab, ca, splits - 1, colour);
+                    lift(ab, b, bc, splits - 1, colour);
+                    lift(ca, bc, c, splits - 1, colour);
+                    lift(ab, bc, ca, splits - 1, colour);
+                    return;
+                }
+                var pa = surface.UVToPoint(a, sampleContext);
+                var pb = surface.UVToPoint(b, sampleContext);
+                var pc = surface.UVToPoint(c, sampleContext);
+                geom.Add(reverse ? new LoopyFace(pa, pc, pb, colour) : new LoopyFace(pa, pb, pc, colour));
+            }
+
+            for (int i = 0; i + 2 < indices.Count; i += 3)
+                lift(uvs[(int)indices[i]].XY, uvs[(int)indices[i + 1]].XY, uvs[(int)indices[i + 2]].XY, isPlane ? 0 : 2, flatSoup.GetFaceColour(i / 3));
+        }
+
+        /// <summary>
         /// Builds the face's triangles: loops go to UV, are tessellated there, then lifted back
         /// onto the surface.
         /// </summary>

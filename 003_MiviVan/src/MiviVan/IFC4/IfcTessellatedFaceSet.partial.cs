@@ -39,7 +39,7 @@ namespace MiviVan.IFC4
             if (coords != null)
             {
                 // Assigned but not otherwise used in this method.
-                ProcessFaceSetCache cache = context.DDC.dc;
+                var cache = context.DDC.dc;
                 WideVector3[] vertices = coords.ToWideVector3Array();
 
                 {
