@@ -260,6 +260,72 @@ namespace Apex
                 }, true);
             }
 
+            public void DeleteClipPlane(Guid id) => DeleteClipPlanes(new[] { id });
+
+            /// <summary>
+            /// Makes the plane with the id, or moves it, to a*x + b*y + c*z + d = 0 in flipped
+            /// solar coordinates (as GetClippingPlaneInfo gives them) and activates it. False when
+            /// the clip planes cannot take it; a new plane is then dropped again.
+            /// </summary>
+            public bool DefineClippingPlane(Guid id, double a, double b, double c, double d, uint colour, bool visibleManipulator)
+            {
+                var portal = Plan.Portal;
+                var solarPlane = FlippedSolarToSolar(new Plane(new WideVector3(a, b, c), d, false));
+                bool ok = false;
+                RunAccessingDC(() => {
+                    var def = portal.planeStorage.GetPlaneDef(id) as PlaneDefAndCap;
+                    bool added = def == null;
+                    if(added) {
+                        def = new PlaneDefAndCap(in id, colour, this);
+                        portal.planeStorage.AddPlaneDef(def);
+                    }
+                    def.Active = false;
+                    def.SolarPlane = solarPlane;
+                    def.Recolour(colour, ColourUse.GroundDiffuse);
+                    def.ShowManipulator = visibleManipulator;
+                    ok = portal.TryActivate(dc, def);
+                    if(!ok && added) {
+                        portal.planeStorage.RemovePlaneDef(def, false, null);
+                        return;
+                    }
+                    if(added)
+                        OnClippingPlaneAdded(in id);
+                    else
+                        OnClippingPlaneChanged(in id);
+                }, true);
+                RequestRepaint();
+                return ok;
+            }
+
+            /// <summary>
+            /// Shows or hides a plane that is kept; false when there is no such plane or the clip
+            /// planes cannot take it.
+            /// </summary>
+            public bool ActivateClipPlane(Guid id, bool activate)
+            {
+                var portal = Plan.Portal;
+                var def = portal.planeStorage.GetPlaneDef(id);
+                if(def == null)
+                    return false;
+                bool ok = true;
+                RunAccessingDC(() => {
+                    if(activate)
+                        ok = def.Active || portal.TryActivate(dc, def);
+                    else if(def.Active) {
+                        def.Active = false;
+                        ok = portal.InitUserClipPlanes(dc, true);
+                    }
+                }, true);
+                if(activate)
+                    OnClippingPlaneShown(in id);
+                else
+                    OnClippingPlaneHidden(in id);
+                RequestRepaint();
+                return ok;
+            }
+
+            public void InvertClippingPlane(Guid id) => RunAccessingDC(() => Plan.Portal.planeStorage.InvertClippingPlane(id, Plan.Portal), true);
+
             public bool SetClippingPlaneEquation(Guid id, double a, double b, double c, double d)
             {
                 return false;

@@ -94,6 +94,51 @@ namespace Apex
 			dc.UploadTextureSettings(nthToTexSlot.ToArray(), diag, repeatEvery, repeatEvery.Length, textureType);
 		}
 
+		/// <summary>
+		/// Points entry nth at the texture in the file, loading it into a free slot the first time
+		/// the file is named and freeing a slot that nothing points at any more; the repeat
+		/// distance is kept when none is given. A null or empty file name clears the entry.
+		/// </summary>
+		public void LinkTexture(int nth, string fileName, Vector2? repeat, bool upload)
+		{
+			var old = GetTextureSlot(nth);
+			if (old != null && --old.refCount <= 0)
+			{
+				textureSlots[nthToTexSlot[nth]] = null;
+				reusableTexSlots.Push(nthToTexSlot[nth]);
+			}
+			ClearTex(nth);
+			if (!string.IsNullOrEmpty(fileName))
+			{
+				int idx = FindTexture(fileName);
+				if (idx < 0)
+				{
+					idx = reusableTexSlots.Count > 0 ? reusableTexSlots.Pop() : textureSlots.Count;
+					if (idx < maxTextureSlots)
+					{
+						var slot = new TextureSlot { FileName = fileName, Repeat = repeat ?? old?.Repeat ?? new Vector2(1, 1) };
+						if (idx == textureSlots.Count)
+							textureSlots.Add(slot);
+						else
+							textureSlots[idx] = slot;
+						var res = default(UInt16Pair);
+						ddc.dc.FillTextureSlot(idx, fileName, textureType, ref res);
+						slot.Loaded = true;
+					}
+				}
+				if (idx < maxTextureSlots)
+				{
+					var slot = textureSlots[idx];
+					slot.refCount++;
+					if (repeat.HasValue)
+						slot.Repeat = repeat.Value;
+					nthToTexSlot[nth] = idx;
+				}
+			}
+			if (upload)
+				Upload(ddc.dc);
+		}
+
 		public void ClearTex(int nth)
 		{
 			// maxTextureSlots serves as the "no texture" marker for an entry.

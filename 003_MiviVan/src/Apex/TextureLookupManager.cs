@@ -86,9 +86,9 @@ namespace Apex
                     // The predefined-type property only counts within the schema range given by
                     // its attribute. Outside that range the subtype stays 0, so all elements of
                     // the class share one slot.
-                    if (apexResource.MinSchema != gs.unknown && apexResource.MinSchema > ifc.Ancestors.OfType<IfcFileProducts>().Last().RootSchema)
+                    if (apexResource.MinSchema != gs.Unknown && apexResource.MinSchema > ifc.Ancestors.OfType<IfcFileProducts>().Last().RootSchema)
                         return;
-                    if (apexResource.MaxSchema != gs.unknown && apexResource.MaxSchema < ifc.Ancestors.OfType<IfcFileProducts>().Last().RootSchema)
+                    if (apexResource.MaxSchema != gs.Unknown && apexResource.MaxSchema < ifc.Ancestors.OfType<IfcFileProducts>().Last().RootSchema)
                         return;
 
                     var val = prop.GetValue(ifc, null);
@@ -244,7 +244,7 @@ namespace Apex
                     userToNth[user] = newClsNth;
                     diffuseTextureMapper.ClearTex(newClsNth);
                     normalMapsMapper.ClearTex(newClsNth);
-                    for (ColourUse use = 0; use < ColourUse.MAX; use++)
+                    for (ColourUse use = 0; use < ColourUse.Count; use++)
                     {
                         SetDefaultColour(use, newClsNth);
                     }
@@ -345,7 +345,7 @@ namespace Apex
             userToNth[user] = nth;
             diffuseTextureMapper.ClearTex(nth);
             normalMapsMapper.ClearTex(nth);
-            for (ColourUse use = 0; use < ColourUse.MAX; use++)
+            for (ColourUse use = 0; use < ColourUse.Count; use++)
             {
                 SetDefaultColour(use, nth);
             }
@@ -607,7 +607,7 @@ namespace Apex
 
         public uint GetMaterialRGB(in Guid ifcGuid, ColourUse use)
         {
-            Node ifcProduct = ((IEnumerable<Guid>)new[] { ifcGuid }).GuidsToMeshyProducts(PlanView).FirstOrDefault();
+            Node ifcProduct = new[] { ifcGuid }.GuidsToMeshyProducts(PlanView).FirstOrDefault();
             if (ifcProduct == null)
                 return whiteMeaningNoOverrideColour & ColourMask;
 
@@ -624,9 +624,19 @@ namespace Apex
             return argb;
         }
 
+        /// <summary>
+        /// Gives the type of the product the colour; an unknown product changes nothing.
+        /// </summary>
+        public void SetMaterialRGB(in Guid ifcGuid, uint rgb, ColourUse use)
+        {
+            Node ifcProduct = new[] { ifcGuid }.GuidsToMeshyProducts(PlanView).FirstOrDefault();
+            if (ifcProduct != null)
+                SetMaterialRGB(use, NodeToNth(ifcProduct), rgb);
+        }
+
         public byte GetMaterialAlpha(in Guid ifcGuid)
         {
-            Node ifcProduct = ((IEnumerable<Guid>)new[] { ifcGuid }).GuidsToMeshyProducts(PlanView).FirstOrDefault();
+            Node ifcProduct = new[] { ifcGuid }.GuidsToMeshyProducts(PlanView).FirstOrDefault();
             if (ifcProduct == null)
                 return 255;
             // Alpha is read from the ground diffuse colour only.
@@ -916,10 +926,10 @@ namespace Apex
 
         void ResetColours()
         {
-            // The outer array has two entries, which matches ColourUse.MAX only if that value is
+            // The outer array has two entries, which matches ColourUse.Count only if that value is
             // 2.
             classColours = new Vector4[2][];
-            for (ColourUse use = 0; use < ColourUse.MAX; use++)
+            for (ColourUse use = 0; use < ColourUse.Count; use++)
             {
                 classColours[(int)use] = new Vector4[MaxIfcClasses];
                 for (int i = 0; i < MaxIfcClasses; i++)

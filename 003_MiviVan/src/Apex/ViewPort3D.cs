@@ -561,7 +561,7 @@ namespace Apex
             return sceneWorld;
         }
 
-        bool TryActivate(IDC dc, PlaneDefOnly planeDef)
+        internal bool TryActivate(IDC dc, PlaneDefOnly planeDef)
         {
             // not if already showing
             if (planeDef.Active) return false;

@@ -140,6 +140,10 @@ namespace EmbeddableViewer {
                         }
                         break;
                 }
+                if(redrawsPaused && m.Msg == Apex.WindowMessages.WM_PAINT) {
+                    base.DefWndProc(ref m);
+                    return;
+                }
                 base.WndProc(ref m);
             } catch(Exception ex) {
                 ShowException(ex);
@@ -210,7 +214,7 @@ namespace EmbeddableViewer {
         }
 
         public Guid[] GetAllProducts() {
-            return base.GetAllProducts(null);
+            return base.GetAllProducts((MiviVan.IIfcProductRoot)null);
         }
 
         //Faulty docm (Inverted result not used so use exact if do not wants subtypes)
@@ -528,7 +532,7 @@ namespace EmbeddableViewer {
             bool gotsolid = false;
 
             RunAccessingDC(() => {
-                    base.GetProductVisibility(ref guid, ref gotvisible, ref gotsolid);
+                    base.GetProductVisibility(in guid, out gotvisible, out gotsolid);
                 }, true);
 
             visible = gotvisible;
@@ -621,7 +625,7 @@ namespace EmbeddableViewer {
         public int SelectProducts(Guid[] guids) {
             int ret = 0;
             RunAccessingDC(() => {
-                    ret = base.SelectProducts(guids);
+                    ret = base.SelectProducts(guids.GuidsToMeshyProducts(this), out _);
                 }, true);
             return ret;
         }
@@ -690,7 +694,7 @@ namespace EmbeddableViewer {
         // Not ok with subtypes
         // has to exist in model, otherwise it will not be found 
         public void SelectProductsOfType(string ifcType) {
-            base.SelectProductsOfType(ifcType);
+            SelectProductsOfType(new[] { ifcType }, true);
         }
 
         // accepts multiple types, optionally with the specifier to only accept exact name match
@@ -743,7 +747,7 @@ namespace EmbeddableViewer {
 
         public void SetTypeColour(string ifcType, string ifcPredefinedType, UInt32 rgb, bool resetOverrides) {
             RunAccessingDC(() => {
-                    base.TexAndColourManager.SetMaterialRGBOrAlpha(ifcType, ifcPredefinedType, rgb, resetOverrides);
+                    base.TexAndColourManager.SetMaterialRGBOrAlpha(ifcType, ifcPredefinedType, rgb, resetOverrides, false);
                 }, true);
         }
 
@@ -754,18 +758,18 @@ namespace EmbeddableViewer {
         }
 
         public void GetProductColours(Guid productID, out UInt32 typeColour, out UInt32 overrideColour) {
-            overrideColour = base.TexAndColourManager.GetOverrideRGB(ref productID);
-            typeColour = base.TexAndColourManager.GetMaterialRGB(ref productID);
+            overrideColour = base.TexAndColourManager.GetOverrideRGB(in productID, ColourUse.GroundDiffuse);
+            typeColour = base.TexAndColourManager.GetMaterialRGB(in productID, ColourUse.GroundDiffuse);
         }
 
         public void GetProductOpacities(Guid productID, out byte typeOpacity, out byte overrideOpacity) {
-            overrideOpacity = base.TexAndColourManager.GetOverrideAlpha(ref productID);
+            overrideOpacity = base.TexAndColourManager.GetOverrideAlpha(in productID, ColourUse.GroundDiffuse);
             typeOpacity = base.TexAndColourManager.GetMaterialAlpha(ref productID);
         }
 
         public void SetOverrideColour(Guid[] guids, UInt32 rgb) {
             RunAccessingDC(() => {
-                    base.TexAndColourManager.SetOverrideRGB(guids, rgb);
+                    base.TexAndColourManager.SetOverrideRGB(guids, rgb, ColourUse.GroundDiffuse);
                 }, true);
         }
 
@@ -786,7 +790,7 @@ namespace EmbeddableViewer {
         }
 
         public UInt32 GetOverrideColour(Guid guid) {
-            return base.TexAndColourManager.GetOverrideRGB(ref guid);
+            return base.TexAndColourManager.GetOverrideRGB(in guid, ColourUse.GroundDiffuse);
         }
 
         public void SetColourByExample(string encodedGuid, UInt32 rgb) {
@@ -809,7 +813,7 @@ namespace EmbeddableViewer {
         public void SetColourByExample(Guid guid, UInt32 rgb) {
             RunAccessingDC(() => {
                     if(!guid.Equals(Guid.Empty))
-                        TexAndColourManager.SetMaterialRGB(ref guid, rgb);
+                        TexAndColourManager.SetMaterialRGB(in guid, rgb, ColourUse.GroundDiffuse);
                 }, true);
         }
 
@@ -890,7 +894,7 @@ namespace EmbeddableViewer {
                     // These are in a right-handed system which X is along the bottom of the screen, Z is to the left/back of the screen and Y is vertical from floor to ceiling of your presentation.
                     WideVector3 pos = base.FlippedSolarToWorld(x, yUpwards, z);
 
-                    base.SetCameraWorldPos(pos);
+                    base.SetCameraWorldPos(pos, false);
                 }, true);
         }
 
@@ -927,7 +931,7 @@ namespace EmbeddableViewer {
             Vector3 wpos = new Vector3();
             Vector3 rpy = new Vector3();
             float zm = 0.0f;
-            base.DDC.dc.GetCameraCubePlacement(ifacing, out wpos, out rpy, out zm);
+            base.DDC.dc.GetCameraCubePlacement(ifacing, ref wpos, ref rpy, ref zm);
             base.WorldToFlippedSolar(ref wpos, out x, out yUpwards, out z);
             roll = AngleExtensions.RadiansToDegrees(rpy.Z);
             pitch = AngleExtensions.RadiansToDegrees(rpy.X);
@@ -1792,7 +1796,7 @@ namespace EmbeddableViewer {
             RunAccessingDC(() => {
                     if(!modelsUsed.Contains(viewer))
                         modelsUsed.Add(evc);
-                    base.DDC.dc.AddModelToFrame(this, viewer, viewerHandle, nLeft, nTop, nWidth, nHeight);
+                    base.DDC.dc.AddModelToFrame(this, viewer, viewerHandle, nLeft, nTop, nWidth, nHeight, IntPtr.Zero);
                 }, true);
         }
 
@@ -2498,15 +2502,15 @@ namespace EmbeddableViewer {
         }
 
         public bool StartSlantingClippingPlane(Guid id) {
-            return base.StartEditingClippingPlane(Apex.AlignCameraDOF.TransverseElevation, id);
+            return base.StartEditingClippingPlane(Apex.AlignCameraDOF.PlaneSlant, id);
         }
 
         public bool StartTurningClippingPlane(Guid id) {
-            return base.StartEditingClippingPlane(Apex.AlignCameraDOF.LongitudinalSlew, id);
+            return base.StartEditingClippingPlane(Apex.AlignCameraDOF.PlaneTurn, id);
         }
 
         public bool StartPullingClippingPlane(Guid id) {
-            return base.StartEditingClippingPlane(Apex.AlignCameraDOF.Pull, id);
+            return base.StartEditingClippingPlane(Apex.AlignCameraDOF.PlanePush, id);
         }
         #endregion
 
@@ -2539,7 +2543,7 @@ namespace EmbeddableViewer {
         }
 
         public System.Drawing.Image GetImage(int pixelsWide, int pixelsHigh) {
-            return base.GetImage(pixelsWide, pixelsHigh);
+            return base.GetImage(pixelsWide, pixelsHigh, 1);
         }
 
         public System.Drawing.Image GetImage(int pixelsWide, int pixelsHigh, double scale) {
@@ -2921,6 +2925,216 @@ namespace EmbeddableViewer {
         public event FloatPropertyChangingEventHandler FloatPropertyChanging;
         [ComVisible(false)]
         public delegate void FloatPropertyChangingEventHandler(float NewValue, ref bool Cancel);
+
+        #region Members of the newer interface
+
+        public void AddModelToFrame(EmbeddableViewerControl viewer, int left, int top, int width, int height) {
+            AddModelToFrame((IDCSink)viewer, left, top, width, height);
+        }
+
+        public void DeleteClippingPlanes(Guid[] ids) {
+            base.DeleteClipPlanes(ids);
+        }
+
+        /// <summary>
+        /// Positions in flipped solar coordinates (y upwards) and angles (radians, x then y then z)
+        /// of the action's start and end.
+        /// </summary>
+        public bool GetActionDetails(Guid actionID, out Guid siteObjectID, out string name,
+            out double xst, out double yst, out double zst, out double xstang, out double ystang, out double zstang,
+            out double xen, out double yen, out double zen, out double xenang, out double yenang, out double zenang) {
+            var ok = GetActionDetails(actionID, out siteObjectID, out name, out WideMatrix43 stPos, out WideMatrix43 endPos);
+            var st = base.SolarToFlippedSolar(stPos.Translation);
+            var en = base.SolarToFlippedSolar(endPos.Translation);
+            stPos.Decompose(out _, out WideVector4 stRotation, out _);
+            endPos.Decompose(out _, out WideVector4 endRotation, out _);
+            var stAngles = stRotation.GetQuaternionAnglesXYZ();
+            var enAngles = endRotation.GetQuaternionAnglesXYZ();
+            xst = st.X; yst = st.Y; zst = st.Z;
+            xen = en.X; yen = en.Y; zen = en.Z;
+            xstang = stAngles.X; ystang = stAngles.Y; zstang = stAngles.Z;
+            xenang = enAngles.X; yenang = enAngles.Y; zenang = enAngles.Z;
+            return ok;
+        }
+
+        public void GetModelUnits(string modelID, out double lengthUnitInMetres, out double areaUnitInM2, out double volumeUnitInM3) {
+            var model = base.Plan.CombinedQuickLoads.FindProductRootFromString(modelID) as MiviVan.IfcQuickLoad;
+            lengthUnitInMetres = model?.LengthUnitInMetres ?? 1;
+            areaUnitInM2 = model?.AreaUnitInM2 ?? 1;
+            volumeUnitInM3 = model?.VolumeUnitInM3 ?? 1;
+        }
+
+        public void SetPatternMode(PatternMode mode) {
+            base.PatternDimensionality = mode == PatternMode.Pattern2D ? 2 : 3;
+        }
+
+        public void SetPatternScale(PatternMode mode, float scale) {
+            RunAccessingDC(() => {
+                    if(mode == PatternMode.Pattern2D)
+                        base.PatternScale2 = scale;
+                    else
+                        base.PatternScale3 = scale;
+                }, true);
+        }
+
+        public float GetPatternScale(PatternMode mode) {
+            return mode == PatternMode.Pattern2D ? base.PatternScale2 : base.PatternScale3;
+        }
+
+        public void SetProductColour(Guid[] products, uint colour, ColourUse purpose, bool apply) {
+            RunAccessingDC(() => {
+                    base.TexAndColourManager.SetOverrideRGB(products, colour, purpose);
+                }, true);
+            if(apply)
+                base.RequestRepaint();
+        }
+
+        public uint GetProductColour(Guid product, ColourUse purpose) {
+            return base.TexAndColourManager.GetOverrideRGB(in product, purpose);
+        }
+
+        public void SetProductPattern(Guid[] products, int iPattern, bool apply) {
+            RunAccessingDC(() => {
+                    foreach(var stub in products.GuidsToMeshyProducts(this).OfType<MiviVan.IfcStub>())
+                        stub.PatternOverride = iPattern;
+                }, true);
+            if(apply)
+                base.RequestRepaint();
+        }
+
+        public int GetProductPattern(Guid product) {
+            var stub = new[] { product }.GuidsToMeshyProducts(this).OfType<MiviVan.IfcStub>().FirstOrDefault();
+            return stub?.PatternOverride ?? (int)TextureLookupManager.GetNoPattern();
+        }
+
+        public void GetProductsInfo(out ProductInfo[] productInfos, string cloudModelID = null) {
+            var model = cloudModelID == null ? null : base.Plan.CombinedQuickLoads.FindProductRootFromString(cloudModelID);
+            var selected = new HashSet<Guid>(GetSelectedProducts());
+            productInfos = base.GetAllProducts(model).Select(guid => {
+                    GetProductVisibility(guid, out bool visible, out bool solid);
+                    return new ProductInfo { Guid = guid, OverrideColour = GetOverrideColour(guid), Visible = visible, Solid = solid, Selected = selected.Contains(guid) };
+                }).ToArray();
+        }
+
+        public void GetProductVolumesAndAreas(Guid[] productIDs, out float[] netVolumesM3, out float[] netAreasM2) {
+            netVolumesM3 = new float[productIDs.Length];
+            netAreasM2 = new float[productIDs.Length];
+            for(int i = 0; i < productIDs.Length; i++) {
+                GetVolumes(productIDs[i], out _, out netVolumesM3[i]);
+                netAreasM2[i] = GetArea(productIDs[i]);
+            }
+        }
+
+        public void SetProductGrowthDirection(Guid[] guids, in Vector3 direction, bool globalAxes) {
+            var dir = direction;
+            RunAccessingDC(() => {
+                    SetGrowthSimulation(guids, dir, globalAxes, null);
+                }, true);
+        }
+
+        public void SetProductGrowthAmount(Guid[] guids, float fractionComplete) {
+            RunAccessingDC(() => {
+                    SetGrowthSimulation(guids, null, false, new MiviVan.IfcStub.GrowthFactor(fractionComplete));
+                }, true);
+        }
+
+        public void SetProductGrowthTiming(Guid[] productIDs, float tStart, float tEnd) {
+            RunAccessingDC(() => {
+                    SetGrowthSimulation(productIDs, null, false, new MiviVan.IfcStub.GrowthFactor(tStart, tEnd));
+                }, true);
+        }
+
+        public Guid[] SplitProductLocal(Guid product, int split1Parts, int split2Parts) {
+            return SplitProductLocal(product, Apex.BIM.ProductSplitDefinitionGrid.DefaultSplitFractions(split1Parts), Apex.BIM.ProductSplitDefinitionGrid.DefaultSplitFractions(split2Parts));
+        }
+
+        public bool LoadSky(string directory) {
+            bool ok = false;
+            RunAccessingDC(() => {
+                    ok = base.DDC.dc.LoadSkybox(directory);
+                }, true);
+            base.RequestRepaint();
+            return ok;
+        }
+
+        public bool IsUnityViewer() {
+            return base.JustUnity;
+        }
+
+        public void QuitUnity() {
+            base.Unity?.CloseOrKill();
+        }
+
+        bool redrawsPaused;
+
+        /// <summary>
+        /// While paused the control's paint messages are answered without drawing.
+        /// </summary>
+        public void PauseRedraws(bool pause) {
+            redrawsPaused = pause;
+            if(!pause)
+                base.RequestRepaint();
+        }
+
+        /// <summary>
+        /// A hibernating control is hidden and draws nothing until it wakes.
+        /// </summary>
+        public void Hibernate(bool hibernate) {
+            PauseRedraws(hibernate);
+            Visible = !hibernate;
+        }
+
+        double latitudeNorth, longitudeEast, extraAzimuthRadians;
+        DateTime simulationTime = DateTime.Now;
+
+        public void SetGeoPosition(double latitudeNorth, double longitudeEast, double elevationMetres, double extraAzimuthDegreesClockwise) {
+            this.latitudeNorth = latitudeNorth;
+            this.longitudeEast = longitudeEast;
+            extraAzimuthRadians = extraAzimuthDegreesClockwise * Math.PI / 180;
+            PlaceSun();
+        }
+
+        public void SetSimulationTime(DateTime localDateTime) {
+            simulationTime = localDateTime;
+            PlaceSun();
+        }
+
+        /// <summary>
+        /// Points the sun from the site's latitude and longitude at the simulation time: its
+        /// azimuth (clockwise from north, turned by the site's extra azimuth) and its elevation,
+        /// from the declination of the day and the hour angle of the solar time.
+        /// </summary>
+        void PlaceSun() {
+            double rad = Math.PI / 180;
+            double declination = 23.44 * rad * Math.Sin(2 * Math.PI * (284 + simulationTime.DayOfYear) / 365.0);
+            double solarHours = simulationTime.TimeOfDay.TotalHours + (longitudeEast - 15 * Math.Round(longitudeEast / 15)) / 15;
+            double hourAngle = 15 * rad * (solarHours - 12);
+            double latitude = latitudeNorth * rad;
+            double elevation = Math.Asin(Math.Sin(latitude) * Math.Sin(declination) + Math.Cos(latitude) * Math.Cos(declination) * Math.Cos(hourAngle));
+            double cosAzimuth = (Math.Sin(declination) - Math.Sin(elevation) * Math.Sin(latitude)) / (Math.Cos(elevation) * Math.Cos(latitude));
+            double azimuth = Math.Acos(Math.Max(-1, Math.Min(1, cosAzimuth)));
+            if(hourAngle > 0)
+                azimuth = 2 * Math.PI - azimuth;
+            base.Plan.Portal.sunAngle = azimuth + extraAzimuthRadians;
+            base.Plan.Portal.sunTilt = elevation;
+            base.RequestRepaint();
+        }
+
+        public void ShowShadows(bool show) {
+            base.Plan.Portal.UpdateShadows = show;
+        }
+
+        /// <summary>
+        /// Returns the host's call stack for error reports.
+        /// </summary>
+        public delegate string StackRetrieverFn();
+
+        internal static StackRetrieverFn StackRetriever { get; private set; }
+
+        public void SetStackRetrieverFn(StackRetrieverFn fn) {
+            StackRetriever = fn;
+        }
+        #endregion
 
         #region IObjectSafety Members
 
