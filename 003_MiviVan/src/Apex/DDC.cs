@@ -1,3 +1,4 @@
+using System.Text;
 using Apex;
 
 namespace Apex;
@@ -11,6 +12,19 @@ using System.Runtime.CompilerServices;
 
 public class DDC
 {
+    /// <summary>
+    /// Text that debugging code collects for display beside the view.
+    /// </summary>
+    public StringBuilder debugString = new StringBuilder();
+
+    /// <summary>
+    /// What a tessellation is of, passed to IDC.StartTess in place of a point count.
+    /// </summary>
+    public enum eDDCRepresentationClasses
+    {
+        TESS_BR_CURVE_BOUNDED_SURFACE,
+    }
+
     public IDC dc { get; set; }
     public DisplayList HUDDisplayList { get; set; }
     public DisplayList Tool3DDisplayList { get; set; }

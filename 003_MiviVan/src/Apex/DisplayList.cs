@@ -1851,6 +1851,44 @@ namespace Apex
             return new RenderIndices(first, meshDrawCount);
         }
 
+        /// <summary>
+        /// The segments from each point to the next, and back to the first when closed.
+        /// </summary>
+        public RenderIndices PlacePolyLine(Vector3[] points, bool closed)
+        {
+            var first = meshDrawCount;
+            for (int i = 1; i < points.Length; i++)
+                PlaceLineSegment(points[i - 1], points[i]);
+            if (closed && points.Length > 2)
+                PlaceLineSegment(points[points.Length - 1], points[0]);
+            return new RenderIndices(first, meshDrawCount);
+        }
+
+        /// <summary>
+        /// The twelve edges of the box from the corner across the size.
+        /// </summary>
+        public RenderIndices PlaceBBox(Vector3 corner, Vector3 size)
+        {
+            var first = meshDrawCount;
+            Vector3 Corner(int i) => new Vector3(corner.X + ((i & 1) != 0 ? size.X : 0), corner.Y + ((i & 2) != 0 ? size.Y : 0), corner.Z + ((i & 4) != 0 ? size.Z : 0));
+            for (int i = 0; i < 8; i++)
+                for (int bit = 1; bit < 8; bit <<= 1)
+                    if ((i & bit) == 0)
+                        PlaceLineSegment(Corner(i), Corner(i | bit));
+            return new RenderIndices(first, meshDrawCount);
+        }
+
+        /// <summary>
+        /// An upright cross of two diagonals, size across, at the centre.
+        /// </summary>
+        public RenderIndices PlaceCross(Vector2 centre, float size)
+        {
+            var half = size / 2;
+            var first = PlaceLineSegment(new Vector2(centre.X - half, centre.Y - half), new Vector2(centre.X + half, centre.Y + half)).From;
+            PlaceLineSegment(new Vector2(centre.X - half, centre.Y + half), new Vector2(centre.X + half, centre.Y - half));
+            return new RenderIndices(first, meshDrawCount);
+        }
+
         public RenderIndices PlacePlus(Vector2 centre, float armLength)
         {
             var first = PlaceLineSegment(new Vector2(centre.X - armLength, centre.Y), new Vector2(centre.X + armLength, centre.Y)).From;

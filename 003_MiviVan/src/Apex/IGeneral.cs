@@ -20,5 +20,18 @@ namespace Apex
         void SetPressureSink(IPressureSink sink);
         [PreserveSig]
         void ShowOutstandingAllocations();
+        /// <summary>
+        /// The integral of f from 'from' to 'to', in steps of at most maxStep, each refined until
+        /// its error estimate is below eps.
+        /// </summary>
+        [PreserveSig]
+        double AdaptiveRungeKutta1D(double from, double to, odeFunction1D f, double maxStep, double eps);
+        [PreserveSig]
+        WideVector2 AdaptiveRungeKutta2D(double from, double to, Func<double, WideVector2> f, double maxStep, double eps);
     }
+
+    /// <summary>
+    /// The rate of change at s of a quantity that IGeneral.AdaptiveRungeKutta1D integrates.
+    /// </summary>
+    public delegate double odeFunction1D(double s);
 }

@@ -98,6 +98,19 @@ namespace Apex
         }
         public static Vector4 QuaternionFromMatrix(Matrix m) => mp.QuaternionFromMatrix(m);
         public static WideMatrix43 FromQuaternion(in Vector4 quat) => WideMatrix43.FromQuaternion(quat);
+        /// <summary>
+        /// The inverse of Decompose: scale, then rotation, then the move to the position.
+        /// </summary>
+        public static WideMatrix43 Recompose(in Vector3 scale, in Vector4 quat, in Vector3 pos = default) =>
+            WideMatrix43.Scaled(scale.Wide).Then(WideMatrix43.FromQuaternion(quat)).Translate(pos.Wide);
+
+        /// <summary>
+        /// Reference numbers for IDC.PushTransform and PopTransform.
+        /// </summary>
+        public enum Transforms
+        {
+            World = 72,
+        }
         public static Vector4 EulerRadiansToQuaternion(float pitch, float yaw, float roll)
         {
             Vector4 q = new Vector4();

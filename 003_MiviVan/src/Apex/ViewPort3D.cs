@@ -243,6 +243,25 @@ namespace Apex
         }
 
         /// <summary>
+        /// Where the ray under the pick position meets the XY plane of the object (z = 0 in the
+        /// object space of the object-to-world matrix), in object coordinates; false when the
+        /// ray runs along that plane.
+        /// </summary>
+        internal bool PickToObjectSpaceXY(Vector2 pick, Matrix44 matrix, out Vector2 xy)
+        {
+            var worldToObject = new WideMatrix44(matrix).Inverted;
+            PickToWorldSpaceRay(pick.Wide, out WideVector3 origin, out WideVector3 direction, false);
+            var start = worldToObject.TransformCoord(origin);
+            var end = worldToObject.TransformCoord(origin + direction);
+            xy = default;
+            if (end.Z == start.Z)
+                return false;
+            var t = -start.Z / (end.Z - start.Z);
+            xy = new Vector2((float)(start.X + t * (end.X - start.X)), (float)(start.Y + t * (end.Y - start.Y)));
+            return true;
+        }
+
+        /// <summary>
         /// How many world units a pixel of mouse travel is worth at the trackball pivot (or the
         /// scene's centre when there is none), and the pick position the cursor is at. False
         /// when there is nothing to measure against.

@@ -289,6 +289,42 @@ namespace Apex
             return 0;
         }
 
+        // The side viewer's window calls (Unity.cs): that viewer is a Windows program, so these
+        // stay Windows calls.
+        public const int RIDEV_REMOVE = 0x00000001;
+        public static readonly IntPtr WA_INACTIVE = (IntPtr)0;
+        public static readonly IntPtr WA_ACTIVE = (IntPtr)1;
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct RAWINPUTDEVICE
+        {
+            public ushort usUsagePage;
+            public ushort usUsage;
+            public int dwFlags;
+            public IntPtr hwndTarget;
+        }
+
+        public delegate int EnumWindowsProc(IntPtr hwnd, IntPtr lparam);
+
+        public static IntPtr SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam) => SendMessage(hWnd, (int)msg, wParam, lParam);
+
+        [DllImport("user32.dll", SetLastError = true)]
+        public static extern bool RegisterRawInputDevices(RAWINPUTDEVICE[] devices, int count, int size);
+        [DllImport("user32.dll")]
+        public static extern IntPtr GetFocus();
+        [DllImport("user32.dll")]
+        public static extern IntPtr GetActiveWindow();
+        [DllImport("user32.dll")]
+        public static extern IntPtr SetFocus(IntPtr hWnd);
+        [DllImport("user32.dll")]
+        public static extern bool GetWindowRect(IntPtr hWnd, out RECT rect);
+        [DllImport("user32.dll")]
+        public static extern bool MoveWindow(IntPtr hWnd, int x, int y, int width, int height, bool repaint);
+        [DllImport("user32.dll")]
+        public static extern bool EnumChildWindows(IntPtr hWndParent, EnumWindowsProc callback, IntPtr lParam);
+        [DllImport("kernel32.dll", SetLastError = true)]
+        public static extern bool PeekNamedPipe(IntPtr pipe, IntPtr buffer, uint bufferSize, IntPtr bytesRead, ref uint totalBytesAvail, IntPtr bytesLeftThisMessage);
+
         [DllImport("kernel32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
         public static extern bool SetDllDirectory(string lpPathName);
         [DllImport("kernel32.dll", SetLastError = true, CharSet = CharSet.Unicode)]

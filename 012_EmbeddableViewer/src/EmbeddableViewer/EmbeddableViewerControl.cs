@@ -2928,6 +2928,29 @@ namespace EmbeddableViewer {
 
         #region Members of the newer interface
 
+        /// <summary>
+        /// False: this control is the viewer itself rather than the host of a separate one.
+        /// </summary>
+        public bool SeparateControl => false;
+
+        public Apex.Plan.View Viewer => this;
+
+        SplitContainer splitContainer;
+
+        /// <summary>
+        /// Room for the side viewer's window (Panel1) at the left of the view, made the first time
+        /// a side viewer is wanted.
+        /// </summary>
+        public SplitContainer SplitContainer {
+            get {
+                if(splitContainer == null) {
+                    splitContainer = new SplitContainer { Dock = DockStyle.Left, Width = Width / 2 };
+                    Controls.Add(splitContainer);
+                }
+                return splitContainer;
+            }
+        }
+
         public void AddModelToFrame(EmbeddableViewerControl viewer, int left, int top, int width, int height) {
             AddModelToFrame((IDCSink)viewer, left, top, width, height);
         }
