@@ -8,6 +8,9 @@ namespace Apex
 	/// A solid held as a binary space partition: each node has a splitting plane (taken from one of
 	/// its faces), the faces lying in that plane, and the subtrees in front (the positive, outside
 	/// side) and behind (the inside). An empty front means open space, an empty back means solid.
+	/// Faces keep the solid on the positive side of their own plane (a loop's normal points
+	/// inwards, the reverse of the mesh triangles it came from), so node planes are the faces'
+	/// planes flipped.
 	/// Union, subtraction and intersection clip the two trees' faces against each other; the faces
 	/// of the result come out of FacesInAllNodes or Emit.
 	/// </summary>
@@ -57,7 +60,8 @@ namespace Apex
 
 		/// <summary>
 		/// Puts the face, or the pieces it splits into, on the piles either side of the plane. A face
-		/// lying in the plane goes to the coplanar pile of the side its normal faces.
+		/// lying in the plane goes to the coplanar pile of the side its outside faces (the side
+		/// opposite its normal).
 		/// </summary>
 		public static void SnapIntoPiles(FlatGeometry face, in Plane plane, List<FlatGeometry> left, List<FlatGeometry> right,
 			List<FlatGeometry> coplanarLeft, List<FlatGeometry> coplanarRight, BSPUnits units, List<WideVector3> capPairs, IDC dc)
@@ -65,7 +69,7 @@ namespace Apex
 			face.ClassifyVertices(in plane, out bool coversLeft, out bool coversRight, units);
 			if (!coversLeft && !coversRight)
 			{
-				if (face.Normal(false).Dot(plane.normal) >= 0) coplanarLeft.Add(face);
+				if (face.Normal(false).Dot(plane.normal) <= 0) coplanarLeft.Add(face);
 				else coplanarRight.Add(face);
 			}
 			else if (!coversRight) left.Add(face);
@@ -87,9 +91,9 @@ namespace Apex
 				var choice = list[rnd == null ? 0 : rnd.Next(list.Count)];
 				var p = choice.GetPlane();
 				if (p == null) return;
-				var unit = p.Value;
-				double length = unit.normal.Length;
-				plane = new Plane(unit.normal * (1 / length), unit.d / length, false);
+				var outward = p.Value.Flipped;
+				double length = outward.normal.Length;
+				plane = new Plane(outward.normal * (1 / length), outward.d / length, false);
 			}
 			var frontFaces = new List<FlatGeometry>();
 			var backFaces = new List<FlatGeometry>();

@@ -461,7 +461,7 @@ namespace Apex
 
 		/// <summary> adds a vertex with its edge and boundary flags </summary>
 		/// <returns> zero-indexed vertex number </returns>
-		public uint AddVertex(in WideVector3 pos, bool startsExternalEdge, bool startsBoundary)
+		public uint AddVertex(in WideVector3 pos, bool startsExternalEdge = true, bool startsBoundary = false)
 		{
 			int index = vertices.Count;
 			vertices.Add(pos);
@@ -495,6 +495,137 @@ namespace Apex
 		/// <summary> extrudes without any extra soup </summary>
 		public override Geometry Extrude(double depth, in WideVector3 extrudeDirection, bool addLid = true, bool smooth = false)
 			=> Extrude(depth, extrudeDirection, addLid, smooth, null);
+
+		/// <summary>
+		/// The solid swept from this soup to its far end: the soup moved depth along the direction,
+		/// or the other soup (same triangles, other positions) when one is given. The near end,
+		/// the far end (when addLid) and one quad per external edge are wound so that the solid's
+		/// volume comes out positive. Sides end their smoothing groups unless smooth.
+		/// </summary>
+		public Geometry Extrude(double depth, in WideVector3 extrudeDirection, bool addLid, bool smooth, FlatTriangleSoup other)
+		{
+			var offset = extrudeDirection * depth;
+			var far = other != null ? other.vertices : vertices.Select(v => v + offset).ToList();
+			var geometry = new Geometry();
+			AddSweptSides(geometry, vertices, far, smooth);
+			AddEnds(geometry, far, addLid);
+			return OrientedOutwards(geometry);
+		}
+
+		/// <summary>
+		/// The solid swept by turning this soup through angle (radians) about the axis through
+		/// origin, in steps of at most a sixteenth of a half turn; a whole turn gets no ends.
+		/// </summary>
+		public Geometry Revolve(double angle, in WideVector3 origin, in WideVector3 axisDirection)
+		{
+			var axis = axisDirection.Normalized;
+			var centre = origin;
+			int steps = Math.Max(1, (int)Math.Ceiling(Math.Abs(angle) / (Math.PI / 16)));
+			bool whole = Math.Abs(angle) >= 2 * Math.PI - 1e-9;
+			var geometry = new Geometry();
+			var from = vertices;
+			for (int step = 1; step <= steps; step++)
+			{
+				double radians = angle * step / steps;
+				var to = step == steps && whole ? vertices : vertices.Select(v => v.RotateAround(in centre, in axis, radians)).ToList();
+				AddSweptSides(geometry, from, to, true);
+				from = to;
+			}
+			if (!whole)
+				AddEnds(geometry, from, true);
+			return OrientedOutwards(geometry);
+		}
+
+		/// <summary> one quad per external edge between the same edge at near and far positions </summary>
+		void AddSweptSides(Geometry geometry, List<WideVector3> near, List<WideVector3> far, bool smooth)
+		{
+			for (int i = 0; i < near.Count; i++)
+			{
+				if (!startsExternalEdge[i])
+					continue;
+				int j = i + windingOffset[i % 3];
+				geometry.Add(new Geometry.LoopyFace(near[i], near[j], far[j], far[i]) { EndsSmoothingGroup = !smooth });
+			}
+		}
+
+		/// <summary> this soup as the near end and, when wanted, the far positions wound the other way as the far end </summary>
+		void AddEnds(Geometry geometry, List<WideVector3> far, bool addFarEnd)
+		{
+			var nearEnd = (FlatTriangleSoup)Clone();
+			nearEnd.EndsSmoothingGroup = true;
+			geometry.Add(nearEnd);
+			if (!addFarEnd)
+				return;
+			var farEnd = (FlatTriangleSoup)Clone();
+			farEnd.vertices = new List<WideVector3>(far);
+			farEnd.FlipWinding();
+			farEnd.EndsSmoothingGroup = true;
+			geometry.Add(farEnd);
+		}
+
+		/// <summary> every face reversed when the sides and ends enclose a negative volume </summary>
+		static Geometry OrientedOutwards(Geometry geometry)
+		{
+			if (geometry.Volume < 0)
+				foreach (var face in geometry)
+					face.Reverse();
+			return geometry;
+		}
+
+		public override void AddOffset(in WideVector3 offset)
+		{
+			for (int i = 0; i < vertices.Count; i++)
+				vertices[i] += offset;
+		}
+
+		public override void Scale(in WideVector3 scale)
+		{
+			for (int i = 0; i < vertices.Count; i++)
+				vertices[i] = vertices[i] * scale;
+		}
+
+		public override WideVector3 AveragePoint()
+		{
+			var sum = WideVector3.Zero;
+			foreach (var v in vertices)
+				sum += v;
+			return vertices.Count == 0 ? sum : sum * (1.0 / vertices.Count);
+		}
+
+		/// <summary> no triangle with any area </summary>
+		public override bool Degenerate
+		{
+			get
+			{
+				for (int i = 0; i < vertices.Count; i += 3)
+					if (WideTriangle3.UnsignedAreaX2(vertices[i], vertices[i + 1], vertices[i + 2]) > 0)
+						return false;
+				return true;
+			}
+		}
+
+		/// <summary> the sum of the triangles' normals in their winding (twice the area long), or its unit vector </summary>
+		public override WideVector3 Normal(bool unit = true)
+		{
+			var sum = WideVector3.Zero;
+			for (int i = 0; i < vertices.Count; i += 3)
+				sum += WideVector3.Cross(vertices[i + 1] - vertices[i], vertices[i + 2] - vertices[i]);
+			return unit ? sum.Normalized : sum;
+		}
+
+		/// <summary> drops the triangles without area, with their edge flags and face colours </summary>
+		public void RemoveDegeneracy()
+		{
+			for (int i = vertices.Count - 3; i >= 0; i -= 3)
+			{
+				if (WideTriangle3.UnsignedAreaX2(vertices[i], vertices[i + 1], vertices[i + 2]) > 0)
+					continue;
+				vertices.RemoveRange(i, 3);
+				startsExternalEdge.RemoveRange(i, 3);
+				startsBoundary.RemoveRange(i, 3);
+				faceColours?.RemoveAt(i / 3);
+			}
+		}
 
 		/// <summary> emits each triangle, with its face colour if any </summary>
 		public override void Emit(MeshEmitter emitter)

@@ -647,6 +647,89 @@ namespace Apex
             {
                 undupedVertices = new Geometry.VertexList(capacity);
             }
+            /// <summary>
+            /// A face through the points in order, each first moved by the transform when one is given.
+            /// </summary>
+            public LoopyFace(List<WideVector3> points, WideMatrix43? transform = null)
+            {
+                undupedVertices = new Geometry.VertexList(points.Count);
+                foreach (var point in points)
+                    undupedVertices.Add(new Vertex(transform.TransformCoord(in point)));
+            }
+
+            public bool HasArea(BSPUnits units) => !TooLittleArea(units);
+
+            public override WideVector3 AveragePoint()
+            {
+                var sum = WideVector3.Zero;
+                foreach (Vertex vertex in undupedVertices)
+                    sum += vertex.pos;
+                return undupedVertices.Count == 0 ? sum : sum * (1.0 / undupedVertices.Count);
+            }
+
+            /// <summary>
+            /// The normal of the loop taken in vertex order (Newell's method, so also right for
+            /// slightly bent loops); its length is twice the area unless unit is asked for.
+            /// </summary>
+            public override WideVector3 Normal(bool unit = true)
+            {
+                GetNormal(out WideVector3 normal, unit);
+                return normal;
+            }
+
+            /// <summary>
+            /// False when the loop has no area to give a direction (the normal is then zero).
+            /// </summary>
+            public bool GetNormal(out WideVector3 normal, bool unit)
+            {
+                normal = WideVector3.Zero;
+                int count = undupedVertices.Count;
+                for (int i = 0; i < count; i++)
+                {
+                    ref WideVector3 a = ref undupedVertices[i].pos;
+                    ref WideVector3 b = ref undupedVertices[(i + 1) % count].pos;
+                    normal.X += (a.Y - b.Y) * (a.Z + b.Z);
+                    normal.Y += (a.Z - b.Z) * (a.X + b.X);
+                    normal.Z += (a.X - b.X) * (a.Y + b.Y);
+                }
+                double lengthSquared = normal.LengthSquared;
+                if (lengthSquared == 0 || double.IsNaN(lengthSquared))
+                    return false;
+                if (unit)
+                    normal = normal.Normalized;
+                return true;
+            }
+
+            /// <summary>
+            /// The prism swept by moving this face depth along the direction: the face itself, the
+            /// moved copy as lid (when asked for), and one quad per edge, all wound the way this
+            /// face is wound towards the solid. Sides end their smoothing groups unless smooth.
+            /// </summary>
+            public override Geometry Extrude(double depth, in WideVector3 extrudeDirection, bool addLid = true, bool smooth = false)
+            {
+                var offset = extrudeDirection * depth;
+                var floor = (LoopyFace)Clone();
+                if (floor.Normal(false).Dot(offset) < 0)
+                    floor.Reverse();
+                floor.EndsSmoothingGroup = true;
+                var geometry = new Geometry { floor };
+                int count = floor.undupedVertices.Count;
+                for (int i = 0; i < count; i++)
+                {
+                    var a = floor.undupedVertices[i].pos;
+                    var b = floor.undupedVertices[(i + 1) % count].pos;
+                    geometry.Add(new LoopyFace(a, a + offset, b + offset, b) { Colour = Colour, EndsSmoothingGroup = !smooth });
+                }
+                if (addLid)
+                {
+                    var lid = (LoopyFace)floor.Reversed;
+                    lid.AddOffset(in offset);
+                    lid.EndsSmoothingGroup = true;
+                    geometry.Add(lid);
+                }
+                return geometry;
+            }
+
             public static LoopyFace DegenerateTriangle()
             {
                 WideVector3 origin = new WideVector3();
@@ -1018,8 +1101,8 @@ namespace Apex
                 {
                     dc.StartTess3((uint)undupedVertices.Count, 0, false, Plane.Normal);
                     dc.AddTessContour3(undupedVertices.Select(v => v.pos).ToArray(), (uint)undupedVertices.Count);
-                    FlatTriangleSoup flattened = new FlatTriangleSoup(perFaceColours: false,
-                        words: 9);
+                    FlatTriangleSoup flattened = new FlatTriangleSoup(colouredFaces: false,
+                        initialCapacity: 9);
                     dc.EndTess(flattened);
 
                     flattened.GenerateSplitsAcrossPlane(in plane, new List<FlatGeometry>(),
@@ -1164,8 +1247,8 @@ namespace Apex
                 {
                     dc.StartTess3((uint)undupedVertices.Count, 0, false, Plane.Normal);
                     dc.AddTessContour3(undupedVertices.Select(v => v.pos).ToArray(), (uint)undupedVertices.Count);
-                    FlatTriangleSoup flattened = new FlatTriangleSoup(perFaceColours: false,
-                        words: 9);
+                    FlatTriangleSoup flattened = new FlatTriangleSoup(colouredFaces: false,
+                        initialCapacity: 9);
                     dc.EndTess(flattened);
 
                     flattened.GenerateSplitsAcrossPlane(in plane, leftFacesSoFar,
@@ -1284,7 +1367,7 @@ namespace Apex
                 return ref undupedVertices[i].pos;
             }
 
-            public WideVector3 UnitNormal { get { return Normal(unitNormal: true); } }
+            public WideVector3 UnitNormal { get { return Normal(unit: true); } }
 
             public override void FirstExternalEdge(out Vertex from, out Vertex to)
             {
@@ -1325,7 +1408,7 @@ namespace Apex
             {
                 get
                 {
-                    WideVector3 normal = Normal(unitNormal: true);
+                    WideVector3 normal = Normal(unit: true);
                     return new Plane(normal, undupedVertices[0].pos, false);
                 }
             }
@@ -1393,6 +1476,16 @@ namespace Apex
             public override string ToString()
             {
                 return pos.ToString();
+            }
+
+            public void OffsetBy(in WideVector3 offset)
+            {
+                pos += offset;
+            }
+
+            public void Scale(in WideVector3 scale)
+            {
+                pos = pos * scale;
             }
         }
 

@@ -87,6 +87,17 @@ namespace Apex
         }
 
         /// <summary>
+        /// Adds one triangle in the given order; its colour is kept when the emitter takes colours.
+        /// </summary>
+        public void AddTriangle(in WideVector3 a, in WideVector3 b, in WideVector3 c, UInt32 colour)
+        {
+            AddVertexAndIndex(in a);
+            AddVertexAndIndex(in b);
+            AddVertexAndIndex(in c);
+            triColours?.Add(colour);
+        }
+
+        /// <summary>
         /// Returns the vertex index for widePos, reusing an existing vertex when the same position
         /// was already emitted since the last EndSmoothingGroup. The index is appended to indexes
         /// either way, so every call adds exactly one index.

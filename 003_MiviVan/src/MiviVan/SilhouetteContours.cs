@@ -4,6 +4,7 @@ using System.Linq;
 using System;
 using ClipperLib;
 using Apex;
+using static Apex.Geometry;
 using System.Drawing;
 using System.Windows.Forms;
 using Clipper = ClipperLib.Clipper;
@@ -391,7 +392,7 @@ internal class SilhouetteContours : FlatTriangleSoup {
     lock(locker)
       for (int f = path.Count - 1, s = 0; s <= f; s++) {
         var p = new WideVector3(path[f - s].X * scaleDown, path[f - s].Y * scaleDown, 0);
-        AddVertex(in p, false, isFirstOfSurface:s == 0);
+        AddVertex(in p, false, startsBoundary:s == 0);
       }
   }
 
@@ -419,7 +420,7 @@ internal class SilhouetteContours : FlatTriangleSoup {
           var v = v2.XY0;
           // The surface-start flag is tied to j == 0. If that vertex were ever skipped no surface
           // would start, but lastUsed begins at MaxValue so the first vertex is always added.
-          AddVertex(in v, false, isFirstOfSurface:j == 0);
+          AddVertex(in v, false, startsBoundary:j == 0);
           lastUsed = v2;
         }
       }
