@@ -14,7 +14,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using static Apex.Geometry;
-using static Win32;
+using static Apex.Win32;
 using PointF = System.Drawing.PointF;
 using RectangleF = System.Drawing.RectangleF;
 using Size = System.Drawing.Size;
@@ -734,6 +734,19 @@ namespace Apex
                 ProcessPacket(packet);
                 packet.CheckDone();
             }
+        }
+
+        /// <summary>
+        /// A packet the viewer sent of its own accord. This side handles none of its commands: a
+        /// question gets an empty answer so that the viewer does not wait, anything else is logged.
+        /// </summary>
+        internal void ProcessPacket(ReadPacket packet)
+        {
+            packet.Ignore();
+            if (packet.PacketType == PacketType.Question)
+                packet.Answer.Deliver(this, out _);
+            else
+                Msg.Log($"{this}: unhandled {packet}");
         }
 
         internal PlaneStorage PlaneDefCache => planView.Plan?.Portal?.planeStorage;
