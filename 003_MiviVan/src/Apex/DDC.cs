@@ -147,7 +147,7 @@ public class DDC
     {
         return new DepthAndStencilWrapper(dc, name, textureWrappers, width, height, samples);
     }
-    public DisplayList NewDisplayList(string name, DisplayState state, DisplayList pipeInto = null)
+    public DisplayList NewDisplayList(string name, DisplayState state = default, DisplayList pipeInto = null)
     {
         return new DisplayList(this, name, displayListWrappers, state, pipeInto);
     }

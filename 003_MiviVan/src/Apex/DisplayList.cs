@@ -1518,7 +1518,7 @@ namespace Apex
         public RenderIndices PlaceUnitSpriteCircle(bool late, float pullForward)
         {
             return new RenderIndices(pipeInto.PlaceRenderable(State, (iAncestorRenderRec, iDrawRequest)
-                       => dc.PlaceUnitSpriteCircle(pipeInto.ptr, late ? CircleType.PostDepthSolidAntialiased : CircleType.PreDepthSolidAntialiased, iAncestorRenderRec, iDrawRequest, pullForward, State), 2), meshDrawCount);
+                       => dc.PlaceUnitSpriteCircle(pipeInto.ptr, late ? CircleType.SolidLate : CircleType.Solid, iAncestorRenderRec, iDrawRequest, pullForward, State), 2), meshDrawCount);
         }
 
         public uint PlaceCircle(Vector2 centre, float radius, CircleType type, float sweepRadiansStart = 0f, float sweepRadians = (float)(Math.PI * 2f), float exclusionRadius = 0f)
@@ -1579,7 +1579,7 @@ namespace Apex
                 var lastx = pos.X;
 
                 float lbearing = 0, rbearing = 0;
-                dc.PlaceCharacter(pipeInto.ptr, pos.X, pos.Y, c, ref lbearing, ref rbearing, prev, true, 0, 0, State);
+                dc.PlaceCharacter(pipeInto.ptr, pos.X, pos.Y, c, ref lbearing, ref rbearing, prev, true, 0, 0, State, default, false, false);
                 pos.X += lbearing + rbearing;
 
                 if (lastx <= lineWidth && " \t\n".Contains(c))
@@ -1642,7 +1642,7 @@ namespace Apex
                     continue;
                 }
                 float lbearing = 0, rbearing = 0;
-                dc.PlaceCharacter(pipeInto.ptr, pos.X, pos.Y, c, ref lbearing, ref rbearing, prev, true, 0, 0, State);
+                dc.PlaceCharacter(pipeInto.ptr, pos.X, pos.Y, c, ref lbearing, ref rbearing, prev, true, 0, 0, State, default, false, false);
                 pos.X += lbearing + rbearing;
             }
             if (pos.X > maxWidth)

@@ -151,7 +151,7 @@ namespace Apex
                 DirectX.General.ConsoleWriteLine("generate lods");
                 System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
                 // Only IfcStub products are reduced; other product types are skipped.
-                var products = GuidsToProducts(this.GetAllProducts(null), prodRoot).OfType<IfcStub>().ToArray();
+                var products = GuidsToProducts(this.GetAllProducts((IIfcProductRoot)null), prodRoot).OfType<IfcStub>().ToArray();
                 //so save memory, first remove duplicates...
                 var pointerToStub = new Dictionary<System.IntPtr, IfcStub>(products.Length * 3);
                 foreach (var product in products)
@@ -924,7 +924,7 @@ namespace Apex
                             //Windows Resized
                             case (int)Win32.WindowMessage.WM_SIZE:
                             {
-                                if (!this.IsDesignMode())
+                                if (!IsDesignMode())
                                 {
                                     if (this.dc != null)
                                     {

@@ -151,6 +151,11 @@ namespace Apex
             }
         }
 
+        /// <summary>
+        /// How far in pixels the cursor is from where the chord began; 0 before any event.
+        /// </summary>
+        public double Distance => events.Any() ? Math.Sqrt(Math.Pow(CursorPos.X - events[0].PickPos.X, 2) + Math.Pow(CursorPos.Y - events[0].PickPos.Y, 2)) : 0;
+
         internal void ResetDistance()
         {
             // Moving the start point to the current cursor makes Distance count from here.
@@ -240,7 +245,7 @@ namespace Apex
                     break;
             }
 
-            PickInfo pickInfo = new PickInfo(pick, remember: true);
+            PickInfo pickInfo = new PickInfo(pick, true);
 
             // Picking only happens after SetContext has supplied a device context.
             if (dc != null)

@@ -74,7 +74,7 @@ namespace Apex
                     if (allStubs != null)
                     {
                         AppRootForm.SetSelectionOfProducts (allStubs, isSelecting);
-                        planView.InvokeOrNot (() => planView.AnnounceSelectionChange());
+                        planView.InvokeOrNot (() => planView.AnnounceSelectionChange(null));
                     }
                 }
             }

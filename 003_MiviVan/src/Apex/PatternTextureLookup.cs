@@ -96,7 +96,7 @@ namespace Apex
                     // so later patterns keep their slot numbers. The failed slot's size stays zero
                     // and no TextureSlot is added for it.
                     found = false;
-                    System.Windows.MessageBox.Show("Pattern " + pat + " not found");
+                    System.Windows.Forms.MessageBox.Show("Pattern " + pat + " not found");
                 }
                 ++idx;
             }          

@@ -860,7 +860,7 @@ namespace Apex
 				threadDDC.Tool3DDisplayList = null;
 				this.pickStack = new Stack<PickInfo>();
 				pick.Portal = null;
-				pick.DisplayListPtr = 0;
+				pick.DisplayListPtr = IntPtr.Zero;
 				if (this.Plan == null)
 				{
 					return;
@@ -873,11 +873,11 @@ namespace Apex
 				}
 				if (tool3DDisplayList != null)
 				{
-					tool3DDisplayList.HitTest();
+					tool3DDisplayList.HitTest(null);
 				}
 				if (hudDisplayList != null && !bulkHitTest)
 				{
-					hudDisplayList.HitTest();
+					hudDisplayList.HitTest(null);
 				}
 			}
 
@@ -893,7 +893,7 @@ namespace Apex
 				threadDDC.Tool3DDisplayList = null;
 				this.pickStack = new Stack<PickInfo>();
 				pick.Portal = null;
-				pick.DisplayListPtr = 0;
+				pick.DisplayListPtr = IntPtr.Zero;
 				if (this.Plan == null)
 				{
 					return;
@@ -946,7 +946,7 @@ namespace Apex
 					pick.IsBatched = false;
 					pick.Primitive = primitive;
 					pick.DistanceToRayStart = 9000000000f;
-					pick.DisplayListPtr = 0;
+					pick.DisplayListPtr = IntPtr.Zero;
 					pick.DirectHit = directHit;
 					pick.Node = threadDDC.current;
 					var batch1 = new PickInfo(pick);
@@ -1102,14 +1102,14 @@ namespace Apex
 						this.sphereMesh = Solids.BuildSphereMesh(this.threadDDC.Meshes, this.threadDDC, this);
 						this.openCylinderMesh = Solids.BuildCylinderMesh(this.threadDDC.Meshes, this.threadDDC, this, false);
 						this.closedCylinderMesh = Solids.BuildCylinderMesh(this.threadDDC.Meshes, this.threadDDC, this, true);
-					}, synchronous: true);
+					}, wait: true);
 
 					base.OnHandleCreated(e); //C# now sends us a SIZE event.
 					DirectX.General.ConsoleWriteLine("planview handle created");
 				}
 				catch (Exception ex)
 				{
-					this.ShowException(ex);
+					ShowException(ex);
 				}
 			}
 
@@ -1181,7 +1181,7 @@ namespace Apex
 					this.RunAccessingDC(() =>
 					{
 						threadDDC.DeleteDisplayLists();
-					}, synchronous: true);
+					}, wait: true);
 					debugDisplayList = null;
 					DirectX.General.ConsoleWriteLine("Marshal release dc");
 					Marshal.ReleaseComObject(this.dc);
@@ -1190,7 +1190,7 @@ namespace Apex
 				}
 				catch (Exception ex)
 				{
-					this.ShowException(ex);
+					ShowException(ex);
 				}
 			}
 

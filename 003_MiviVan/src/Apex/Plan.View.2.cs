@@ -100,7 +100,7 @@ namespace Apex
 					mainThreadView.dc.ConsoleWriteLine("slowload branch");
                     // The stream is parsed as a full model, and the result is cast to a file
                     // section. The cast throws if the stream's root node is some other type.
-                    section = (IfcFileSection)Node.LoadFromStream(ifcStream, null, true, true);
+                    section = (IfcFileSection)Node.LoadFromStream(ifcStream, (Type[])null, true, true);
                     return true;
                 }
 
@@ -339,7 +339,7 @@ namespace Apex
                                 Size monitorRes = planView.MonitorRes;
                                 // The result is not stored. A zero width in LParam would throw a
                                 // divide-by-zero here.
-                                int magnification = planView.DPIMagnification * this.originalMonitorRes.Width / size.Width;
+                                int magnification = (int)(planView.DPIMagnification * this.originalMonitorRes.Width / size.Width);
                                 break;
                             }
                         case 736:

@@ -371,7 +371,7 @@ namespace Apex
             displayLayer.Clear();
 
             var pv = PlanView;
-            var allGuids = PlanView.GetAllProducts(null);
+            var allGuids = PlanView.GetAllProducts((IIfcProductRoot)null);
             var products = pv.GuidsToProducts(allGuids, productsRoot);
             foreach (var product in products)
             {
@@ -399,7 +399,7 @@ namespace Apex
             displayLayer[texUser] = layer;
 
             var pv = PlanView;
-            var allGuids = pv.GetAllProducts(null);
+            var allGuids = pv.GetAllProducts((IIfcProductRoot)null);
             var selectedGuids = pv.FilterGuids(allGuids, Apex.Plan.View.TextureUserFilter(texUser));
             var products = pv.GuidsToProducts(selectedGuids, activeProjectData);
             SetDisplayLayerForProducts(layer, products);
@@ -689,7 +689,7 @@ namespace Apex
                 displayLayer[texUser] = layer;
             }
             {
-                var allGuids = pv.GetAllProducts(null);
+                var allGuids = pv.GetAllProducts((IIfcProductRoot)null);
                 var selectedGuids = pv.FilterGuids(allGuids, Apex.Plan.View.TextureUserFilter(texUser));
                 var products = pv.GuidsToProducts(selectedGuids, null);
                 SetDisplayLayerForProducts(layer, products);

@@ -625,7 +625,7 @@ namespace Apex
 						id = (Guid)suppliedID;
 					else
 					{
-						var pick = new PickInfo(pt, suppressIDLoad: true);
+						var pick = new PickInfo(pt);
 						bool renderUpdateNecessary = this.HasUpdateRect;
 						this.DDC.Pick(this.DDC.dc, this.Plan, ref pick, renderUpdateNecessary);
 						// Nodes without an IIfcGlobalID give Guid.Empty, so handlers still get a

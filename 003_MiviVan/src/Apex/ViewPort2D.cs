@@ -66,7 +66,7 @@ namespace Apex
 		{
 			// The 2D lens must be set before hit testing, just as it is after a rebuild.
 			displayList2D.Set2DLens();
-			displayList2D.HitTest();
+			displayList2D.HitTest(null);
 		}
 		#endregion
 
