@@ -818,7 +818,7 @@ namespace Apex
         {
             using (FileStream fs = new FileStream("frustum.dat", FileMode.Open))
             {
-                fakeFrustum = (FakeFrustum)Node.LoadFromStream(fs, null, true, true);
+                fakeFrustum = (FakeFrustum)Node.LoadFromStream(fs, (Type[])null, true, true);
             }
         }
 
@@ -1156,6 +1156,142 @@ namespace Apex
             targetW2C = Matrix.LookAtLH(eye.Narrow, target.Narrow, upDownish.Narrow);
         }
 
+        /// <summary>
+        /// Where a camera looking along the direction sees the whole sphere: perspective backs off
+        /// until the view cone holds it; orthographic stands a diameter back, scaled so that the
+        /// sphere fills the view's height.
+        /// </summary>
+        internal void CalculateInitialUnzoomedCameraPos(IDC dc, in WideSphere sceneWorld, bool perspective, in WideVector3 viewDirection,
+            out WideVector3 eye, out WideVector3 target, out double scaling)
+        {
+            target = sceneWorld.Centre;
+            var radius = sceneWorld.Radius > 0 ? sceneWorld.Radius : 1;
+            var distance = perspective ? GetPerspectivePullbackForSphere(dc, radius, Plan, in clip) : radius * 2;
+            eye = target - viewDirection.Normalized * distance;
+            scaling = perspective ? perspectiveScaling : Plan.RenderSize.Height / radius;
+        }
+
+        /// <summary>
+        /// Turns the camera to look along the direction, with the given up, and backs it off until
+        /// the sphere fills the view.
+        /// </summary>
+        private void LookAtSphere(IDC dc, in Vector3 worldLookDirection, in Vector3 worldUpDirection, in Sphere sphere)
+        {
+            CalculateInitialUnzoomedCameraPos(dc, sphere.Wide, perspective, worldLookDirection.Wide, out WideVector3 eye, out WideVector3 target, out double scaling);
+            currentCamera.WorldToCamera = Matrix.LookAtLH(eye.Narrow, target.Narrow, worldUpDirection);
+            currentCamera.CacheStuff();
+            if (!perspective)
+                Scaling = scaling;
+            PlanView.RequestRepaint();
+        }
+
+        /// <summary>
+        /// Levels the camera: it keeps its place and heading and gets world Y as its up again.
+        /// </summary>
+        private void UnrollCamera(IDC dc, IEnumerable<IfcStub> stubs)
+        {
+            var cameraToWorld = currentCamera.WorldToCameraWide.Inverted;
+            var eye = cameraToWorld.Translation;
+            var look = cameraToWorld.ZDirection;
+            // Looking straight up or down has no heading to keep.
+            if (Math.Abs(look.Normalized.Y) > 0.999)
+                return;
+            currentCamera.WorldToCamera = Matrix.LookAtLH(eye.Narrow, (eye + look).Narrow, new Vector3(0, 1, 0));
+            currentCamera.CacheStuff();
+            PlanView.RequestRepaint();
+        }
+
+        /// <summary>
+        /// Fits the near and far clip to the scene as the camera sees it, keeping the default
+        /// range when the scene is empty or behind the camera.
+        /// </summary>
+        private void SetManagedZClip()
+        {
+            var sceneWorld = GetSceneBoundsWorld(PlanView.DDC.dc);
+            var depth = worldToCamera.Wide.TransformCoord(sceneWorld.Centre).Z;
+            var far = depth + sceneWorld.Radius;
+            if (sceneWorld.Radius <= 0 || far <= 0)
+            {
+                clip = DefaultClip;
+                return;
+            }
+            clip = new Range1 { Min = (float)Math.Max(depth - sceneWorld.Radius, far * 1e-4), Max = (float)far };
+        }
+
+        /// <summary>
+        /// The share of the target's texture that the view's pixels cover, across and down.
+        /// </summary>
+        private Vector2 GetBlitTextureScale(IDC dc, TextureWrapper target)
+        {
+            Vector2 texels = default;
+            dc.GetTextureSize(target.ptr, ref texels);
+            Size size = PlanView.RenderSize;
+            return texels.X > 0 && texels.Y > 0 ? new Vector2(size.Width / texels.X, size.Height / texels.Y) : new Vector2(1, 1);
+        }
+
+        /// <summary>
+        /// The ambient-shadow targets draw into this fraction of their area across and down.
+        /// </summary>
+        private void UseFractionOfAmbientRTs(float fraction)
+        {
+            var dc = PlanView.DDC.dc;
+            var area = new Vector2(fraction, fraction);
+            dc.SetRenderTargetViewportArea(renderTargets.ambientEvenRT.ptr, area);
+            dc.SetRenderTargetViewportArea(renderTargets.ambientOddRT.ptr, area);
+        }
+
+        /// <summary>
+        /// One world plane through the eye's rays at each side of the pick-space polygon, facing
+        /// into the volume the polygon sweeps.
+        /// </summary>
+        public Plane[] PickPolyToWorldPlanes(WideVector2[] corners)
+        {
+            var pickToWorld = new WideMatrix44(PickToWorld);
+            WideVector3 near(in WideVector2 p) => pickToWorld.TransformCoord(new WideVector3(p.X, p.Y, 0));
+            WideVector3 far(in WideVector2 p) => pickToWorld.TransformCoord(new WideVector3(p.X, p.Y, 1));
+            var centre = new WideVector2(corners.Average(c => c.X), corners.Average(c => c.Y));
+            var inside = (near(centre) + far(centre)) * 0.5;
+            var planes = new Plane[corners.Length];
+            for (int i = 0; i < corners.Length; i++)
+            {
+                var plane = new Plane(near(corners[i]), far(corners[i]), near(corners[(i + 1) % corners.Length]));
+                planes[i] = plane.SignedDistanceToPoint(inside) < 0 ? plane.Flipped : plane;
+            }
+            return planes;
+        }
+
+        /// <summary>
+        /// One frame of the 3D view: the matrices of the camera (and zoom), then the display lists
+        /// of every shown model, solids before transparents, each under its lens, the late things
+        /// and the measurements.
+        /// </summary>
+        private void RenderInner(RenderContext context, ZoomDetails zoom)
+        {
+            DDC ddc = context.DDC;
+            IDC dc = ddc.dc;
+            CalculateRenderMatrices(ddc, zoom);
+            EnsureDisplayListsBuilt(context);
+            depthRenderedLists.Clear();
+            var renderFlags = BasicFlags | (GrowthSimulationTime != null ? RenderFlags.GrowthSimulation : 0);
+            ApplyUserClipPlanes(dc);
+            foreach (bool transparent in new[] { false, true })
+                foreach (IIfcProductRoot root in Plan.CurrentClusterRenderRoots)
+                {
+                    var quickLoad = root as IfcQuickLoad;
+                    DisplayList dList = transparent ? root.TransparentDisplayList : root.SolidDisplayList;
+                    if (dList == null || (quickLoad != null && !quickLoad.Show))
+                        continue;
+                    Set3DLens(root, dc, dList);
+                    Matrix44 worldToPick = WorldToPick;
+                    dc.RebuildDisplayListDrawCalls(dList.ptr, ref worldToPick, false);
+                    dc.RenderDisplayList(dList.ptr, safeFillColour, renderFlags, dList.State, IncludeInDepthRenderedLists(dList));
+                    if (!transparent)
+                        RenderLateThings(dList, context, quickLoad);
+                }
+            PlaceMeasurements(context, ddc);
+            RenderMeasurements(context, dc, renderFlags);
+        }
+
         public ICamera Camera
         {
             get => currentCamera;
@@ -1430,11 +1566,11 @@ namespace Apex
                             return new RubberBandTool();
 
                         AlignCameraDOF modelDof =
-                            mode == bindings.alignModelHorizontal ? AlignCameraDOF.Horizontal
+                            mode == bindings.alignModelHorizontal ? AlignCameraDOF.FloorPlaneVariableSpeed
                             : mode == bindings.alignModelYaw ? AlignCameraDOF.Yaw
-                            : mode == bindings.alignModelVertical ? AlignCameraDOF.Vertical
-                            : mode == bindings.alignModelHorizontalGrippy ? AlignCameraDOF.HorizontalGrippy
-                            : mode == bindings.alignModelVerticalGrippy ? AlignCameraDOF.VerticalGrippy
+                            : mode == bindings.alignModelVertical ? AlignCameraDOF.ElevationVariableSpeed
+                            : mode == bindings.alignModelHorizontalGrippy ? AlignCameraDOF.FloorPlaneGrip
+                            : mode == bindings.alignModelVerticalGrippy ? AlignCameraDOF.ElevationGrip
                             : AlignCameraDOF.None;
 
                         if (modelDof != AlignCameraDOF.None)
@@ -1447,8 +1583,8 @@ namespace Apex
                         AlignCameraDOF productDof =
                             mode == bindings.alignProductYaw ? AlignCameraDOF.Yaw
                             : mode == bindings.alignProductCamPlane ? AlignCameraDOF.CameraPlane
-                            : mode == bindings.alignProductHorizontalGrippy ? AlignCameraDOF.HorizontalGrippy
-                            : mode == bindings.alignProductVerticalGrippy ? AlignCameraDOF.VerticalGrippy
+                            : mode == bindings.alignProductHorizontalGrippy ? AlignCameraDOF.FloorPlaneGrip
+                            : mode == bindings.alignProductVerticalGrippy ? AlignCameraDOF.ElevationGrip
                             : AlignCameraDOF.None;
 
                         if (productDof != AlignCameraDOF.None)
@@ -3056,7 +3192,7 @@ namespace Apex
             {
                 transparent.Begin();
             }
-            RenderAsSubNodes(context, new INode[] { renderRoot });
+            RenderAsSubNodes(context, new INode[] { (INode)renderRoot });
 
             // When transparent and solid are separate, each is closed. When they are the same
             // list, it is ended only once.
@@ -3410,6 +3546,8 @@ namespace Apex
             public Matrix44 ViewToPickNarrow { get; private set; }
 
             public WideMatrix44 PickToWorld { get; private set; }
+
+            public WideMatrix44 PickToCameraWide => PickToWorld * new WideMatrix44(WorldToCamera);
 
             public WideMatrix44 CameraToPick => PickToCameraWide.Inverted;
 
