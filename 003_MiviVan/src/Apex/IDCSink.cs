@@ -35,5 +35,10 @@ namespace Apex
         [PreserveSig]
         void OnPick([In] ref Vector3 objectPos, [In] ref Vector3 worldPos, int primitive, float distance, uint iTriStart, IntPtr displayListPtr, ref PickInfo pick, [MarshalAs(UnmanagedType.I1)] bool directHit, int drawOrder, [In] Vector3 objectNormal);
         PickInfo MouseMovePick { get; }
+        /// <summary>
+        /// Hands over the pixels of a render target read back by IDC.CopyRenderTargetTo.
+        /// </summary>
+        [PreserveSig]
+        void OnPixels(uint width, uint height, uint pitch, IntPtr pixels, uint dxgiFormat);
     }
 }

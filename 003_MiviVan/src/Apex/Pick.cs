@@ -227,6 +227,12 @@ namespace Apex
 			this.rotateWasPressed = keys && Tool.AltPressed;
 		}
 
+		/// <summary>
+		/// Whether the picked surface faces away from the camera (its normal points along the
+		/// view direction).
+		/// </summary>
+		public bool BackFacing(ICamera camera) => WorldNormal.Wide.Dot(camera.ZDirectionWorld) > 0;
+
 		public PickInfo(PickInfo other)  //which I wish C# had!
 		{
 			this.PickPos = other.PickPos;

@@ -2219,6 +2219,36 @@ namespace Apex
 
         }
 
+        /// <summary>
+        /// The products whose IDs show inside the pick-space box, from an ID rendering of the
+        /// solid display lists that is made once and kept in the cache for the gesture.
+        /// </summary>
+        internal List<IfcStub> GetIDsWithinBox(DDC ddc, in WideRange2 pickRange, ref CachedRenderedIDs cachedRenderIDs)
+        {
+            if (cachedRenderIDs == null)
+            {
+                var lists = Plan.CurrentClusterRenderRoots.Select(root => root.SolidDisplayList).Where(dList => dList != null).ToList();
+                Size size = PlanView.RenderSize;
+                cachedRenderIDs = RenderIDsToTarget(ddc, lists, new Vector2(size.Width, size.Height));
+            }
+            var found = new HashSet<IfcStub>();
+            if (cachedRenderIDs == null)
+                return found.ToList();
+            var args = cachedRenderIDs.args;
+            int pitch = (int)(args.PitchInBytes / 4);
+            for (int y = Math.Max(0, (int)pickRange.Y.Min); y < Math.Min(args.Height, pickRange.Y.Max); y++)
+                for (int x = Math.Max(0, (int)pickRange.X.Min); x < Math.Min(args.Width, pickRange.X.Max); x++)
+                {
+                    int macroID = cachedRenderIDs.pixels[x + y * pitch];
+                    if (macroID == 0)
+                        continue;
+                    var dList = cachedRenderIDs.displayLists[(int)((uint)macroID >> 24) - 1];
+                    if (dList.PipeInto.GetNodeFromMeshIndex((uint)macroID & 0xFFFFFF) is IfcStub stub)
+                        found.Add(stub);
+                }
+            return found.ToList();
+        }
+
         private CachedRenderedIDs RenderIDsToTarget(DDC ddc, List<DisplayList> dLists, in Vector2 area)
         {
             IDC dc = ddc.dc;
@@ -2344,7 +2374,7 @@ namespace Apex
             // A stub whose sanitised mesh has no indices gives no wireframe.
             if (iIndices.Count == 0)
                 return null;
-            return new WorldWireframe(dimensionality == 0 ? 2 : 0, dimensionality == 1, iIndices, vertices)
+            return new WorldWireframe(dimensionality == 0 ? 2 : 0, dimensionality == 1, iIndices, vertices, null)
             {
                 InspiredBy = stub
             };
@@ -2431,7 +2461,7 @@ namespace Apex
                         double dxp = prov.pickPos.X - pickPos.X;
                         double dyp = prov.pickPos.Y - pickPos.Y;
                         double distanceSq = dxp * dxp + dyp * dyp;
-                        if (real.Value.IsDegenerate)
+                        if (real.Value.LengthSquared == 0)
                             distanceSq *= 0.4f;
 
                         // bestWorldDistanceSq is carried in by ref, so several calls can compete
@@ -2643,7 +2673,7 @@ namespace Apex
                 Frustum frustum = new Frustum(this);
                 // Only a camera that sees none of the scene is reset. A partly visible view is
                 // kept.
-                if (frustum.FrustumTestSphere(sceneWorld) == Frustum.ClipState.Outside)
+                if (frustum.FrustumTestSphere(sceneWorld) == Frustum.ClipState.Offstage)
                 {
                     goFigure = true;
                     CalculateInitialUnzoomedCameraConfig(ddc.dc, tryPerp, out Matrix44 w2c, out var newScale, ListConstraint.AllFlags, resetAngle);
