@@ -9,11 +9,37 @@ namespace Apex
     {
         private WideVector3 initialSelectionPosWorld;
         private WideMatrix43 c2wOriginal;
-        private Plan.Plan plan;
+        private Plan plan;
         private float cumulativeNotches;
         /// <summary>
         /// Applied notches trail the cumulative total until caught up.
         /// </summary>
         private float appliedNotches;
+
+        public BasicGrappleHookZoom(Plan plan, float notches)
+        {
+            this.plan = plan;
+            var planView = plan.PlanView;
+            initialSelectionPosWorld = planView.TrackballPivotWorld.LengthSquared < 9e18f
+                ? planView.TrackballPivotWorld : plan.Portal.GetSceneCentreWorld(planView.DDC.dc);
+            c2wOriginal = plan.Portal.Camera.WorldToCameraWide.Inverted;
+        }
+
+        /// <summary>
+        /// Adds the notches and moves the camera from where the zoom began towards the point, a
+        /// tenth of the remaining way for each notch towards the screen (away for negative ones).
+        /// </summary>
+        public void Apply(float notches)
+        {
+            cumulativeNotches += notches;
+            appliedNotches = cumulativeNotches;
+            var eye = c2wOriginal.Translation;
+            var c2w = c2wOriginal;
+            c2w.Translation = initialSelectionPosWorld + (eye - initialSelectionPosWorld) * System.Math.Pow(0.9, appliedNotches);
+            var camera = plan.Portal.Camera;
+            camera.WorldToCameraWide = c2w.Inverted;
+            camera.CacheStuff();
+            plan.PlanView.RequestRepaint();
+        }
     }
 }

@@ -227,7 +227,7 @@ public class DDC
         Plan.View planView = plan.PlanView;
         if (!needsPainting)
         {
-            planView.TrackballPickPos = ((Vector3)pick.PickPos).Wide;
+            planView.TrackballPickPos = pick.PickPos.Wide;
             Stopwatch timeHitTest = Stopwatch.StartNew();
             PickInfo.EnsureHitTestPerformed(dc, ref pick, planView.Plan.Portal);
             planView.Plan.AddDebugLine($"hit test duration {timeHitTest.ElapsedMilliseconds} ms");
@@ -243,7 +243,7 @@ public class DDC
     {
         CastingWorldRay = true;
         PickInfo result = new PickInfo(new Point(0, 0), false);
-        Matrix44 rayTransform = ((Matrix)worldDirection.Normalized.GetExampleTransformMatrixAccidentallyFlippingHandedness()).Translate(worldOrigin);
+        Matrix44 rayTransform = ((Matrix)worldDirection.Normalized.Wide.GetExampleTransformMatrixAccidentallyFlippingHandedness().Narrow).Translate(worldOrigin);
         rayTransform = rayTransform.Inverted;
 
         planView.DDC.dc.CastRay(rayTransform, ref result);

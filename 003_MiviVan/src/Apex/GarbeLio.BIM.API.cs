@@ -342,7 +342,7 @@ namespace Apex
                             var node = this.NodeUnderCursor() as IfcStub;
                             if (node != null)
                             {
-                                var mesh = new Apex.DirectX.WorldWireframe(DDC, node, true, true, false);
+                                var mesh = new Apex.WorldWireframe(DDC, node, true, true, false);
                                 mesh.FaceNormalsLength = 0.02f;
                                 mesh.CornerWidth = 10f;
                                 node.ProductsRoot.Add(node.GlobalId, mesh);
@@ -357,7 +357,7 @@ namespace Apex
                             var node = this.NodeUnderCursor() as IfcStub;
                             if (node != null)
                             {
-                                var mesh = new Apex.DirectX.WorldWireframe(DDC, node, false, true, false);
+                                var mesh = new Apex.WorldWireframe(DDC, node, false, true, false);
                                 mesh.FaceNormalsLength = 0.02f;
                                 mesh.CornerWidth = 10f;
                                 node.ProductsRoot.Add(node.GlobalId, mesh);

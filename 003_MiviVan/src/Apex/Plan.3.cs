@@ -155,7 +155,7 @@ namespace Apex
             public EmbeddableViewerControl EmbeddableViewerControl;
 
             private AppRootForm rootForm;
-            private ViewPort3D.RenderMode renderMode = ViewPort3D.RenderMode.Shaded;
+            private ViewPort3D.RenderMode renderMode = ViewPort3D.RenderMode.Normal;
             private bool showDebugText = false; // due to camera movement at mo
             [DontSerializeTest]
             private Plan plan;

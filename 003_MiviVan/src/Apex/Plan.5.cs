@@ -1086,7 +1086,7 @@ namespace Apex
 					this.dc.UnpauseRawMouseInput();
 					// Runs synchronously so the window handle, samples and shared meshes exist
 					// before base.OnHandleCreated raises the first size event.
-					this.RunAccessingDC(() =>
+					RunAccessingDC(() =>
 					{
 						IDC dc = threadDDC.dc;
 						dc.SetWindowHandle(myHandle);
@@ -1178,7 +1178,7 @@ namespace Apex
 					}
 					// Display lists belong to the DC thread and are deleted there; it is
 					// synchronous so the release below comes after.
-					this.RunAccessingDC(() =>
+					RunAccessingDC(() =>
 					{
 						threadDDC.DeleteDisplayLists();
 					}, wait: true);

@@ -405,14 +405,14 @@ namespace Apex
 						this.Plan.AddNodes(new ProductSplitDefinitionFreehand[] { candidate });
 
 						this.RequestRepaint();
-						this.InvokeOrNot(new Action(() => { this.SetCursor(Cursors.Arrow); }));
+						this.InvokeOrNot(new Action(() => { this.SetCursor(Cursors.Arrow, false); }));
 
 						portal.WaitingForClick -= click;
 						portal.CachedPick = pick;
 					}
 				};
 
-				this.InvokeOrNot(new Action(() => { this.SetCursor(Cursors.Cross); }));
+				this.InvokeOrNot(new Action(() => { this.SetCursor(Cursors.Cross, false); }));
 
 				this.Plan.Portal.WaitingForClick += click;
 			}
@@ -561,13 +561,13 @@ namespace Apex
 
 						InvokeOrNot(new Action(() =>
 						{
-							this.SetCursor(Cursors.Arrow);
+							this.SetCursor(Cursors.Arrow, false);
 							SurfacePicked?.Invoke(this, EventArgs.Empty);
 						}));
 					}
 				};
 
-				InvokeOrNot(new Action(() => { this.SetCursor(Cursors.Cross); }));
+				InvokeOrNot(new Action(() => { this.SetCursor(Cursors.Cross, false); }));
 
 
 				this.Plan.Portal.WaitingForClick += click;
