@@ -25,21 +25,28 @@ namespace Apex
             c2wOriginal = plan.Portal.Camera.WorldToCameraWide.Inverted;
         }
 
-        /// <summary>
-        /// Adds the notches and moves the camera from where the zoom began towards the point, a
-        /// tenth of the remaining way for each notch towards the screen (away for negative ones).
-        /// </summary>
         public void Apply(float notches)
         {
             cumulativeNotches += notches;
-            appliedNotches = cumulativeNotches;
+        }
+
+        /// <summary>
+        /// One frame's step: the applied notches close half the gap to the notches given so far,
+        /// and the camera stands where that many notches put it, a tenth of the remaining way to
+        /// the point for each notch towards the screen (away for negative ones). False once
+        /// caught up.
+        /// </summary>
+        public bool Interpolate()
+        {
+            var gap = cumulativeNotches - appliedNotches;
+            appliedNotches = System.Math.Abs(gap) < 0.01f ? cumulativeNotches : appliedNotches + gap / 2;
             var eye = c2wOriginal.Translation;
             var c2w = c2wOriginal;
             c2w.Translation = initialSelectionPosWorld + (eye - initialSelectionPosWorld) * System.Math.Pow(0.9, appliedNotches);
             var camera = plan.Portal.Camera;
             camera.WorldToCameraWide = c2w.Inverted;
             camera.CacheStuff();
-            plan.PlanView.RequestRepaint();
+            return appliedNotches != cumulativeNotches;
         }
     }
 }

@@ -211,7 +211,7 @@ namespace Apex
             public int ContextMenusActive = 0;
             
 
-            BasicGrappleHookZoom grappleHook = new BasicGrappleHookZoom();
+            BasicGrappleHookZoom grappleHook = null;
             public bool WheelRaiseLowerOrtho;
             [DontSerializeTest]
             bool interpolateFOV;

@@ -142,6 +142,18 @@ namespace Apex
 			/// first animation that may ask for another frame, then the invalidate that answers the
 			/// pending repaint, then scene and camera updates.
 			/// </summary>
+			/// <summary>
+			/// Moves a running wheel zoom on by a frame; true while it asks for a repaint.
+			/// </summary>
+			private bool InterpolateFOVOrGrappleHook()
+			{
+				if (grappleHook == null)
+					return false;
+				if (!grappleHook.Interpolate())
+					grappleHook = null;
+				return true;
+			}
+
 			private void CauseUIUpdate()
 			{
 				tickThreadCrossTimer.Stop();
