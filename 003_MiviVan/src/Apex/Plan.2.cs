@@ -84,6 +84,8 @@ namespace Apex
                     /// </summary>
                     public WideVector3 WorldToSolar(in WideVector3 world) => world + SolarPosition;
 
+                    public WideVector3 SolarToWorld(in WideVector3 solar) => solar - SolarPosition;
+
                     /// <summary>
                     /// Moves this cluster's projects into dest, and points their data at it.
                     /// </summary>

@@ -1122,6 +1122,20 @@ namespace Apex
 				prevClientExtent = newSize;
 			}
 
+			/// <summary>
+			/// Makes the size the render size; a change that comes from the window also lets the
+			/// drawing context resize its targets. Repaints.
+			/// </summary>
+			internal void ChangeSizeTo(Size size, bool fromWindow)
+			{
+				if (size.Width <= 0 || size.Height <= 0)
+					return;
+				RenderSize = size;
+				if (fromWindow && dc != null)
+					RunAccessingDC(() => dc.ProcessSize(Handle), true);
+				RequestRepaint();
+			}
+
 			protected override void OnSizeChanged(EventArgs e)
 			{
 				if (IsDesignMode())

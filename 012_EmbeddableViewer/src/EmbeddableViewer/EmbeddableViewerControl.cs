@@ -2020,7 +2020,7 @@ namespace EmbeddableViewer {
                     XDirection = ww.XDirection,
                     YDirection = ww.YDirection,
                     ZDirection = ww.ZDirection,
-                    Translation = stub.ProductsRoot.Cluster.SolarToWorld(ref ww.Translation)
+                    Translation = stub.ProductsRoot.Cluster.SolarToWorld(ww.Translation)
                 };
             } else {
                 o2w = new WideMatrix43(guids);
@@ -2592,7 +2592,7 @@ namespace EmbeddableViewer {
             }
 
             var offset = new WideVector3(x, y, z);
-            model.SetAlignmentAdjustment(base.Plan, ref offset, angleDegrees);
+            model.SetAlignmentAdjustment(base.Plan, offset, angleDegrees);
             return true;
         }
 
@@ -3018,8 +3018,7 @@ namespace EmbeddableViewer {
 
         public void SetProductPattern(Guid[] products, int iPattern, bool apply) {
             RunAccessingDC(() => {
-                    foreach(var stub in products.GuidsToMeshyProducts(this).OfType<MiviVan.IfcStub>())
-                        stub.PatternOverride = iPattern;
+                    base.SetProductPattern(products.GuidsToMeshyProducts(this).OfType<MiviVan.IfcStub>(), iPattern, apply);
                 }, true);
             if(apply)
                 base.RequestRepaint();
