@@ -274,6 +274,34 @@ namespace Apex
       RequestRepaint();
     }
 
+    /// <summary>
+    /// Moves the product (with the rest of its selection group) out of the scene in the
+    /// direction, world Y up and Z back, until its bounding sphere is the gap beyond the scene's.
+    /// </summary>
+    public void OffsetProduct(ref Guid productID, StackDirection direction, float gapMetres)
+    {
+      var product = GuidToPreferablyAggregateProduct(productID);
+      if (product == null)
+        return;
+      var portal = Plan.Portal;
+      var stubs = product.GetSelectionLump().OfType<IfcStub>().ToList();
+      var productSphere = portal.GetWorldBoundingSphere(dc, stubs).Wide;
+      var sceneSphere = portal.GetSceneBoundsWorld(dc);
+      var way = direction == StackDirection.Left ? new WideVector3(-1, 0, 0)
+        : direction == StackDirection.Right ? new WideVector3(1, 0, 0)
+        : direction == StackDirection.Front ? new WideVector3(0, 0, -1)
+        : direction == StackDirection.Back ? new WideVector3(0, 0, 1)
+        : direction == StackDirection.Up ? new WideVector3(0, 1, 0)
+        : new WideVector3(0, -1, 0);
+      var move = sceneSphere.Centre + way * (sceneSphere.Radius + productSphere.Radius + gapMetres) - productSphere.Centre;
+      RunAccessingDC(() => {
+        foreach (var stub in stubs)
+          stub.ObjectToWorldTransform = stub.ObjectToWorldTransform.Wide.Translate(move).Narrow;
+      }, true);
+      OnSelectionPlacementChanged();
+      RequestRepaint();
+    }
+
     public void ZoomInside(in Guid guid)
     {
       var stub = GuidToMeshNode(guid, Meshness.Yes);

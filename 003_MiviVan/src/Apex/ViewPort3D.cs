@@ -1157,6 +1157,46 @@ namespace Apex
         }
 
         /// <summary>
+        /// Stands the product on the picked face of another: it turns about its centre so that
+        /// its up follows the face's normal, then moves along the normal so that its lowest point
+        /// touches the face's plane at the picked point. False when the pick has no face.
+        /// </summary>
+        internal bool AlignProductWithPickPlane(IfcStub product, PickInfo pick)
+        {
+            var normal = pick.WorldNormal.Wide;
+            if (normal.LengthSquared == 0)
+                return false;
+            normal = normal.Normalized;
+            var up = new WideVector3(0, 1, 0);
+            var axis = up.Cross(normal);
+            var angle = Math.Acos(Math.Max(-1, Math.Min(1, up.Dot(normal))));
+            var turn = axis.LengthSquared < 1e-12 ? (up.Dot(normal) > 0 ? WideMatrix43.Identity : WideMatrix43.RotatedX(Math.PI)) : WideMatrix43.Rotated(angle, axis, true);
+            if (turn.TransformNorm(up).Dot(normal) < 0.999)
+                turn = WideMatrix43.Rotated(-angle, axis, true);
+
+            var stubs = product.GetSelectionLump().OfType<IfcStub>().ToList();
+            var centre = GetWorldBoundingSphere(PlanView.DDC.dc, stubs).Wide.Centre;
+            var change = WideMatrix43.Translated(-centre).Then(turn).Translate(centre);
+            var lowest = double.MaxValue;
+            foreach (var stub in stubs)
+            {
+                stub.ObjectToWorldTransform = stub.ObjectToWorldTransform.Wide.Then(change).Narrow;
+                if (stub.MeshPtr == IntPtr.Zero)
+                    continue;
+                IfcStub.GetMeshData(stub.MeshPtr, out _, out Vector3[] verts);
+                var o2w = stub.ObjectToWorldTransform.Wide;
+                foreach (var v in verts)
+                    lowest = Math.Min(lowest, (o2w.TransformCoord(v.Wide) - pick.WorldPos.Wide).Dot(normal));
+            }
+            if (lowest != double.MaxValue)
+                foreach (var stub in stubs)
+                    stub.ObjectToWorldTransform = stub.ObjectToWorldTransform.Wide.Translate(normal * -lowest).Narrow;
+            PlanView.OnSelectionPlacementChanged();
+            PlanView.RequestRepaint();
+            return true;
+        }
+
+        /// <summary>
         /// Where a camera looking along the direction sees the whole sphere: perspective backs off
         /// until the view cone holds it; orthographic stands a diameter back, scaled so that the
         /// sphere fills the view's height.
