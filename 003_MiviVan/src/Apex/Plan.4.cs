@@ -984,6 +984,18 @@ namespace Apex  // begin Apex
 				return pendingCameraState.Apply(perspectiveCamera, orthoCamera);
 			}
 
+			/// <summary>
+			/// Fits the view to the loaded plan: the camera frames the whole scene, at once when
+			/// the cameras exist, else at the first render, which places them.
+			/// </summary>
+			public void AutoFitPlan()
+			{
+				Plan.BoundingSpherePossiblyChanged = true;
+				if (CameraReady())
+					RunAccessingDC(() => Plan.Portal.ZoomSceneToFit(dc), true);
+				RequestRepaint();
+			}
+
 			internal bool CameraReady()
 			{
 				return Plan?.Portal?.Camera != null;
