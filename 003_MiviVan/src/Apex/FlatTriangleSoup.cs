@@ -497,10 +497,11 @@ namespace Apex
 			=> Extrude(depth, extrudeDirection, addLid, smooth, null);
 
 		/// <summary>
-		/// The solid swept from this soup to its far end: the soup moved depth along the direction,
-		/// or the other soup (same triangles, other positions) when one is given. The near end,
-		/// the far end (when addLid) and one quad per external edge are wound so that the solid's
-		/// volume comes out positive. Sides end their smoothing groups unless smooth.
+		/// The faces swept from this soup to its far end: the soup moved depth along the direction,
+		/// or the other soup (same triangles, other positions) when one is given. Gives one quad
+		/// per external edge and, when addLid, the far end; the caller adds this soup itself as the
+		/// near end, and all faces are wound to match it. Sides end their smoothing groups unless
+		/// smooth.
 		/// </summary>
 		public Geometry Extrude(double depth, in WideVector3 extrudeDirection, bool addLid, bool smooth, FlatTriangleSoup other)
 		{
@@ -508,13 +509,15 @@ namespace Apex
 			var far = other != null ? other.vertices : vertices.Select(v => v + offset).ToList();
 			var geometry = new Geometry();
 			AddSweptSides(geometry, vertices, far, smooth);
-			AddEnds(geometry, far, addLid);
-			return OrientedOutwards(geometry);
+			if (addLid)
+				geometry.Add(FarEnd(far));
+			return geometry;
 		}
 
 		/// <summary>
 		/// The solid swept by turning this soup through angle (radians) about the axis through
-		/// origin, in steps of at most a sixteenth of a half turn; a whole turn gets no ends.
+		/// origin, in steps of at most a sixteenth of a half turn, with this soup and the turned
+		/// copy as its ends (a whole turn gets none).
 		/// </summary>
 		public Geometry Revolve(double angle, in WideVector3 origin, in WideVector3 axisDirection)
 		{
@@ -532,8 +535,17 @@ namespace Apex
 				from = to;
 			}
 			if (!whole)
-				AddEnds(geometry, from, true);
-			return OrientedOutwards(geometry);
+			{
+				var nearEnd = (FlatTriangleSoup)Clone();
+				nearEnd.EndsSmoothingGroup = true;
+				geometry.Add(nearEnd);
+				geometry.Add(FarEnd(from));
+			}
+			// The cross-section may come wound either way: the whole solid is turned outwards.
+			if (geometry.Volume < 0)
+				foreach (var face in geometry)
+					face.Reverse();
+			return geometry;
 		}
 
 		/// <summary> one quad per external edge between the same edge at near and far positions </summary>
@@ -548,28 +560,14 @@ namespace Apex
 			}
 		}
 
-		/// <summary> this soup as the near end and, when wanted, the far positions wound the other way as the far end </summary>
-		void AddEnds(Geometry geometry, List<WideVector3> far, bool addFarEnd)
+		/// <summary> the far positions wound the other way to this soup, ending a smoothing group </summary>
+		FlatTriangleSoup FarEnd(List<WideVector3> far)
 		{
-			var nearEnd = (FlatTriangleSoup)Clone();
-			nearEnd.EndsSmoothingGroup = true;
-			geometry.Add(nearEnd);
-			if (!addFarEnd)
-				return;
 			var farEnd = (FlatTriangleSoup)Clone();
 			farEnd.vertices = new List<WideVector3>(far);
 			farEnd.FlipWinding();
 			farEnd.EndsSmoothingGroup = true;
-			geometry.Add(farEnd);
-		}
-
-		/// <summary> every face reversed when the sides and ends enclose a negative volume </summary>
-		static Geometry OrientedOutwards(Geometry geometry)
-		{
-			if (geometry.Volume < 0)
-				foreach (var face in geometry)
-					face.Reverse();
-			return geometry;
+			return farEnd;
 		}
 
 		public override void AddOffset(in WideVector3 offset)

@@ -236,6 +236,35 @@ namespace Apex
             return faces;
         }
 
+        /// <summary>
+        /// Moves every corner out (or in) to the given distance from the origin.
+        /// </summary>
+        static void Rescale(WideVector3[] vs, double radius)
+        {
+            for (int i = 0; i < vs.Length; i++)
+                vs[i] = vs[i].Normalized * radius;
+        }
+
+        /// <summary>
+        /// Splits each triangle into four at its edge midpoints, keeping the winding, and pushes
+        /// the midpoints out onto the sphere of the given radius.
+        /// </summary>
+        static List<WideVector3[]> TessAndInflate(List<WideVector3[]> faces, double radius)
+        {
+            var result = new List<WideVector3[]>(faces.Count * 4);
+            foreach (var f in faces)
+            {
+                WideVector3 ab = f[0].Lerp(f[1]).Normalized * radius;
+                WideVector3 bc = f[1].Lerp(f[2]).Normalized * radius;
+                WideVector3 ca = f[2].Lerp(f[0]).Normalized * radius;
+                result.Add(new[] { f[0], ab, ca });
+                result.Add(new[] { ab, f[1], bc });
+                result.Add(new[] { ca, bc, f[2] });
+                result.Add(new[] { ab, bc, ca });
+            }
+            return result;
+        }
+
         public static List<WideVector3[]> OctahedronFaces(double radius = 1)
         {
             // 0.7071, so each edge between two neighbouring axis points is r * sqrt(2) = 1 before
@@ -373,7 +402,7 @@ namespace Apex
 								vertices,
 								triangles,
 								null,
-								transients: true);
+								smooth: true);
 
 			return mesh;
 		}
@@ -393,7 +422,7 @@ namespace Apex
 								vertices.Select(v => v.Narrow).ToArray(),
 								indices.ToArray(),
 								null,
-								transients: true);
+								smooth: true);
 
 			return mesh;
 		}
