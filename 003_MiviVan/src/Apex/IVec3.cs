@@ -1,9 +1,12 @@
+using System;
+
 namespace Apex
 {
 	/// <summary>
-	/// Marks a three-component vertex type T (WideVector3, or a vertex wrapping one).
+	/// A three-component vertex type T (WideVector3, Vector3, or a vertex wrapping one), ordered so
+	/// that equal vertices sort next to each other when a mesh's vertices are compacted.
 	/// </summary>
-	public interface IVec3<T>
+	public interface IVec3<T> : IComparable<T>
 	{
 	}
 }

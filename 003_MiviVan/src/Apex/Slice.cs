@@ -18,6 +18,14 @@ namespace Apex
 		/// </summary>
 		public int EffectiveIndexCount => (Indices != null) ? Indices.Count : (Vertices?.Count ?? 0);
 
+		/// <summary>
+		/// Whether the two slices may overlap: their boxes share some space (touching counts).
+		/// </summary>
+		public bool Overlaps(Slice other) =>
+			bbox.X.Min <= other.bbox.X.Max && other.bbox.X.Min <= bbox.X.Max &&
+			bbox.Y.Min <= other.bbox.Y.Max && other.bbox.Y.Min <= bbox.Y.Max &&
+			bbox.Z.Min <= other.bbox.Z.Max && other.bbox.Z.Min <= bbox.Z.Max;
+
 		public Slice(int iMesh)
 		{
 			this.owner = iMesh;

@@ -6,7 +6,7 @@ namespace Apex
     /// A 3d single precision floating point (32bit) vector: the narrow form of <see cref="WideVector3"/>
     /// that meshes and display lists hold.
     /// </summary>
-    public struct Vector3 : IComparable<Vector3>, IEquatable<Vector3>, ISerialize, ISerializePacket, MIConvexHull.IVertex
+    public struct Vector3 : IComparable<Vector3>, IEquatable<Vector3>, ISerialize, ISerializePacket, MIConvexHull.IVertex, IVec3<Vector3>
     {
         /// <summary>
         /// Position along the X coordinate (in metres).
