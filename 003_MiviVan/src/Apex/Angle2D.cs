@@ -29,6 +29,18 @@ namespace Apex
                 clearance = value;
             }
         }
+        /// <summary>
+        /// The line, and an arc of radius Clearance round its start from the X axis to the line,
+        /// showing its angle.
+        /// </summary>
+        void RenderAngle(RenderContext context, DisplayList displayList)
+        {
+            iPlacement = RenderLine(context, displayList);
+            // PlaceCircle measures its angles a quarter turn on from the X axis, as Circle2D allows for.
+            float angle = (float)System.Math.Atan2(End.Y - Start.Y, End.X - Start.X);
+            displayList.PlaceCircle(Start, clearance, CircleType.Hollow, System.Math.Min(0, angle) + (float)(System.Math.PI / 2), System.Math.Abs(angle), 0);
+        }
+
         // Render
         protected override void RenderInner(RenderContext context)
         {

@@ -212,6 +212,42 @@ namespace Apex
             this.iPlacement = this.RenderLine (context, context.DDC.DisplayList);
         }
 
+        /// <summary>
+        /// Draws the line (stretched far both ways when Infinite) in its colour, width and dash
+        /// style, and notes where it landed in the world for editing. Returns its placement.
+        /// </summary>
+        protected uint RenderLine (RenderContext context, DisplayList displayList)
+        {
+            IDC dc = context.DDC.dc;
+            context.DDC.Colour (this.lineColor);
+            dc.LineWidth = this.lineWidth;
+            dc.SetDashStyle (this.dashGap, this.dashLength1, this.dashLength2, this.dashLength3);
+            Vector2 from = this.start, to = this.end;
+            if (this.infinite)
+            {
+                Vector2 along = (this.end - this.start) * 10000f;
+                from = this.start - along;
+                to = this.end + along;
+            }
+            RenderIndices placed = displayList.PlaceLineSegment ((Vector3) from, (Vector3) to);
+            dc.SetDashStyle (0, 1, 0, 0);
+            this.EditObjectToWorld = (Matrix44) dc.ObjectToWorldFor (displayList.ptr, placed.From);
+            return placed.From;
+        }
+
+        /// <summary>
+        /// The plane through the line and the drawing's normal, in world space (as last drawn).
+        /// </summary>
+        internal Plane GetWorldPlane (ViewPort3D portal, bool flipped)
+        {
+            WideMatrix43 objectToWorld = this.EditObjectToWorld.Wide;
+            WideVector3 a = objectToWorld.TransformCoord (new WideVector3 (this.start.X, this.start.Y, 0));
+            WideVector3 b = objectToWorld.TransformCoord (new WideVector3 (this.end.X, this.end.Y, 0));
+            WideVector3 normal = objectToWorld.TransformNorm (new WideVector3 (0, 0, 1));
+            Plane plane = new Plane (a, b, a + normal, true);
+            return flipped ? plane.Flipped : plane;
+        }
+
         public enum GrabHandle
         {
             None,

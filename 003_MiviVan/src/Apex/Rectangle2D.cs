@@ -306,6 +306,29 @@ namespace Apex
         }
 
         /// <summary>
+        /// The filled rectangle (when the fill colour is not transparent) and its outline in the
+        /// line colour; returns the first placement.
+        /// </summary>
+        uint RenderRectOnly(DDC ddc, DisplayList displayList)
+        {
+            uint first = uint.MaxValue;
+            if ((fillcolor >> 24) != 0)
+            {
+                ddc.Colour(fillcolor);
+                first = displayList.PlaceFilledRect(size * 0.5f, size, 0).From;
+            }
+            if ((linecolor >> 24) != 0)
+            {
+                ddc.Colour(linecolor);
+                ddc.dc.LineWidth = lineWidth;
+                var outline = displayList.PlacePolyLine(new[] { new Vector2(0, 0), new Vector2(size.X, 0), size, new Vector2(0, size.Y), new Vector2(0, 0) });
+                if (first == uint.MaxValue)
+                    first = outline.From;
+            }
+            return first;
+        }
+
+        /// <summary>
         /// Restore all required colors to the DDC
         /// </summary>
         /// <param name="ddc">DDC to add the color information to</param>
