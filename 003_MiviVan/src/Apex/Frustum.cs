@@ -325,6 +325,25 @@ namespace Apex
             return FrustumTestSphere(centerWorld, radiusWorld, out interestingChildPlanesMask, interestingParentPlanesMask, parentState);
         }
 
+        /// <summary>
+        /// Shows this frustum from outside: its four side edges, cut to the scene's bounding
+        /// sphere where they pass through it, and the cameraman at the camera.
+        /// </summary>
+        public void Render(Plan plan, RenderContext context, in WideSphere sceneWorld, in WideMatrix43 worldToCamera)
+        {
+            DDC ddc = context.DDC;
+            DisplayList dList = ddc.DisplayList;
+            ddc.Colour(Color.Orange);
+            foreach (var edge in GenerateWorldSpaceSideEdges())
+            {
+                var shown = edge;
+                if (edge.IntersectSphere(in sceneWorld, out double t0, out double t1) == 2)
+                    shown = new WideLine3(edge.Lerp(Math.Max(0, Math.Min(t0, t1))), edge.Lerp(Math.Max(t0, t1)));
+                dList.PlaceLineSegment(shown.Narrow);
+            }
+            DrawCameraman(plan, ddc, dList, worldToCamera.Inverted);
+        }
+
         public static void DrawCameraman(Plan plan, DDC ddc,
             DisplayList dList,
             in WideMatrix43 cam2w,

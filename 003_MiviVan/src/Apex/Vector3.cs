@@ -82,6 +82,22 @@ namespace Apex
         public float DistanceSquared(in Vector3 other) => (this - other).LengthSquared;
         public Vector3 Lerp(in Vector3 to, float t) => this + (to - this) * t;
         public Vector3 Lerp(in Vector3 to, double t) => Lerp(to, (float)t);
+        /// <summary>
+        /// Pitch, yaw and roll (X, Y, Z radians) turned into the equivalent set with the smaller
+        /// pitch, as WideVector3.MinimizePitch does; true when they were flipped.
+        /// </summary>
+        public bool MinimizePitch()
+        {
+            var wide = Wide;
+            bool flipped = wide.MinimizePitch();
+            this = wide.Narrow;
+            return flipped;
+        }
+
+        /// <summary>
+        /// The components, taken as radians, written in degrees.
+        /// </summary>
+        public string ToDegreesString() => $"{X.RadiansToDegrees():0.##}°, {Y.RadiansToDegrees():0.##}°, {Z.RadiansToDegrees():0.##}°";
 
         /// <summary>
         /// Angles (radians) held in a vector: the rotation about X is the pitch, about Y the yaw and about Z the roll.
