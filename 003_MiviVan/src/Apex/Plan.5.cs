@@ -142,6 +142,18 @@ namespace Apex
 			/// first animation that may ask for another frame, then the invalidate that answers the
 			/// pending repaint, then scene and camera updates.
 			/// </summary>
+			/// <summary>
+			/// Moves a running wheel zoom on by a frame; true while it asks for a repaint.
+			/// </summary>
+			private bool InterpolateFOVOrGrappleHook()
+			{
+				if (grappleHook == null)
+					return false;
+				if (!grappleHook.Interpolate())
+					grappleHook = null;
+				return true;
+			}
+
 			private void CauseUIUpdate()
 			{
 				tickThreadCrossTimer.Stop();
@@ -860,7 +872,7 @@ namespace Apex
 				threadDDC.Tool3DDisplayList = null;
 				this.pickStack = new Stack<PickInfo>();
 				pick.Portal = null;
-				pick.DisplayListPtr = 0;
+				pick.DisplayListPtr = IntPtr.Zero;
 				if (this.Plan == null)
 				{
 					return;
@@ -873,11 +885,11 @@ namespace Apex
 				}
 				if (tool3DDisplayList != null)
 				{
-					tool3DDisplayList.HitTest();
+					tool3DDisplayList.HitTest(null);
 				}
 				if (hudDisplayList != null && !bulkHitTest)
 				{
-					hudDisplayList.HitTest();
+					hudDisplayList.HitTest(null);
 				}
 			}
 
@@ -893,7 +905,7 @@ namespace Apex
 				threadDDC.Tool3DDisplayList = null;
 				this.pickStack = new Stack<PickInfo>();
 				pick.Portal = null;
-				pick.DisplayListPtr = 0;
+				pick.DisplayListPtr = IntPtr.Zero;
 				if (this.Plan == null)
 				{
 					return;
@@ -946,7 +958,7 @@ namespace Apex
 					pick.IsBatched = false;
 					pick.Primitive = primitive;
 					pick.DistanceToRayStart = 9000000000f;
-					pick.DisplayListPtr = 0;
+					pick.DisplayListPtr = IntPtr.Zero;
 					pick.DirectHit = directHit;
 					pick.Node = threadDDC.current;
 					var batch1 = new PickInfo(pick);
@@ -1086,7 +1098,7 @@ namespace Apex
 					this.dc.UnpauseRawMouseInput();
 					// Runs synchronously so the window handle, samples and shared meshes exist
 					// before base.OnHandleCreated raises the first size event.
-					this.RunAccessingDC(() =>
+					RunAccessingDC(() =>
 					{
 						IDC dc = threadDDC.dc;
 						dc.SetWindowHandle(myHandle);
@@ -1102,14 +1114,14 @@ namespace Apex
 						this.sphereMesh = Solids.BuildSphereMesh(this.threadDDC.Meshes, this.threadDDC, this);
 						this.openCylinderMesh = Solids.BuildCylinderMesh(this.threadDDC.Meshes, this.threadDDC, this, false);
 						this.closedCylinderMesh = Solids.BuildCylinderMesh(this.threadDDC.Meshes, this.threadDDC, this, true);
-					}, synchronous: true);
+					}, wait: true);
 
 					base.OnHandleCreated(e); //C# now sends us a SIZE event.
 					DirectX.General.ConsoleWriteLine("planview handle created");
 				}
 				catch (Exception ex)
 				{
-					this.ShowException(ex);
+					ShowException(ex);
 				}
 			}
 
@@ -1178,10 +1190,10 @@ namespace Apex
 					}
 					// Display lists belong to the DC thread and are deleted there; it is
 					// synchronous so the release below comes after.
-					this.RunAccessingDC(() =>
+					RunAccessingDC(() =>
 					{
 						threadDDC.DeleteDisplayLists();
-					}, synchronous: true);
+					}, wait: true);
 					debugDisplayList = null;
 					DirectX.General.ConsoleWriteLine("Marshal release dc");
 					Marshal.ReleaseComObject(this.dc);
@@ -1190,7 +1202,7 @@ namespace Apex
 				}
 				catch (Exception ex)
 				{
-					this.ShowException(ex);
+					ShowException(ex);
 				}
 			}
 

@@ -625,7 +625,7 @@ namespace Apex
 						id = (Guid)suppliedID;
 					else
 					{
-						var pick = new PickInfo(pt, suppressIDLoad: true);
+						var pick = new PickInfo(pt);
 						bool renderUpdateNecessary = this.HasUpdateRect;
 						this.DDC.Pick(this.DDC.dc, this.Plan, ref pick, renderUpdateNecessary);
 						// Nodes without an IIfcGlobalID give Guid.Empty, so handlers still get a
@@ -1120,6 +1120,20 @@ namespace Apex
 				// usable size needed by the perspective camera.
 				if (newSize.Width < 1 || newSize.Height < 1) return;
 				prevClientExtent = newSize;
+			}
+
+			/// <summary>
+			/// Makes the size the render size; a change that comes from the window also lets the
+			/// drawing context resize its targets. Repaints.
+			/// </summary>
+			internal void ChangeSizeTo(Size size, bool fromWindow)
+			{
+				if (size.Width <= 0 || size.Height <= 0)
+					return;
+				RenderSize = size;
+				if (fromWindow && dc != null)
+					RunAccessingDC(() => dc.ProcessSize(Handle), true);
+				RequestRepaint();
 			}
 
 			protected override void OnSizeChanged(EventArgs e)

@@ -243,6 +243,25 @@ namespace Apex
         }
 
         /// <summary>
+        /// Where the ray under the pick position meets the XY plane of the object (z = 0 in the
+        /// object space of the object-to-world matrix), in object coordinates; false when the
+        /// ray runs along that plane.
+        /// </summary>
+        internal bool PickToObjectSpaceXY(Vector2 pick, Matrix44 matrix, out Vector2 xy)
+        {
+            var worldToObject = new WideMatrix44(matrix).Inverted;
+            PickToWorldSpaceRay(pick.Wide, out WideVector3 origin, out WideVector3 direction, false);
+            var start = worldToObject.TransformCoord(origin);
+            var end = worldToObject.TransformCoord(origin + direction);
+            xy = default;
+            if (end.Z == start.Z)
+                return false;
+            var t = -start.Z / (end.Z - start.Z);
+            xy = new Vector2((float)(start.X + t * (end.X - start.X)), (float)(start.Y + t * (end.Y - start.Y)));
+            return true;
+        }
+
+        /// <summary>
         /// How many world units a pixel of mouse travel is worth at the trackball pivot (or the
         /// scene's centre when there is none), and the pick position the cursor is at. False
         /// when there is nothing to measure against.
@@ -561,7 +580,7 @@ namespace Apex
             return sceneWorld;
         }
 
-        bool TryActivate(IDC dc, PlaneDefOnly planeDef)
+        internal bool TryActivate(IDC dc, PlaneDefOnly planeDef)
         {
             // not if already showing
             if (planeDef.Active) return false;
@@ -799,7 +818,7 @@ namespace Apex
         {
             using (FileStream fs = new FileStream("frustum.dat", FileMode.Open))
             {
-                fakeFrustum = (FakeFrustum)Node.LoadFromStream(fs, null, true, true);
+                fakeFrustum = (FakeFrustum)Node.LoadFromStream(fs, (Type[])null, true, true);
             }
         }
 
@@ -1137,6 +1156,142 @@ namespace Apex
             targetW2C = Matrix.LookAtLH(eye.Narrow, target.Narrow, upDownish.Narrow);
         }
 
+        /// <summary>
+        /// Where a camera looking along the direction sees the whole sphere: perspective backs off
+        /// until the view cone holds it; orthographic stands a diameter back, scaled so that the
+        /// sphere fills the view's height.
+        /// </summary>
+        internal void CalculateInitialUnzoomedCameraPos(IDC dc, in WideSphere sceneWorld, bool perspective, in WideVector3 viewDirection,
+            out WideVector3 eye, out WideVector3 target, out double scaling)
+        {
+            target = sceneWorld.Centre;
+            var radius = sceneWorld.Radius > 0 ? sceneWorld.Radius : 1;
+            var distance = perspective ? GetPerspectivePullbackForSphere(dc, radius, Plan, in clip) : radius * 2;
+            eye = target - viewDirection.Normalized * distance;
+            scaling = perspective ? perspectiveScaling : Plan.RenderSize.Height / radius;
+        }
+
+        /// <summary>
+        /// Turns the camera to look along the direction, with the given up, and backs it off until
+        /// the sphere fills the view.
+        /// </summary>
+        private void LookAtSphere(IDC dc, in Vector3 worldLookDirection, in Vector3 worldUpDirection, in Sphere sphere)
+        {
+            CalculateInitialUnzoomedCameraPos(dc, sphere.Wide, perspective, worldLookDirection.Wide, out WideVector3 eye, out WideVector3 target, out double scaling);
+            currentCamera.WorldToCamera = Matrix.LookAtLH(eye.Narrow, target.Narrow, worldUpDirection);
+            currentCamera.CacheStuff();
+            if (!perspective)
+                Scaling = scaling;
+            PlanView.RequestRepaint();
+        }
+
+        /// <summary>
+        /// Levels the camera: it keeps its place and heading and gets world Y as its up again.
+        /// </summary>
+        private void UnrollCamera(IDC dc, IEnumerable<IfcStub> stubs)
+        {
+            var cameraToWorld = currentCamera.WorldToCameraWide.Inverted;
+            var eye = cameraToWorld.Translation;
+            var look = cameraToWorld.ZDirection;
+            // Looking straight up or down has no heading to keep.
+            if (Math.Abs(look.Normalized.Y) > 0.999)
+                return;
+            currentCamera.WorldToCamera = Matrix.LookAtLH(eye.Narrow, (eye + look).Narrow, new Vector3(0, 1, 0));
+            currentCamera.CacheStuff();
+            PlanView.RequestRepaint();
+        }
+
+        /// <summary>
+        /// Fits the near and far clip to the scene as the camera sees it, keeping the default
+        /// range when the scene is empty or behind the camera.
+        /// </summary>
+        private void SetManagedZClip()
+        {
+            var sceneWorld = GetSceneBoundsWorld(PlanView.DDC.dc);
+            var depth = worldToCamera.Wide.TransformCoord(sceneWorld.Centre).Z;
+            var far = depth + sceneWorld.Radius;
+            if (sceneWorld.Radius <= 0 || far <= 0)
+            {
+                clip = DefaultClip;
+                return;
+            }
+            clip = new Range1 { Min = (float)Math.Max(depth - sceneWorld.Radius, far * 1e-4), Max = (float)far };
+        }
+
+        /// <summary>
+        /// The share of the target's texture that the view's pixels cover, across and down.
+        /// </summary>
+        private Vector2 GetBlitTextureScale(IDC dc, TextureWrapper target)
+        {
+            Vector2 texels = default;
+            dc.GetTextureSize(target.ptr, ref texels);
+            Size size = PlanView.RenderSize;
+            return texels.X > 0 && texels.Y > 0 ? new Vector2(size.Width / texels.X, size.Height / texels.Y) : new Vector2(1, 1);
+        }
+
+        /// <summary>
+        /// The ambient-shadow targets draw into this fraction of their area across and down.
+        /// </summary>
+        private void UseFractionOfAmbientRTs(float fraction)
+        {
+            var dc = PlanView.DDC.dc;
+            var area = new Vector2(fraction, fraction);
+            dc.SetRenderTargetViewportArea(renderTargets.ambientEvenRT.ptr, area);
+            dc.SetRenderTargetViewportArea(renderTargets.ambientOddRT.ptr, area);
+        }
+
+        /// <summary>
+        /// One world plane through the eye's rays at each side of the pick-space polygon, facing
+        /// into the volume the polygon sweeps.
+        /// </summary>
+        public Plane[] PickPolyToWorldPlanes(WideVector2[] corners)
+        {
+            var pickToWorld = new WideMatrix44(PickToWorld);
+            WideVector3 near(in WideVector2 p) => pickToWorld.TransformCoord(new WideVector3(p.X, p.Y, 0));
+            WideVector3 far(in WideVector2 p) => pickToWorld.TransformCoord(new WideVector3(p.X, p.Y, 1));
+            var centre = new WideVector2(corners.Average(c => c.X), corners.Average(c => c.Y));
+            var inside = (near(centre) + far(centre)) * 0.5;
+            var planes = new Plane[corners.Length];
+            for (int i = 0; i < corners.Length; i++)
+            {
+                var plane = new Plane(near(corners[i]), far(corners[i]), near(corners[(i + 1) % corners.Length]));
+                planes[i] = plane.SignedDistanceToPoint(inside) < 0 ? plane.Flipped : plane;
+            }
+            return planes;
+        }
+
+        /// <summary>
+        /// One frame of the 3D view: the matrices of the camera (and zoom), then the display lists
+        /// of every shown model, solids before transparents, each under its lens, the late things
+        /// and the measurements.
+        /// </summary>
+        private void RenderInner(RenderContext context, ZoomDetails zoom)
+        {
+            DDC ddc = context.DDC;
+            IDC dc = ddc.dc;
+            CalculateRenderMatrices(ddc, zoom);
+            EnsureDisplayListsBuilt(context);
+            depthRenderedLists.Clear();
+            var renderFlags = BasicFlags | (GrowthSimulationTime != null ? RenderFlags.GrowthSimulation : 0);
+            ApplyUserClipPlanes(dc);
+            foreach (bool transparent in new[] { false, true })
+                foreach (IIfcProductRoot root in Plan.CurrentClusterRenderRoots)
+                {
+                    var quickLoad = root as IfcQuickLoad;
+                    DisplayList dList = transparent ? root.TransparentDisplayList : root.SolidDisplayList;
+                    if (dList == null || (quickLoad != null && !quickLoad.Show))
+                        continue;
+                    Set3DLens(root, dc, dList);
+                    Matrix44 worldToPick = WorldToPick;
+                    dc.RebuildDisplayListDrawCalls(dList.ptr, ref worldToPick, false);
+                    dc.RenderDisplayList(dList.ptr, safeFillColour, renderFlags, dList.State, IncludeInDepthRenderedLists(dList));
+                    if (!transparent)
+                        RenderLateThings(dList, context, quickLoad);
+                }
+            PlaceMeasurements(context, ddc);
+            RenderMeasurements(context, dc, renderFlags);
+        }
+
         public ICamera Camera
         {
             get => currentCamera;
@@ -1411,11 +1566,11 @@ namespace Apex
                             return new RubberBandTool();
 
                         AlignCameraDOF modelDof =
-                            mode == bindings.alignModelHorizontal ? AlignCameraDOF.Horizontal
+                            mode == bindings.alignModelHorizontal ? AlignCameraDOF.FloorPlaneVariableSpeed
                             : mode == bindings.alignModelYaw ? AlignCameraDOF.Yaw
-                            : mode == bindings.alignModelVertical ? AlignCameraDOF.Vertical
-                            : mode == bindings.alignModelHorizontalGrippy ? AlignCameraDOF.HorizontalGrippy
-                            : mode == bindings.alignModelVerticalGrippy ? AlignCameraDOF.VerticalGrippy
+                            : mode == bindings.alignModelVertical ? AlignCameraDOF.ElevationVariableSpeed
+                            : mode == bindings.alignModelHorizontalGrippy ? AlignCameraDOF.FloorPlaneGrip
+                            : mode == bindings.alignModelVerticalGrippy ? AlignCameraDOF.ElevationGrip
                             : AlignCameraDOF.None;
 
                         if (modelDof != AlignCameraDOF.None)
@@ -1428,8 +1583,8 @@ namespace Apex
                         AlignCameraDOF productDof =
                             mode == bindings.alignProductYaw ? AlignCameraDOF.Yaw
                             : mode == bindings.alignProductCamPlane ? AlignCameraDOF.CameraPlane
-                            : mode == bindings.alignProductHorizontalGrippy ? AlignCameraDOF.HorizontalGrippy
-                            : mode == bindings.alignProductVerticalGrippy ? AlignCameraDOF.VerticalGrippy
+                            : mode == bindings.alignProductHorizontalGrippy ? AlignCameraDOF.FloorPlaneGrip
+                            : mode == bindings.alignProductVerticalGrippy ? AlignCameraDOF.ElevationGrip
                             : AlignCameraDOF.None;
 
                         if (productDof != AlignCameraDOF.None)
@@ -2064,6 +2219,36 @@ namespace Apex
 
         }
 
+        /// <summary>
+        /// The products whose IDs show inside the pick-space box, from an ID rendering of the
+        /// solid display lists that is made once and kept in the cache for the gesture.
+        /// </summary>
+        internal List<IfcStub> GetIDsWithinBox(DDC ddc, in WideRange2 pickRange, ref CachedRenderedIDs cachedRenderIDs)
+        {
+            if (cachedRenderIDs == null)
+            {
+                var lists = Plan.CurrentClusterRenderRoots.Select(root => root.SolidDisplayList).Where(dList => dList != null).ToList();
+                Size size = PlanView.RenderSize;
+                cachedRenderIDs = RenderIDsToTarget(ddc, lists, new Vector2(size.Width, size.Height));
+            }
+            var found = new HashSet<IfcStub>();
+            if (cachedRenderIDs == null)
+                return found.ToList();
+            var args = cachedRenderIDs.args;
+            int pitch = (int)(args.PitchInBytes / 4);
+            for (int y = Math.Max(0, (int)pickRange.Y.Min); y < Math.Min(args.Height, pickRange.Y.Max); y++)
+                for (int x = Math.Max(0, (int)pickRange.X.Min); x < Math.Min(args.Width, pickRange.X.Max); x++)
+                {
+                    int macroID = cachedRenderIDs.pixels[x + y * pitch];
+                    if (macroID == 0)
+                        continue;
+                    var dList = cachedRenderIDs.displayLists[(int)((uint)macroID >> 24) - 1];
+                    if (dList.PipeInto.GetNodeFromMeshIndex((uint)macroID & 0xFFFFFF) is IfcStub stub)
+                        found.Add(stub);
+                }
+            return found.ToList();
+        }
+
         private CachedRenderedIDs RenderIDsToTarget(DDC ddc, List<DisplayList> dLists, in Vector2 area)
         {
             IDC dc = ddc.dc;
@@ -2189,7 +2374,7 @@ namespace Apex
             // A stub whose sanitised mesh has no indices gives no wireframe.
             if (iIndices.Count == 0)
                 return null;
-            return new WorldWireframe(dimensionality == 0 ? 2 : 0, dimensionality == 1, iIndices, vertices)
+            return new WorldWireframe(dimensionality == 0 ? 2 : 0, dimensionality == 1, iIndices, vertices, null)
             {
                 InspiredBy = stub
             };
@@ -2276,7 +2461,7 @@ namespace Apex
                         double dxp = prov.pickPos.X - pickPos.X;
                         double dyp = prov.pickPos.Y - pickPos.Y;
                         double distanceSq = dxp * dxp + dyp * dyp;
-                        if (real.Value.IsDegenerate)
+                        if (real.Value.LengthSquared == 0)
                             distanceSq *= 0.4f;
 
                         // bestWorldDistanceSq is carried in by ref, so several calls can compete
@@ -2488,7 +2673,7 @@ namespace Apex
                 Frustum frustum = new Frustum(this);
                 // Only a camera that sees none of the scene is reset. A partly visible view is
                 // kept.
-                if (frustum.FrustumTestSphere(sceneWorld) == Frustum.ClipState.Outside)
+                if (frustum.FrustumTestSphere(sceneWorld) == Frustum.ClipState.Offstage)
                 {
                     goFigure = true;
                     CalculateInitialUnzoomedCameraConfig(ddc.dc, tryPerp, out Matrix44 w2c, out var newScale, ListConstraint.AllFlags, resetAngle);
@@ -3037,7 +3222,7 @@ namespace Apex
             {
                 transparent.Begin();
             }
-            RenderAsSubNodes(context, new INode[] { renderRoot });
+            RenderAsSubNodes(context, new INode[] { (INode)renderRoot });
 
             // When transparent and solid are separate, each is closed. When they are the same
             // list, it is ended only once.
@@ -3391,6 +3576,8 @@ namespace Apex
             public Matrix44 ViewToPickNarrow { get; private set; }
 
             public WideMatrix44 PickToWorld { get; private set; }
+
+            public WideMatrix44 PickToCameraWide => PickToWorld * new WideMatrix44(WorldToCamera);
 
             public WideMatrix44 CameraToPick => PickToCameraWide.Inverted;
 
