@@ -81,6 +81,40 @@ namespace Apex
 			}
 		}
 
+        /// <summary>
+        /// Grid cells, as fractions of the mesh's largest extent, for the coarser levels of detail.
+        /// </summary>
+        static readonly float[] lodGrainFractions = { 1 / 64f, 1 / 16f, 1 / 4f };
+
+        /// <summary>
+        /// Adds coarser levels of detail to the product's mesh: its corners snapped to ever larger
+        /// grid cells, triangles that lose their area or repeat dropped. Without allowConsolidation
+        /// only the triangles without area or repeated are dropped (one level). With
+        /// propagateToParents the enclosing products' meshes are reduced too.
+        /// </summary>
+        public static void ReduceMesh(DDC ddc, MiviVan.IfcStub stub, bool allowConsolidation, bool propagateToParents)
+        {
+            stub.GetMeshData(out uint[] inds, out Vector3[] verts, out uint[] faceColours);
+            if (inds.Length >= 3 && stub.EitherMesh != IntPtr.Zero)
+            {
+                var bbox = new Range3(verts);
+                var vertList = new List<Vector3>(verts);
+                int previousCount = inds.Length;
+                foreach (float fraction in allowConsolidation ? lodGrainFractions : new[] { 1e-6f })
+                {
+                    float grain = Math.Max(bbox.Size.X, Math.Max(bbox.Size.Y, bbox.Size.Z)) * fraction;
+                    var colours = faceColours != null && faceColours.Length > 0 ? new List<uint>(faceColours) : null;
+                    List<uint> reduced = GranulateMesh(new List<uint>(inds), vertList, colours, new Vector3(grain, grain, grain), bbox);
+                    if (reduced.Count < 3 || reduced.Count >= previousCount)
+                        continue;
+                    DirectX.MeshAddLod(stub.EitherMesh, (uint)reduced.Count, reduced.ToArray(), colours?.ToArray());
+                    previousCount = reduced.Count;
+                }
+            }
+            if (propagateToParents && stub.Parent is MiviVan.IfcStub parent)
+                ReduceMesh(ddc, parent, allowConsolidation, true);
+        }
+
         static List<uint> GranulateMesh(List<uint> indsIn, List<Vector3> vertsIn, List<uint> faceColours, in Vector3 grainSize, in Range3 bbox)
         {
             System.Diagnostics.Debug.Assert(indsIn.Count >= 3);
