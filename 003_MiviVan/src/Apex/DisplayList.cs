@@ -598,7 +598,7 @@ namespace Apex
                 bool needsDummyStats = true;
                 if (globalID != null)
                 {
-                    var meshiness = dc.MeshFor(pipeInto.ptr, iRenderRec[i]) != (IntPtr)0 ? Meshness.Mesh : Meshness.Volume;
+                    var meshiness = dc.MeshFor(pipeInto.ptr, iRenderRec[i]) != (IntPtr)0 ? Meshness.Yes : Meshness.No;
                     var ifcProduct = hierarchicQuantitiesRoot?.GuidToProduct(globalID.GlobalId, meshiness);
                     var hasStatsSomewhere = ifcProduct as IHasStats;
                     if(hasStatsSomewhere?.Stats.AnyStats ?? false)

@@ -768,7 +768,7 @@ namespace Apex
                             case (int)Win32.WindowMessage.WM_LBUTTONDBLCLK:
                                 if (Tool.AltPressed)
                                 {
-                                    this.RootForm.Invoke(MSG.Command, Command.Properties);
+                                    this.RootForm.Invoke(MSG.Command, Command.Properties, null);
                                 }
                                 break;
                             case (int)Win32.WindowMessage.WM_RBUTTONDBLCLK:
@@ -815,7 +815,7 @@ namespace Apex
                             }
                             case (int)Win32.WindowMessage.WM_MOUSELEAVE:
                             {
-                                RunAccessingDC(HandleMouseLeave);
+                                RunAccessingDC(NotifyDCMouseLeave);
                                 break;
                             }
                             case (int)Win32.WindowMessage.WM_KEYDOWN:

@@ -154,7 +154,7 @@ namespace Apex
                     foreach (var displayList in ddc.displayListWrappers)
                     {
                         displayList.Use();
-                        ddc.dc.RecsReset(displayList.PipeInto.ptr);
+                        ddc.dc.RecsReset(((DisplayList)displayList).PipeInto.ptr);
                     }
                     mustBuildWorldNow = true;
                 }
@@ -649,7 +649,7 @@ namespace Apex
 					{
 						var quickLoad = rootPart as IfcQuickLoad;
 						if (quickLoad != null)
-							quickLoad.modelMetaData.SaveToMetaTest(rootPart);
+							quickLoad.modelMetaData.SaveToMetaTest(rootPart, false);
 					}
 
 					// This returns CommandFlags.Disabled after doing the work, as the other action
@@ -698,7 +698,7 @@ namespace Apex
 					{
 						foreach (var product in products)
 						{
-							PlanView.SplitProductWithProducts(product, markedAsObjectSplitters, cut);
+							PlanView.SplitProductWithProducts(product, markedAsObjectSplitters, cut, true);
 						}
 					});
 					return CommandFlags.Disabled;
@@ -878,7 +878,7 @@ namespace Apex
 					View.RunAccessingDC(() =>
 					{
 						var guids = products.ProductsToGuids().ToArray();
-						PlanView.MergeProducts(guids);
+						PlanView.MergeProducts(guids, true);
 					});
 					return CommandFlags.Disabled;
 				}
@@ -898,7 +898,7 @@ namespace Apex
 					View.RunAccessingDC(() =>
 					{
 						foreach (var rr in AllRenderRoots)
-							rr.SplitDefinitions.UnapplyAll(render);
+							rr.SplitDefinitions.UnapplyAll(render, true);
 					});
 					return CommandFlags.Disabled;
 				}

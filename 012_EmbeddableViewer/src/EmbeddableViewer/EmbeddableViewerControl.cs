@@ -1335,7 +1335,7 @@ namespace EmbeddableViewer {
                 MiviVan.IfcStub stub=null;
 
                 if(CSGTransparencyChoice == CSGTransparencies.Solid || CSGTransparencyChoice == CSGTransparencies.FocusTransparent) {
-                    stub = base.Plan.CombinedQuickLoads.GuidToProduct<MiviVan.IfcStub>(ref product, MiviVan.Meshness.Mesh);
+                    stub = base.Plan.CombinedQuickLoads.GuidToProduct<MiviVan.IfcStub>(ref product, MiviVan.Meshness.Yes);
                     if(stub == null)
                         return null;
                 }
@@ -1464,7 +1464,7 @@ namespace EmbeddableViewer {
                 if(Apex.BIM.ProductSplitDefinitionGrid.SanitizeFractions(split1Fractions).Length < 1 && Apex.BIM.ProductSplitDefinitionGrid.SanitizeFractions(split2Fractions).Length < 1)
                     return null;
 
-                MiviVan.IfcStub stub = base.Plan.CombinedQuickLoads.GuidToProduct(ref product, MiviVan.Meshness.Mesh) as MiviVan.IfcStub;
+                MiviVan.IfcStub stub = base.Plan.CombinedQuickLoads.GuidToProduct(ref product, MiviVan.Meshness.Yes) as MiviVan.IfcStub;
                 if(stub == null)
                     return null;
                 Vector3 split0 = AxisNo(split1Axis);
@@ -1499,7 +1499,7 @@ namespace EmbeddableViewer {
                 if(eOffset == (int)Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Outside)
                     eOffsetCopy = Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Outside;
 
-                var productToSplit = base.Plan.CombinedQuickLoads.GuidToProduct(ref product, MiviVan.Meshness.Mesh) as MiviVan.IfcStub;
+                var productToSplit = base.Plan.CombinedQuickLoads.GuidToProduct(ref product, MiviVan.Meshness.Yes) as MiviVan.IfcStub;
                 if(productToSplit==null)
                     return null;
 
@@ -1571,7 +1571,7 @@ namespace EmbeddableViewer {
                     return;
                 }
 
-                var stub = base.Plan.CombinedQuickLoads.GuidToProduct(ref mergedProduct, MiviVan.Meshness.Mesh) as MiviVan.IfcStub;
+                var stub = base.Plan.CombinedQuickLoads.GuidToProduct(ref mergedProduct, MiviVan.Meshness.Yes) as MiviVan.IfcStub;
                 if(stub==null) {
                     ret=new Guid[] { mergedProduct };
                     return;
@@ -1591,7 +1591,7 @@ namespace EmbeddableViewer {
         
         public void ManualSplit(Guid product) {
             RunAccessingDC(() => {
-                    var stub = base.Plan.CombinedQuickLoads.GuidToProduct(ref product, MiviVan.Meshness.Mesh) as MiviVan.IfcStub;
+                    var stub = base.Plan.CombinedQuickLoads.GuidToProduct(ref product, MiviVan.Meshness.Yes) as MiviVan.IfcStub;
                     base.ManualSplit(stub);
                 }, true);
         }
@@ -1897,8 +1897,8 @@ namespace EmbeddableViewer {
 
         public bool AggregateAndNonAggregate(Guid productID) {
             return 
-                (Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.Mesh) is MiviVan.IfcStub)
-                && (Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.Portal) is MiviVan.IfcStub);
+                (Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.Yes) is MiviVan.IfcStub)
+                && (Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.No) is MiviVan.IfcStub);
         }
 
         protected MiviVan.IfcStub FindQuantities(Guid productID, bool? forceMeshy = null) {
@@ -1914,13 +1914,13 @@ namespace EmbeddableViewer {
         private MiviVan.IfcStub FindProductForQuantities(Guid productID, bool? forceMeshy = null) {
             MiviVan.IfcStub product;
             if(forceMeshy.HasValue) {
-                var meshy = forceMeshy.Value ? MiviVan.Meshness.Mesh : MiviVan.Meshness.Portal;
+                var meshy = forceMeshy.Value ? MiviVan.Meshness.Yes : MiviVan.Meshness.No;
                 product = Plan.CombinedQuickLoads?.GuidToProduct(ref productID, meshy) as MiviVan.IfcStub;
             } else {
                 // Meshy causes them to show if showing meshed version, but not if only showing portal versions, which is what we want -- otherwise get aggregate name
                 //   quantities upon selecting
-                product = Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.Mesh) as MiviVan.IfcStub
-                    ?? Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.Portal) as MiviVan.IfcStub;
+                product = Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.Yes) as MiviVan.IfcStub
+                    ?? Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.No) as MiviVan.IfcStub;
             }
             return product;
         }
@@ -2660,7 +2660,7 @@ namespace EmbeddableViewer {
             if(originalProductID == newProductID)
                 return false;
 
-            var originalProduct = base.Plan.CombinedQuickLoads.Locate(ref originalProductID, MiviVan.Meshness.Any) as MiviVan.IfcQuickLoad;
+            var originalProduct = base.Plan.CombinedQuickLoads.Locate(ref originalProductID, MiviVan.Meshness.DontCare) as MiviVan.IfcQuickLoad;
             if(originalProduct==null)
                 return false;
 
@@ -2674,7 +2674,7 @@ namespace EmbeddableViewer {
                     return false;
             }
 
-            var originalIfcStub = originalProduct.GuidToProducts(originalProductID, MiviVan.Meshness.Any).Cast<MiviVan.IfcStub>().SummaryProducts().FirstOrDefault();
+            var originalIfcStub = originalProduct.GuidToProducts(originalProductID, MiviVan.Meshness.DontCare).Cast<MiviVan.IfcStub>().SummaryProducts().FirstOrDefault();
             if(originalIfcStub==null)
                 return false;
 
