@@ -453,7 +453,7 @@ namespace EmbeddableViewer {
                 AddEvents();
                 DeletePortalWrappers(false);
             }
-            LoadNodes(true, ifcStream, projectID, merge);
+            LoadNodesFromStream(true, ifcStream, projectID, merge);
         }
 
         public void LoadBIMCloudProject(string projectID, string securityToken) {
@@ -1335,7 +1335,7 @@ namespace EmbeddableViewer {
                 MiviVan.IfcStub stub=null;
 
                 if(CSGTransparencyChoice == CSGTransparencies.Solid || CSGTransparencyChoice == CSGTransparencies.FocusTransparent) {
-                    stub = base.Plan.CombinedQuickLoads.GuidToProduct<MiviVan.IfcStub>(ref product, MiviVan.Meshness.Yes);
+                    stub = base.Plan.CombinedQuickLoads.GuidToProduct(in product, MiviVan.Meshness.Yes) as MiviVan.IfcStub;
                     if(stub == null)
                         return null;
                 }
@@ -1490,14 +1490,14 @@ namespace EmbeddableViewer {
                 if(base.FindInteractiveSplit() != null) 
                     return null;
 
-                if(eOffset > (int)Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Outside)
+                if(eOffset > (int)Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Post)
                     return null;
 
-                Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment eOffsetCopy = Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Half;
-                if(eOffset == (int)Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Inside)
-                    eOffsetCopy = Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Inside;
-                if(eOffset == (int)Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Outside)
-                    eOffsetCopy = Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Outside;
+                Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment eOffsetCopy = Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Middle;
+                if(eOffset == (int)Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Pre)
+                    eOffsetCopy = Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Pre;
+                if(eOffset == (int)Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Post)
+                    eOffsetCopy = Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Post;
 
                 var productToSplit = base.Plan.CombinedQuickLoads.GuidToProduct(ref product, MiviVan.Meshness.Yes) as MiviVan.IfcStub;
                 if(productToSplit==null)
@@ -1837,7 +1837,7 @@ namespace EmbeddableViewer {
         #region Quantities
         
         public void GenerateNoQuantities() {
-            StatsOptions.Reset();
+            StatsOptions.Reset(false, false);
         }
 
         public void GenerateAllQuantities(bool individuate) {
@@ -1907,7 +1907,7 @@ namespace EmbeddableViewer {
                 return null;
             
             var renderContext = new RenderContext(this.DDC, this);
-            product.FindMissingQuantities(renderContext);
+            product.FindMissingQuantities(renderContext, product.StatsID);
             return product;
         }
 
@@ -1970,7 +1970,7 @@ namespace EmbeddableViewer {
                 inherited = null;
                 return 0;
             }
-            return product.Stats.GetQuantities(out names, out values, out dimensions, out inherited, product.ProductsRoot, this);
+            return product.Stats.GetQuantities(out names, out values, out dimensions, out inherited, product.ProductsRoot, this, (product.ProductsRoot as MiviVan.IfcQuickLoad)?.SimulatedModelToWorld ?? WideMatrix43.Identity);
         }
 
         #endregion
@@ -2854,16 +2854,16 @@ namespace EmbeddableViewer {
         public void SetMeasurementDimension(int dimension) {
             switch(dimension) {
                 case 0: // Horizontal
-                    base.OnGizmoButtonClick(GizmoPickAction.PickMeasurementEdgeToEdge);
+                    base.OnGizmoButtonClick(GizmoPickAction.MeasureCorner);
                     return;
                 case 1: // Vertical
-                    base.OnGizmoButtonClick(GizmoPickAction.PickMeasurementMinToMax);
+                    base.OnGizmoButtonClick(GizmoPickAction.MeasureEdge);
                     return;
                 case 2: // Floorspace
-                    base.OnGizmoButtonClick(GizmoPickAction.PickMeasurementAreaMinMax);
+                    base.OnGizmoButtonClick(GizmoPickAction.MeasureFace);
                     return;
                 case 3: // Footprint
-                    base.OnGizmoButtonClick(GizmoPickAction.PickMeasurementAreaMinMin);
+                    base.OnGizmoButtonClick(GizmoPickAction.MeasureMesh);
                     return;
             }
         }
@@ -2872,13 +2872,13 @@ namespace EmbeddableViewer {
         public void StartMeasurement(bool horizontal, bool vertical)
             { //indicate axes skew
             if (horizontal == vertical) {
-                base.OnGizmoButtonClick(GizmoPickAction.PickMeasurement); // both == neither
+                base.OnGizmoButtonClick(GizmoPickAction.MeasureFree); // both == neither
                 return;
             }
             if (horizontal) {
-                base.OnGizmoButtonClick(GizmoPickAction.PickMeasurementHorizontal);
+                base.OnGizmoButtonClick(GizmoPickAction.MeasureHoriz);
             } else { // Just vertical
-                base.OnGizmoButtonClick(GizmoPickAction.PickMeasurementVertical);
+                base.OnGizmoButtonClick(GizmoPickAction.MeasureVert);
             }
 
         }
