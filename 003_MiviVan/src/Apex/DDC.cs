@@ -1,3 +1,4 @@
+using System.Text;
 using Apex;
 
 namespace Apex;
@@ -11,6 +12,19 @@ using System.Runtime.CompilerServices;
 
 public class DDC
 {
+    /// <summary>
+    /// Text that debugging code collects for display beside the view.
+    /// </summary>
+    public StringBuilder debugString = new StringBuilder();
+
+    /// <summary>
+    /// What a tessellation is of, passed to IDC.StartTess in place of a point count.
+    /// </summary>
+    public enum eDDCRepresentationClasses
+    {
+        TESS_BR_CURVE_BOUNDED_SURFACE,
+    }
+
     public IDC dc { get; set; }
     public DisplayList HUDDisplayList { get; set; }
     public DisplayList Tool3DDisplayList { get; set; }
@@ -133,7 +147,7 @@ public class DDC
     {
         return new DepthAndStencilWrapper(dc, name, textureWrappers, width, height, samples);
     }
-    public DisplayList NewDisplayList(string name, DisplayState state, DisplayList pipeInto = null)
+    public DisplayList NewDisplayList(string name, DisplayState state = default, DisplayList pipeInto = null)
     {
         return new DisplayList(this, name, displayListWrappers, state, pipeInto);
     }
@@ -213,7 +227,7 @@ public class DDC
         Plan.View planView = plan.PlanView;
         if (!needsPainting)
         {
-            planView.TrackballPickPos = ((Vector3)pick.PickPos).Wide;
+            planView.TrackballPickPos = pick.PickPos.Wide;
             Stopwatch timeHitTest = Stopwatch.StartNew();
             PickInfo.EnsureHitTestPerformed(dc, ref pick, planView.Plan.Portal);
             planView.Plan.AddDebugLine($"hit test duration {timeHitTest.ElapsedMilliseconds} ms");
@@ -229,7 +243,7 @@ public class DDC
     {
         CastingWorldRay = true;
         PickInfo result = new PickInfo(new Point(0, 0), false);
-        Matrix44 rayTransform = ((Matrix)worldDirection.Normalized.GetExampleTransformMatrixAccidentallyFlippingHandedness()).Translate(worldOrigin);
+        Matrix44 rayTransform = ((Matrix)worldDirection.Normalized.Wide.GetExampleTransformMatrixAccidentallyFlippingHandedness().Narrow).Translate(worldOrigin);
         rayTransform = rayTransform.Inverted;
 
         planView.DDC.dc.CastRay(rayTransform, ref result);

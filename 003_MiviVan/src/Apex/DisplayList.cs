@@ -598,7 +598,7 @@ namespace Apex
                 bool needsDummyStats = true;
                 if (globalID != null)
                 {
-                    var meshiness = dc.MeshFor(pipeInto.ptr, iRenderRec[i]) != (IntPtr)0 ? Meshness.Mesh : Meshness.Volume;
+                    var meshiness = dc.MeshFor(pipeInto.ptr, iRenderRec[i]) != (IntPtr)0 ? Meshness.Yes : Meshness.No;
                     var ifcProduct = hierarchicQuantitiesRoot?.GuidToProduct(globalID.GlobalId, meshiness);
                     var hasStatsSomewhere = ifcProduct as IHasStats;
                     if(hasStatsSomewhere?.Stats.AnyStats ?? false)
@@ -1518,7 +1518,7 @@ namespace Apex
         public RenderIndices PlaceUnitSpriteCircle(bool late, float pullForward)
         {
             return new RenderIndices(pipeInto.PlaceRenderable(State, (iAncestorRenderRec, iDrawRequest)
-                       => dc.PlaceUnitSpriteCircle(pipeInto.ptr, late ? CircleType.PostDepthSolidAntialiased : CircleType.PreDepthSolidAntialiased, iAncestorRenderRec, iDrawRequest, pullForward, State), 2), meshDrawCount);
+                       => dc.PlaceUnitSpriteCircle(pipeInto.ptr, late ? CircleType.SolidLate : CircleType.Solid, iAncestorRenderRec, iDrawRequest, pullForward, State), 2), meshDrawCount);
         }
 
         public uint PlaceCircle(Vector2 centre, float radius, CircleType type, float sweepRadiansStart = 0f, float sweepRadians = (float)(Math.PI * 2f), float exclusionRadius = 0f)
@@ -1579,7 +1579,7 @@ namespace Apex
                 var lastx = pos.X;
 
                 float lbearing = 0, rbearing = 0;
-                dc.PlaceCharacter(pipeInto.ptr, pos.X, pos.Y, c, ref lbearing, ref rbearing, prev, true, 0, 0, State);
+                dc.PlaceCharacter(pipeInto.ptr, pos.X, pos.Y, c, ref lbearing, ref rbearing, prev, true, 0, 0, State, default, false, false);
                 pos.X += lbearing + rbearing;
 
                 if (lastx <= lineWidth && " \t\n".Contains(c))
@@ -1642,7 +1642,7 @@ namespace Apex
                     continue;
                 }
                 float lbearing = 0, rbearing = 0;
-                dc.PlaceCharacter(pipeInto.ptr, pos.X, pos.Y, c, ref lbearing, ref rbearing, prev, true, 0, 0, State);
+                dc.PlaceCharacter(pipeInto.ptr, pos.X, pos.Y, c, ref lbearing, ref rbearing, prev, true, 0, 0, State, default, false, false);
                 pos.X += lbearing + rbearing;
             }
             if (pos.X > maxWidth)
@@ -1848,6 +1848,44 @@ namespace Apex
             PlacePlus(new Vector2(0, 0), 1);
             dc.SetDashStyle(0, 1, 0, 0);
             ddc.dc.PopTransform(DrawingContext.Transformee.Graphic2DUnderArrows);
+            return new RenderIndices(first, meshDrawCount);
+        }
+
+        /// <summary>
+        /// The segments from each point to the next, and back to the first when closed.
+        /// </summary>
+        public RenderIndices PlacePolyLine(Vector3[] points, bool closed)
+        {
+            var first = meshDrawCount;
+            for (int i = 1; i < points.Length; i++)
+                PlaceLineSegment(points[i - 1], points[i]);
+            if (closed && points.Length > 2)
+                PlaceLineSegment(points[points.Length - 1], points[0]);
+            return new RenderIndices(first, meshDrawCount);
+        }
+
+        /// <summary>
+        /// The twelve edges of the box from the corner across the size.
+        /// </summary>
+        public RenderIndices PlaceBBox(Vector3 corner, Vector3 size)
+        {
+            var first = meshDrawCount;
+            Vector3 Corner(int i) => new Vector3(corner.X + ((i & 1) != 0 ? size.X : 0), corner.Y + ((i & 2) != 0 ? size.Y : 0), corner.Z + ((i & 4) != 0 ? size.Z : 0));
+            for (int i = 0; i < 8; i++)
+                for (int bit = 1; bit < 8; bit <<= 1)
+                    if ((i & bit) == 0)
+                        PlaceLineSegment(Corner(i), Corner(i | bit));
+            return new RenderIndices(first, meshDrawCount);
+        }
+
+        /// <summary>
+        /// An upright cross of two diagonals, size across, at the centre.
+        /// </summary>
+        public RenderIndices PlaceCross(Vector2 centre, float size)
+        {
+            var half = size / 2;
+            var first = PlaceLineSegment(new Vector2(centre.X - half, centre.Y - half), new Vector2(centre.X + half, centre.Y + half)).From;
+            PlaceLineSegment(new Vector2(centre.X - half, centre.Y + half), new Vector2(centre.X + half, centre.Y - half));
             return new RenderIndices(first, meshDrawCount);
         }
 

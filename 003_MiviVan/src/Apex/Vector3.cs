@@ -6,7 +6,7 @@ namespace Apex
     /// A 3d single precision floating point (32bit) vector: the narrow form of <see cref="WideVector3"/>
     /// that meshes and display lists hold.
     /// </summary>
-    public struct Vector3 : IComparable<Vector3>, IEquatable<Vector3>, ISerialize, ISerializePacket, MIConvexHull.IVertex
+    public struct Vector3 : IComparable<Vector3>, IEquatable<Vector3>, ISerialize, ISerializePacket, MIConvexHull.IVertex, IVec3<Vector3>
     {
         /// <summary>
         /// Position along the X coordinate (in metres).
@@ -82,6 +82,22 @@ namespace Apex
         public float DistanceSquared(in Vector3 other) => (this - other).LengthSquared;
         public Vector3 Lerp(in Vector3 to, float t) => this + (to - this) * t;
         public Vector3 Lerp(in Vector3 to, double t) => Lerp(to, (float)t);
+        /// <summary>
+        /// Pitch, yaw and roll (X, Y, Z radians) turned into the equivalent set with the smaller
+        /// pitch, as WideVector3.MinimizePitch does; true when they were flipped.
+        /// </summary>
+        public bool MinimizePitch()
+        {
+            var wide = Wide;
+            bool flipped = wide.MinimizePitch();
+            this = wide.Narrow;
+            return flipped;
+        }
+
+        /// <summary>
+        /// The components, taken as radians, written in degrees.
+        /// </summary>
+        public string ToDegreesString() => $"{X.RadiansToDegrees():0.##}°, {Y.RadiansToDegrees():0.##}°, {Z.RadiansToDegrees():0.##}°";
 
         /// <summary>
         /// Angles (radians) held in a vector: the rotation about X is the pitch, about Y the yaw and about Z the roll.
