@@ -89,6 +89,23 @@ namespace Apex
 		}
 
 		/// <summary>
+		/// Where the infinite lines cross, as parameters along each (0 at Start, 1 at End); false
+		/// for parallel or degenerate lines.
+		/// </summary>
+		public bool GetIntersectWith(in WideLine2 other, out double t, out double tOther)
+		{
+			double dx= End.X-Start.X, dy= End.Y-Start.Y;
+			double ex= other.End.X-other.Start.X, ey= other.End.Y-other.Start.Y;
+			double det= dx*ey - dy*ex;
+			t= tOther= 0;
+			if(det==0) return false;
+			double sx= other.Start.X-Start.X, sy= other.Start.Y-Start.Y;
+			t= (sx*ey - sy*ex) / det;
+			tOther= (sx*dy - sy*dx) / det;
+			return true;
+		}
+
+		/// <summary>
 		/// Parameter of the point on the infinite line nearest pos; a zero-length line gives degenerateT.
 		/// </summary>
 		public double NearestT(in WideVector2 pos, double degenerateT)

@@ -100,6 +100,42 @@ namespace Apex
 
             return result;
         }
+        /// <summary>
+        /// The curve's point at t (repeated de Casteljau steps), also left in lastPoint.
+        /// </summary>
+        private static Vector2 Evaluate2DBezier(Vector2[] controlPoints, float t, ref Vector2 lastPoint)
+        {
+            Vector2[] level = controlPoints;
+            while (level.Length > 1)
+                level = DerivativeBezier(level, t);
+            lastPoint = level[0];
+            return lastPoint;
+        }
+
+        /// <summary>Largest distance of an inner control point from the chord that still counts as straight.</summary>
+        const float flatness = 0.25f;
+
+        /// <summary>
+        /// Inserts points of the curve (which runs from start to start.next) between those two,
+        /// halving it until each piece's control points lie within flatness of its chord.
+        /// </summary>
+        private static void RecursiveCalculateBezier(Vector2[] controlPoints, LinkedVector2 start, ref int nPoints, int depth = 0)
+        {
+            var chord = new Line2(controlPoints[0], controlPoints[controlPoints.Length - 1]);
+            bool flat = true;
+            for (int i = 1; i < controlPoints.Length - 1 && flat; i++)
+                flat = (chord.Length == 0 ? controlPoints[i].DistanceTo(controlPoints[0]) : chord.PointLineDistance(controlPoints[i])) <= flatness;
+            if (flat || depth >= 16)
+                return;
+            SplitBezier(controlPoints, 0.5f, out Vector2[] preCurve, out Vector2[] postCurve);
+            var mid = new LinkedVector2(postCurve[0]) { prev = start, next = start.next };
+            if (start.next != null) start.next.prev = mid;
+            start.next = mid;
+            nPoints++;
+            RecursiveCalculateBezier(preCurve, start, ref nPoints, depth + 1);
+            RecursiveCalculateBezier(postCurve, mid, ref nPoints, depth + 1);
+        }
+
         private static void NoddyDrawBezier(DDC ddc, DisplayList dList, Vector2[] controlPoints, uint colour, bool drawControls)
         {
             if (drawControls)

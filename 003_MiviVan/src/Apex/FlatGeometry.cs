@@ -148,6 +148,20 @@ namespace Apex
 			VisualizeForDebugger(sender, graphics, bounds);
 		}
 
+		/// <summary> draws our edges seen from above (X right, Y up), scaled to fill the bounds </summary>
+		public virtual void VisualizeForDebugger(object sender, Graphics graphics, Rectangle bounds)
+		{
+			var box             = BoundingBox;
+			if (box.IsEmpty)
+				return;
+			double scale        = 0.9 * Math.Min(bounds.Width / Math.Max(box.X.Size, 1e-9), bounds.Height / Math.Max(box.Y.Size, 1e-9));
+			PointF Map(in WideVector3 p) => new PointF(
+				(float)(bounds.Left + bounds.Width * 0.05 + (p.X - box.X.Min) * scale),
+				(float)(bounds.Bottom - bounds.Height * 0.05 - (p.Y - box.Y.Min) * scale));
+			foreach (var edge in Edges())
+				graphics.DrawLine(Pens.Black, Map(edge.Start), Map(edge.End));
+		}
+
 		/// <summary> shows this geometry in a simple debugging form </summary>
 		public void Show()
 		{

@@ -68,6 +68,16 @@ namespace Apex
             }
         }
 
+        /// <summary>
+        /// Places every moved product where it started, moved by the transform.
+        /// </summary>
+        protected override void TransformAll(in WideMatrix43 transform)
+        {
+            foreach (var item in productLookup)
+                item.Key.ObjectToWorldTransform = item.Value.startO2W.Then(transform).Narrow;
+            PlanView.RequestRepaint();
+        }
+
         protected override bool IrrelevantStub(IfcStub stub)
         {
             return !productLookup.ContainsKey(stub);

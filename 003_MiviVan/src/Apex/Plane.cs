@@ -485,7 +485,7 @@ namespace Apex
         }
 
 
-        public Plane Transform(in WideMatrix43 matrix, bool normalize, WideMatrix43? inverse = null)
+        public Plane Transform(in WideMatrix43 matrix, bool normalize = true, WideMatrix43? inverse = null)
         {
             // The inverse is computed here only when the caller does not pass one.
             var m = inverse ?? matrix.Inverted;

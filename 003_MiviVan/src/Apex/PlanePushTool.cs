@@ -121,12 +121,17 @@ namespace Apex
 		public override void OnRender(RenderContext context)
 		{
 			var dc = context.DDC;
-			DrawCentreMarker(dc, 2, startPick.Narrow, false);
+			DrawCentreMarker(dc, 2, startPick, false);
 		}
 
 		public override string ToString() => $"{base.ToString()} {dof}";
 
-		protected override void TransformAll(in WideMatrix43 transform) { }
+		protected override void TransformAll(in WideMatrix43 transform) { }		/// <summary> the plane moves, no product does </summary>
+		protected override bool IrrelevantStub(IfcStub stub) => true;
+
+		protected override IEnumerable<IfcStub> RelevantStubs() => Enumerable.Empty<IfcStub>();
+
+
 
 		/// <summary>
 		/// Static, so only one push tool's original definition is tracked at a time.

@@ -106,6 +106,27 @@ namespace Apex.BIM
 				}
 			}
 
+		/// <summary>
+		/// Moves the two open ends along their end segments to where those segments' lines meet,
+		/// extending or retracting them, so the line closes there; the moves are added to ghosts.
+		/// Lines that never meet (a single segment, parallel ends) are left as they are.
+		/// </summary>
+		void ExtendOrRetract (List<WideLine2> ghosts)
+			{
+			int n=Points.Count;
+			if (n<3)
+				return;
+			var first=new WideLine2(Points[0], Points[1]);
+			var last=new WideLine2(Points[n-2], Points[n-1]);
+			if (!first.GetIntersectWith(in last, out double tFirst, out double tLast) || tFirst>1 || tLast<0)
+				return;
+			var meet=first.Lerp(tFirst);
+			ghosts?.Add(new WideLine2(Points[0], meet));
+			ghosts?.Add(new WideLine2(Points[n-1], meet));
+			Points[0]=meet;
+			Points[n-1]=meet;
+			}
+
 		public CookieCutter(Node parent, ViewPort3D portal)
 			{
 			points = new List<WideVector2>();

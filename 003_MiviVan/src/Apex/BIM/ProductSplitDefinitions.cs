@@ -673,7 +673,7 @@ namespace Apex.BIM
             return split.UsedPartGuids().ToArray();
         }
 
-        internal void Visualize(DisplayList displayList, RenderContext context, Plan.Plan plan)
+        internal void Visualize(DisplayList displayList, RenderContext context, Plan plan)
         {
             foreach (var def in definitions)
             {
