@@ -86,6 +86,21 @@ namespace Apex
         /// Pitch, yaw and roll (X, Y, Z radians) turned into the equivalent set with the smaller
         /// pitch, as WideVector3.MinimizePitch does; true when they were flipped.
         /// </summary>
+        /// <summary>
+        /// This vector, or its reverse, whichever points to the positive side (checked on Y, then
+        /// Z, then X), as Plane.SunnySideUp does for normals.
+        /// </summary>
+        public Vector3 SunnySideUp
+        {
+            get
+            {
+                float value = Y;
+                if (value == 0) value = Z;
+                if (value == 0) value = X;
+                return value >= 0 ? this : -this;
+            }
+        }
+
         public bool MinimizePitch()
         {
             var wide = Wide;

@@ -662,6 +662,12 @@ namespace Apex.BIM
 				return $"{GetType()}: plane {ObjectSpacePlane}, sort param {SortParameter}, style {CutStyle}";
 			}
 
+			/// <summary>
+			/// Orders cuts by their sort parameter, smallest first (unsortable ones, at
+			/// double.MaxValue, last).
+			/// </summary>
+			public static int Compare(SortableCut a, SortableCut b) => a.SortParameter.CompareTo(b.SortParameter);
+
 			public bool SamePlaneAs(SortableCut other, double epsilon = 1e-5, bool reproduceBrokenResults = false)
 			{
 				// With reproduceBrokenResults every plane is compared to a default plane instead

@@ -10,6 +10,38 @@ namespace Apex.BIM
     [ApexResource(ClassID.ProductSplitDefinitionMerge)]
     public partial class ProductSplitDefinitionMerge : ProductSplitDefinition
     {
+        /// <summary>
+        /// True when no triangle of the mesh has any area.
+        /// </summary>
+        static bool IsDegenerateMesh(uint[] indices, Vector3[] vertices)
+        {
+            for (int i = 0; i + 2 < indices.Length; i += 3)
+                if (Triangle3.HasArea(vertices[indices[i]], vertices[indices[i + 1]], vertices[indices[i + 2]]))
+                    return false;
+            return true;
+        }
+
+        /// <summary>
+        /// Gives each re-tessellated triangle the colour of the source triangle (of the bucket, on
+        /// the plane) that holds its centre; triangles over no source keep their colour.
+        /// </summary>
+        static void SampleFaceColours(in Plane plane, Vector3[] wholeVertices, PlaneTris tris, List<uint> indices, FlatTriangleSoup passing)
+        {
+            var sources = new List<BarycentricTriangle3D>(tris.TriCount);
+            for (int i = 0; i < tris.TriCount; i++)
+                sources.Add(new BarycentricTriangle3D(new ArrayGroup<WideVector3>(new[] {
+                    wholeVertices[indices[3 * i]].Wide.ProjectedOnto(in plane),
+                    wholeVertices[indices[3 * i + 1]].Wide.ProjectedOnto(in plane),
+                    wholeVertices[indices[3 * i + 2]].Wide.ProjectedOnto(in plane) })));
+            for (int j = 0; 3 * j + 2 < passing.VertexCount; j++)
+            {
+                var centre = (passing.GetVertexPos(3 * j) + passing.GetVertexPos(3 * j + 1) + passing.GetVertexPos(3 * j + 2)) * (1.0 / 3);
+                int source = sources.FindIndex(triangle => triangle.Contains(centre));
+                if (source >= 0)
+                    passing.SetFaceColour(j, tris.GetColour(source));
+            }
+        }
+
         public class PlaneTris
         {
             private List<uint> colours;
