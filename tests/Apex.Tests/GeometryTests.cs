@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Apex;
+using Apex.BIM;
+using Xunit;
+
+namespace Apex.Tests
+{
+	public class GeometryTests
+	{
+		/// <summary>
+		/// A box of loop faces wound as the viewer winds them (their normals point inwards, so the
+		/// volume comes out positive).
+		/// </summary>
+		static Geometry Box(double x0, double y0, double z0, double x1, double y1, double z1)
+		{
+			var p = new WideVector3[8];
+			for (int i = 0; i < 8; i++)
+				p[i] = new WideVector3((i & 1) != 0 ? x1 : x0, (i & 2) != 0 ? y1 : y0, (i & 4) != 0 ? z1 : z0);
+			int[][] quads = { new[] { 0, 1, 3, 2 }, new[] { 4, 6, 7, 5 }, new[] { 0, 4, 5, 1 }, new[] { 2, 3, 7, 6 }, new[] { 0, 2, 6, 4 }, new[] { 1, 5, 7, 3 } };
+			var box = new Geometry();
+			foreach (var q in quads)
+				box.Add(new Geometry.LoopyFace(p[q[0]], p[q[1]], p[q[2]], p[q[3]]));
+			return box;
+		}
+
+		static double Volume(BSPTree tree) => new Geometry(tree.FacesInAllNodes()).Volume;
+
+		[Fact]
+		public void QuantitiesOfABox()
+		{
+			var box = Box(0, 0, 0, 2, 3, 4);
+			Assert.Equal(24, box.Volume, 9);
+			Assert.Equal(52, box.Area, 9);
+		}
+
+		[Fact]
+		public void CookieCutOneSolidWithAnother()
+		{
+			var rnd = new Random(1);
+			var a = new BSPTree(Box(0, 0, 0, 2, 2, 2), rnd, null);
+			var b = new BSPTree(Box(1, 1, 1, 3, 3, 3), rnd, null);
+			Assert.Equal(7, Volume(a.Subtract(b, rnd, null)), 6);
+			Assert.Equal(15, Volume(a.Union(b, rnd, null)), 6);
+			Assert.Equal(1, Volume(a.Intersect(b, rnd, null)), 6);
+			// the operands are left as they were
+			Assert.Equal(8, Volume(a), 6);
+		}
+
+		[Fact]
+		public void SplitPartsAddUpToTheWhole()
+		{
+			var rnd = new Random(2);
+			var whole = Box(0, 0, 0, 4, 1, 1);
+			var cutter = new BSPTree(Box(1, -1, -1, 2.5, 2, 2), rnd, null);
+			double inside = Volume(new BSPTree(whole, rnd, null).Intersect(cutter, rnd, null));
+			double outside = Volume(new BSPTree(whole, rnd, null).Subtract(cutter, rnd, null));
+			Assert.Equal(1.5, inside, 6);
+			Assert.Equal(whole.Volume, inside + outside, 6);
+		}
+
+		[Fact]
+		public void TunnelLeavesAClosedSolid()
+		{
+			var rnd = new Random(3);
+			var block = new BSPTree(Box(0, 0, 0, 2, 2, 2), rnd, null);
+			block.InPlaceSubtract(new BSPTree(Box(0.5, 0.5, -1, 1.5, 1.5, 3), rnd, null), rnd, null);
+			Assert.False(block.IsLeaky());
+			Assert.Equal(6, Volume(block), 6);
+			Assert.False(block.PointIsInside(new WideVector3(1, 1, 1)));
+			Assert.True(block.PointIsInside(new WideVector3(0.25, 1, 1)));
+		}
+
+		[Fact]
+		public void GridFractions()
+		{
+			Assert.Equal(new[] { 1 / 3f, 2 / 3f }, ProductSplitDefinitionGrid.DefaultSplitFractions(3));
+			Assert.Empty(ProductSplitDefinitionGrid.DefaultSplitFractions(1));
+			Assert.Equal(new[] { 0.25f, 0.5f }, ProductSplitDefinitionGrid.SanitizeFractions(new[] { 0.5f, 0, 1.2f, 0.25f, 0.5f }));
+		}
+
+		[Fact]
+		public void ConvexHullOfPoints()
+		{
+			var points = Enumerable.Range(0, 8).Select(i => new WideVector3(i & 1, (i >> 1) & 1, (i >> 2) & 1)).ToList();
+			points.Add(new WideVector3(0.5, 0.5, 0.5));
+			Hull.GetConvexHullStats(points, out double area, out double volume);
+			Assert.Equal(6, area, 9);
+			Assert.Equal(1, Math.Abs(volume), 9);
+		}
+
+		[Fact]
+		public void TransformsChainInOrder()
+		{
+			var turn = WideMatrix43.Rotated(Math.PI / 2, new WideVector3(0, 0, 2), true);
+			var p = new WideVector3(1, 0, 0);
+			Assert.True(turn.TransformCoord(p).DistanceSquared(WideMatrix43.RotatedZ(Math.PI / 2).TransformCoord(p)) < 1e-20);
+			var chained = WideMatrix43.Scaled(2).Translate(new WideVector3(1, 0, 0)).RotateZ(Math.PI / 2).TransformCoord(p);
+			Assert.True(chained.DistanceSquared(new WideVector3(0, 3, 0)) < 1e-20);
+			var line = Plane.PlaneIntersectPlane(new Plane(new WideVector3(1, 0, 0), -1, false), new Plane(new WideVector3(0, 1, 0), -2, false)).Value;
+			Assert.True(line.Start.DistanceSquared(new WideVector3(1, 2, 0)) < 1e-20);
+			Assert.Null(Plane.PlaneIntersectPlane(new Plane(new WideVector3(1, 0, 0), -1, false), new Plane(new WideVector3(1, 0, 0), -2, false)));
+		}
+	}
+}
