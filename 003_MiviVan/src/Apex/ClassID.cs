@@ -38,6 +38,17 @@ namespace Apex
         /// </summary>
         IDNumber = 33,
         /// <summary>
+        /// Ids of the plan's own properties (ApexResource on Plan), from 40.
+        /// </summary>
+        IfcProductRoot = 40,
+        Transparency = 41,
+        TransparencyAlpha = 42,
+        Name = 43,
+        PaperSize = 44,
+        PaperMagnification = 45,
+        RollOverPick = 46,
+        Selection = 47,
+        /// <summary>
         /// Values from 100 upward are interface elements, numbered without gaps up to 104. 105 is
         /// skipped, so casting 105 gives an unnamed value.
         /// </summary>
@@ -64,6 +75,8 @@ namespace Apex
         /// <summary>
         /// These three members use 150 to 152. Values from 131 to 149 are unused.
         /// </summary>
+        /// <summary>The control that embeds the viewer in other programs (012).</summary>
+        EmbeddableViewer = 140,
         LateGrid = 150,
         LateAlignment = 151,
         LateThingsContainer = 152,
