@@ -276,7 +276,7 @@ namespace Apex
         /// <summary>
         /// Packet layout: the count, then one pair of ints (class ID, stats ID) for each mapping.
         /// </summary>
-        public static void SendClassIDToStatsIDMappings(Unity unity)
+        public static void SendClassIDToStatsIDMappings(this Unity unity)
         {
             EnsureClassIDToStatsIDBuilt();
 

@@ -637,6 +637,17 @@ namespace MiviVan
                 return default;
         }
 
+        private ( WideVector3 translation, double rotationDegrees ) alignmentAdjustment;
+
+        /// <summary>
+        /// The adjustment last given to SetAlignmentAdjustment: its translation and its rotation in
+        /// degrees; none before that.
+        /// </summary>
+        public ( WideVector3, double ) GetAlignmentAdjustment( Plan plan )
+        {
+            return this.alignmentAdjustment;
+        }
+
         /// <summary>
         /// Please only use this in the case the IfcQuickload is the only loaded object
         /// </summary>
@@ -669,6 +680,7 @@ namespace MiviVan
             // Setting this switches the model into simulating mode, so the getter stops returning
             // the metadata transform from here on.
             this.SimulatedModelToWorld = adjusted;
+            this.alignmentAdjustment = ( adjustmentTranslation, adjustmentRotation );
             this.ApplySimulation();
             Plan.View viewD = plan.PlanView;
             // Stored plane resources for this view are dropped so they are rebuilt against the

@@ -452,6 +452,65 @@ namespace MiviVan
 				preAndPostStats.BBoxModel = bboxModelSoFar;
 		}
 
+		/// <summary>
+		/// How big the product looks: the diagonal of its mesh's corners on the screen, placed by
+		/// its own transform and then objToScreen.
+		/// </summary>
+		public double VisibleSizeEstimate( ViewPort3D portal, Matrix objToScreen )
+		{
+			GetMeshData( out _, out var verts );
+			var onScreen = Range2.Empty;
+			var toScreen = ( Matrix )ObjectToWorldTransform * objToScreen;
+			foreach ( var vert in verts )
+				onScreen.Include( Matrix.TransformCoord( vert, toScreen ).XY );
+			return onScreen.IsEmpty ? 0 : ( onScreen.Max - onScreen.Min ).Length;
+		}
+
+		/// <summary>
+		/// The mesh's area-weighted normals added up: norm lets opposite faces cancel (a closed
+		/// cuboid gives about zero), normNonCancelling adds each normal's size on every axis.
+		/// </summary>
+		public void UnderstandCuboidsExperiment( IDC dc, out WideVector3 norm, out WideVector3 normNonCancelling )
+		{
+			GetMeshData( out var inds, out var verts );
+			norm = new WideVector3( );
+			normNonCancelling = new WideVector3( );
+			for ( int i = 0; i + 2 < inds.Length; i += 3 )
+			{
+				var a = verts[ inds[ i ] ].Wide;
+				var faceNormal = WideVector3.Cross( verts[ inds[ i + 1 ] ].Wide - a, verts[ inds[ i + 2 ] ].Wide - a ) * 0.5;
+				norm += faceNormal;
+				normNonCancelling += new WideVector3( Math.Abs( faceNormal.X ), Math.Abs( faceNormal.Y ), Math.Abs( faceNormal.Z ) );
+			}
+		}
+
+		/// <summary>
+		/// Makes the product this size in the world (the inverse of GetWorldScaling): its
+		/// placement keeps its rotation and position and takes the scale the size needs.
+		/// </summary>
+		public void SetWorldScaling( IDC dc, in Vector3 worldScaling )
+		{
+			Matrix.Decompose( ObjectToWorldTransform, out var scaling, out var rotation, out var translation );
+			var size = GetObjectBoundingBox( dc ).Size;
+			var wanted = new Vector3(
+				size.X != 0.0f ? worldScaling.X / size.X : worldScaling.X,
+				size.Y != 0.0f ? worldScaling.Y / size.Y : worldScaling.Y,
+				size.Z != 0.0f ? worldScaling.Z / size.Z : worldScaling.Z );
+			ObjectToWorldTransform = Matrix.Recompose( wanted, rotation, translation ).Narrow;
+			DeriveO2MFromCurrentPosition( );
+		}
+
+		/// <summary>
+		/// A point inside the product to stand the camera at: above the middle of its world box,
+		/// fraction of the way up from its bottom (up is -Y).
+		/// </summary>
+		public WideVector3 GetZoomInsideWorldPos( IDC dc, float fraction )
+		{
+			var box = GetWorldBoundingBox( dc );
+			var middle = box.Lerp( );
+			return new WideVector3( middle.X, box.Y.Max + ( box.Y.Min - box.Y.Max ) * fraction, middle.Z );
+		}
+
 		public Vector3 GetWorldScaling( IDC dc )
 		{
 			Matrix.Decompose( ObjectToWorldTransform, out var scaling, out var rotation, out var translation );
