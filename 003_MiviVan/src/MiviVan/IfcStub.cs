@@ -456,7 +456,7 @@ namespace MiviVan
 		/// How big the product looks: the diagonal of its mesh's corners on the screen, placed by
 		/// its own transform and then objToScreen.
 		/// </summary>
-		public double VisibleSizeEstimate( ViewPort3D portal, Matrix objToScreen )
+		internal double VisibleSizeEstimate( ViewPort3D portal, Matrix objToScreen )
 		{
 			GetMeshData( out _, out var verts );
 			var onScreen = Range2.Empty;
