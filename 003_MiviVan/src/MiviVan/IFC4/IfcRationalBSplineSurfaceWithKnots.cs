@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using GShark.Core;
 using GShark.Geometry;
 
@@ -159,21 +160,13 @@ namespace MiviVan.IFC4
                 var uknots=new KnotVector(surf.LonghandUKnots);
                 var vknots=new KnotVector(surf.LonghandVKnots);
 
-                GSharkSurface = new GShark.Geometry.NurbsSurface(surf.UDegree, surf.VDegree, uknots, vknots, controlPoint4Array);
-               
-                regions = new List<Region>();
-                var beziers = GSharkSurface.DecomposeIntoBeziers(out var uvRanges);
+                // The package builds a surface with given knots only through its own (internal)
+                // constructor.
+                GSharkSurface = (NurbsSurface)Activator.CreateInstance(typeof(NurbsSurface), BindingFlags.Instance | BindingFlags.NonPublic, null,
+                    new object[] { surf.UDegree, surf.VDegree, uknots, vknots, controlPoint4Array }, null);
 
-                for (var i = 0; i < beziers.Count; i++)
-                {
-                    var s = NurbsSurface.BezierToBSpline(beziers[i]);
-                    var r = new Region() {
-                        nurbs=s,
-                        uvRange = uvRanges[i],
-                        isDodgy = s.IsDodgy
-                    };
-                    this.regions.Add(r);
-                }
+                // The knots span 0..1, so the whole surface is one region over the unit square.
+                regions = new List<Region> { new Region { nurbs = GSharkSurface, uvRange = WideRange2.Unit } };
             }
             public static DisplayList debugDList;
         }
