@@ -903,7 +903,8 @@ namespace Apex
         /// <summary>
         /// The swept solid: the cross-section (lying across its own normal) is set at each point of
         /// the path, square to the path's tangent, its X axis along acrossFor(tangent); the sides
-        /// join its outline from point to point, and the ends close it.
+        /// join its outline from point to point, and the ends close it; faces are wound as the viewer
+        /// winds them (normals inwards).
         /// </summary>
         static Geometry Sweep(WideVector3[] positions, WideVector3[] tangents, FlatTriangleSoup crossSection,
             Func<WideVector3, WideVector3> acrossFor, uint diffuse)
@@ -957,12 +958,12 @@ namespace Apex
 
             for (int s = 0; s + 1 < stations; s++)
                 foreach (var (from, to) in outline)
-                    geometry.Add(new LoopyFace(rings[s][from], rings[s][to], rings[s + 1][to], rings[s + 1][from]) { Colour = diffuse });
+                    geometry.Add(new LoopyFace(rings[s + 1][from], rings[s + 1][to], rings[s][to], rings[s][from]) { Colour = diffuse });
             for (int i = 0; i + 2 < indices.Count; i += 3)
             {
                 int a = cornerOf[indices[i]], b = cornerOf[indices[i + 1]], c = cornerOf[indices[i + 2]];
-                geometry.Add(new LoopyFace(rings[stations - 1][a], rings[stations - 1][b], rings[stations - 1][c], diffuse));
-                geometry.Add(new LoopyFace(rings[0][c], rings[0][b], rings[0][a], diffuse));
+                geometry.Add(new LoopyFace(rings[stations - 1][c], rings[stations - 1][b], rings[stations - 1][a], diffuse));
+                geometry.Add(new LoopyFace(rings[0][a], rings[0][b], rings[0][c], diffuse));
             }
             return geometry;
         }

@@ -65,19 +65,20 @@ namespace MiviVan.IFC4
 
 
         /// <summary>
-        /// The block's six faces, from the placement's origin along x, y and z, each facing out.
+        /// The block's six faces, from the placement's origin along x, y and z, wound as the viewer
+        /// winds faces (normals inwards).
         /// </summary>
         internal static Apex.Geometry BuildFaceList(in Apex.WideMatrix43 placement, double x, double y, double z, uint colour)
         {
             Apex.WideVector3 p(double i, double j, double k) => new Apex.WideVector3(i * x, j * y, k * z);
             var faces = new[]
             {
-                new Apex.Geometry.LoopyFace(p(0, 0, 0), p(0, 1, 0), p(1, 1, 0), p(1, 0, 0)),
-                new Apex.Geometry.LoopyFace(p(0, 0, 1), p(1, 0, 1), p(1, 1, 1), p(0, 1, 1)),
-                new Apex.Geometry.LoopyFace(p(0, 0, 0), p(1, 0, 0), p(1, 0, 1), p(0, 0, 1)),
-                new Apex.Geometry.LoopyFace(p(0, 1, 0), p(0, 1, 1), p(1, 1, 1), p(1, 1, 0)),
-                new Apex.Geometry.LoopyFace(p(0, 0, 0), p(0, 0, 1), p(0, 1, 1), p(0, 1, 0)),
-                new Apex.Geometry.LoopyFace(p(1, 0, 0), p(1, 1, 0), p(1, 1, 1), p(1, 0, 1)),
+                new Apex.Geometry.LoopyFace(p(1, 0, 0), p(1, 1, 0), p(0, 1, 0), p(0, 0, 0)),
+                new Apex.Geometry.LoopyFace(p(0, 1, 1), p(1, 1, 1), p(1, 0, 1), p(0, 0, 1)),
+                new Apex.Geometry.LoopyFace(p(0, 0, 1), p(1, 0, 1), p(1, 0, 0), p(0, 0, 0)),
+                new Apex.Geometry.LoopyFace(p(1, 1, 0), p(1, 1, 1), p(0, 1, 1), p(0, 1, 0)),
+                new Apex.Geometry.LoopyFace(p(0, 1, 0), p(0, 1, 1), p(0, 0, 1), p(0, 0, 0)),
+                new Apex.Geometry.LoopyFace(p(1, 0, 1), p(1, 1, 1), p(1, 1, 0), p(1, 0, 0)),
             };
             var geometry = new Apex.Geometry();
             foreach (var face in faces)

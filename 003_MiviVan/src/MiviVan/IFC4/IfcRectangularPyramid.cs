@@ -51,15 +51,16 @@ namespace MiviVan.IFC4
 
         /// <summary>
         /// The pyramid's faces: its base rectangle from the placement's origin along x and y, and
-        /// its sides up to the apex over the middle of the base.
+        /// its sides up to the apex over the middle of the base, wound as the viewer winds faces
+        /// (normals inwards).
         /// </summary>
         internal static Geometry BuildFaceList(in WideMatrix43 placement, double xLength, double yLength, double height, uint colour)
         {
             var corners = new[] { new WideVector3(0, 0, 0), new WideVector3(xLength, 0, 0), new WideVector3(xLength, yLength, 0), new WideVector3(0, yLength, 0) };
             var apex = new WideVector3(xLength / 2, yLength / 2, height);
-            var geometry = new Geometry { new Geometry.LoopyFace(corners[0], corners[3], corners[2], corners[1]) { Colour = colour } };
+            var geometry = new Geometry { new Geometry.LoopyFace(corners[0], corners[1], corners[2], corners[3]) { Colour = colour } };
             for (int i = 0; i < 4; i++)
-                geometry.Add(new Geometry.LoopyFace(corners[i], corners[(i + 1) % 4], apex, colour));
+                geometry.Add(new Geometry.LoopyFace(corners[(i + 1) % 4], corners[i], apex, colour));
             geometry.Transform(placement);
             return geometry;
         }

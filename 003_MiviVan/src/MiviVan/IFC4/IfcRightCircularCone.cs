@@ -52,7 +52,7 @@ namespace MiviVan.IFC4
 
         /// <summary>
         /// The cone's faces: its base circle at the placement's origin and its sides up to the apex
-        /// on the z axis.
+        /// on the z axis, wound as the viewer winds faces (normals inwards).
         /// </summary>
         internal static Geometry BuildFaceList(in WideMatrix43 placement, double height, double bottomRadius, uint colour, RenderContext context)
         {
@@ -63,8 +63,8 @@ namespace MiviVan.IFC4
             {
                 var a = rim[i];
                 var b = rim[(i + 1) % rim.Length];
-                geometry.Add(new Geometry.LoopyFace(a, b, apex, colour));
-                geometry.Add(new Geometry.LoopyFace(b, a, new WideVector3(), colour));
+                geometry.Add(new Geometry.LoopyFace(b, a, apex, colour));
+                geometry.Add(new Geometry.LoopyFace(a, b, new WideVector3(), colour));
             }
             geometry.Transform(placement);
             return geometry;

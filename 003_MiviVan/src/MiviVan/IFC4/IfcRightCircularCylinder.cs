@@ -52,7 +52,7 @@ namespace MiviVan.IFC4
 
         /// <summary>
         /// The cylinder's faces: its base circle at the placement's origin, its top at the height
-        /// on the z axis and the sides between.
+        /// on the z axis and the sides between, wound as the viewer winds faces (normals inwards).
         /// </summary>
         internal static Geometry BuildFaceList(in WideMatrix43 placement, double height, double radius, uint colour, RenderContext context)
         {
@@ -62,9 +62,9 @@ namespace MiviVan.IFC4
             for (int i = 0; i < bottom.Length; i++)
             {
                 int next = (i + 1) % bottom.Length;
-                geometry.Add(new Geometry.LoopyFace(bottom[i], bottom[next], top[next], top[i]) { Colour = colour });
-                geometry.Add(new Geometry.LoopyFace(top[i], top[next], new WideVector3(0, 0, height), colour));
-                geometry.Add(new Geometry.LoopyFace(bottom[next], bottom[i], new WideVector3(), colour));
+                geometry.Add(new Geometry.LoopyFace(bottom[i], top[i], top[next], bottom[next]) { Colour = colour });
+                geometry.Add(new Geometry.LoopyFace(top[next], top[i], new WideVector3(0, 0, height), colour));
+                geometry.Add(new Geometry.LoopyFace(bottom[i], bottom[next], new WideVector3(), colour));
             }
             geometry.Transform(placement);
             return geometry;
