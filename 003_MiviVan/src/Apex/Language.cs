@@ -99,7 +99,7 @@ namespace Apex
 			{
 				return Translator(label);
 			}
-			string text = lingo.manager.GetString(label, lingo.culture);
+			string text = lingo.manager.GetString(label, CultureInfo.CurrentUICulture);
 			if (string.IsNullOrEmpty(text))
 			{
 				// A missing or empty label shows as "?label?", so gaps are visible in the

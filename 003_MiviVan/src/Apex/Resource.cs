@@ -39,16 +39,32 @@ namespace Apex
 
 		private static CultureInfo cultureInfo;
 
-		private static LanguageTranslator commandTranslator = new LanguageTranslator(typeof(Command));
-		private static LanguageTranslator commandGroupTranslator = new LanguageTranslator(typeof(CommandGroup));
+		private static LanguageTranslator commandTranslator;
+		private static LanguageTranslator commandGroupTranslator;
+		private static CultureInfo translatedCulture;
+
+		/// <summary>
+		/// The texts are looked up again when the user's language has changed.
+		/// </summary>
+		private static void Translate()
+		{
+			if (!CultureInfo.CurrentUICulture.Equals(translatedCulture))
+			{
+				commandTranslator = new LanguageTranslator(typeof(Command));
+				commandGroupTranslator = new LanguageTranslator(typeof(CommandGroup));
+				translatedCulture = CultureInfo.CurrentUICulture;
+			}
+		}
 
 		public static Item GetCommand(int id)
 		{
+			Translate();
 			return new Item { text = commandTranslator.LookUp(id) };
 		}
 
 		public static Item GetCommandGroup(int id)
 		{
+			Translate();
 			return new Item { text = commandGroupTranslator.LookUp(id) };
 		}
 
