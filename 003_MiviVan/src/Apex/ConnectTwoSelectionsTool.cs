@@ -66,7 +66,7 @@ namespace Apex
             {
                 connection = new WideLine3(
                     cameraPosition,
-                    cameraPosition.NearestPointOnTriangles(meshA).Value);
+                    cameraPosition.NearestPointOnTriangles(meshA, false, null).Value);
             }
             milli = stop1.ElapsedMilliseconds;
 
@@ -117,7 +117,7 @@ namespace Apex
             // Fixed flags: the connector should lie on A only, not at a point and not parallel.
             WideLine3.GenerateRandomSegsForTesting(onA,onB,atPoint,parallel,r, out A,out B, out distance);
 
-            var connector_actual = WideLine3.ShortestSegmentConnectingTwoSegments(A,B, shortCircutThreshold:null, diagnosticOut: false);
+            var connector_actual = WideLine3.ShortestSegmentConnectingTwoSegments(A,B);
 
             // Test the connection is within segments
 
@@ -146,7 +146,7 @@ namespace Apex
             }
             else
             {
-                var connector_test = WideLine3.ShortishSegmentConnectingTwoSegmentsViaSlowScanning(A,B);
+                var connector_test = WideLine3.ShortishSegmentConnectingTwoSegmentsViaSlowScanning(A,B, null);
                 // The fast result may not be longer than the brute-force scan's.
                 if(connector_actual.Length > connector_test.Length)
                 {

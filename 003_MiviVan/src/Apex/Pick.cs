@@ -552,6 +552,39 @@ namespace Apex
 			}
 		}
 
+		/// <summary>
+		/// Edge to edge: the shortest connecting segment for a free measure; level and upright
+		/// measures run from the point of the first edge nearest the second, as from a corner.
+		/// </summary>
+		internal static DistanceMeasurement FindSegment(Plan.View plan, GizmoPickAction action, WideLine3 edge, WideLine3 edge2, WideLine3? idealSegment)
+		{
+			var shortest = WideLine3.ShortestSegmentConnectingTwoSegments(edge, edge2, idealSegment);
+			if (action == GizmoPickAction.MeasureFree)
+				return new DistanceMeasurement(plan, shortest, shortest.Start, shortest.End);
+			return FindSegment(plan, action, shortest.Start, edge2);
+		}
+
+		/// <summary>
+		/// Edge to mesh: the point of the edge (checked at 33 even steps) nearest the mesh is
+		/// measured from as a corner.
+		/// </summary>
+		internal static DistanceMeasurement FindSegment(Plan.View plan, GizmoPickAction action, WideLine3 edge, List<IGroup<WideVector3>> triangles, WideLine3? idealSegment)
+		{
+			var best = edge.Start;
+			var bestDistance = double.MaxValue;
+			for (int i = 0; i <= 32; i++)
+			{
+				var point = edge.Lerp(i / 32.0);
+				var nearest = point.NearestPointOnTriangles(triangles, false, idealSegment?.End);
+				if (nearest != null && (nearest.Value - point).LengthSquared < bestDistance)
+				{
+					bestDistance = (nearest.Value - point).LengthSquared;
+					best = point;
+				}
+			}
+			return FindSegment(plan, action, best, triangles, idealSegment);
+		}
+
 		internal static DistanceMeasurement FindSegment(Plan.View plan, GizmoPickAction action, WideVector3 corner, List<IGroup<WideVector3>> triangles, WideLine3? idealSegment)
 		{
 			var nearestStart = idealSegment?.End;
