@@ -34,6 +34,11 @@ namespace Apex
 
                     internal ProjectCluster Cluster { get; set; }
 
+                    /// <summary>
+                    /// How far the project sits from the centre of its cluster, in solar space.
+                    /// </summary>
+                    public WideVector3 SolarNudge => Cluster == null ? new WideVector3() : SolarPosition - Cluster.SolarPosition;
+
                     public ProjectData()
                     {
                     }

@@ -440,7 +440,7 @@ namespace Apex
             {
                 // Negative-space classes keep their state unless the caller includes them
                 // explicitly.
-                products = products.Where(node => !new TextureLookupManager.TextureUser(node).classID.IsNegativeSpace());
+                products = products.Where(node => !((ClassID)new TextureLookupManager.TextureUser(node).classID).IsNegativeSpace());
             }
             foreach (var product in products)
             {
@@ -459,6 +459,20 @@ namespace Apex
                 return 1;
             }
             Apex.Plan.View.RunAccessingDC(() => SetDisplayLayerAll(layer, false), true);
+            return 1;
+        }
+
+        /// <summary>
+        /// Adds a 3D viewport to the plan (the plan's Portal is its first one).
+        /// </summary>
+        private int OnNewViewPort(object test)
+        {
+            if (test != null)
+            {
+                return 1;
+            }
+            AddNodes(new ViewPort3D());
+            PlanView?.RequestRepaint();
             return 1;
         }
 

@@ -744,6 +744,11 @@ namespace Apex
 
 			public Size RenderSize { get; set; }
 
+			/// <summary>
+			/// Where, in pixels, the paper of a 2D plan starts within the render.
+			/// </summary>
+			public Vector2 RenderOffset { get; set; }
+
 			[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 			public Tool tool
 			{
