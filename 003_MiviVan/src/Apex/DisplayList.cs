@@ -447,7 +447,7 @@ namespace Apex
                             var alpha = argb >> 24;
                             bool isTransparent = alpha < 255;
                             stub.SetAlphaOverride(alpha, ColourUse.GroundDiffuse);
-                            stub.SetTransparent(isTransparent);
+                            stub.SetTransparent(isTransparent, null);
                         }
                         else
                         {
@@ -663,6 +663,19 @@ namespace Apex
         public void OnNonStaticMeshReference(int primitive, IntPtr meshPtr, Matrix44 transform)
         {
             LinkStubToMesh(primitive, meshPtr, transform);
+        }
+
+        /// <summary>
+        /// Gives the product that the primitive draws the mesh and placement that the loaded
+        /// display list holds for it.
+        /// </summary>
+        private void LinkStubToMesh(int primitive, IntPtr meshPtr, Matrix44 transform)
+        {
+            if (GetNodeFromMeshIndex((uint)primitive) is IfcStub stub)
+            {
+                stub.MeshPtr = meshPtr;
+                stub.ObjectToWorldTransform = transform;
+            }
         }
 
         internal static IfcQuickLoad LoadFromQuickLoad(UnmanagedMemStream readStream, DDC ddc, DisplayList comparison, QuickLoadHeader header, Plan.View planView, 
