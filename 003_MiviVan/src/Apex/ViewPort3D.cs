@@ -454,7 +454,7 @@ namespace Apex
 
         internal PlaneDefOnly AddActivePlaneDefEtc(in Plane worldPlane)
         {
-            PlaneDefAndCap def = new PlaneDefAndCap(PlanView)
+            PlaneDefAndCap def = new PlaneDefAndCap(Guid.NewGuid(), 0xffffffff, PlanView)
             {
                 Active = false,
                 WorldPlane = worldPlane
@@ -2891,6 +2891,37 @@ namespace Apex
             ddc.dc.GpuLabel("After shadow map");
         }
 
+        /// <summary>
+        /// The sun's camera: orthographic, looking along the sunlight at the scene's centre from
+        /// twice its radius away, scaled so that the scene's sphere fills the square shadow map;
+        /// the z clip spans the sphere.
+        /// </summary>
+        private Transforms CreateDirectionalLightTransforms(DDC ddc, in WideVector3 sunlightDirection, int resolution, Frustum cameraFrustum, out Range1 zClip)
+        {
+            var scene = GetSceneBoundsWorld(ddc.dc);
+            var radius = scene.Radius > 0 ? scene.Radius : 1;
+            var eye = scene.Centre - sunlightDirection * (radius * 2);
+            var up = Math.Abs(sunlightDirection.Y) > 0.99 ? new Vector3(0, 0, 1) : new Vector3(0, 1, 0);
+            Matrix44 worldToSun = Matrix.LookAtLH(eye.Narrow, scene.Centre.Narrow, up);
+            zClip = new Range1 { Min = (float)radius, Max = (float)(radius * 3) };
+            var orthoZoom = (float)(1 / (radius * PlanView.orthoState.videoOrthoScaling));
+            var sunToView = CalculateCameraToView(ddc.dc, Plan, false, orthoZoom, zClip, default, 1, true);
+            var transforms = new Transforms();
+            transforms.Derive(worldToSun.Wide, new WideMatrix44(worldToSun * sunToView), (Matrix44)ddc.GetViewToPick());
+            return transforms;
+        }
+
+        /// <summary>
+        /// Hands the shadow map and the way from the view's camera into the sun's view to the
+        /// drawing context, and clips to the sun's depth range.
+        /// </summary>
+        private void ApplyShadowMatrices(DDC ddc, in Range1 zClip)
+        {
+            Matrix cameraToShadow = worldToCamera.Inverted * shadowMatrices.WorldToView.Narrow;
+            ddc.dc.SetZClip(zClip.Min, zClip.Max);
+            ddc.dc.SetShadowMapVariables(shadowBuffer.ptr, cameraToShadow, zClip.Min, zClip.Max);
+        }
+
         internal IEnumerable<RootedDisplayList> MainDisplayLists(ListConstraint which, IfcQuickLoad ignoreRoot = null)
         {
             IIfcProductRoot[] roots;
@@ -3620,6 +3651,20 @@ namespace Apex
             public WideMatrix44 PickToCameraWide => PickToWorld * new WideMatrix44(WorldToCamera);
 
             public WideMatrix44 CameraToPick => PickToCameraWide.Inverted;
+
+            /// <summary>
+            /// Sets the camera and view matrices and derives the pick matrices from them.
+            /// </summary>
+            internal void Derive(in WideMatrix43 worldToCamera, in WideMatrix44 worldToView, in Matrix44 viewToPick)
+            {
+                WorldToCamera = worldToCamera;
+                WorldToView = worldToView;
+                ViewToWorld = worldToView.Inverted;
+                ViewToPickNarrow = viewToPick;
+                WorldToPick = worldToView * new WideMatrix44(viewToPick);
+                WorldToPickNarrow = WorldToPick.Narrow;
+                PickToWorld = WorldToPick.Inverted;
+            }
 
             public Transforms()
             {
