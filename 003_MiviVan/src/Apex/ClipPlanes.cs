@@ -47,6 +47,18 @@ namespace Apex
         /// </summary>
         internal WideVector3 CogWorld(Plan.View planView) => planView.SolarToWorld(CogSolar);
         internal WideVector3 CogSolar { get; private set; }
+
+        /// <summary>
+        /// The plane's handle sits at the centre of its visible outline: that point in solar
+        /// space and where it shows in the view. A plane with no outline keeps its old centre.
+        /// </summary>
+        private void CalculateCOGs(IDC dc, ViewPort3D portal, Frustum frustum)
+        {
+            if (Loop3DSolar == null || Loop3DSolar.VertexCount == 0)
+                return;
+            CogSolar = Loop3DSolar.AveragePoint();
+            CogPick = new WideMatrix44(portal.WorldToPick).TransformCoord(CogWorld(portal.PlanView));
+        }
         internal WideVector3 CogPick { get; private set; }
 
         /// <summary>

@@ -72,6 +72,21 @@ namespace Apex
 			return Snapped != null;
 		}
 
+		/// <summary>
+		/// The normal of each triangle of the mesh (from the winding), unit length when asked.
+		/// </summary>
+		static WideVector3[] GetTriNormals(List<uint> indices, List<WideVector3> verts, bool normalize)
+		{
+			var normals = new WideVector3[indices.Count / 3];
+			for (int i = 0; i < normals.Length; i++)
+			{
+				WideVector3 a = verts[(int)indices[3 * i]], b = verts[(int)indices[3 * i + 1]], c = verts[(int)indices[3 * i + 2]];
+				var normal = (b - a).Cross(c - a);
+				normals[i] = normalize ? normal.Normalized : normal;
+			}
+			return normals;
+		}
+
 		private bool SelectSurface(PickInfo pick, IfcStub stub)
 		{
 			// This assumes that surface means coplanar oriented faces. It could easily be abstracted, eg for cylinders, later
