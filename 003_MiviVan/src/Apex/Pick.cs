@@ -43,6 +43,17 @@ namespace Apex
 			return buckets[x >> bucketShift, y >> bucketShift];
 		}
 
+		/// <summary>
+		/// Sets the value at the point, making its bucket when it has none; points beyond the
+		/// grid's size are ignored, as everywhere else here.
+		/// </summary>
+		internal void Add(uint x, uint y, T value)
+		{
+			if (x > max.X || y > max.Y) { return; }
+			var bucket = buckets[x >> bucketShift, y >> bucketShift] ?? (buckets[x >> bucketShift, y >> bucketShift] = new Bucket());
+			bucket[new Point((int)x, (int)y)] = value;
+		}
+
 		internal void Remove(uint x, uint y)
 		{
 			var bucket = BucketFor(x, y);
@@ -445,6 +456,17 @@ namespace Apex
 		public override object OnMouse(PickInfo pick, MouseChord chord)
 		{
 			return pick.Portal.OnMouse(pick, chord);
+		}
+
+		/// <summary>
+		/// Puts the label at the middle of the measured line, where it shows whatever the
+		/// witness lines do, and asks for a repaint.
+		/// </summary>
+		public void PullForVisibility(Plan.View planView)
+		{
+			textCenterPull = solarPos[0].Lerp(solarPos[solarPos.Count - 1], 0.5);
+			repull = false;
+			planView.RequestRepaint();
 		}
 
 		public void RepullText(WideVector3 tcp)
