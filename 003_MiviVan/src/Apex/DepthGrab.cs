@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Apex;
 
@@ -318,6 +319,26 @@ public partial class DepthGrab
     /// 180 degrees. Each neighbour's weight is split linearly between two adjacent sectors. Points
     /// whose occupied sectors change state more than three times are returned.
     /// </summary>
+    /// <summary>
+    /// Pulls the points that lie within a few pixels of each other onto their centre, so that
+    /// each cluster leaves one point.
+    /// </summary>
+    private static BucketGrid<bool> ApplyGravity(int usedX, int usedY, HashSet<Point> points)
+    {
+        const int reach = 4;
+        var grid = new BucketGrid<bool>((uint)usedX, (uint)usedY, 4);
+        var left = new HashSet<Point>(points);
+        while (left.Count > 0)
+        {
+            var seed = left.First();
+            var cluster = left.Where(p => Math.Abs(p.X - seed.X) <= reach && Math.Abs(p.Y - seed.Y) <= reach).ToList();
+            foreach (var p in cluster)
+                left.Remove(p);
+            grid.Add((uint)cluster.Average(p => p.X), (uint)cluster.Average(p => p.Y), true);
+        }
+        return grid;
+    }
+
     private static HashSet<Point> SectorBuckets(int usedX, int usedY, BucketGrid<bool> points)
     {
         int weight = 12;

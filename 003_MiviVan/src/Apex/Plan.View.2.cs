@@ -817,7 +817,7 @@ namespace Apex
 							// collected. Measurement mode ends in either case.
 							if (this.terminals.Count > 1)
 							{
-								this.CircleMeasurement();
+								this.FinishMeasurementInner(planView.CursorAction);
 							}
 							this.EndMeasurementMode();
 							break;
