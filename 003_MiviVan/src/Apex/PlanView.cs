@@ -1136,6 +1136,24 @@ namespace Apex
 				RequestRepaint();
 			}
 
+			/// <summary>
+			/// Draws the loaded sky as a cube of skyScale around the eye: the camera's turn is
+			/// kept and its position dropped, so the sky stays behind the scene however far the
+			/// camera goes.
+			/// </summary>
+			private void DrawSkyBox(RenderContext context)
+			{
+				var portal = Plan?.Portal;
+				if (!skyLoaded || skyType == SkyType.None || portal?.Camera == null)
+					return;
+				Matrix44 turn = portal.worldToCamera.Wide.Untranslated.Narrow;
+				Matrix44 cameraToView = portal.worldToCamera.Inverted * portal.WorldToView;
+				dc.PushTransform(57);
+				dc.Transform = Matrix.IdScale(skyScale) * (Matrix)(turn * cameraToView);
+				dc.RenderCube();
+				dc.PopTransform(57);
+			}
+
 			protected override void OnSizeChanged(EventArgs e)
 			{
 				if (IsDesignMode())
