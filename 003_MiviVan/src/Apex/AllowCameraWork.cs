@@ -11,6 +11,16 @@ namespace Apex
     /// App.BeginRetool brings us here; followed by a GridView, State_Navigate, ActionIdle
     /// 
     /// </summary>
+    /// <summary>
+    /// What a click awaited by Plan.View.StartToolOnNextClick met.
+    /// </summary>
+    internal enum HitState
+    {
+        NoHit,
+        DidHitSomething,
+        Dead,
+    }
+
     public class AllowCameraWork
     {
 

@@ -678,21 +678,29 @@ namespace Apex
 			/// </summary>
 			internal void StartToolOnNextClick(Dictionary<string, Func<Tool>> chordToToolCreationFn, bool waitUntilCorrectMouseButton)
 			{
-				this.Plan.Portal.WaitingForClick += (args) =>
+				long initiationTimestamp = System.Diagnostics.Stopwatch.GetTimestamp();
+				this.Plan.Portal.WaitingForClick += (pickObject, args) =>
 				{
-					switch (args.HitState)
+					// A completed chord that hit a product is the awaited click; the camera keeps
+					// working meanwhile. The chord's summary is the key word, its first letter
+					// the button.
+					var pick = pickObject as PickInfo;
+					args.Return_Tool_AllowCameraWork_or_Null = new AllowCameraWork();
+					var hitState = !args.Chord.Complete ? HitState.NoHit : pick?.Node is IfcStub ? HitState.DidHitSomething : HitState.NoHit;
+					switch (hitState)
 					{
 						case HitState.DidHitSomething:
-							args.ContinueWaitingForClick = false;
-							if (args.Timestamp - args.InitiationTimestamp > 1000)
+							if (System.Diagnostics.Stopwatch.GetTimestamp() - initiationTimestamp > 1000)
 							{
-								var fn = chordToToolCreationFn[args.KeyWord];
+								var mouseButton = args.Chord.Summary.StartsWith("l") ? MouseButtons.Left : args.Chord.Summary.StartsWith("r") ? MouseButtons.Right : MouseButtons.Middle;
+								var keyWord = chordToToolCreationFn.ContainsKey(args.Chord.Summary) ? args.Chord.Summary : chordToToolCreationFn.Keys.First();
+								var fn = chordToToolCreationFn[keyWord];
 								this.DontWaitForClickAnyMore();
 								// With the wrong button, the wait is started again on the UI
 								// thread after the message box.
-								if (waitUntilCorrectMouseButton && args.MouseButton != MouseButtons.Left)
+								if (waitUntilCorrectMouseButton && mouseButton != MouseButtons.Left)
 								{
-									MessageBox.Show("You must use the left mouse button to click, not " + args.MouseButton + " mouse button.");
+									MessageBox.Show("You must use the left mouse button to click, not " + mouseButton + " mouse button.");
 									RunOnUIThread(this, () =>
 									{
 										this.StartToolOnNextClick(chordToToolCreationFn, waitUntilCorrectMouseButton);
@@ -701,10 +709,8 @@ namespace Apex
 								}
 								else
 								{
-									RunOnUIThread(this, () =>
-									{
-										this.SetTool(fn());
-									});
+									// The new tool goes back to the viewport, which starts it on this click.
+									args.Return_Tool_AllowCameraWork_or_Null = fn();
 								}
 							}
 							break;
@@ -721,6 +727,11 @@ namespace Apex
 			/// <summary>
 			/// Sanity check method.
 			/// </summary>
+			/// <summary>
+			/// Runs the action later on the control's UI thread, after the current message.
+			/// </summary>
+			static void RunOnUIThread(Control control, Action action) => control.BeginInvoke(action);
+
 			internal void DontWaitForClickAnyMore()
 			{
 				// Removes every handler, including ones added by other callers, then restores the
