@@ -108,7 +108,7 @@ namespace Apex
 		/// <summary>
 		/// Parameter of the point on the infinite line nearest pos; a zero-length line gives degenerateT.
 		/// </summary>
-		public double NearestT(in WideVector2 pos, double degenerateT)
+		public double NearestT(in WideVector2 pos, double degenerateT = .5)
 		{
 			double dx= End.X-Start.X, dy= End.Y-Start.Y;
 			double lenSq= dx*dx + dy*dy;
@@ -394,6 +394,15 @@ namespace Apex
 		}
 
 		public WideVector3 Mid => Lerp(.5);
+
+		/// <summary>
+		/// Where this line crosses the other segment seen in X and Y only: the parameter along
+		/// this line; false when they are parallel or the crossing is off the other segment.
+		/// </summary>
+		public bool Get2DIntersectWith(in WideLine3 other, out double t)
+		{
+			return XY.GetIntersectWith(other.XY, out t, out double tOther) && tOther>=0 && tOther<=1;
+		}
 
 		/// <summary>
 		/// Parameter of the point on the infinite line nearest point (0 at Start, 1 at End); a

@@ -54,7 +54,7 @@ namespace Apex
 		}
 
 		/// <summary> split across a plane into pieces left of plane and right of plane </summary>
-		public abstract void GenerateSplitsAcrossPlane(in Plane plane, List<FlatGeometry> leftFacesSoFar, List<FlatGeometry> rightFacesSoFar, SplitFlags flags, BSPUnits units, List<WideVector3> capPairs, IDC dc);
+		public abstract void GenerateSplitsAcrossPlane(in Plane plane, List<FlatGeometry> leftFacesSoFar, List<FlatGeometry> rightFacesSoFar, SplitFlags flags, BSPUnits units, List<WideVector3> capPairs = null, IDC dc = null);
 
 		/// <summary> emits triangles using the provided emitter </summary>
 		public abstract void Emit(MeshEmitter emitter);
@@ -181,6 +181,9 @@ namespace Apex
 				form.ShowDialog();
 			}
 		}
+
+		/// <summary> the colour of the face (of its first triangle, for a soup) </summary>
+		public abstract uint Colour { get; set; }
 
 		/// <summary> see <see cref="WideRange3"/> </summary>
 		public abstract WideRange3 BoundingBox { get; }

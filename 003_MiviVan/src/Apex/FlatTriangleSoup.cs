@@ -396,7 +396,7 @@ namespace Apex
 		}
 
 		/// <summary> sorts each triangle into the piles either side of the plane </summary>
-		public override void GenerateSplitsAcrossPlane(in Plane plane, List<FlatGeometry> leftFacesSoFar, List<FlatGeometry> rightFacesSoFar, SplitFlags flags, BSPUnits units, List<WideVector3> capPairs, IDC dc)
+		public override void GenerateSplitsAcrossPlane(in Plane plane, List<FlatGeometry> leftFacesSoFar, List<FlatGeometry> rightFacesSoFar, SplitFlags flags, BSPUnits units, List<WideVector3> capPairs = null, IDC dc = null)
 		{
 			foreach (var face                   in TrianglesToLoops(units))
 			{
@@ -426,6 +426,13 @@ namespace Apex
 
 			if (colouredFaces)
 				faceColours                = new List<uint>(initialCapacity/3);
+		}
+
+		/// <summary> the first face's colour (white without face colours); setting gives every face that colour </summary>
+		public override uint Colour
+		{
+			get => faceColours == null || faceColours.Count == 0 ? uint.MaxValue : faceColours[0];
+			set => FillWithColour(value);
 		}
 
 		/// <summary> gives every face the same colour </summary>

@@ -513,7 +513,7 @@ namespace Apex
 
             internal Geometry.VertexList undupedVertices; // Not exposed to outside code
 
-            public uint Colour
+            public override uint Colour
             {
                 get { return innerColour; }
                 set { innerColour = value; }
@@ -1118,7 +1118,7 @@ namespace Apex
             /// Allow1DTris is set.
             /// </summary>
             public override void GenerateSplitsAcrossPlane(in Plane plane, List<FlatGeometry> leftFacesSoFar, List<FlatGeometry> rightFacesSoFar,
-                SplitFlags flags, BSPUnits units, List<WideVector3> capPairs, IDC dc)
+                SplitFlags flags, BSPUnits units, List<WideVector3> capPairs = null, IDC dc = null)
             {
                 bool sphereIntersects = false;
                 if (BSPTree.useDebugSphere && IntersectsSphere(in BSPTree.debugSphereObjSpace))

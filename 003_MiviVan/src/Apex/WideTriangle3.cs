@@ -333,6 +333,24 @@ namespace Apex
             return new WideLine3(from, to);
         }
 
+        /// <summary>
+        /// Where the ray from start along direction (either way) meets the triangle's plane inside
+        /// the triangle: the point and its barycentric weights. False when the ray runs parallel
+        /// to the plane or meets it outside the triangle.
+        /// </summary>
+        public static bool IntersectNonCoplanarTriangle(in WideVector3 start, in WideVector3 direction, IGroup<WideVector3> corners, out TriangleIntersectStruct hit)
+        {
+            hit = default;
+            var plane = new Plane(corners, true);
+            double along = plane.normal.Dot(direction);
+            if (along == 0 || double.IsNaN(along))
+                return false;
+            double t = -plane.SignedDistanceToPoint(in start) / along;
+            hit.Position = start + direction * t;
+            hit.Bary = new BarycentricTriangle3D(corners).UV(hit.Position);
+            return hit.Bary.U >= 0 && hit.Bary.V >= 0 && hit.Bary.W >= 0;
+        }
+
         public static WideLine3? HorizontalSeparationOfTwoTriangleMeshes(List<IGroup<WideVector3>> a, List<IGroup<WideVector3>> b,
             WideLine3? idealSegment)
         {

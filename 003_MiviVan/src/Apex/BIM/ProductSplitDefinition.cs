@@ -386,7 +386,7 @@ namespace Apex.BIM
 		}
 
 		public delegate void FindLoopsFail(Edge[] problemLoop);
-		public static IEnumerable<List<Edge>> FindLoopsUndirected(List<Edge> edges, Plan.View planView, StringBuilder debugString, bool timeout, FindLoopsFail callback = null)
+		public static IEnumerable<List<Edge>> FindLoopsUndirected(List<Edge> edges, Plan.View planView, StringBuilder debugString, bool timeout = false, FindLoopsFail callback = null)
 		{
 			FindLoopsState state = default(FindLoopsState);
 			state.timeout = timeout;
