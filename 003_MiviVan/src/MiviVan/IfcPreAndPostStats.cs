@@ -1674,7 +1674,7 @@ Msg.Log( $"{count} named quantities" );
 		public static WideVector3 ForwardsSilhouetteWorldDirection(IHasStats statsHaver, RenderContext context, in WideMatrix43 o2w)
 		{
 			// Forwards is the object's local Z turned into world space.
-			WideVector3 rv = o2w.TransformPlaneNormal(new WideVector3(0, 0, 1), useTransposeMatrix: true);
+			WideVector3 rv = o2w.TransformPlaneNormal(new WideVector3(0, 0, 1), normalise: true);
 			WideVector3 up = FootprintSilhouetteWorldDirection(o2w);
 			// If local Z is within about 8° of vertical (|dot| ≥ 0.99), it cannot serve as a
 			// forward view. The direction is then rebuilt from FootprintAngleRadians, which must
@@ -1732,6 +1732,48 @@ Msg.Log( $"{count} named quantities" );
 				RotatingCalipers calipers = new RotatingCalipers(hull);
 				return calipers.BestRectangle;
 			}
+			/// <summary>
+			/// The smallest-area rectangle round a convex loop: one of its sides always lies along
+			/// an edge of the loop, so each edge direction is tried.
+			/// </summary>
+			public RotatingCalipers(List<WideVector2> convexLoop)
+			{
+				Points = convexLoop;
+				NumPoints = convexLoop.Count;
+				SmallestArea = double.MaxValue;
+				BestRectangle = new WideVector2[4];
+				if (NumPoints == 0)
+					return;
+				// The axis-aligned box is the first candidate, so a loop without edges still gets one.
+				TryDirection(new WideVector2(1, 0));
+				for (int i = 0; i < NumPoints; i++)
+				{
+					var edge = Points[(i + 1) % NumPoints] - Points[i];
+					double length = Sqrt(edge.Dot(edge));
+					if (length > 0)
+						TryDirection(edge * (1 / length));
+				}
+			}
+
+			void TryDirection(in WideVector2 along)
+			{
+				var across = new WideVector2(-along.Y, along.X);
+				double minA = double.MaxValue, maxA = double.MinValue, minB = double.MaxValue, maxB = double.MinValue;
+				foreach (var p in Points)
+				{
+					double a = p.Dot(along), b = p.Dot(across);
+					minA = Min(minA, a); maxA = Max(maxA, a);
+					minB = Min(minB, b); maxB = Max(maxB, b);
+				}
+				double area = (maxA - minA) * (maxB - minB);
+				if (area >= SmallestArea)
+					return;
+				SmallestArea = area;
+				BestRectangle = new[] {
+					along * minA + across * minB, along * maxA + across * minB,
+					along * maxA + across * maxB, along * minA + across * maxB };
+			}
+
 			public WideVector2[] BestRectangle { get; private set; }
 			private double SmallestArea;
 			private void GetExtremePointIndices(out int minxi, out int maxxi, out int minyi, out int maxyi)
@@ -1769,6 +1811,82 @@ Msg.Log( $"{count} named quantities" );
 				}
 			}
 		}
+		/// <summary>
+		/// Orders points by their angle round the centre (counter-clockwise from the -X direction).
+		/// </summary>
+		static int ConvexSort(in WideVector2 a, in WideVector2 b, in WideVector2 center) =>
+			Atan2(a.Y - center.Y, a.X - center.X).CompareTo(Atan2(b.Y - center.Y, b.X - center.X));
+
+		/// <summary>
+		/// Drops repeated points from a sorted loop (neighbours, and a last point equal to the first).
+		/// </summary>
+		static void FixConvexLoop(List<WideVector2> loop)
+		{
+			for (int i = loop.Count - 1; i > 0; i--)
+				if (loop[i].Equals(loop[i - 1]))
+					loop.RemoveAt(i);
+			if (loop.Count > 1 && loop[loop.Count - 1].Equals(loop[0]))
+				loop.RemoveAt(loop.Count - 1);
+		}
+
+		/// <summary>
+		/// The plan angle of the footprint: the direction of the longer side of its smallest
+		/// rectangle (X and Z), between 0 and pi. Nothing is set without a rectangle.
+		/// </summary>
+		public void GenerateFootprintAngleRadiansFromOBB(WideVector2[] obb)
+		{
+			if (obb == null || obb.Length < 3)
+				return;
+			var side1 = obb[1] - obb[0];
+			var side2 = obb[2] - obb[1];
+			var along = side1.Dot(side1) >= side2.Dot(side2) ? side1 : side2;
+			double angle = Atan2(along.Y, along.X);
+			if (angle < 0) angle += PI;
+			if (angle >= PI) angle -= PI;
+			FootprintAngleRadians = (float)angle;
+		}
+
+		/// <summary>
+		/// Lengths of the oriented box: the longer and shorter sides of the footprint's smallest
+		/// rectangle (X, Z) and the height along Y.
+		/// </summary>
+		static Vector3 ChooseBoundingBoxLengths(List<WideVector3> worldVerts, GetOBBFn getOBB)
+		{
+			var obb = getOBB();
+			var height = WideRange1.Empty;
+			foreach (var v in worldVerts)
+				height.Include(v.Y);
+			double side1 = obb == null || obb.Length < 3 ? 0 : Sqrt((obb[1] - obb[0]).Dot(obb[1] - obb[0]));
+			double side2 = obb == null || obb.Length < 3 ? 0 : Sqrt((obb[2] - obb[1]).Dot(obb[2] - obb[1]));
+			return new Vector3((float)Max(side1, side2), (float)height.Size, (float)Min(side1, side2));
+		}
+
+		/// <summary>
+		/// Sorts the upward-facing triangles (outward normal above the horizontal, Y up) by their
+		/// slope in whole degrees: twice the area per slope, the total, and the slope-weighted total.
+		/// </summary>
+		static void AnalyzeAnglesByArea(List<uint> inds, List<WideVector3> verts, out Dictionary<int, double> angleToAreaX2, out double totalAreaX2, out double totalAngleXAreaX2)
+		{
+			angleToAreaX2 = new Dictionary<int, double>();
+			totalAreaX2 = 0;
+			totalAngleXAreaX2 = 0;
+			for (int iTri = 0; iTri + 2 < inds.Count; iTri += 3)
+			{
+				var v0 = verts[(int)inds[iTri]];
+				var normal = WideVector3.Cross(verts[(int)inds[iTri + 1]] - v0, verts[(int)inds[iTri + 2]] - v0);
+				double areaX2 = normal.Length;
+				if (areaX2 == 0 || normal.Y <= 0)
+					continue;
+				int angle = (int)Round(Acos(Min(1, normal.Y / areaX2)) * 180 / PI);
+				if (angle >= 90)
+					continue;
+				angleToAreaX2.TryGetValue(angle, out double sum);
+				angleToAreaX2[angle] = sum + areaX2;
+				totalAreaX2 += areaX2;
+				totalAngleXAreaX2 += angle * areaX2;
+			}
+		}
+
 		/// <summary>
 		/// Sorts the points around their bounding-box centre. One bubble pass verifies the order,
 		/// and comb sort finishes the job if that pass still found pairs out of order.
@@ -1962,7 +2080,7 @@ Msg.Log( $"{count} named quantities" );
 				// Each surface's value is six times its signed volume, from tetrahedra to a common
 				// point. A closed outward-wound shell gives a positive total and an inward-wound
 				// one a negative total.
-				double thisTotalVolumeX6 = GetSignedSurfaceVolumeX6(surface, inds, worldVerts, true);
+				double thisTotalVolumeX6 = GetSignedSurfaceVolumeX6(surface, inds, worldVerts, worldVerts[(int)inds[surface[0] * 3]]);
 				if (thisTotalVolumeX6 > 0)
 				{
 					positiveVolume += thisTotalVolumeX6;
@@ -2430,6 +2548,108 @@ Msg.Log( $"{count} named quantities" );
 			// cursor showing.
 			Cursor.Current = previousCursor;
 		}
+		/// <summary>
+		/// Points the indices of every list at one vertex per position: vertices closer than ten
+		/// microns to an earlier one are replaced by it. Returns the vertex map (old to kept) and
+		/// how many vertices are now unused.
+		/// </summary>
+		private static int[] WeldCorners(List<uint>[] indexLists, List<WideVector3> verts, out int vertsRemoveable)
+		{
+			int[] map = Enumerable.Range(0, verts.Count).ToArray();
+			int[] byX = Enumerable.Range(0, verts.Count).OrderBy(i => verts[i].X).ToArray();
+			double toleranceSq = tenMicrons * tenMicrons;
+			vertsRemoveable = 0;
+			for (int a = 0; a < byX.Length; a++)
+			{
+				int i = byX[a];
+				if (map[i] != i)
+					continue;
+				for (int b = a + 1; b < byX.Length && verts[byX[b]].X - verts[i].X <= tenMicrons; b++)
+				{
+					int j = byX[b];
+					if (map[j] == j && verts[i].DistanceSquared(verts[j]) <= toleranceSq)
+					{
+						map[j] = i;
+						vertsRemoveable++;
+					}
+				}
+			}
+			foreach (var list in indexLists)
+				for (int k = 0; k < list.Count; k++)
+					list[k] = (uint)map[(int)list[k]];
+			return map;
+		}
+
+		/// <summary>
+		/// Mends T-junctions: a triangle with a vertex of the mesh lying inside one of its edges
+		/// (within ten microns) is split there, so neighbouring triangles share their edges. Face
+		/// colours are repeated for the pieces.
+		/// </summary>
+		private static void WeldEdges(ref List<uint> inds, List<WideVector3> verts, ref List<uint> faceColours, IDC traceDC, bool pre)
+		{
+			var used = inds.Distinct().OrderBy(v => verts[(int)v].X).ToArray();
+			var outInds = new List<uint>(inds.Count);
+			var outColours = faceColours == null ? null : new List<uint>(faceColours.Count);
+			var pending = new Stack<(uint, uint, uint, uint)>();
+			int splits = 0;
+			for (int t = inds.Count / 3 - 1; t >= 0; t--)
+				pending.Push((inds[3 * t], inds[3 * t + 1], inds[3 * t + 2], faceColours == null ? 0 : faceColours[t]));
+			while (pending.Count > 0)
+			{
+				var (i0, i1, i2, colour) = pending.Pop();
+				uint[] corners = { i0, i1, i2 };
+				bool split = false;
+				for (int e = 0; e < 3 && !split; e++)
+				{
+					uint from = corners[e], to = corners[(e + 1) % 3], other = corners[(e + 2) % 3];
+					var edge = new WideLine3(verts[(int)from], verts[(int)to]);
+					double minX = Min(edge.Start.X, edge.End.X) - tenMicrons, maxX = Max(edge.Start.X, edge.End.X) + tenMicrons;
+					int lo = 0, hi = used.Length;
+					while (lo < hi) { int mid = (lo + hi) / 2; if (verts[(int)used[mid]].X < minX) lo = mid + 1; else hi = mid; }
+					for (int k = lo; k < used.Length && verts[(int)used[k]].X <= maxX; k++)
+					{
+						uint v = used[k];
+						if (v == from || v == to || v == other)
+							continue;
+						double along = edge.TOf(verts[(int)v]);
+						if (along <= 0 || along >= 1 || verts[(int)v].DistanceSquaredToLineSegment(edge) > tenMicrons * tenMicrons)
+							continue;
+						pending.Push((from, v, other, colour));
+						pending.Push((v, to, other, colour));
+						split = true;
+						splits++;
+						break;
+					}
+				}
+				if (split)
+					continue;
+				outInds.Add(i0); outInds.Add(i1); outInds.Add(i2);
+				outColours?.Add(colour);
+			}
+			if (splits > 0)
+				traceDC?.ConsoleWriteLine($"Welded {splits} edge junctions" + (pre ? " (before)" : ""));
+			inds = outInds;
+			faceColours = outColours;
+		}
+
+		/// <summary>
+		/// Twice the signed area of a loop (positive when it winds counter-clockwise about the
+		/// normal, by default about +Z, i.e. in X and Y) and its perimeter.
+		/// </summary>
+		static void GetLoopAreaAndPerimeter(LoopEdge[] edges, List<WideVector3> verts, WideVector3? normal, out double twiceArea, out double perimeter, bool allowCollectionDCMessages)
+		{
+			var newell = WideVector3.Zero;
+			perimeter = 0;
+			foreach (var edge in edges)
+			{
+				var a = verts[edge.fromVert];
+				var b = verts[edge.toVert];
+				newell += a.Cross(b);
+				perimeter += a.Distance(b);
+			}
+			twiceArea = newell.Dot(normal ?? WideVector3.ZAxis);
+		}
+
 		private static int[] WeldCorners(List<uint> inds, List<WideVector3> verts, out int vertsRemoveable)
 		{
 			return WeldCorners(new[] { inds }, verts, out vertsRemoveable);

@@ -164,6 +164,28 @@ internal class SilhouetteContours : FlatTriangleSoup {
 
   // -----------------
 
+  /// <summary>
+  /// The outline of the mesh seen along the view's Z axis (viewToWorld's ZDirection): every
+  /// triangle taken into the view's frame, flattened onto its X and Y and unioned, as loops.
+  /// projectToFirstPlane keeps the loops on the view plane through the frame's origin (Z = 0).
+  /// </summary>
+  public static SilhouetteContours GetSilhouetteFast(RenderContext context, List<uint> inds, List<WideVector3> worldVerts, bool projectToFirstPlane, WideMatrix43 viewToWorld, IDC traceDC = null) {
+    var worldToView = viewToWorld.Inverted;
+    var flat = worldVerts.Select(v => worldToView.TransformCoordXY(v)).ToList();
+    Paths front = new Paths(), back = new Paths();
+    for (int i = 0; i + 2 < inds.Count; i += 3)
+      AddTriAsPath(front, back, (int)inds[i], (int)inds[i + 1], (int)inds[i + 2], flat);
+    var clipper = new Clipper(clipOptions);
+    clipper.AddPaths(front, PolyType.ptClip, true);
+    clipper.AddPaths(back, PolyType.ptClip, true);
+    var silhouette = new SilhouetteContours();
+    silhouette.ClipperUnionIntoSoup(scaleDown, clipper);
+    traceDC?.ConsoleWriteLine($"silhouette of {inds.Count / 3} triangles: {silhouette.VertexCount} outline points");
+    return silhouette;
+  }
+
+  // -----------------
+
   public static SilhouetteContours MergeSilhouettesViaClipper(List<SilhouetteContours> silhouettes, ref Action cancel, double intermediateScaleUp=scaleUp, bool spin=true) {
     // See https://sourceforge.net/p/polyclipping/discussion/1130595/thread/2c44a332/
     // - it's hard to tell what scale factors will typically give good precision here
