@@ -598,7 +598,7 @@ namespace Apex
 
 			// For debugging the more complex algorithm used by ShortestSegmentConnectingTwoSegments:
 			// This allows us to check all solutions are at least as good.
-		public static WideLine3 ShortishSegmentConnectingTwoSegmentsViaSlowScanning(in WideLine3 a, in WideLine3 b, WideLine3? idealSegment)
+		public static WideLine3 ShortishSegmentConnectingTwoSegmentsViaSlowScanning(in WideLine3 a, in WideLine3 b, WideLine3? idealSegment = null)
 		{
 			var best= new ShortestSegmentTracker(idealSegment);
 

@@ -426,6 +426,22 @@ namespace Apex
 
         static int zeroFacesMsgCount;
 
+        /// <summary>
+        /// Moves far-off object coordinates next to the origin, keeping their world positions: the
+        /// points lose their centre, which moves into the object-to-world transform (and out of its
+        /// inverse). With onlyIfFar, points within ten kilometres-worth of units stay put.
+        /// </summary>
+        public static void BringObjCoordsNearOrigin(WideVector3[] points, RenderContext context, ref WideMatrix43 worldToObject, ref WideMatrix43 objectToWorld, bool onlyIfFar = true)
+        {
+            var centre = new WideRange3(points.ToList()).Mid;
+            if (onlyIfFar && centre.Max3 < 1e4 && -centre.Min3 < 1e4)
+                return;
+            for (int i = 0; i < points.Length; i++)
+                points[i] -= centre;
+            objectToWorld = WideMatrix43.Translated(centre).Then(objectToWorld);
+            worldToObject = objectToWorld.Inverted;
+        }
+
         public void AddFans(List<WideVector3[]> faces, BSPUnits units,
             uint colour, WideMatrix43? transform = default)
         {
@@ -728,6 +744,24 @@ namespace Apex
                     geometry.Add(lid);
                 }
                 return geometry;
+            }
+
+            /// <summary>
+            /// The loop round points lying in the plane, given in any order: sorted by their angle
+            /// round their centre, wound so that the loop's normal agrees with the plane's.
+            /// </summary>
+            public static LoopyFace FromUnsortedCoplanarVertices(in Plane plane, WideVector3[] points, uint colour)
+            {
+                plane.Normal.GetExampleTangents(out WideVector3 u, out WideVector3 v);
+                var centre = WideVector3.Zero;
+                foreach (var p in points)
+                    centre += p;
+                centre = centre * (1.0 / points.Length);
+                var sorted = points.OrderBy(p => Math.Atan2((p - centre).Dot(v), (p - centre).Dot(u))).ToList();
+                var face = new LoopyFace(sorted) { Colour = colour };
+                if (face.Normal(false).Dot(plane.Normal) < 0)
+                    face.Reverse();
+                return face;
             }
 
             public static LoopyFace DegenerateTriangle()

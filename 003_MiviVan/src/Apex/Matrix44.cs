@@ -361,6 +361,12 @@ namespace Apex
         }
 
 
+        /// <summary>
+        /// A point (with translation) or a direction (without) through this matrix.
+        /// </summary>
+        public Vector3 ApplyToVector(in Vector3 v, bool isPoint) => isPoint ? TransformCoord(v) : TransformNorm(v);
+
+
         public Vector3 TransformNorm(in Vector3 normal)
         {
             return Matrix.TransformNorm(normal, (Matrix)this);

@@ -52,6 +52,9 @@ namespace Apex
         public WideVector2 Perp => new WideVector2(Y, -X);
         public WideVector2 Floor => new WideVector2(Math.Floor(X), Math.Floor(Y));
         public WideVector2 Ceiling => new WideVector2(Math.Ceiling(X), Math.Ceiling(Y));
+        /// <summary> this vector scaled to unit length; a zero vector stays zero </summary>
+        public WideVector2 Normalized { get { var length = Math.Sqrt(X * X + Y * Y); return length == 0 ? this : this * (1 / length); } }
+
         public double x { get => X; set => X = value; }
         public double y { get => Y; set => Y = value; }
         public WideVector2(double x, double y)

@@ -372,7 +372,7 @@ namespace Apex
         /// for the shortest segment. Null results only when the tracker records nothing, such as
         /// with an empty list.
         /// </summary>
-        public WideVector3? NearestPointOnTriangles(List<IGroup<WideVector3>> tris, bool coplanarTris, WideVector3? idealPos)
+        public WideVector3? NearestPointOnTriangles(List<IGroup<WideVector3>> tris, bool coplanarTris = false, WideVector3? idealPos = null)
         {
             var tracker = idealPos.HasValue ? new ShortestSegmentTracker(new WideLine3(in this, idealPos.Value)) : new ShortestSegmentTracker();
             if (coplanarTris)

@@ -968,6 +968,52 @@ Msg.Log( $"{count} named quantities" );
 			}
 		}
 		/// <summary>
+		/// The external edges with straight runs joined: where a vertex has exactly two external
+		/// edges in line with each other, the two become one edge over it.
+		/// </summary>
+		public static IEnumerable<System.Drawing.Point> EnumMergedExternalEdges(List<uint> inds, List<WideVector3> verts, double minDotSimilarity = 0)
+		{
+			var edges = EnumExternalEdges(inds, verts, minDotSimilarity).ToList();
+			var byVertex = new Dictionary<int, List<int>>();
+			void link(int vertex, int edge)
+			{
+				if (!byVertex.TryGetValue(vertex, out var list)) byVertex[vertex] = list = new List<int>();
+				list.Add(edge);
+			}
+			for (int e = 0; e < edges.Count; e++) { link(edges[e].X, e); link(edges[e].Y, e); }
+			int other(int e, int vertex) => edges[e].X == vertex ? edges[e].Y : edges[e].X;
+			bool passThrough(int vertex)
+			{
+				if (!byVertex.TryGetValue(vertex, out var list) || list.Count != 2) return false;
+				var a = verts[other(list[0], vertex)] - verts[vertex];
+				var b = verts[other(list[1], vertex)] - verts[vertex];
+				double la = a.Length, lb = b.Length;
+				return la > 0 && lb > 0 && a.Dot(b) / (la * lb) <= -MinSnapDotSimilarity;
+			}
+			var done = new bool[edges.Count];
+			for (int e = 0; e < edges.Count; e++)
+			{
+				if (done[e]) continue;
+				done[e] = true;
+				int[] ends = { edges[e].X, edges[e].Y };
+				// Walk outwards from each end for as long as the run carries straight on.
+				for (int side = 0; side < 2; side++)
+				{
+					int guard = edges.Count;
+					while (passThrough(ends[side]) && guard-- > 0)
+					{
+						var list = byVertex[ends[side]];
+						int next = done[list[0]] ? list[1] : list[0];
+						if (done[next]) break;
+						done[next] = true;
+						ends[side] = other(next, ends[side]);
+					}
+				}
+				yield return new System.Drawing.Point(ends[0], ends[1]);
+			}
+		}
+
+		/// <summary>
 		/// Boundary edges (one face) are always yielded. Shared edges are yielded only where the
 		/// faces' normals differ by more than the threshold. Each Point packs the start vertex into
 		/// X and the end vertex into Y.
