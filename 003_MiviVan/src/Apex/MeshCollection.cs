@@ -64,6 +64,35 @@ namespace Apex
 
         #endregion
 
+        /// <summary>
+        /// Places a mesh in cell (column, row) of a page whose cells are the size of the box (with a
+        /// quarter of spacing), its label under it. The mesh keeps its own position within the box,
+        /// or with squashFit is scaled to fill the box.
+        /// </summary>
+        internal void DrawMeshAtBox(DisplayList displayList, int meshIndex, int column, int row, in Range3 box, string label, bool squashFit = false)
+        {
+            var mesh = IthMesh(meshIndex);
+            var cell = box.Size * 1.25f;
+            var corner = new Vector3(column * cell.X, -row * cell.Y, 0);
+            var place = Matrix.IdTranslate(-box.Min);
+            if (squashFit)
+            {
+                var own = new Range3(ddc.dc, mesh.ptr);
+                var ownSize = own.Size;
+                place = Matrix.IdTranslate(-own.Min).Scale(
+                    ownSize.X == 0 ? 1 : box.Size.X / ownSize.X,
+                    ownSize.Y == 0 ? 1 : box.Size.Y / ownSize.Y,
+                    ownSize.Z == 0 ? 1 : box.Size.Z / ownSize.Z);
+            }
+            ddc.dc.PushTransform(41);
+            var page = ddc.dc.Transform;
+            ddc.dc.Transform = place.Translate(corner) * page;
+            displayList.PlaceMesh(mesh);
+            ddc.dc.Transform = Matrix.IdTranslate(corner + new Vector3(0, -0.1f * cell.Y, 0)) * page;
+            displayList.PlaceString(label);
+            ddc.dc.PopTransform(41);
+        }
+
         #region Debugging Visualization
 
         internal void PlaceMeshes(DDC ddc, DisplayList displayList)

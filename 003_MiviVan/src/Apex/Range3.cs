@@ -142,6 +142,22 @@ namespace Apex
         /// Max box value
         /// </summary>
         public Vector3 Max => new Vector3(X.Max, Y.Max,Z.Max);
+
+        /// <summary>
+        /// The cube with the same centre whose side is this range's largest extent.
+        /// </summary>
+        public Range3 ExpandedToCube
+        {
+            get
+            {
+                if (IsEmpty) return this;
+                var half = Math.Max(Size.X, Math.Max(Size.Y, Size.Z)) * 0.5f;
+                var centre = (Min + Max) * 0.5f;
+                var cube = new Range3(centre - new Vector3(half, half, half));
+                cube.Include(centre + new Vector3(half, half, half));
+                return cube;
+            }
+        }
         /// <summary>
         /// Is this empty range?
         /// </summary>
