@@ -455,6 +455,21 @@ namespace Apex.BIM {
 			public List<Edge> cutsMade;
 			public WideRange2 Bounding;
 
+			/// <summary>
+			/// A cutter along the segment (in work space X and Y): its cut plane stands on the
+			/// segment, facing left of it.
+			/// </summary>
+			public Cutter(in WideLine2 segment) {
+				this.segment = segment;
+				SegmentLength = segment.Length;
+				var along = segment.End - segment.Start;
+				var left = new WideVector3(-along.Y, along.X, 0).Normalized;
+				CutPlane = new Plane(left, segment.Start.XY0, false);
+				cutsMade = new List<Edge>();
+				Bounding = new WideRange2(segment.Start);
+				Bounding.Include(segment.End);
+			}
+
 			public void ClearCuts() {
 				cutsMade.Clear();
 			}
@@ -939,6 +954,97 @@ namespace Apex.BIM {
 				pos.XY = cut.segment.Lerp(t);
 			}
 			return pos;
+		}
+
+		/// <summary>
+		/// The work space is the world turned by the rotation (about the world origin, so every
+		/// set of stubs gets the same transforms); bounding is the stubs' meshes' box in it.
+		/// </summary>
+		void GetTransforms(DDC ddc, in Matrix44 rotation, IEnumerable<IfcStub> stubs, out WideMatrix43 worldToWorkSpace, out WideMatrix43 workSpaceToWorld, out Range3 bounding) {
+			workSpaceToWorld = rotation.Wide;
+			worldToWorkSpace = workSpaceToWorld.Inverted;
+			bounding = Range3.Empty;
+			foreach (IfcStub stub in stubs) {
+				if (stub.EitherMesh == IntPtr.Zero) { continue; }
+				var objectToWork = stub.ObjectToWorldTransform.Wide.Then(worldToWorkSpace).Narrow;
+				bounding.Include(new Range3(ddc.dc, stub.EitherMesh, in objectToWork));
+			}
+		}
+
+		/// <summary>
+		/// Splits one stub by the closed cutting line, swept along work space Z through the whole
+		/// stub: the part inside and the part outside each become a product (two parts per source
+		/// stub, in that order), marked used when they hold anything.
+		/// </summary>
+		bool SplitStub(Plan.View planView, StringBuilder debugString, DDC ddc, in WideMatrix43 worldToWorkSpace, in WideMatrix43 workSpaceToWorld,
+			List<Cutter> cutters, Plan plan, ref int partIndex, List<Guid> newProducts, IfcStub sourceStub) {
+			var productsRoot = sourceStub.ProductsRoot;
+			IDC dc = ddc.dc;
+			Geometry whole = MeshWrapper.ToGeometry(dc, sourceStub.MeshPtr, out bool hasColours);
+			int first = partIndex;
+			partIndex += 2;
+			while (partUsed.Count < partIndex) { partUsed.Add(false); }
+			if (whole == null) { return false; }
+
+			// The prism of the cutting line in the stub's object space, reaching past the stub.
+			WideMatrix43 workToObject = workSpaceToWorld.Then(sourceStub.ObjectToWorldTransform.Wide.Inverted);
+			var depth = WideRange1.Empty;
+			foreach (FlatGeometry face in whole) {
+				var box = WideRange3.Empty;
+				face.AddTransformedToBoundingBox(workToObject.Inverted, ref box);
+				depth.Include(box.Z);
+			}
+			double margin = Math.Max(1, depth.Size);
+			var outline = cuttingPoints.Take(cuttingPoints.Length - (cuttingPoints.First().Equals(cuttingPoints.Last()) ? 1 : 0))
+				.Select(p => workToObject.TransformCoord(new WideVector3(p.X, p.Y, depth.Min - margin))).ToList();
+			var floor = new Geometry.LoopyFace(outline);
+			Geometry prism = floor.Extrude(depth.Size + 2 * margin, workToObject.TransformNorm(new WideVector3(0, 0, 1)));
+			if (prism.Volume < 0) { foreach (var face in prism) { face.Reverse(); } }
+
+			var rnd = new Random(first);
+			var inside = new BSPTree(whole, rnd, dc).Intersect(new BSPTree(prism, rnd, dc), rnd, dc).FacesInAllNodes().ToList();
+			var outside = new BSPTree(whole, rnd, dc).Subtract(new BSPTree(prism, rnd, dc), rnd, dc).FacesInAllNodes().ToList();
+			debugString?.AppendLine($"freehand split: {inside.Count} faces inside, {outside.Count} outside");
+			if (!FlatGeometry.AnythingNonDegenerate(inside) || !FlatGeometry.AnythingNonDegenerate(outside)) { return false; }
+
+			sourceStub.IsSelected = false;
+			sourceStub.HideMeshPtrForSplitting(this);
+			planView.TexAndColourManager.TextureContext = sourceStub;
+			var pieces = new[] { inside, outside };
+			for (int i = 0; i < 2; i++) {
+				MeshWrapper mesh = MeshEmitter.BuildMeshPossiblySmooth(productsRoot.Meshes, pieces[i], planView, "fsplit", false, hasColours);
+				IfcStub part = sourceStub.MakeDividedCopy(mesh, parts[first + i].guid, plan, sourceStub);
+				parts[first + i].ApplyAttributesTo(part);
+				partUsed[first + i] = true;
+				newProducts.Add(parts[first + i].guid);
+			}
+			sourceStub.CauseRebuild();
+			return true;
+		}
+
+		/// <summary>
+		/// Closes a partition of a loop: each break (a null entry, where the loop wrapped between
+		/// the first cutter and the last valid one) becomes a cap line from the end of the line
+		/// before it to the start of the line after it, on the cutter of the line before.
+		/// </summary>
+		static void SealPartition(List<CapLine> partition, int lastValidCutter, StringBuilder debugString) {
+			int breaks = 0;
+			for (int i = 0; i < partition.Count; i++) {
+				if (partition[i] != null) { continue; }
+				CapLine before = null, after = null;
+				for (int k = 1; k < partition.Count && (before == null || after == null); k++) {
+					before = before ?? partition[(i - k + partition.Count) % partition.Count];
+					after = after ?? partition[(i + k) % partition.Count];
+				}
+				if (before == null || after == null) { partition.RemoveAt(i--); continue; }
+				partition[i] = new CapLine(before.line.End, after.line.Start, null) {
+					Cutter = before.Cutter,
+					UnfoldedXFrom = before.UnfoldedXTo,
+					UnfoldedXTo = after.UnfoldedXFrom
+				};
+				breaks++;
+			}
+			debugString?.AppendLine($"sealed {breaks} breaks between cutters 0 and {lastValidCutter}");
 		}
 
 		Range3 GetTransforms(DDC ddc, out WideMatrix43 worldRotation, out WideMatrix43 workTransform) {
