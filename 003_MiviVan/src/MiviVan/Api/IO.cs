@@ -84,13 +84,53 @@ namespace MiviVan.Api
 		}
 
 		/// <summary>
-		/// Does nothing and always returns 1.
+		/// Uploads an IFC file and waits until the service has read it. Returns 1 on success, -1
+		/// when access is denied and -2 for any other failure, with its message in error.
 		/// </summary>
 		public int UploadIFC( string fileName, string accountID, string folderID, out string projectID, out string error, ProgressEventHandler progressCallback )
 		{
 			projectID = null;
 			error = null;
-			return 1;
+
+			try
+			{
+				UploadFileCompletedEventArgs completed = null;
+				using( var done = new System.Threading.ManualResetEvent( false ) )
+				{
+					UploadIfcFile( fileName, new Guid( accountID ), string.IsNullOrEmpty( folderID ) ? Guid.Empty : new Guid( folderID ),
+						( sender, e ) => progressCallback?.Invoke( e.ProgressPercentage ),
+						( sender, e ) => { completed = e; done.Set(); } );
+					done.WaitOne();
+				}
+
+				if( ( completed.Error as WebException )?.Response is HttpWebResponse response && response.StatusCode == HttpStatusCode.Unauthorized )
+					throw new AccessDeniedException();
+				if( completed.Error != null )
+					throw completed.Error;
+
+				projectID = GetPostFileResult<string>( completed.Result );
+
+				// The service reads the file in the background; its progress runs up to 100.
+				int progress;
+				while( ( progress = GetProgress( new Guid( projectID ) ) ) < 100 )
+				{
+					progressCallback?.Invoke( progress );
+					System.Threading.Thread.Sleep( 200 );
+				}
+
+				error = GetError( new Guid( projectID ) );
+				return string.IsNullOrEmpty( error ) ? 1 : -2;
+			}
+			catch( AccessDeniedException ex )
+			{
+				error = ex.Message;
+				return -1;
+			}
+			catch( Exception ex )
+			{
+				error = ex.Message;
+				return -2;
+			}
 		}
 
 
