@@ -71,6 +71,14 @@ static class Program
 
         Project project;
         Console.WriteLine("Project that is not there (" + query.GetProject(Guid.NewGuid().ToString(), out project) + ")");
+
+        // A short-lived token (the stand-in's third argument) is waited out to show what follows.
+        TimeSpan left = OwinAuthenticationServices.ExpiryDate.Value - DateTime.Now;
+        if (left < TimeSpan.FromSeconds(30))
+        {
+            System.Threading.Thread.Sleep(left + TimeSpan.FromSeconds(1));
+            Console.WriteLine("After the token's expiry: logged in " + query.IsLoggedIn() + ", accounts (" + query.GetUserAccounts(out accounts) + ")");
+        }
     }
 
     /// <summary>
