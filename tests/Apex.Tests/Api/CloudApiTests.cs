@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using MiviVan.Api;
 using MiviVan.Api.Utilities;
@@ -14,18 +15,21 @@ namespace Apex.Tests.Api
     /// </summary>
     public class CloudApiTests : IDisposable
     {
-        const string Address = "http://127.0.0.1:8751";
         static readonly string Folder = AppDomain.CurrentDomain.BaseDirectory;
-        static readonly string IfcFile = Path.Combine(Folder, "Api", "small-house.ifc");
-        readonly MiviVanCloudStandIn _service = new MiviVanCloudStandIn(Address, Path.Combine(Folder, "accounts.json"));
+        static readonly string IfcFile = Path.Combine(Folder, "data", "small2x3.ifc");
+        readonly MiviVanCloudStandIn _service;
         readonly Query _query = new Query();
         readonly IO _io = new IO();
         readonly Edit _edit = new Edit();
 
         public CloudApiTests()
         {
-            OwinAuthenticationServices.BaseUri = Address;
+            var port = new TcpListener(IPAddress.Loopback, 0);
+            port.Start();
+            OwinAuthenticationServices.BaseUri = "http://127.0.0.1:" + ((IPEndPoint)port.LocalEndpoint).Port;
+            port.Stop();
             OwinAuthenticationServices.AccessToken = null;
+            _service = new MiviVanCloudStandIn(OwinAuthenticationServices.BaseUri, Path.Combine(Folder, "accounts.json"));
         }
 
         public void Dispose()
@@ -71,7 +75,7 @@ namespace Apex.Tests.Api
             Assert.Equal(2, _query.GetUserAccess(new Guid(accountID)));
             Assert.Equal(projectID.ToString(), _query.GetProjects(new Guid(accountID)).Single().ID);
             Assert.Empty(_query.GetProjects(new Guid(_query.GetUserAccounts()[1].ID)));
-            Assert.Single(_query.SearchProjectsByFileName(new Guid(accountID), "small-h?use.*"));
+            Assert.Single(_query.SearchProjectsByFileName(new Guid(accountID), "small?x3.*"));
         }
 
         [Fact]
@@ -79,9 +83,9 @@ namespace Apex.Tests.Api
         {
             Guid projectID = Upload(out string accountID);
             Assert.Equal(1, _query.GetProject(projectID.ToString(), out Project project));
-            Assert.Equal("small-house.ifc", project.FileName);
+            Assert.Equal("small2x3.ifc", project.FileName);
             Assert.Equal(-2, _io.UploadIFC(IfcFile + ".missing", accountID, null, out string missingID, out string error, null));
-            Assert.Contains("small-house.ifc.missing", error);
+            Assert.Contains("small2x3.ifc.missing", error);
         }
 
         [Fact]
