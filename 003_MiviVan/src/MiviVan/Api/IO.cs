@@ -98,7 +98,7 @@ namespace MiviVan.Api
 				using( var done = new System.Threading.ManualResetEvent( false ) )
 				{
 					UploadIfcFile( fileName, new Guid( accountID ), string.IsNullOrEmpty( folderID ) ? Guid.Empty : new Guid( folderID ),
-						( sender, e ) => progressCallback?.Invoke( 100f * e.BytesSent / e.TotalBytesToSend ),
+						( sender, e ) => progressCallback?.Invoke( e.ProgressPercentage ),
 						( sender, e ) => { completed = e; done.Set(); } );
 					done.WaitOne();
 				}
