@@ -266,7 +266,11 @@ namespace Apex
         /// <summary>
         /// Count equals the number of colour slots (2) and must stay last.
         /// </summary>
-        Count
+        Count,
+        /// <summary>The main colour, the ground diffuse.</summary>
+        Main = GroundDiffuse,
+        /// <summary>Every slot below Count at once, e.g. to give a type one colour throughout.</summary>
+        AllTypicalDrawstyles = -1,
     }
     #endregion
 

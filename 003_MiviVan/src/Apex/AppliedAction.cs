@@ -58,6 +58,27 @@ namespace Apex
 
         }
 
+        public enum ActionType
+        {
+            SetHomeToCurrent,
+            MoveFlatOnInclinedPath,
+        }
+
+        public ActionType Type { get; set; }
+
+        /// <summary>
+        /// Where the site object stands at the fraction (0..1) of the action: moving flat on an
+        /// inclined path goes in a straight line from the start to the end position and keeps the
+        /// start's orientation; setting home stays at the start.
+        /// </summary>
+        public WideMatrix43 GetPositionMatrixAtFraction(double fraction)
+        {
+            var placement = startO2W;
+            if (Type == ActionType.MoveFlatOnInclinedPath)
+                placement.Translation = startO2W.Translation + (endO2W.Translation - startO2W.Translation) * fraction;
+            return placement;
+        }
+
 
     }
 }

@@ -48,6 +48,7 @@ namespace Apex
         PaperMagnification = 45,
         RollOverPick = 46,
         Selection = 47,
+        Project = 48,
         /// <summary>
         /// Values from 100 upward are interface elements, numbered without gaps up to 104. 105 is
         /// skipped, so casting 105 gives an unnamed value.

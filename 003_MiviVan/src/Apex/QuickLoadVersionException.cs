@@ -9,6 +9,10 @@ namespace Apex
     {
         private int currentVersion;
 
+        public QuickLoadVersionException(string message) : base(message)
+        {
+        }
+
         public int CurrentVersion
         {
             get
