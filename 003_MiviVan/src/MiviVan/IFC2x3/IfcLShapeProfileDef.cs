@@ -217,7 +217,7 @@ namespace MiviVan.IFC2x3
 			// Six corners form a single contour with no holes, and v3.Length is always 6.
 			dc.AddTessContour3(v3, (UInt32)v3.Length);
 
-			var result = new FlatTriangleSoup(false, (UInt32)TriangleFlags.Stroke | (UInt32)TriangleFlags.Fill);
+			var result = new FlatTriangleSoup(false, 9);
 
 			dc.EndTess(result);
 

@@ -186,7 +186,7 @@ namespace MiviVan.IFC2x3
 			var tverts2 = innerPoints.Select(p => transform.TransformCoord(p)).ToArray();
 			dc.AddTessContour3(tverts2, (UInt32)tverts2.Length);
 
-			var result = new FlatTriangleSoup(false, (UInt32)TriangleFlags.Stroke | (UInt32)TriangleFlags.Fill);
+			var result = new FlatTriangleSoup(false, 9);
 
 			dc.EndTess(result);
 

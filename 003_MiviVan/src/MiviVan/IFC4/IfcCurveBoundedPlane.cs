@@ -70,7 +70,7 @@ namespace MiviVan.IFC4
                     ddc.dc.AddTessContour2(inner.Select(p=>p.XY).ToArray(), (uint)inner.Length);
                 }
 
-                var soup = new FlatTriangleSoup(twoSided: false, excessIndexCapacity: 9); // 7 triangles amongst 15 indices max, doesn't need to worry about being two-sided
+                var soup = new FlatTriangleSoup(colouredFaces: false, initialCapacity: 9); // 7 triangles amongst 15 indices max, doesn't need to worry about being two-sided
                 ddc.dc.EndTess(soup);
                 var use = DiffuseOr( representationDiffuse);
                 {

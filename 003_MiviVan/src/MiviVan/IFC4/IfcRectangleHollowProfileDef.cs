@@ -79,7 +79,7 @@ namespace MiviVan.IFC4
 			arraySegment(new WideVector2(halfX - radius, halfY - radius), 12, 16);
 			arraySegment(new WideVector2(halfX - radius, 0.0 - halfY + radius), 0, 4);
 			Apex.WideVector3 sliceDirection = -transform.ZDirection;
-			FlatTriangleSoup result = new FlatTriangleSoup(copyPoints: false, 9);
+			FlatTriangleSoup result = new FlatTriangleSoup(colouredFaces: false, 9);
 			WideVector2 first = points.First();
 			WideVector2 last = points.Last();
 			// Drops a closing duplicate so the contour does not end on its own start point.
@@ -108,7 +108,7 @@ namespace MiviVan.IFC4
 				points2.RemoveAt(points2.Count - 1);
 			}
 			// The size hint is derived from the inner point count doubled.
-			context.DDC.dc.StartTess3((uint)(points2.Count * 2), 0, copyPoints: false, sliceDirection);
+			context.DDC.dc.StartTess3((uint)(points2.Count * 2), 0, boundaryOnly: false, sliceDirection);
 			context.DDC.dc.AddTessContour3(outerPoints.Select(delegate(WideVector2 p)
 			{
 				WideMatrix43 matrix = transform;
