@@ -185,7 +185,7 @@ namespace MiviVan
 				switch ( ( ( int )ip ) )
 				{
 					case 2013:
-						PlanView.Plan.Portal.ZoomAndFace( onlyIfClose: false, new IfcStub[] { this } );
+						PlanView.Plan.Portal.ZoomAndFace( false, new IfcStub[] { this } );
 						break;
 
 					case 6309:
@@ -694,7 +694,7 @@ namespace MiviVan
 			indsList = new List<uint>( inds );	// ensure a mutable List
 			wideVerts = transform.TransformNarrowCoords( verts );
 
-			IfcPreAndPostStats.SanitizeGeometry( ref indsList, wideVerts, dc, onlyUnique:false, stats );
+			IfcPreAndPostStats.SanitizeGeometry( ref indsList, wideVerts, dc, false, stats );
 		}
 
 		public void RecalcPostStats( RenderContext context, StatsOptions options, Calculate silhouettes )

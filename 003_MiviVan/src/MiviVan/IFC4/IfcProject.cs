@@ -91,10 +91,10 @@ namespace MiviVan.IFC4
             foreach (var theOneTPlane in nested)
             {
                 var dc = context.DDC.dc;
-                dc.PushTransform((int)Matrix.Transforms.View);
+                dc.PushTransform(TransformGravity.Project);
                 dc.Transform = new Matrix44(rootTransform);
                 RenderAsSubNodes(context, new IfcNode[] { theOneTPlane });
-                dc.PopTransform((int)Matrix.Transforms.View);
+                dc.PopTransform(TransformGravity.Project);
             }
             // A degenerate placeholder is placed so that a project with no meshes still renders
             // something.

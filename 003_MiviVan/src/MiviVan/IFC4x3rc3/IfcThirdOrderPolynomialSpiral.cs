@@ -66,7 +66,7 @@ namespace MiviVan.IFC4x3rc3
       var Q = quadraticTerm ?? default;
       var C = cubicTerm;
 
-      return new Polynomial(1f / K, Math.Sign(L) / L.Pow(2d), 1f / Q.Pow(3d), Math.Sign(C) / C.Pow(4d));
+      return new Polynomial(new[] { 1f / K, Math.Sign(L) / L.Pow(2d), 1f / Q.Pow(3d), Math.Sign(C) / C.Pow(4d) });
     }
 
     public void TestSetup(double tick)
