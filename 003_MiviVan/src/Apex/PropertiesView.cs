@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using MiviVan;
 
@@ -99,7 +100,9 @@ namespace Apex
 				CategoryForeColor = SystemColors.GrayText,
 				LineColor = SystemColors.GradientInactiveCaption,
 			};
-			((ToolStrip)grid.Controls[3]).Renderer = ToolStripManager.Renderer;
+			// The grid's tool strip (its fourth control under .NET; Mono orders them otherwise).
+			foreach (var toolStrip in grid.Controls.OfType<ToolStrip>())
+				toolStrip.Renderer = ToolStripManager.Renderer;
 			// The grid is added before the combo so that the top-docked combo is laid out first
 			// and the fill-docked grid takes the remaining space.
 			Controls.AddRange(new Control[] {

@@ -177,9 +177,10 @@ namespace Apex
 
 		private DropAs dropwhere;
 
-		private VisualStyleRenderer openedGlyph = new VisualStyleRenderer(VisualStyleElement.TreeView.Glyph.Opened);
+		// Where visual styles are not available (e.g. under Mono) the glyphs are drawn as plain boxes.
+		private VisualStyleRenderer openedGlyph = VisualStyleRenderer.IsSupported ? new VisualStyleRenderer(VisualStyleElement.TreeView.Glyph.Opened) : null;
 
-		private VisualStyleRenderer closedGlyph = new VisualStyleRenderer(VisualStyleElement.TreeView.Glyph.Closed);
+		private VisualStyleRenderer closedGlyph = VisualStyleRenderer.IsSupported ? new VisualStyleRenderer(VisualStyleElement.TreeView.Glyph.Closed) : null;
 
 		private static TreeView instance;
 
@@ -692,13 +693,19 @@ namespace Apex
 			if (HasChildNodes(iNode))
 			{
 				Rectangle bounds = new Rectangle(asp.X + 1, asp.Y + 4, plusMinusBoxPixels, plusMinusBoxPixels);
-				if (isexpanded)
+				var glyph = isexpanded ? openedGlyph : closedGlyph;
+				if (glyph != null)
 				{
-					openedGlyph.DrawBackground(g, bounds);
+					glyph.DrawBackground(g, bounds);
 				}
 				else
 				{
-					closedGlyph.DrawBackground(g, bounds);
+					// A box with a minus, and a plus while collapsed.
+					int middleX = bounds.X + bounds.Width / 2, middleY = bounds.Y + bounds.Height / 2;
+					g.DrawRectangle(Pens.Gray, bounds.X, bounds.Y, bounds.Width - 1, bounds.Height - 1);
+					g.DrawLine(Pens.Black, bounds.X + 2, middleY, bounds.Right - 3, middleY);
+					if (!isexpanded)
+						g.DrawLine(Pens.Black, middleX, bounds.Y + 2, middleX, bounds.Bottom - 3);
 				}
 			}
 			num += itemHeightPixels;
