@@ -1,6 +1,7 @@
 namespace Apex
 {
     using System;
+    using System.Linq;
 
     [Serializable]
     public partial struct Plane : ISerialize, ISerializePacket, IEquatable<Plane>
@@ -490,6 +491,22 @@ namespace Apex
             // The inverse is computed here only when the caller does not pass one.
             var m = inverse ?? matrix.Inverted;
             return Transform(matrix, normalize, m);
+        }
+
+
+        /// <summary>
+        /// Shows the plane (normalised) as a square of side two round its point nearest the origin,
+        /// with its normal as a line of length one.
+        /// </summary>
+        public void Render(DDC ddc, DisplayList displayList)
+        {
+            double length = normal.Length;
+            if (length == 0) return;
+            var frame = new Plane(normal * (1 / length), d / length, false).GetExampleTransformMatrixGood();
+            var corners = new[] { new WideVector3(0, -1, -1), new WideVector3(0, 1, -1), new WideVector3(0, 1, 1), new WideVector3(0, -1, 1), new WideVector3(0, -1, -1) }
+                .Select(c => frame.TransformCoord(c).Narrow).ToArray();
+            displayList.PlacePolyLine(corners, false);
+            displayList.PlaceLineSegment(frame.Translation.Narrow, frame.TransformCoord(new WideVector3(1, 0, 0)).Narrow);
         }
 
 

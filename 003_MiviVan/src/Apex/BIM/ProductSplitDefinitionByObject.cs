@@ -697,6 +697,72 @@ namespace Apex.BIM
 			}
 		}
 
+		/// <summary>
+		/// Unit object space is the cuttee's object-space box scaled to the unit cube, so the
+		/// cached planes keep their meaning when the cuttee's mesh is rebuilt at another scale.
+		/// </summary>
+		private void InitObjectSpaceConversions(IfcStub cuttee, IDC dc)
+		{
+			var box = new Range3(dc, cuttee.MeshPtr);
+			var size = box.Size;
+			var scale = new WideVector3(size.X == 0 ? 1 : size.X, size.Y == 0 ? 1 : size.Y, size.Z == 0 ? 1 : size.Z);
+			unitObjToObj = WideMatrix43.Scaled(scale).Translate(box.Min.Wide);
+			objToUnitObj = unitObjToObj.Inverted;
+		}
+
+		/// <summary>
+		/// The world plane moved along its normal to the cutter's near side (Pre), middle or far
+		/// side (Post), measured on the cutter's vertices (object space) in the world.
+		/// </summary>
+		private static Plane NudgePlaneToSideOfCutter(IDC dc, IfcStub cutter, Vector3[] vertices, CutAdjustment kind, Plane worldPlane)
+		{
+			double length = worldPlane.Normal.Length;
+			var unit = new Plane(worldPlane.Normal * (1 / length), worldPlane.d / length, false);
+			WideMatrix43 objectToWorld = cutter.ObjectToWorldTransform.Wide;
+			Vector3[] worldVertices = vertices.Select(v => objectToWorld.TransformCoord(v.Wide).Narrow).ToArray();
+			NudgePlaneToMeshExtent(worldVertices, unit, out double min, out double max);
+			if (min > max)
+				return unit;
+			double offset = kind == CutAdjustment.Pre ? min : kind == CutAdjustment.Post ? max : (min + max) * 0.5;
+			return new Plane(unit.Normal, unit.d - offset, false);
+		}
+
+		/// <summary>
+		/// The cutter's plane in the cuttee's object space: across the cuttee's fitted line
+		/// through the cutter (nudged to the side the adjustment asks for), or the cutter's own
+		/// fitted plane when the cuttee is flat. The sort parameter is the cutter's place along the
+		/// cuttee's line. Null when the plane misses the cuttee's hull.
+		/// </summary>
+		private Plane? GetCutterPlane(IDC dc, IfcStub cutter, IfcStub cuttee, Vector3[] cutteeHullPoints, Rep cutteeRep, out double sortParameter,
+			CutAdjustment kind, BSPUnits units)
+		{
+			sortParameter = double.MaxValue;
+			cutter.GetMeshData(out uint[] _, out Vector3[] vertices);
+			if (vertices.Length == 0)
+				return null;
+			WideMatrix43 cutterToWorld = cutter.ObjectToWorldTransform.Wide;
+			var box = new Range3(vertices);
+			var centre = ((box.Min + box.Max) * 0.5f).Wide;
+			var centreWorld = cutterToWorld.TransformCoord(centre);
+			Plane worldPlane;
+			if (cutteeRep.ProbablyPlanar())
+			{
+				var cutterRep = new Rep();
+				if (!cutterRep.InitFromPoints(dc, Hull.GetConvexHullPoints(cutter.MeshPtr, dc).ToArray(), cutter.ObjectToWorldTransform, originationVersion, this))
+					return null;
+				worldPlane = cutterRep.planeWorld;
+			}
+			else
+			{
+				var direction = cutteeRep.directionWorld.Wide.Normalized;
+				worldPlane = NudgePlaneToSideOfCutter(dc, cutter, vertices, kind, new Plane(direction, centreWorld, false));
+				sortParameter = (centreWorld - cutteeRep.originWorld.Wide).Dot(direction);
+			}
+			WideMatrix43 cutteeToWorld = cuttee.ObjectToWorldTransform.Wide;
+			Plane objectPlane = worldPlane.Transform(cutteeToWorld.Inverted, true, cutteeToWorld);
+			return objectPlane.CutsHull(cutteeHullPoints) ? objectPlane : (Plane?)null;
+		}
+
 		private Plane ObjectToUnit(Plane plane)
 		{
 			return plane.Transform(objToUnitObj, true, unitObjToObj);
