@@ -466,6 +466,36 @@ namespace Apex.BIM
 			return null;
 			}
 
+		/// <summary>
+		/// Where the pick lies on the picked part, in the cutter's 0..1 space (the space it was
+		/// last drawn in: the points in X and Y, the two levels at Z 0 and 1): the handle itself,
+		/// or the point of the line nearest the pick ray. Null for other parts.
+		/// </summary>
+		private Vector3? Derive01PosFromPart (ViewPort3D portal, in Vector2 pickPos, RenderParts part, int partNo)
+			{
+			portal.PickToWorldSpaceRay(pickPos.Wide, out WideVector3 origin, out WideVector3 direction, true);
+			WideMatrix43 worldTo01=lastTransform.Wide.Inverted;
+			var ray=new WideLine3(worldTo01.TransformCoord(origin), worldTo01.TransformCoord(origin+direction));
+			double level=(part==RenderParts.Grab1 || part==RenderParts.HorizontalLine1) ? 1 : 0;
+			WideLine3 target;
+			switch (part)
+				{
+				case RenderParts.Grab0:
+				case RenderParts.Grab1:
+					return new Vector3((float)points[partNo].X, (float)points[partNo].Y, (float)level);
+				case RenderParts.HorizontalLine0:
+				case RenderParts.HorizontalLine1:
+					target=new WideLine3(new WideVector3(points[partNo].X, points[partNo].Y, level), new WideVector3(points[partNo+1].X, points[partNo+1].Y, level));
+					break;
+				case RenderParts.VerticalLine:
+					target=new WideLine3(new WideVector3(points[partNo].X, points[partNo].Y, 0), new WideVector3(points[partNo].X, points[partNo].Y, 1));
+					break;
+				default:
+					return null;
+				}
+			return WideLine3.ShortestSegmentConnectingTwoSegments(target, ray, null, bIsLine: true).Start.Narrow;
+			}
+
 		internal void SetPoint(int movingPoint, in WideVector2 position, ViewPort3D portal)
 			{
 			// Replaces the point in place, so its index and the running tool's MovingPoint stay
