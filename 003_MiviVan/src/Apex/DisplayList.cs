@@ -447,7 +447,7 @@ namespace Apex
                             var alpha = argb >> 24;
                             bool isTransparent = alpha < 255;
                             stub.SetAlphaOverride(alpha, ColourUse.GroundDiffuse);
-                            stub.SetTransparent(isTransparent);
+                            stub.SetTransparent(isTransparent, null);
                         }
                         else
                         {
@@ -598,7 +598,7 @@ namespace Apex
                 bool needsDummyStats = true;
                 if (globalID != null)
                 {
-                    var meshiness = dc.MeshFor(pipeInto.ptr, iRenderRec[i]) != (IntPtr)0 ? Meshness.Mesh : Meshness.Volume;
+                    var meshiness = dc.MeshFor(pipeInto.ptr, iRenderRec[i]) != (IntPtr)0 ? Meshness.Yes : Meshness.No;
                     var ifcProduct = hierarchicQuantitiesRoot?.GuidToProduct(globalID.GlobalId, meshiness);
                     var hasStatsSomewhere = ifcProduct as IHasStats;
                     if(hasStatsSomewhere?.Stats.AnyStats ?? false)
@@ -663,6 +663,19 @@ namespace Apex
         public void OnNonStaticMeshReference(int primitive, IntPtr meshPtr, Matrix44 transform)
         {
             LinkStubToMesh(primitive, meshPtr, transform);
+        }
+
+        /// <summary>
+        /// Gives the product that the primitive draws the mesh and placement that the loaded
+        /// display list holds for it.
+        /// </summary>
+        private void LinkStubToMesh(int primitive, IntPtr meshPtr, Matrix44 transform)
+        {
+            if (GetNodeFromMeshIndex((uint)primitive) is IfcStub stub)
+            {
+                stub.MeshPtr = meshPtr;
+                stub.ObjectToWorldTransform = transform;
+            }
         }
 
         internal static IfcQuickLoad LoadFromQuickLoad(UnmanagedMemStream readStream, DDC ddc, DisplayList comparison, QuickLoadHeader header, Plan.View planView, 

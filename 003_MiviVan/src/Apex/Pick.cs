@@ -43,6 +43,17 @@ namespace Apex
 			return buckets[x >> bucketShift, y >> bucketShift];
 		}
 
+		/// <summary>
+		/// Sets the value at the point, making its bucket when it has none; points beyond the
+		/// grid's size are ignored, as everywhere else here.
+		/// </summary>
+		internal void Add(uint x, uint y, T value)
+		{
+			if (x > max.X || y > max.Y) { return; }
+			var bucket = buckets[x >> bucketShift, y >> bucketShift] ?? (buckets[x >> bucketShift, y >> bucketShift] = new Bucket());
+			bucket[new Point((int)x, (int)y)] = value;
+		}
+
 		internal void Remove(uint x, uint y)
 		{
 			var bucket = BucketFor(x, y);
@@ -447,6 +458,17 @@ namespace Apex
 			return pick.Portal.OnMouse(pick, chord);
 		}
 
+		/// <summary>
+		/// Puts the label at the middle of the measured line, where it shows whatever the
+		/// witness lines do, and asks for a repaint.
+		/// </summary>
+		public void PullForVisibility(Plan.View planView)
+		{
+			textCenterPull = solarPos[0].Lerp(solarPos[solarPos.Count - 1], 0.5);
+			repull = false;
+			planView.RequestRepaint();
+		}
+
 		public void RepullText(WideVector3 tcp)
 		{
 			textCenterPull = tcp;
@@ -550,6 +572,39 @@ namespace Apex
 					return new DistanceMeasurement(plan, new WideLine3(in corner, new WideVector3(corner.X, edge.Lerp(t).Y, corner.Z)),
 						corner, edge.Lerp(t));
 			}
+		}
+
+		/// <summary>
+		/// Edge to edge: the shortest connecting segment for a free measure; level and upright
+		/// measures run from the point of the first edge nearest the second, as from a corner.
+		/// </summary>
+		internal static DistanceMeasurement FindSegment(Plan.View plan, GizmoPickAction action, WideLine3 edge, WideLine3 edge2, WideLine3? idealSegment)
+		{
+			var shortest = WideLine3.ShortestSegmentConnectingTwoSegments(edge, edge2, idealSegment);
+			if (action == GizmoPickAction.MeasureFree)
+				return new DistanceMeasurement(plan, shortest, shortest.Start, shortest.End);
+			return FindSegment(plan, action, shortest.Start, edge2);
+		}
+
+		/// <summary>
+		/// Edge to mesh: the point of the edge (checked at 33 even steps) nearest the mesh is
+		/// measured from as a corner.
+		/// </summary>
+		internal static DistanceMeasurement FindSegment(Plan.View plan, GizmoPickAction action, WideLine3 edge, List<IGroup<WideVector3>> triangles, WideLine3? idealSegment)
+		{
+			var best = edge.Start;
+			var bestDistance = double.MaxValue;
+			for (int i = 0; i <= 32; i++)
+			{
+				var point = edge.Lerp(i / 32.0);
+				var nearest = point.NearestPointOnTriangles(triangles, false, idealSegment?.End);
+				if (nearest != null && (nearest.Value - point).LengthSquared < bestDistance)
+				{
+					bestDistance = (nearest.Value - point).LengthSquared;
+					best = point;
+				}
+			}
+			return FindSegment(plan, action, best, triangles, idealSegment);
 		}
 
 		internal static DistanceMeasurement FindSegment(Plan.View plan, GizmoPickAction action, WideVector3 corner, List<IGroup<WideVector3>> triangles, WideLine3? idealSegment)

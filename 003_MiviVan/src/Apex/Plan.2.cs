@@ -34,6 +34,11 @@ namespace Apex
 
                     internal ProjectCluster Cluster { get; set; }
 
+                    /// <summary>
+                    /// How far the project sits from the centre of its cluster, in solar space.
+                    /// </summary>
+                    public WideVector3 SolarNudge => Cluster == null ? new WideVector3() : SolarPosition - Cluster.SolarPosition;
+
                     public ProjectData()
                     {
                     }
@@ -154,7 +159,7 @@ namespace Apex
                     foreach (var displayList in ddc.displayListWrappers)
                     {
                         displayList.Use();
-                        ddc.dc.RecsReset(displayList.PipeInto.ptr);
+                        ddc.dc.RecsReset(((DisplayList)displayList).PipeInto.ptr);
                     }
                     mustBuildWorldNow = true;
                 }
@@ -649,7 +654,7 @@ namespace Apex
 					{
 						var quickLoad = rootPart as IfcQuickLoad;
 						if (quickLoad != null)
-							quickLoad.modelMetaData.SaveToMetaTest(rootPart);
+							quickLoad.modelMetaData.SaveToMetaTest(rootPart, false);
 					}
 
 					// This returns CommandFlags.Disabled after doing the work, as the other action
@@ -698,7 +703,7 @@ namespace Apex
 					{
 						foreach (var product in products)
 						{
-							PlanView.SplitProductWithProducts(product, markedAsObjectSplitters, cut);
+							PlanView.SplitProductWithProducts(product, markedAsObjectSplitters, cut, true);
 						}
 					});
 					return CommandFlags.Disabled;
@@ -878,7 +883,7 @@ namespace Apex
 					View.RunAccessingDC(() =>
 					{
 						var guids = products.ProductsToGuids().ToArray();
-						PlanView.MergeProducts(guids);
+						PlanView.MergeProducts(guids, true);
 					});
 					return CommandFlags.Disabled;
 				}
@@ -898,7 +903,7 @@ namespace Apex
 					View.RunAccessingDC(() =>
 					{
 						foreach (var rr in AllRenderRoots)
-							rr.SplitDefinitions.UnapplyAll(render);
+							rr.SplitDefinitions.UnapplyAll(render, true);
 					});
 					return CommandFlags.Disabled;
 				}

@@ -453,7 +453,7 @@ namespace EmbeddableViewer {
                 AddEvents();
                 DeletePortalWrappers(false);
             }
-            LoadNodes(true, ifcStream, projectID, merge);
+            LoadNodesFromStream(true, ifcStream, projectID, merge);
         }
 
         public void LoadBIMCloudProject(string projectID, string securityToken) {
@@ -1335,7 +1335,7 @@ namespace EmbeddableViewer {
                 MiviVan.IfcStub stub=null;
 
                 if(CSGTransparencyChoice == CSGTransparencies.Solid || CSGTransparencyChoice == CSGTransparencies.FocusTransparent) {
-                    stub = base.Plan.CombinedQuickLoads.GuidToProduct<MiviVan.IfcStub>(ref product, MiviVan.Meshness.Mesh);
+                    stub = base.Plan.CombinedQuickLoads.GuidToProduct(in product, MiviVan.Meshness.Yes) as MiviVan.IfcStub;
                     if(stub == null)
                         return null;
                 }
@@ -1464,7 +1464,7 @@ namespace EmbeddableViewer {
                 if(Apex.BIM.ProductSplitDefinitionGrid.SanitizeFractions(split1Fractions).Length < 1 && Apex.BIM.ProductSplitDefinitionGrid.SanitizeFractions(split2Fractions).Length < 1)
                     return null;
 
-                MiviVan.IfcStub stub = base.Plan.CombinedQuickLoads.GuidToProduct(ref product, MiviVan.Meshness.Mesh) as MiviVan.IfcStub;
+                MiviVan.IfcStub stub = base.Plan.CombinedQuickLoads.GuidToProduct(ref product, MiviVan.Meshness.Yes) as MiviVan.IfcStub;
                 if(stub == null)
                     return null;
                 Vector3 split0 = AxisNo(split1Axis);
@@ -1490,16 +1490,16 @@ namespace EmbeddableViewer {
                 if(base.FindInteractiveSplit() != null) 
                     return null;
 
-                if(eOffset > (int)Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Outside)
+                if(eOffset > (int)Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Post)
                     return null;
 
-                Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment eOffsetCopy = Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Half;
-                if(eOffset == (int)Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Inside)
-                    eOffsetCopy = Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Inside;
-                if(eOffset == (int)Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Outside)
-                    eOffsetCopy = Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Outside;
+                Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment eOffsetCopy = Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Middle;
+                if(eOffset == (int)Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Pre)
+                    eOffsetCopy = Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Pre;
+                if(eOffset == (int)Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Post)
+                    eOffsetCopy = Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Post;
 
-                var productToSplit = base.Plan.CombinedQuickLoads.GuidToProduct(ref product, MiviVan.Meshness.Mesh) as MiviVan.IfcStub;
+                var productToSplit = base.Plan.CombinedQuickLoads.GuidToProduct(ref product, MiviVan.Meshness.Yes) as MiviVan.IfcStub;
                 if(productToSplit==null)
                     return null;
 
@@ -1571,7 +1571,7 @@ namespace EmbeddableViewer {
                     return;
                 }
 
-                var stub = base.Plan.CombinedQuickLoads.GuidToProduct(ref mergedProduct, MiviVan.Meshness.Mesh) as MiviVan.IfcStub;
+                var stub = base.Plan.CombinedQuickLoads.GuidToProduct(ref mergedProduct, MiviVan.Meshness.Yes) as MiviVan.IfcStub;
                 if(stub==null) {
                     ret=new Guid[] { mergedProduct };
                     return;
@@ -1591,7 +1591,7 @@ namespace EmbeddableViewer {
         
         public void ManualSplit(Guid product) {
             RunAccessingDC(() => {
-                    var stub = base.Plan.CombinedQuickLoads.GuidToProduct(ref product, MiviVan.Meshness.Mesh) as MiviVan.IfcStub;
+                    var stub = base.Plan.CombinedQuickLoads.GuidToProduct(ref product, MiviVan.Meshness.Yes) as MiviVan.IfcStub;
                     base.ManualSplit(stub);
                 }, true);
         }
@@ -1837,7 +1837,7 @@ namespace EmbeddableViewer {
         #region Quantities
         
         public void GenerateNoQuantities() {
-            StatsOptions.Reset();
+            StatsOptions.Reset(false, false);
         }
 
         public void GenerateAllQuantities(bool individuate) {
@@ -1897,8 +1897,8 @@ namespace EmbeddableViewer {
 
         public bool AggregateAndNonAggregate(Guid productID) {
             return 
-                (Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.Mesh) is MiviVan.IfcStub)
-                && (Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.Portal) is MiviVan.IfcStub);
+                (Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.Yes) is MiviVan.IfcStub)
+                && (Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.No) is MiviVan.IfcStub);
         }
 
         protected MiviVan.IfcStub FindQuantities(Guid productID, bool? forceMeshy = null) {
@@ -1907,20 +1907,20 @@ namespace EmbeddableViewer {
                 return null;
             
             var renderContext = new RenderContext(this.DDC, this);
-            product.FindMissingQuantities(renderContext);
+            product.FindMissingQuantities(renderContext, product.StatsID);
             return product;
         }
 
         private MiviVan.IfcStub FindProductForQuantities(Guid productID, bool? forceMeshy = null) {
             MiviVan.IfcStub product;
             if(forceMeshy.HasValue) {
-                var meshy = forceMeshy.Value ? MiviVan.Meshness.Mesh : MiviVan.Meshness.Portal;
+                var meshy = forceMeshy.Value ? MiviVan.Meshness.Yes : MiviVan.Meshness.No;
                 product = Plan.CombinedQuickLoads?.GuidToProduct(ref productID, meshy) as MiviVan.IfcStub;
             } else {
                 // Meshy causes them to show if showing meshed version, but not if only showing portal versions, which is what we want -- otherwise get aggregate name
                 //   quantities upon selecting
-                product = Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.Mesh) as MiviVan.IfcStub
-                    ?? Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.Portal) as MiviVan.IfcStub;
+                product = Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.Yes) as MiviVan.IfcStub
+                    ?? Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.No) as MiviVan.IfcStub;
             }
             return product;
         }
@@ -1970,7 +1970,7 @@ namespace EmbeddableViewer {
                 inherited = null;
                 return 0;
             }
-            return product.Stats.GetQuantities(out names, out values, out dimensions, out inherited, product.ProductsRoot, this);
+            return product.Stats.GetQuantities(out names, out values, out dimensions, out inherited, product.ProductsRoot, this, (product.ProductsRoot as MiviVan.IfcQuickLoad)?.SimulatedModelToWorld ?? WideMatrix43.Identity);
         }
 
         #endregion
@@ -2660,7 +2660,7 @@ namespace EmbeddableViewer {
             if(originalProductID == newProductID)
                 return false;
 
-            var originalProduct = base.Plan.CombinedQuickLoads.Locate(ref originalProductID, MiviVan.Meshness.Any) as MiviVan.IfcQuickLoad;
+            var originalProduct = base.Plan.CombinedQuickLoads.Locate(ref originalProductID, MiviVan.Meshness.DontCare) as MiviVan.IfcQuickLoad;
             if(originalProduct==null)
                 return false;
 
@@ -2674,7 +2674,7 @@ namespace EmbeddableViewer {
                     return false;
             }
 
-            var originalIfcStub = originalProduct.GuidToProducts(originalProductID, MiviVan.Meshness.Any).Cast<MiviVan.IfcStub>().SummaryProducts().FirstOrDefault();
+            var originalIfcStub = originalProduct.GuidToProducts(originalProductID, MiviVan.Meshness.DontCare).Cast<MiviVan.IfcStub>().SummaryProducts().FirstOrDefault();
             if(originalIfcStub==null)
                 return false;
 
@@ -2854,16 +2854,16 @@ namespace EmbeddableViewer {
         public void SetMeasurementDimension(int dimension) {
             switch(dimension) {
                 case 0: // Horizontal
-                    base.OnGizmoButtonClick(GizmoPickAction.PickMeasurementEdgeToEdge);
+                    base.OnGizmoButtonClick(GizmoPickAction.MeasureCorner);
                     return;
                 case 1: // Vertical
-                    base.OnGizmoButtonClick(GizmoPickAction.PickMeasurementMinToMax);
+                    base.OnGizmoButtonClick(GizmoPickAction.MeasureEdge);
                     return;
                 case 2: // Floorspace
-                    base.OnGizmoButtonClick(GizmoPickAction.PickMeasurementAreaMinMax);
+                    base.OnGizmoButtonClick(GizmoPickAction.MeasureFace);
                     return;
                 case 3: // Footprint
-                    base.OnGizmoButtonClick(GizmoPickAction.PickMeasurementAreaMinMin);
+                    base.OnGizmoButtonClick(GizmoPickAction.MeasureMesh);
                     return;
             }
         }
@@ -2872,13 +2872,13 @@ namespace EmbeddableViewer {
         public void StartMeasurement(bool horizontal, bool vertical)
             { //indicate axes skew
             if (horizontal == vertical) {
-                base.OnGizmoButtonClick(GizmoPickAction.PickMeasurement); // both == neither
+                base.OnGizmoButtonClick(GizmoPickAction.MeasureFree); // both == neither
                 return;
             }
             if (horizontal) {
-                base.OnGizmoButtonClick(GizmoPickAction.PickMeasurementHorizontal);
+                base.OnGizmoButtonClick(GizmoPickAction.MeasureHoriz);
             } else { // Just vertical
-                base.OnGizmoButtonClick(GizmoPickAction.PickMeasurementVertical);
+                base.OnGizmoButtonClick(GizmoPickAction.MeasureVert);
             }
 
         }
