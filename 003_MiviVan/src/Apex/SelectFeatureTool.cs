@@ -73,6 +73,46 @@ namespace Apex
 		}
 
 		/// <summary>
+		/// Snaps the pick to the nearest corner (dimension 0) or edge (otherwise) of the picked
+		/// product's world mesh; nothing when no product is under the pick.
+		/// </summary>
+		static (IMeasurementTerminal, IfcStub, WideVector3, ToolMesh) StaticSnapToSomething(ViewPort3D portal, PickInfo pick, int dimension)
+		{
+			if (!(pick.Node is IfcStub stub))
+				return (null, null, default, null);
+			stub.GetSanitizedMesh(portal.Dc, stub.ObjectToWorldTransform.Wide, out var indices, out var verts, new StatsOptions());
+			if (indices.Count < 3)
+				return (null, null, default, null);
+			var target = pick.WorldPos.Wide;
+			IMeasurementTerminal snapped;
+			WideVector3 point;
+			if (dimension == 0)
+			{
+				point = verts.OrderBy(v => (v - target).LengthSquared).First();
+				snapped = point;
+			}
+			else
+			{
+				WideLine3 best = default;
+				var bestDistance = double.MaxValue;
+				for (int i = 0; i + 2 < indices.Count; i += 3)
+					for (int k = 0; k < 3; k++)
+					{
+						var edge = new WideLine3(verts[(int)indices[i + k]], verts[(int)indices[i + (k + 1) % 3]]);
+						var distance = (target.NearestPointOnLineSegment(edge) - target).LengthSquared;
+						if (distance < bestDistance)
+						{
+							bestDistance = distance;
+							best = edge;
+						}
+					}
+				point = target.NearestPointOnLineSegment(best);
+				snapped = best;
+			}
+			return (snapped, stub, stub.Cluster.WorldToSolar(in point), null);
+		}
+
+		/// <summary>
 		/// The normal of each triangle of the mesh (from the winding), unit length when asked.
 		/// </summary>
 		static WideVector3[] GetTriNormals(List<uint> indices, List<WideVector3> verts, bool normalize)
