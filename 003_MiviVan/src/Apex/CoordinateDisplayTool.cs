@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using MiviVan;
@@ -19,6 +20,40 @@ namespace Apex
         WideMatrix43 oe2o;
 
         SilhouetteContours sil;
+
+        /// <summary>
+        /// The product's smallest rectangle seen from above, its sides along the plan direction
+        /// of one of its mesh's edges, at the product's lowest height: four world corners.
+        /// </summary>
+        WideVector3[] GetHorizontalOBBWorldSpace()
+        {
+            stub.GetMeshData(out uint[] indices, out Vector3[] vertices);
+            var o2w = stub.ObjectToWorldTransform.Wide;
+            var world = vertices.Select(v => o2w.TransformCoord(v.Wide)).ToArray();
+            var corners = new WideVector3[0];
+            if (world.Length == 0)
+                return corners;
+            var minY = world.Min(p => p.Y);
+            var bestArea = double.MaxValue;
+            for (int i = 0; i + 1 < indices.Length; i++)
+            {
+                var d = world[indices[i + 1]] - world[indices[i]];
+                var length = Math.Sqrt(d.X * d.X + d.Z * d.Z);
+                if (length == 0)
+                    continue;
+                double ux = d.X / length, uz = d.Z / length;
+                var along = world.Select(p => p.X * ux + p.Z * uz).ToArray();
+                var across = world.Select(p => p.Z * ux - p.X * uz).ToArray();
+                double aMin = along.Min(), aMax = along.Max(), bMin = across.Min(), bMax = across.Max();
+                var area = (aMax - aMin) * (bMax - bMin);
+                if (area >= bestArea)
+                    continue;
+                bestArea = area;
+                corners = new[] { (aMin, bMin), (aMax, bMin), (aMax, bMax), (aMin, bMax) }
+                    .Select(ab => new WideVector3(ab.Item1 * ux - ab.Item2 * uz, minY, ab.Item1 * uz + ab.Item2 * ux)).ToArray();
+            }
+            return corners;
+        }
 
         public CoordinateDisplayTool(IfcStub stub)
         {

@@ -1197,6 +1197,26 @@ namespace Apex
         }
 
         /// <summary>
+        /// Turns the camera to look square onto the picked face, keeping its distance from the
+        /// picked point; with zoom it frames the product as ZoomAndFace does.
+        /// </summary>
+        private void SquareCameraWith(PickInfo pick, bool zoom)
+        {
+            if (zoom)
+            {
+                ZoomAndFace(pick);
+                return;
+            }
+            if (!PickToFacingWorld(pick, out var worldLookDirection, out var worldUpDirection))
+                return;
+            var target = pick.WorldPos.Wide;
+            var eye = target - worldLookDirection.Wide * (currentCamera.WorldPosWide - target).Length;
+            currentCamera.WorldToCamera = Matrix.LookAtLH(eye.Narrow, target.Narrow, worldUpDirection);
+            currentCamera.CacheStuff();
+            PlanView.RequestRepaint();
+        }
+
+        /// <summary>
         /// Where a camera looking along the direction sees the whole sphere: perspective backs off
         /// until the view cone holds it; orthographic stands a diameter back, scaled so that the
         /// sphere fills the view's height.
