@@ -428,6 +428,20 @@ namespace Apex
 					}
 				}
 				public Vector2 scrollPosOfMiddleOrtho;
+
+				/// <summary>
+				/// The scroll position of the view's middle: where the camera stands across and up
+				/// its own view, in pixels at the current scale.
+				/// </summary>
+				internal void RecalcScrollPosOfMiddleOrtho(Plan plan)
+				{
+					var camera = plan?.Portal?.Camera;
+					if (camera == null)
+						return;
+					var middle = camera.WorldPosWide;
+					var scale = CombinedOrthoScaling;
+					scrollPosOfMiddleOrtho = new Vector2((float)(middle.Dot(camera.XDirectionWorld) * scale), (float)(middle.Dot(camera.WorldToCameraWide.Inverted.YDirection) * scale));
+				}
 				
 				public OrthoState()
 				{

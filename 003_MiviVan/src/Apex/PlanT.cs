@@ -431,6 +431,12 @@ namespace Apex
 				return null;
 			}
 
+			/// <summary>
+			/// A split grid starts square to the product: its placement's axes made unit length
+			/// and square to each other.
+			/// </summary>
+			static Matrix44 GuessInitialSplitOrientation(IfcStub stub) => Matrix.RenormalizeFromXY(stub.ObjectToWorldTransform);
+
 			public void ManualSplit(IfcStub stub)
 			{
 				CancelInteractiveSplit();
