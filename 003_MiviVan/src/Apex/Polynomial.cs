@@ -20,7 +20,7 @@ namespace Apex
         /// New, given the ascending powers of the variable t
         /// </summary>
         /// <param name="coeffsAscendingPowers"></param>
-        public Polynomial(double[] coeffsAscendingPowers)
+        public Polynomial(params double[] coeffsAscendingPowers)
         {
             // The array is stored by reference. The + and - operators can return a polynomial that
             // shares an operand's array.

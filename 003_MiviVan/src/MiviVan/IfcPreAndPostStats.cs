@@ -2568,7 +2568,7 @@ Msg.Log( $"{count} named quantities" );
 				if (horizontalSilhouette)
 				{
 					options.Time(StatsArea.HorizontalSilhouette, true);
-					SilhouetteContours silhouette = SilhouetteContours.GetSilhouetteFast(context, net_inds, worldVerts, projectToFirstPlane: true, W2WEFootprint(o2w));
+					SilhouetteContours silhouette = SilhouetteContours.GetSilhouetteFast(context, net_inds, worldVerts, false, W2WEFootprint(o2w), null);
 
 					if (silhouette != null)
 					{
@@ -2584,7 +2584,7 @@ Msg.Log( $"{count} named quantities" );
 						GenerateFootprintAngleRadiansFromOBB(horizOBB);
 						forwardsMatrix = getForwardsMatrix();
 					}
-					SilhouetteContours silhouette = SilhouetteContours.GetSilhouetteFast(context, net_inds, worldVerts, projectToFirstPlane: true, forwardsMatrix.Value, null);
+					SilhouetteContours silhouette = SilhouetteContours.GetSilhouetteFast(context, net_inds, worldVerts, false, forwardsMatrix.Value, null);
 					StoreSilhouetteStatsAsForwards(context, silhouette, _draw);
 					options.Time(StatsArea.ForwardSilhouette, false);
 				}

@@ -165,22 +165,34 @@ internal class SilhouetteContours : FlatTriangleSoup {
   // -----------------
 
   /// <summary>
-  /// The outline of the mesh seen along the view's Z axis (viewToWorld's ZDirection): every
-  /// triangle taken into the view's frame, flattened onto its X and Y and unioned, as loops.
-  /// projectToFirstPlane keeps the loops on the view plane through the frame's origin (Z = 0).
+  /// The outline of the mesh seen along the eye's Z axis (w2we's ZDirection, as the footprint and
+  /// forwards matrices of IfcPreAndPostStats build it): every triangle taken into the eye's frame,
+  /// flattened onto its X and Y and unioned, as loops at Z = 0. With excludeNegatives only the
+  /// triangles facing the eye are used (for a closed mesh the outline is the same); with addToBBox
+  /// only triangles reaching into that range of the eye's X and Y.
   /// </summary>
-  public static SilhouetteContours GetSilhouetteFast(RenderContext context, List<uint> inds, List<WideVector3> worldVerts, bool projectToFirstPlane, WideMatrix43 viewToWorld, IDC traceDC = null) {
-    var worldToView = viewToWorld.Inverted;
-    var flat = worldVerts.Select(v => worldToView.TransformCoordXY(v)).ToList();
+  public static SilhouetteContours GetSilhouetteFast(RenderContext context, List<uint> inds, List<WideVector3> worldVerts, bool excludeNegatives, in WideMatrix43 w2we, WideRange2? addToBBox) {
+    var worldToEye = w2we.Inverted;
+    var flat = worldVerts.Select(v => worldToEye.TransformCoordXY(v)).ToList();
     Paths front = new Paths(), back = new Paths();
-    for (int i = 0; i + 2 < inds.Count; i += 3)
-      AddTriAsPath(front, back, (int)inds[i], (int)inds[i + 1], (int)inds[i + 2], flat);
+    for (int i = 0; i + 2 < inds.Count; i += 3) {
+      int v0 = (int)inds[i], v1 = (int)inds[i + 1], v2 = (int)inds[i + 2];
+      if (addToBBox.HasValue) {
+        var triangleBox = new WideRange2(flat[v0]);
+        triangleBox.Include(flat[v1]);
+        triangleBox.Include(flat[v2]);
+        var range = addToBBox.Value;
+        if (triangleBox.X.Max < range.X.Min || triangleBox.X.Min > range.X.Max || triangleBox.Y.Max < range.Y.Min || triangleBox.Y.Min > range.Y.Max)
+          continue;
+      }
+      AddTriAsPath(front, back, v0, v1, v2, flat);
+    }
     var clipper = new Clipper(clipOptions);
     clipper.AddPaths(front, PolyType.ptClip, true);
-    clipper.AddPaths(back, PolyType.ptClip, true);
+    if (!excludeNegatives)
+      clipper.AddPaths(back, PolyType.ptClip, true);
     var silhouette = new SilhouetteContours();
     silhouette.ClipperUnionIntoSoup(scaleDown, clipper);
-    traceDC?.ConsoleWriteLine($"silhouette of {inds.Count / 3} triangles: {silhouette.VertexCount} outline points");
     return silhouette;
   }
 
