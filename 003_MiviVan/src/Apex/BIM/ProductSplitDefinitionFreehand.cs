@@ -957,18 +957,34 @@ namespace Apex.BIM {
 		}
 
 		/// <summary>
-		/// The work space is the world turned by the rotation (about the world origin, so every
-		/// set of stubs gets the same transforms); bounding is the stubs' meshes' box in it.
+		/// The work space is the world turned by the rotation (about the world origin), then moved
+		/// and scaled so that the stubs' box in X and Y becomes the unit square, where the cutting
+		/// points lie; Z keeps the turned world's units. bounding is the stubs' box in the turned
+		/// world, before that scaling.
 		/// </summary>
 		void GetTransforms(DDC ddc, in Matrix44 rotation, IEnumerable<IfcStub> stubs, out WideMatrix43 worldToWorkSpace, out WideMatrix43 workSpaceToWorld, out Range3 bounding) {
-			workSpaceToWorld = rotation.Wide;
-			worldToWorkSpace = workSpaceToWorld.Inverted;
+			WideMatrix43 worldToTurned = rotation.Wide.Inverted;
 			bounding = Range3.Empty;
 			foreach (IfcStub stub in stubs) {
 				if (stub.EitherMesh == IntPtr.Zero) { continue; }
-				var objectToWork = stub.ObjectToWorldTransform.Wide.Then(worldToWorkSpace).Narrow;
-				bounding.Include(new Range3(ddc.dc, stub.EitherMesh, in objectToWork));
+				var objectToTurned = stub.ObjectToWorldTransform.Wide.Then(worldToTurned).Narrow;
+				bounding.Include(new Range3(ddc.dc, stub.EitherMesh, in objectToTurned));
 			}
+			var size = bounding.IsEmpty ? new Vector3(1, 1, 1) : bounding.Size;
+			var min = bounding.IsEmpty ? new Vector3() : bounding.Min;
+			worldToWorkSpace = worldToTurned.Translate(-min.X, -min.Y, 0).Scale(size.X == 0 ? 1 : 1 / size.X, size.Y == 0 ? 1 : 1 / size.Y, 1);
+			workSpaceToWorld = worldToWorkSpace.Inverted;
+		}
+
+		/// <summary>
+		/// Turns the work space to the camera: the cutting line is then drawn as seen on screen and
+		/// cuts straight away from the eye.
+		/// </summary>
+		public void AlignWithCamera(Plan.View view) {
+			WideMatrix43 cameraToWorld = view.Plan.Portal.Camera.WorldToCameraWide.Inverted;
+			cameraToWorld.Translation = WideVector3.Zero;
+			rotationWorld = cameraToWorld.Narrow;
+			view.RequestRepaint();
 		}
 
 		/// <summary>
@@ -995,7 +1011,7 @@ namespace Apex.BIM {
 				depth.Include(box.Z);
 			}
 			double margin = Math.Max(1, depth.Size);
-			var outline = cuttingPoints.Take(cuttingPoints.Length - (cuttingPoints.First().Equals(cuttingPoints.Last()) ? 1 : 0))
+			var outline = CutRegion(cuttingPoints)
 				.Select(p => workToObject.TransformCoord(new WideVector3(p.X, p.Y, depth.Min - margin))).ToList();
 			var floor = new Geometry.LoopyFace(outline);
 			Geometry prism = floor.Extrude(depth.Size + 2 * margin, workToObject.TransformNorm(new WideVector3(0, 0, 1)));
@@ -1020,6 +1036,27 @@ namespace Apex.BIM {
 			}
 			sourceStub.CauseRebuild();
 			return true;
+		}
+
+		/// <summary>
+		/// The region the cutting line marks out in work space: a closed line's inside, or for an
+		/// open line the side to its left, its ends stretched well past the unit square.
+		/// </summary>
+		static List<WideVector2> CutRegion(WideVector2[] points) {
+			var region = points.ToList();
+			if (region.Count > 3 && region[0].Equals(region[region.Count - 1])) {
+				region.RemoveAt(region.Count - 1);
+				return region;
+			}
+			const double far = 10;
+			int last = region.Count - 1;
+			region[0] = region[0] + (region[0] - region[1]).Normalized * far;
+			region[last] = region[last] + (region[last] - region[last - 1]).Normalized * far;
+			var along = (region[last] - region[0]).Normalized;
+			var left = new WideVector2(-along.Y, along.X) * far;
+			region.Add(region[last] + left);
+			region.Add(region[0] + left);
+			return region;
 		}
 
 		/// <summary>
