@@ -302,6 +302,42 @@ namespace Apex
       RequestRepaint();
     }
 
+    /// <summary>
+    /// Puts the product a metre to the right of the rest of the scene and, when asked, down so
+    /// that the bottom of its bounding sphere is level with the scene's.
+    /// </summary>
+    public void AutoPlaceProduct(IfcStub product, bool onGround)
+    {
+      var productID = product.GlobalId;
+      OffsetProduct(ref productID, StackDirection.Right, 1);
+      if (!onGround)
+        return;
+      var portal = Plan.Portal;
+      var stubs = product.GetSelectionLump().OfType<IfcStub>().ToList();
+      var productSphere = portal.GetWorldBoundingSphere(dc, stubs).Wide;
+      var sceneSphere = portal.GetSceneBoundsWorld(dc);
+      var drop = new WideVector3(0, (sceneSphere.Centre.Y - sceneSphere.Radius) - (productSphere.Centre.Y - productSphere.Radius), 0);
+      RunAccessingDC(() => {
+        foreach (var stub in stubs)
+          stub.ObjectToWorldTransform = stub.ObjectToWorldTransform.Wide.Translate(drop).Narrow;
+      }, true);
+      RequestRepaint();
+    }
+
+    /// <summary>
+    /// Whether the product stands turned about half way between the world's axes in plan
+    /// (22.5 to 67.5 degrees), so that stacking directions are better named diagonally.
+    /// </summary>
+    protected bool DiagonalStackingNamesAppropriate(ref Guid productID)
+    {
+      var product = GuidToPreferablyAggregateProduct(productID);
+      if (product == null)
+        return false;
+      var x = product.ObjectToWorldTransform.Wide.XDirection;
+      var degrees = Math.Abs(Math.Atan2(x.Z, x.X) * 180 / Math.PI) % 90;
+      return degrees > 22.5 && degrees < 67.5;
+    }
+
     public void ZoomInside(in Guid guid)
     {
       var stub = GuidToMeshNode(guid, Meshness.Yes);
