@@ -89,9 +89,26 @@ namespace Apex
 		}
 
 		/// <summary>
+		/// Where the infinite lines cross, as parameters along each (0 at Start, 1 at End); false
+		/// for parallel or degenerate lines.
+		/// </summary>
+		public bool GetIntersectWith(in WideLine2 other, out double t, out double tOther)
+		{
+			double dx= End.X-Start.X, dy= End.Y-Start.Y;
+			double ex= other.End.X-other.Start.X, ey= other.End.Y-other.Start.Y;
+			double det= dx*ey - dy*ex;
+			t= tOther= 0;
+			if(det==0) return false;
+			double sx= other.Start.X-Start.X, sy= other.Start.Y-Start.Y;
+			t= (sx*ey - sy*ex) / det;
+			tOther= (sx*dy - sy*dx) / det;
+			return true;
+		}
+
+		/// <summary>
 		/// Parameter of the point on the infinite line nearest pos; a zero-length line gives degenerateT.
 		/// </summary>
-		public double NearestT(in WideVector2 pos, double degenerateT)
+		public double NearestT(in WideVector2 pos, double degenerateT = .5)
 		{
 			double dx= End.X-Start.X, dy= End.Y-Start.Y;
 			double lenSq= dx*dx + dy*dy;
@@ -379,6 +396,15 @@ namespace Apex
 		public WideVector3 Mid => Lerp(.5);
 
 		/// <summary>
+		/// Where this line crosses the other segment seen in X and Y only: the parameter along
+		/// this line; false when they are parallel or the crossing is off the other segment.
+		/// </summary>
+		public bool Get2DIntersectWith(in WideLine3 other, out double t)
+		{
+			return XY.GetIntersectWith(other.XY, out t, out double tOther) && tOther>=0 && tOther<=1;
+		}
+
+		/// <summary>
 		/// Parameter of the point on the infinite line nearest point (0 at Start, 1 at End); a
 		/// zero-length line gives the midpoint parameter.
 		/// </summary>
@@ -572,7 +598,7 @@ namespace Apex
 
 			// For debugging the more complex algorithm used by ShortestSegmentConnectingTwoSegments:
 			// This allows us to check all solutions are at least as good.
-		public static WideLine3 ShortishSegmentConnectingTwoSegmentsViaSlowScanning(in WideLine3 a, in WideLine3 b, WideLine3? idealSegment)
+		public static WideLine3 ShortishSegmentConnectingTwoSegmentsViaSlowScanning(in WideLine3 a, in WideLine3 b, WideLine3? idealSegment = null)
 		{
 			var best= new ShortestSegmentTracker(idealSegment);
 
