@@ -16,7 +16,6 @@ using Apex.BIM;
 using Microsoft.CSharp;
 using Newtonsoft.Json.Schema;
 using Newtonsoft.Json.Linq;
-using SerialConstructorInitToNulls = MiviVan.Interop.SerialConstructorInitToNulls;
 using System.CodeDom.Compiler;
 using System.Collections;
 

@@ -10,7 +10,6 @@ using static Apex.Plan;
 using System.Collections;
 using System.Runtime.InteropServices.ComTypes;
 using MiviVan;
-using static MiviVan.IfcMesh;
 using static MiviVan.IfcPreAndPostStats;
 using OptimizedICloneable = System.ICloneable;
 using System.Runtime.CompilerServices;
