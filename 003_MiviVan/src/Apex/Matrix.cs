@@ -110,6 +110,7 @@ namespace Apex
         public enum Transforms
         {
             World = 72,
+            View = 73,
         }
         public static Vector4 EulerRadiansToQuaternion(float pitch, float yaw, float roll)
         {

@@ -1197,6 +1197,17 @@ namespace Apex
         }
 
         /// <summary>
+        /// A model brought in as a site object stands beside what is already shown and on its
+        /// floor: its first product is placed as Plan.View.AutoPlaceProduct places one.
+        /// </summary>
+        internal void SetDefaultPlacementForSiteObjectModel(IfcQuickLoad root)
+        {
+            var product = root.Nodes.OfType<IfcStub>().FirstOrDefault();
+            if (product != null)
+                PlanView.AutoPlaceProduct(product, true);
+        }
+
+        /// <summary>
         /// Turns the camera to look square onto the picked face, keeping its distance from the
         /// picked point; with zoom it frames the product as ZoomAndFace does.
         /// </summary>
