@@ -203,7 +203,7 @@ namespace Apex
             {
                 // Escape cancels a cursor action only once the current chord is complete, so it
                 // does not interrupt a drag in progress.
-                if (e.KeyData == System.Windows.Forms.Keys.Escape && CursorAction != GizmoPickAction.Noop && MouseChord.CurrentChord.Complete)
+                if (e.KeyData == System.Windows.Forms.Keys.Escape && CursorAction != GizmoPickAction.None && MouseChord.CurrentChord.Complete)
                 {
                     CancelCursorAction();
                     e.Handled = true;
@@ -565,15 +565,15 @@ namespace Apex
                 // left unchanged.
                 switch (this.CursorAction)
                 {
-                    case GizmoPickAction.Measurement:
-                    case GizmoPickAction.TwoDSetBack:
-                    case GizmoPickAction.AngularMeasurement:
+                    case GizmoPickAction.MeasureFree:
+                    case GizmoPickAction.MeasureHoriz:
+                    case GizmoPickAction.MeasureVert:
                         this.MeasurementManager.EndMeasurementMode();
                         break;
-                    case GizmoPickAction.VectorModifyClippingPlane:
-                    case GizmoPickAction.VectorSetClippingPlane:
-                    case GizmoPickAction.FreeSetClippingPlane:
-                    case GizmoPickAction.NoClippingPlane:
+                    case GizmoPickAction.PullClipPlane:
+                    case GizmoPickAction.AddClipPlane:
+                    case GizmoPickAction.SlantClipPlane:
+                    case GizmoPickAction.TurnClipPlane:
                         EndClipMode();
                         break;
                 }

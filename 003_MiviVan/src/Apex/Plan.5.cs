@@ -455,8 +455,8 @@ namespace Apex
 					case GizmoPickAction.MeasureVert:
 						return CursorMode.Measure;
 					case GizmoPickAction.AddClipPlane:
-					case GizmoPickAction.AddClipPlaneFree:
-					case GizmoPickAction.AddClipPlaneNormal:
+					case GizmoPickAction.SlantClipPlane:
+					case GizmoPickAction.TurnClipPlane:
 						return CursorMode.AddClippingPlane;
 					default:
 						return CursorMode.Standard;
