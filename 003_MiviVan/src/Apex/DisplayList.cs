@@ -2111,7 +2111,7 @@ namespace Apex
                 }
                 if (LoadVersion <= 3)
                 {
-                    throw new QuickLoadVersionException(LoadVersion);
+                    throw new QuickLoadVersionException($"quick-load version {LoadVersion} is too old");
                 }
             }
         }

@@ -661,7 +661,7 @@ namespace Apex
 
             if (test != null)
             {
-                if (texUser.classID == ClassID.Project)
+                if (texUser.classID == (int)ClassID.Project)
                 {
                     // Projects always report enabled; hiding one goes through the set-all path
                     // instead.
@@ -694,7 +694,7 @@ namespace Apex
             pv?.RequestRepaint();
             // Choosing a project applies the layer to everything, negative space included, and
             // then to the project's own class below.
-            if (texUser.classID == ClassID.Project)
+            if (texUser.classID == (int)ClassID.Project)
             {
                 SetDisplayLayerAll(layer, true);  // !! set all must be uptodate to do this (3.85)
             }
