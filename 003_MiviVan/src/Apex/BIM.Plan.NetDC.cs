@@ -740,6 +740,28 @@ namespace Apex
       MiviVan.IFC2x3.IfcElement.CSGEnabled = enable;
       MiviVan.IFC4.IfcProduct.CSGEnabled = enable;
     }
+
+    /// <summary>How split (CSG) results show: solid, with the split product in focus and the rest transparent, or all transparent.</summary>
+    public enum CSGTransparencies { Solid, FocusTransparent, Transparent }
+
+    public CSGTransparencies CSGTransparencyChoice { get; set; } = CSGTransparencies.Solid;
+
+    /// <summary>
+    /// Scales each visible product by its complexity, the measure ViewPort3DRenderTests colours
+    /// by (log10 of the index count): simple products shrink, down to a tenth.
+    /// </summary>
+    public void ScaleByComplexity()
+    {
+      foreach (var dlInfo in Plan.Portal.MainDisplayLists(ViewPort3D.ListConstraint.Solids | ViewPort3D.ListConstraint.SingleCluster))
+      {
+        foreach (IfcStub stub in (dlInfo.Root as IfcQuickLoad).VisibleStubs)
+        {
+          var scale = (float)Math.Max(0.1, (Math.Log10(stub.MeshIndexCount) * 0.2 - 0.1).Clamp01());
+          stub.SetWorldScaling(DDC.dc, new Vector3(scale, scale, scale));
+        }
+      }
+      RequestRepaint();
+    }
     #endregion
 
     #region Splits

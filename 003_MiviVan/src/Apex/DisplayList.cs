@@ -975,6 +975,37 @@ namespace Apex
             }
         }
 
+        /// <summary>
+        /// A quick-load root holding one stub for each draw of this list (class, type, guid and ID
+        /// number of the drawn product), in the list's parent hierarchy, as a quick load would
+        /// read them back.
+        /// </summary>
+        internal IfcQuickLoad DListToQuickLoad(IfcFileSchema.gs schema, RenderContext context)
+        {
+            var root = new IfcQuickLoad
+            {
+                RootSchema = schema,
+                LengthUnitInMetres = context.LengthUnitInMetres,
+                AreaUnitInM2 = context.AreaUnitInM2,
+                VolumeUnitInM3 = context.VolumeUnitInM3,
+                AngleUnitInRadians = context.AngleUnitInRadians
+            };
+            var stubs = new IfcStub[meshDrawCount];
+            for (var i = 0u; i < meshDrawCount; i++)
+            {
+                var node = meshNode[i];
+                var rep = new TextureLookupManager.TextureUser(node);
+                stubs[i] = new IfcStub((node as IIfcGlobalID)?.GlobalId ?? Guid.Empty)
+                {
+                    RepresentedClassID = (ClassID)rep.classID,
+                    PredefinedType = rep.subType,
+                    IDNumber = (node as IfcNode)?.IDNumber ?? 0
+                };
+            }
+            ReconstructStubsHierarchy(root, stubs);
+            return root;
+        }
+
         private static IfcQuickLoad GenerateHierarchicQuantities(DisplayList saveDList, RenderContext context, IIfcProductRoot productRoot, Plan.View planView)
         {
             var options = StatsOptions.For(ClassID.Node);

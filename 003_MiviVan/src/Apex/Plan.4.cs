@@ -948,6 +948,13 @@ namespace Apex  // begin Apex
 				return result;
 			}
 
+			public WideLine3 SolarToWorld(in WideLine3 solar)
+			{
+				var start = SolarToWorld(solar.Start);
+				var end = SolarToWorld(solar.End);
+				return new WideLine3(in start, in end);
+			}
+
 			public WideSphere WorldToSolar(in WideSphere world)
 			{
 				var result = new WideSphere();

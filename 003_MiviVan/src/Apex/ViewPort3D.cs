@@ -1211,6 +1211,25 @@ namespace Apex
         /// Turns the camera to look square onto the picked face, keeping its distance from the
         /// picked point; with zoom it frames the product as ZoomAndFace does.
         /// </summary>
+        /// <summary>
+        /// Debug key E: a product holding a sub-product, both placed at the picked point, in a
+        /// quick-load root of their own that is added to the plan.
+        /// </summary>
+        private void CreateTestHierarchicProduct(PickInfo pick)
+        {
+            var parent = new IfcStub(Guid.NewGuid()) { RepresentedClassID = ClassID.IfcBuildingElementProxy };
+            var child = new IfcStub(Guid.NewGuid()) { RepresentedClassID = ClassID.IfcBuildingElementProxy };
+            parent.AddNodes(child);
+            child.Parent = parent;
+            var root = new IfcQuickLoad();
+            root.AddNodes(parent);
+            parent.Parent = root;
+            parent.SetO2WHierarchic((Matrix44)Matrix.IdTranslate(pick.WorldPos.X, pick.WorldPos.Y, pick.WorldPos.Z));
+            root.BuildGuidLookup();
+            Plan.AddNodes(root);
+            PlanView.RequestRepaint();
+        }
+
         private void SquareCameraWith(PickInfo pick, bool zoom)
         {
             if (zoom)

@@ -104,7 +104,7 @@ namespace Apex
 		public bool ProseTest
 		{
 			get => prose;
-			set => Transact(ref prose, value, -5990, Inval.Properties | Inval.Render);
+			set => Transact(ref prose, value, this, -5990, Inval.Properties | Inval.Render);
 		}
 		bool rebuildCSGTest { get; set; }
 		[ApexResource(6002)]
@@ -114,7 +114,7 @@ namespace Apex
 			get => renderCSGOp1;
 			set
 			{
-				Transact(ref renderCSGOp1, value, 6002, Inval.Properties | Inval.Render);
+				Transact(ref renderCSGOp1, value, this, 6002, Inval.Properties | Inval.Render);
 				rebuildCSGTest = true;
 			}
 		}
@@ -125,7 +125,7 @@ namespace Apex
 			get => renderCSGOp2;
 			set
 			{
-				Transact(ref renderCSGOp2, value, 6003, Inval.Properties | Inval.Render);
+				Transact(ref renderCSGOp2, value, this, 6003, Inval.Properties | Inval.Render);
 				rebuildCSGTest = true;
 			}
 		}
@@ -137,7 +137,7 @@ namespace Apex
 			get => renderCSGResult;
 			set
 			{
-				Transact(ref renderCSGResult, value, 6004, Inval.Properties | Inval.Render,Portal: Portal);
+				Transact(ref renderCSGResult, value, this, 6004, Inval.Properties | Inval.Render);
 				rebuildCSGTest = true;
 			}
 		}
@@ -149,7 +149,7 @@ namespace Apex
 			get => renderCSGPepper;
 			set
 			{
-				Transact(ref renderCSGPepper, value, 6005, Inval.Properties | Inval.Render, Portal: Portal);
+				Transact(ref renderCSGPepper, value, this, 6005, Inval.Properties | Inval.Render);
 				rebuildCSGTest = true;
 				// Rebuild-every-frame follows the pepper flag so that the random sampling keeps
 				// accumulating while pepper is on.
@@ -163,7 +163,7 @@ namespace Apex
 			get => renderCSGType;
 			set
 			{
-				Transact(ref renderCSGType, value, 6006, Inval.Properties | Inval.Render);
+				Transact(ref renderCSGType, value, this, 6006, Inval.Properties | Inval.Render);
 				rebuildCSGTest = true;
 			}
 		}
@@ -223,7 +223,7 @@ namespace Apex
 				}
 				dc.PushTransform(63);
 				dc.Transform=Matrix.IdScale(0.2f).Translate(xyz.Narrow);
-				PortalDebugList.PlaceUnitCircle(CircleType.Solid, AngleExtensions.TwoPI);
+				PortalDebugList.PlaceUnitCircle(CircleType.Solid);
 				dc.PopTransform(63);
 			}
 			ddc.Colour(System.Drawing.Color.Blue);
@@ -232,11 +232,11 @@ namespace Apex
 			{
 				dc.PushTransform(64);
 				dc.Transform = Matrix.IdScale(0.2f).Translate(p.Narrow);
-				PortalDebugList.PlaceUnitCircle(CircleType.Solid, AngleExtensions.TwoPI);
+				PortalDebugList.PlaceUnitCircle(CircleType.Solid);
 				// A second circle rotated 90 degrees about Y keeps each marker visible from
 				// side-on views.
 				dc.Transform = Matrix.IdRotateY(AngleExtensions.DegreesToRadians(90)) * dc.Transform;
-				PortalDebugList.PlaceUnitCircle(CircleType.Solid, AngleExtensions.TwoPI);
+				PortalDebugList.PlaceUnitCircle(CircleType.Solid);
 				dc.PopTransform(64);
 			}
 			ddc.Colour(System.Drawing.Color.Orange);
@@ -244,9 +244,9 @@ namespace Apex
 			{
 				dc.PushTransform(64);
 				dc.Transform = Matrix.IdScale(0.2f).Translate(p.Narrow);
-				PortalDebugList.PlaceUnitCircle(CircleType.Solid, AngleExtensions.TwoPI);
+				PortalDebugList.PlaceUnitCircle(CircleType.Solid);
 				dc.Transform = Matrix.IdRotateY(AngleExtensions.DegreesToRadians(90)) * dc.Transform;
-				PortalDebugList.PlaceUnitCircle(CircleType.Solid, AngleExtensions.TwoPI);
+				PortalDebugList.PlaceUnitCircle(CircleType.Solid);
 				dc.PopTransform(64);
 			}
 		}
@@ -256,7 +256,7 @@ namespace Apex
 			// CSGTest draws and samples it instead of building its own.
 			renderCSGType = CSGType.Thingy;
 			csgTreeResult[(int)renderCSGType] = bsp;
-			csgMeshResult[(int)renderCSGType] = MeshEmitter.BuildMesh(ddc.Meshes, bsp, PlanView, "CSG result " + renderCSGType.ToString());
+			csgMeshResult[(int)renderCSGType] = MeshEmitter.BuildMesh(ddc.Meshes, bsp, PlanView, "CSG result " + renderCSGType.ToString(), true);
 			renderCSGPepper = true;
 			this.bspScale = bspScale;
 			
@@ -277,7 +277,7 @@ namespace Apex
 						FlatGeometry.rnd = new Random(790925131);
 						csgTree1 = new BSPTree(dodecaWholeGeomSmallerAndOffset, FlatGeometry.rnd,ddc.dc);
 						this.Plan.AddDebugLine($"{csgTree1.AllNodes().Count().ToString()} bsp op1 nodes, {csgTree1.FacesInAllNodes().Count()} faces");
-						csgMesh1 = MeshEmitter.BuildMesh(ddc.Meshes, csgTree1, PlanView, "csg operand 1");
+						csgMesh1 = MeshEmitter.BuildMesh(ddc.Meshes, csgTree1, PlanView, "csg operand 1", true);
 					}
 				},
 				buildOp2 = () =>
@@ -287,7 +287,7 @@ namespace Apex
 						FlatGeometry.rnd = new Random(790925193);
 						csgTree2 = new BSPTree(dodecaWholeGeom, FlatGeometry.rnd,ddc.dc);
 						this.Plan.AddDebugLine($"{csgTree2.AllNodes().Count().ToString()} bsp op2 nodes");
-						csgMesh2 = MeshEmitter.BuildMesh(ddc.Meshes, csgTree2, PlanView, "csg operand 2");
+						csgMesh2 = MeshEmitter.BuildMesh(ddc.Meshes, csgTree2, PlanView, "csg operand 2", true);
 					}
 				},
 				buildResult = () =>
@@ -333,7 +333,7 @@ namespace Apex
 								Geometry
 									thingyGeom = Solids.BuildSphere(WideMatrix43.Scaled(scale).Translate(offset), 
 									System.Drawing.Color.Pink.ARGB(), 
-									units
+									units, 1
 									);
 								BSPTree
 									thingyBSP = new BSPTree(thingyGeom,rnd,ddc.dc);
@@ -344,7 +344,7 @@ namespace Apex
 						}
 						csgTreeResult[(int)renderCSGType] = result;
 						this.Plan.AddDebugLine($"{result.AllNodes().Count().ToString()} bsp result nodes");
-						csgMeshResult[(int)renderCSGType] = MeshEmitter.BuildMesh(ddc.Meshes, result, PlanView, "CSG result " + renderCSGType.ToString());
+						csgMeshResult[(int)renderCSGType] = MeshEmitter.BuildMesh(ddc.Meshes, result, PlanView, "CSG result " + renderCSGType.ToString(), true);
 					}
 				};
 
@@ -436,8 +436,8 @@ namespace Apex
 			Plan.View
 				pv = this.PlanView;
 
-			dodecaRightMesh = MeshEmitter.BuildMeshPossiblySmooth(meshCollection, rightGeom.SplitFaces(in lr, false,units,ddc.dc), pv, "dodecaRight", splitAtPartition: false);
-			dodecaLeftMesh = MeshEmitter.BuildMeshPossiblySmooth(meshCollection, rightGeom.SplitFaces(in lr, true, units, ddc.dc), pv, "dodecaLeft", splitAtPartition: false);
+			dodecaRightMesh = MeshEmitter.BuildMeshPossiblySmooth(meshCollection, rightGeom.SplitFaces(in lr, false,units,ddc.dc), pv, "dodecaRight", false, true);
+			dodecaLeftMesh = MeshEmitter.BuildMeshPossiblySmooth(meshCollection, rightGeom.SplitFaces(in lr, true, units, ddc.dc), pv, "dodecaLeft", false, true);
 			dodecaWholeGeom = new Geometry();
 			dodecaWholeGeom.AddFans(fanPoints, units, colour);
 			dodecaWholeGeomSmallerAndOffset = new Geometry();
@@ -500,7 +500,7 @@ namespace Apex
 
 			dc.PushTransform(60);
 
-			DrawGridLines(context);
+			dList.PlaceGrid(false, 10);
 
 			// The test solids are built lazily on the first scene. ForgetTestResources nulls the
 			// halves so they are rebuilt against the next mesh collection.
@@ -575,7 +575,7 @@ namespace Apex
 
 		static void SpiralTest(RenderContext context, DisplayList dList, double dtick)
 		{
-			MiviVan.IFC4x3rc4.IfcSeventhOrderPolynomialSpiral spiral = new ();
+			MiviVan.IFC4x3rc3.IfcThirdOrderPolynomialSpiral spiral = new ();
 
 			spiral.TestSetup( dtick);
 
@@ -633,6 +633,23 @@ namespace Apex
 				}
 			}
 		}
+		/// <summary>
+		/// Debug: works out the forwards silhouette of every visible product, as the take-off
+		/// statistics would, whether or not it is already stored.
+		/// </summary>
+		public static void SquashEverythingAsIfForwardsSilhouettes(RenderContext context, IDC dc)
+		{
+			int count = 0;
+			foreach (var dlInfo in context.PlanView.Plan.Portal.MainDisplayLists(ViewPort3D.ListConstraint.Solids | ViewPort3D.ListConstraint.SingleCluster))
+			{
+				foreach (IfcStub stub in (dlInfo.Root as IfcQuickLoad).VisibleStubs)
+				{
+					stub.GenerateComplicatedForwardSilhouetteStatsForAggregates(context, IfcStub.Calculate.Yes);
+					count++;
+				}
+			}
+			dc.ConsoleWriteLine($"forwards silhouettes of {count} products");
+		}
 		public void ConsiderImpostorSizes(ViewPort3D portal)
 		{
 			Range1
@@ -647,9 +664,9 @@ namespace Apex
 			dc.PushTransform(0);
 			// The grid is drawn in camera space pushed 30 units in front of the camera, so it
 			// stays fixed on screen.
-			dc.Transform = (Matrix)(portal.worldToCamera * Matrix.IdTranslate(0, 0, -30)).Inverted;
+			dc.Transform = Matrix.Inverse((Matrix)(portal.worldToCamera * Matrix.IdTranslate(0, 0, -30)));
 			ddc.Colour(System.Drawing.Color.Black);
-			debugDL.PlaceGrid(true);
+			debugDL.PlaceGrid(true, 10);
 			// The composed matrix takes camera-space coordinates to pick space and is used to
 			// estimate each stub's on-screen size.
 			Matrix 

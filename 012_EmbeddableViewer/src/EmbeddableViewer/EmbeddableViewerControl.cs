@@ -1354,6 +1354,19 @@ namespace EmbeddableViewer {
             }
         }
 
+        /// <summary>
+        /// Splits the product along the closed cut line whose points (x, y pairs) lie in the plane
+        /// of the two split directions, as a freehand split does.
+        /// </summary>
+        private Guid[] SplitProductInternal(Guid product, Double[] cutCoordinates, float split0X, float split0Y, float split0Z, float split1X, float split1Y, float split1Z) {
+            if(!EmbeddableViewerControl.RotationMatrixXY(split0X, split0Y, split0Z, split1X, split1Y, split1Z, out Matrix44 rotationUserWorld))
+                return null;
+            var cuts = new List<WideVector2>();
+            for(int i = 0; i + 1 < cutCoordinates.Length; i += 2)
+                cuts.Add(new WideVector2(cutCoordinates[i], cutCoordinates[i + 1]));
+            return base.FreehandSplitProduct(product, cuts, rotationUserWorld, false, true);
+        }
+
         public Guid[] SplitProduct(Guid product, int split1Parts, int split2Parts, int split1Axis, int split2Axis) {
             
 			if(base.FindInteractiveSplit() != null) 
@@ -1992,8 +2005,8 @@ namespace EmbeddableViewer {
                 Type =  AppliedAction.ActionType.MoveFlatOnInclinedPath,
                 Name = "New Action",
                 SiteObjectID = siteObjectID,
-                StartPosSolar = currentHomePos,
-                EndPosSolar = currentHomePos
+                StartO2W = currentHomePos,
+                EndO2W = currentHomePos
             };
             actionID = act.Identity;
             list.Add(act);
@@ -2006,8 +2019,8 @@ namespace EmbeddableViewer {
                 Type =  AppliedAction.ActionType.MoveFlatOnInclinedPath,
                 Name = name,
                 SiteObjectID = siteObjectID,
-                StartPosSolar = startPosSolar,
-                EndPosSolar = endPosSolar
+                StartO2W = startPosSolar,
+                EndO2W = endPosSolar
             };
             list.Add(act);
         }
@@ -2060,8 +2073,8 @@ namespace EmbeddableViewer {
             act.Type =  AppliedAction.ActionType.MoveFlatOnInclinedPath;
             act.Name = name;
             act.SiteObjectID = siteObjectID;
-            act.StartPosSolar = i1;
-            act.EndPosSolar = i2;
+            act.StartO2W = i1;
+            act.EndO2W = i2;
             
             // only create if the act is new
             if (createNew)
@@ -2091,11 +2104,11 @@ namespace EmbeddableViewer {
 			
 			if(bSetStart)
 			{
-			    act.StartPosSolar = currentHomePos;    			    
+			    act.StartO2W = currentHomePos;    			    
             }
             else
             {
-                act.EndPosSolar = currentHomePos;    
+                act.EndO2W = currentHomePos;    
             }
             
         }
@@ -2107,8 +2120,8 @@ namespace EmbeddableViewer {
             siteObjectID = act.SiteObjectID;
             name = act.Name;
             
-            var startPosGuids =  act.StartPosSolar.GetOpaque(true);
-            var endPosGuids = act.EndPosSolar.GetOpaque(true);
+            var startPosGuids =  act.StartO2W.GetOpaque(true);
+            var endPosGuids = act.EndO2W.GetOpaque(true);
             asID = startPosGuids[0];
             bsID = startPosGuids[1];
             csID = startPosGuids[2];
@@ -2124,8 +2137,8 @@ namespace EmbeddableViewer {
             var act = base.AnimationManager.appliedactions.GetAt(actionID);
             siteObjectID = act.SiteObjectID;
             name = act.Name;
-            stPos = act.StartPosSolar;
-            endPos =  act.EndPosSolar;
+            stPos = act.StartO2W;
+            endPos =  act.EndO2W;
             
             
             return true;
@@ -2265,9 +2278,9 @@ namespace EmbeddableViewer {
             if(act!=null) {
                 WideMatrix43 wMat;
                 if(bToStart) {
-                    wMat = act.StartPosSolar;
+                    wMat = act.StartO2W;
                 } else {
-                    wMat = act.EndPosSolar;
+                    wMat = act.EndO2W;
                 }
                 
                 SetSiteObjectToWorld(act.SiteObjectID, wMat);   
@@ -2336,7 +2349,7 @@ namespace EmbeddableViewer {
             var currentPos = stub.ObjectToWorldTransform.Wide;
 
             //store the  current pos in the startPos
-            act.StartPosSolar = currentPos;
+            act.StartO2W = currentPos;
         }
 
         public bool GetProductPlacement(Guid productID, out Guid a, out Guid b, out Guid c) {
