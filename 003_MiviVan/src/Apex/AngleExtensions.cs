@@ -6,6 +6,9 @@ namespace Apex
 {
     public static class AngleExtensions
     {
+        /// <summary>A whole turn in radians, as the float the drawing calls take.</summary>
+        public const float TwoPI = (float)(2 * Math.PI);
+
         public static float DegreesToRadians(this float degrees) => degrees * ((float)Math.PI / 180);
         public static double DegreesToRadians(this double degrees) => degrees * (Math.PI / 180);
 

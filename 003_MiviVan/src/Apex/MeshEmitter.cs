@@ -167,7 +167,7 @@ namespace Apex
 
         }
 
-        public static MeshWrapper BuildMesh(MeshCollection meshCollection, FlatGeometry flat, Plan.View  planView, String label, Boolean hasColours)
+        public static MeshWrapper BuildMesh(MeshCollection meshCollection, FlatGeometry flat, Plan.View  planView, String label, Boolean hasColours = false)
         {
             MeshEmitter emitter = new MeshEmitter(hasColours);
             flat.Emit(emitter);
@@ -198,7 +198,7 @@ namespace Apex
             return emitter.BuildMeshPossiblySmooth(meshCollection, planView, label, smooth);
         }
 
-        public static MeshWrapper BuildMesh(MeshCollection meshCollection, BSPTree tree, Plan.View  planView, String label, Boolean hasColours)
+        public static MeshWrapper BuildMesh(MeshCollection meshCollection, BSPTree tree, Plan.View  planView, String label, Boolean hasColours = false)
         {
             MeshEmitter emitter = new MeshEmitter(hasColours);
             // An empty emitter is still passed on and becomes the single-dot mesh.

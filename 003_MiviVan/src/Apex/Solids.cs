@@ -489,7 +489,7 @@ namespace Apex
 													   false);
 		}
 
-        public static Geometry BuildSphere(WideMatrix43? transform, uint colour, BSPUnits units, double radius)
+        public static Geometry BuildSphere(WideMatrix43? transform, uint colour, BSPUnits units, double radius = 1)
         {
             var faces = IcosahedronFaces(radius);
 
