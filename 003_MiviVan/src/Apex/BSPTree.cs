@@ -34,7 +34,50 @@ namespace Apex
 		public BSPTree(Geometry geometry, Random rnd, IDC dc)
 		{
 			this.dc = dc;
-			Build(geometry.Select(f => (FlatGeometry)f.Clone()).ToList(), rnd);
+			Build(geometry.SelectMany(f => ConvexPieces((FlatGeometry)f.Clone(), dc)).ToList(), rnd);
+		}
+
+		/// <summary>
+		/// A concave loop cut into triangles (by the drawing context's tessellator) wound and
+		/// coloured as the loop; other faces as they are. Splitting keeps convex faces convex,
+		/// which the clipping relies on.
+		/// </summary>
+		static IEnumerable<FlatGeometry> ConvexPieces(FlatGeometry face, IDC dc)
+		{
+			var loop = face as Geometry.LoopyFace;
+			if (loop == null || dc == null || IsConvex(loop))
+			{
+				yield return face;
+				yield break;
+			}
+			var normal = loop.Normal(true);
+			var points = loop.undupedVertices.Select(v => v.pos).ToArray();
+			dc.StartTess3((uint)points.Length, 0, false, normal);
+			dc.AddTessContour3(points, (uint)points.Length);
+			var soup = new FlatTriangleSoup(false, 3 * points.Length);
+			dc.EndTess(soup);
+			foreach (var triangle in soup.TrianglesToLoops(BspUnits))
+			{
+				if (triangle.Normal(false).Dot(normal) < 0)
+					triangle.Reverse();
+				triangle.Colour = loop.Colour;
+				yield return triangle;
+			}
+		}
+
+		static bool IsConvex(Geometry.LoopyFace loop)
+		{
+			var normal = loop.Normal(false);
+			var v = loop.undupedVertices;
+			for (int i = 0; i < v.Count; i++)
+			{
+				var a = v[i].pos;
+				var b = v[(i + 1) % v.Count].pos;
+				var c = v[(i + 2) % v.Count].pos;
+				if ((b - a).Cross(c - b).Dot(normal) < 0)
+					return false;
+			}
+			return true;
 		}
 
 		BSPTree(IDC dc)
