@@ -15,7 +15,7 @@ namespace ZenvoNix
     {
         /// <summary>
         /// One slice per day, from the day before the earliest task start or progress period to
-        /// the latest task end or report date, with the default calendar's working hours. The
+        /// the latest task end or progress period, with the default calendar's working hours. The
         /// column tracker starts empty: start indexes at the end, end indexes at 0.
         /// </summary>
         private static bool BuildDatelist()
@@ -37,7 +37,10 @@ namespace ZenvoNix
                             if (btask.End.Date > last) last = btask.End.Date;
                         }
             foreach (ProgressPeriod pp in m_Proj.AllProgressPeriods)
+            {
                 if (Da(pp.ReportDate).Date < first) first = Da(pp.ReportDate).Date;
+                if (Da(pp.ReportDate).Date > last) last = Da(pp.ReportDate).Date;
+            }
             first = first.AddDays(-1);
 
             int upper = (int)(last - first).TotalDays;
@@ -66,13 +69,17 @@ namespace ZenvoNix
         }
 
         /// <summary>
-        /// Adds each task of the query to the slices with the routines of the chosen report type.
-        /// The baseline tasks carry the live tasks' ids; the reporting baseline's task (or the live
-        /// task when there is none) gives the weights and totals.
+        /// Adds each task of the query that passes the page's code filter to the slices with the
+        /// routines of the chosen report type. The baseline tasks carry the live tasks' ids; the
+        /// reporting baseline's task (or the live task when there is none) gives the weights and
+        /// totals.
         /// </summary>
         private static bool AnalyseTasksv12()
         {
             DateTime firstDate = m_DateSlices[0].Slicedate;
+            CodeLibrary library = null;
+            CodeLibraryEntry entry = null;
+            SetCodeFilterParamaters(ref library, ref entry);
             mod_settings.c_frm_Wizard.UI30Job(m_taskList.Length);
             for (long i = 0; i < m_taskList.Length; i++)
             {
@@ -80,6 +87,16 @@ namespace ZenvoNix
                     return false;
                 mod_settings.c_frm_Wizard.IncUIProgressjob();
                 var tbase = (TaskBase)m_Proj.ObjectFromID(m_taskList[i]);
+                if (!Conversions.ToBoolean(PassesCodeFilter(ref library, ref entry, ref tbase)))
+                    continue;
+                // A summary (expanded task) holds its children's work again, so it only gives the
+                // alternate actual costs kept on it.
+                if (tbase is ExpandedTask exp)
+                {
+                    if (mod_settings.UseAlterenateActuals && mod_settings.SelectedReport == mod_settings.ReportType.ByCostCenter)
+                        GetAltActuals(ref exp);
+                    continue;
+                }
                 TaskBase asap = m_ASAPbsln?.ObjectFromID(m_taskList[i]) as TaskBase;
                 TaskBase alap = m_ALAPBsln?.ObjectFromID(m_taskList[i]) as TaskBase;
                 TaskBase rbase = mod_settings.ReportingBaseline == mod_settings.ReportAgainst.asap ? asap
@@ -109,8 +126,6 @@ namespace ZenvoNix
                         if (asap != null) GetASAPCost(asap);
                         if (alap != null) GetALAPCost(alap);
                         GetCostActual(tbase, rbase);
-                        if (mod_settings.UseAlterenateActuals && tbase is ExpandedTask exp)
-                            GetAltActuals(ref exp);
                         break;
                     case mod_settings.ReportType.ByResource:
                         GetAllocationEffortLive(tbase, rbase);
@@ -193,13 +208,13 @@ namespace ZenvoNix
         }
 
         /// <summary>
-        /// The schedule variance in days: how far the reporting curve's day for the earned value
-        /// lies from the report date, written on the chart page.
+        /// The schedule variance in days: how far the day on which the reporting curve reaches the
+        /// earned value lies after (ahead) or before (behind) the report date, on the chart page.
         /// </summary>
         private static bool AddDayBasedStatistics()
         {
             long r = ReportDateIndex();
-            double days = r - getBaselineIndxForValue(GetEarnedValueatReportDate(r));
+            double days = getBaselineIndxForValue(GetEarnedValueatReportDate(r)) - r;
             dynamic page = m_xlbook.Sheets[m_chartPagename];
             page.Cells[1, 1].Value = Langs.GT("ch_ReportDate");
             page.Cells[1, 2].Value = m_RepDate;
@@ -279,14 +294,17 @@ namespace ZenvoNix
         }
 
         /// <summary>
-        /// Clears the weight set on each task of the project, so the host weighs every task by its
-        /// duration again.
+        /// Weighs every task of the project by its working hours again, replacing the weights set
+        /// by hand.
         /// </summary>
         internal static void ReclaculateWeights()
         {
             object[] ids = (object[])m_Proj.ExecuteTQL("Select # from taskbase", ppTqlQueryOption.ppNoExpansion, ppExecLocale.ppExecuteOnServer);
             foreach (object id in ids)
-                ((TaskBase)m_Proj.ObjectFromID(Conversions.ToInteger(id))).OverallPercentCompleteWeight = 0d;
+            {
+                var tbase = (TaskBase)m_Proj.ObjectFromID(Conversions.ToInteger(id));
+                tbase.OverallPercentCompleteWeight = tbase.TotalDuration.Hours;
+            }
             LogMsg(Langs.GT("WeightsReset") + Conversions.ToString(ids.Length), true);
         }
 

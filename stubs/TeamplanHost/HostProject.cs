@@ -28,7 +28,10 @@ namespace TeamplanHost
         public string Fullname => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Teamplan.exe");
         public Project ActiveProject => OpenProjects.Count == 0 ? null : OpenProjects.Item(OpenProjects.Count);
         public Projects Projects => OpenProjects;
-        public CommandBars CommandBars { get; } = new HostRibbonList("CommandBar");
+        /// <summary>
+        /// No add-in job reaches the ribbon (009's shortcut helper is never called), so the host has none.
+        /// </summary>
+        public CommandBars CommandBars => throw new NotSupportedException("The stand-in host has no ribbon.");
 
         public dynamic ActiveModel
         {
@@ -113,6 +116,7 @@ namespace TeamplanHost
                     case "Link": n = new HostLink(this, e); break;
                     case "Resource": n = new HostResource(this, e); break;
                     case "ProgressPeriod": n = new HostProgressPeriod(this, e); break;
+                    case "Allocation": n = new HostAllocation(this, e); break;
                     case "Baseline": n = new HostBaselineSummary(this, e); break;
                     case "Calendar": n = new HostCalendar(this, e); break;
                     case "View": n = new HostView(this, e); break;

@@ -1197,6 +1197,56 @@ namespace Apex
         }
 
         /// <summary>
+        /// A model brought in as a site object stands beside what is already shown and on its
+        /// floor: its first product is placed as Plan.View.AutoPlaceProduct places one.
+        /// </summary>
+        internal void SetDefaultPlacementForSiteObjectModel(IfcQuickLoad root)
+        {
+            var product = root.Nodes.OfType<IfcStub>().FirstOrDefault();
+            if (product != null)
+                PlanView.AutoPlaceProduct(product, true);
+        }
+
+        /// <summary>
+        /// Turns the camera to look square onto the picked face, keeping its distance from the
+        /// picked point; with zoom it frames the product as ZoomAndFace does.
+        /// </summary>
+        /// <summary>
+        /// Debug key E: a product holding a sub-product, both placed at the picked point, in a
+        /// quick-load root of their own that is added to the plan.
+        /// </summary>
+        private void CreateTestHierarchicProduct(PickInfo pick)
+        {
+            var parent = new IfcStub(Guid.NewGuid()) { RepresentedClassID = ClassID.IfcBuildingElementProxy };
+            var child = new IfcStub(Guid.NewGuid()) { RepresentedClassID = ClassID.IfcBuildingElementProxy };
+            parent.AddNodes(child);
+            child.Parent = parent;
+            var root = new IfcQuickLoad();
+            root.AddNodes(parent);
+            parent.Parent = root;
+            parent.SetO2WHierarchic((Matrix44)Matrix.IdTranslate(pick.WorldPos.X, pick.WorldPos.Y, pick.WorldPos.Z));
+            root.BuildGuidLookup();
+            Plan.AddNodes(root);
+            PlanView.RequestRepaint();
+        }
+
+        private void SquareCameraWith(PickInfo pick, bool zoom)
+        {
+            if (zoom)
+            {
+                ZoomAndFace(pick);
+                return;
+            }
+            if (!PickToFacingWorld(pick, out var worldLookDirection, out var worldUpDirection))
+                return;
+            var target = pick.WorldPos.Wide;
+            var eye = target - worldLookDirection.Wide * (currentCamera.WorldPosWide - target).Length;
+            currentCamera.WorldToCamera = Matrix.LookAtLH(eye.Narrow, target.Narrow, worldUpDirection);
+            currentCamera.CacheStuff();
+            PlanView.RequestRepaint();
+        }
+
+        /// <summary>
         /// Where a camera looking along the direction sees the whole sphere: perspective backs off
         /// until the view cone holds it; orthographic stands a diameter back, scaled so that the
         /// sphere fills the view's height.
