@@ -49,6 +49,21 @@ namespace Apex.Tests
 		}
 
 		[Fact]
+		public void CookieCutAConcaveSolid()
+		{
+			var rnd = new Random(4);
+			IDC dc = new ApexRenderer.DC(null);
+			var outline = new List<WideVector3> { new WideVector3(0, 0, 0), new WideVector3(0, 3, 0), new WideVector3(1, 3, 0), new WideVector3(1, 1, 0), new WideVector3(3, 1, 0), new WideVector3(3, 0, 0) };
+			var ell = new Geometry.LoopyFace(outline).Extrude(1, new WideVector3(0, 0, 1));
+			if (ell.Volume < 0)
+				foreach (var face in ell)
+					face.Reverse();
+			Assert.Equal(5, ell.Volume, 9);
+			var cut = new BSPTree(ell, rnd, dc).Subtract(new BSPTree(Box(0.5, 0.5, -1, 2, 2, 2), rnd, dc), rnd, dc);
+			Assert.Equal(3.75, Volume(cut), 6);
+		}
+
+		[Fact]
 		public void SplitPartsAddUpToTheWhole()
 		{
 			var rnd = new Random(2);
