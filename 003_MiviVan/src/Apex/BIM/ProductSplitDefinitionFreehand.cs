@@ -342,9 +342,7 @@ namespace Apex.BIM {
 				if (Root == null) {
 					// should be drawing it in this plan
 					// touch the bits, so frame rate doesn't stay at zero forever:
-					foreach (MeshyProduct product in PlanView.VisibleMeshyProducts) {
-						product.Touch();
-					}
+					PlanView.RequestRepaint();
 					return;
 				}
 				if (sPrev == null || sPrev.ToString() != ddc.debugString.ToString()) {
