@@ -769,7 +769,7 @@ namespace MiviVan
 					// Horizontal stats are stored from the mesh only when no horizontal silhouette
 					// exists.
 					bool storeAsHorizontal = MeshyNode && !preAndPostStats.HasHorizontalSilhouette;
-					preAndPostStats.GenerateStubOnlyTakeOffStats( this, finalIndsList, finalVerts, context, Obj2World.Wide, options, classID, storeAsHorizontal, canonicalForm: MeshyNode );
+					preAndPostStats.GenerateStubOnlyTakeOffStats( ( IHasStats )this, finalIndsList, finalVerts, context, Obj2World.Wide, options, classID, storeAsHorizontal );
 				}
 			}
 		}
@@ -2272,7 +2272,7 @@ namespace MiviVan
 			if ( tGrowth.HasValue )
 			{
 				var grown = 0.0f;
-				DirectX.General.GetGrowthSimulationObjectPlane( DisplayList.PipeInto.ptr, Primitive, tGrowth.Value, ref grown, ref growthPlane );
+				DisplayList.PipeInto.dc.GetGrowthSimulationObjectPlane( DisplayList.PipeInto.ptr, Primitive, tGrowth.Value, ref grown, ref growthPlane );
 
 				// The growth value acts as a fraction. At or below 0 nothing is visible. At or
 				// above 1 everything is, and no extra clip plane is needed.

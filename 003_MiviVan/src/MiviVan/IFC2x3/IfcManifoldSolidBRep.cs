@@ -118,7 +118,7 @@ namespace MiviVan.IFC2x3 {
 			IfcPreAndPostStats.SanitizeGeometry(ref inds, verts, null, true, new Apex.StatsOptions(), ref colors);
 
 			// Build destination edge mesh
-			var pMesh = new IfcPreAndPostStats.EdgeMesh(inds, verts.Count, eatIncompletesSilently: true, eatIncompletesLoudly: false);
+			var pMesh = new IfcPreAndPostStats.EdgeMesh(inds, verts.Count, bidirectional: true);
 
 			// Set up processing queue
 			var todo = new Queue<int>();
