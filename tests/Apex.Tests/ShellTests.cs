@@ -9,6 +9,9 @@ using Apex;
 using MiviVan;
 using Xunit;
 
+// The window tests draw text, and Mono's font lookup may not run on two threads at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Apex.Tests
 {
 	/// <summary>
