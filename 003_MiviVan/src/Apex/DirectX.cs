@@ -275,7 +275,7 @@ namespace Apex
                 fnCreateFactory.Invoke(out IFactory f);
                 return f;
             }
-            catch (DllNotFoundException)
+            catch (Exception x) when (x is DllNotFoundException || x is EntryPointNotFoundException)
             {
                 // No Windows library loader (Mono off Windows): the managed stand-in renderer.
                 return ApexRenderer.Factory.Create();
