@@ -1030,7 +1030,12 @@ namespace Apex
 			public static string[] MissingComponents()
 			{
 				string sysDirectory = System.Environment.SystemDirectory;
-				// The missing-file list is computed once and cached for the process.
+				// The missing-file list is computed once and cached for the process. The managed
+				// stand-in renderer (no DirectX library here) needs none of them.
+				if (missingComponents == null && DirectX.Factory is ApexRenderer.Factory)
+				{
+					missingComponents = new string[0];
+				}
 				if (missingComponents == null)
 				{
 					missingComponents = (from dllFile in new string[] { "D3D9.dll", "D3D10.dll", "D3D11.dll" } let file = System.IO.Path.Combine(sysDirectory, dllFile) where !System.IO.File.Exists(file) select file).ToArray();
