@@ -152,7 +152,7 @@ namespace Apex
             const byte StencilBit_Background = 4;
 
             internal Unity unity;
-            public EmbeddableViewerControl EmbeddableViewerControl;
+            public EmbeddableViewerControl EmbeddableViewerControl => this as EmbeddableViewerControl;
 
             private AppRootForm rootForm;
             private ViewPort3D.RenderMode renderMode = ViewPort3D.RenderMode.Normal;

@@ -23,7 +23,7 @@ namespace Apex
             public static volatile bool suppressPainting = false;
 
 
-            public static System.Type ViewerType = typeof(View);
+            public static System.Type ViewerType = typeof(EmbeddableViewer.EmbeddableViewerControl);
             public static bool KeepSlowLoad = false;
             static Boolean debugKeysEnabled = false;
             static volatile int preventReentrancy = 0;
