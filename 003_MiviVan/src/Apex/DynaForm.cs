@@ -112,8 +112,8 @@ namespace MiviVan
 		}
 
 		/// <summary>
-		/// Shows the view of the given type: a document view (<see cref="Plan.View"/>) gets a new
-		/// document window, any other view the window that already shows one, or a new tool window.
+		/// Shows the view of the given type: a document view (<see cref="Plan.View"/>) of param gets a
+		/// new document window, any other view the window that already shows one, or a new tool window.
 		/// </summary>
 		public override Control ShowView(Type type, object param)
 		{
@@ -122,7 +122,10 @@ namespace MiviVan
 			if (window == null)
 			{
 				window = new Window();
-				window.SetContent((Control)Activator.CreateInstance(type));
+				// A view takes what it shows from its Tag when its handle is made (a Plan.View its plan).
+				var content = (Control)Activator.CreateInstance(type);
+				content.Tag = param;
+				window.SetContent(content);
 				AddWindow(window, docView && windowManager?.Zoom != false ? DockStyle.Fill : DockStyle.Right);
 			}
 			window.Visible = true;
