@@ -274,6 +274,70 @@ namespace Apex
       RequestRepaint();
     }
 
+    /// <summary>
+    /// Moves the product (with the rest of its selection group) out of the scene in the
+    /// direction, world Y up and Z back, until its bounding sphere is the gap beyond the scene's.
+    /// </summary>
+    public void OffsetProduct(ref Guid productID, StackDirection direction, float gapMetres)
+    {
+      var product = GuidToPreferablyAggregateProduct(productID);
+      if (product == null)
+        return;
+      var portal = Plan.Portal;
+      var stubs = product.GetSelectionLump().OfType<IfcStub>().ToList();
+      var productSphere = portal.GetWorldBoundingSphere(dc, stubs).Wide;
+      var sceneSphere = portal.GetSceneBoundsWorld(dc);
+      var way = direction == StackDirection.Left ? new WideVector3(-1, 0, 0)
+        : direction == StackDirection.Right ? new WideVector3(1, 0, 0)
+        : direction == StackDirection.Front ? new WideVector3(0, 0, -1)
+        : direction == StackDirection.Back ? new WideVector3(0, 0, 1)
+        : direction == StackDirection.Up ? new WideVector3(0, 1, 0)
+        : new WideVector3(0, -1, 0);
+      var move = sceneSphere.Centre + way * (sceneSphere.Radius + productSphere.Radius + gapMetres) - productSphere.Centre;
+      RunAccessingDC(() => {
+        foreach (var stub in stubs)
+          stub.ObjectToWorldTransform = stub.ObjectToWorldTransform.Wide.Translate(move).Narrow;
+      }, true);
+      OnSelectionPlacementChanged();
+      RequestRepaint();
+    }
+
+    /// <summary>
+    /// Puts the product a metre to the right of the rest of the scene and, when asked, down so
+    /// that the bottom of its bounding sphere is level with the scene's.
+    /// </summary>
+    public void AutoPlaceProduct(IfcStub product, bool onGround)
+    {
+      var productID = product.GlobalId;
+      OffsetProduct(ref productID, StackDirection.Right, 1);
+      if (!onGround)
+        return;
+      var portal = Plan.Portal;
+      var stubs = product.GetSelectionLump().OfType<IfcStub>().ToList();
+      var productSphere = portal.GetWorldBoundingSphere(dc, stubs).Wide;
+      var sceneSphere = portal.GetSceneBoundsWorld(dc);
+      var drop = new WideVector3(0, (sceneSphere.Centre.Y - sceneSphere.Radius) - (productSphere.Centre.Y - productSphere.Radius), 0);
+      RunAccessingDC(() => {
+        foreach (var stub in stubs)
+          stub.ObjectToWorldTransform = stub.ObjectToWorldTransform.Wide.Translate(drop).Narrow;
+      }, true);
+      RequestRepaint();
+    }
+
+    /// <summary>
+    /// Whether the product stands turned about half way between the world's axes in plan
+    /// (22.5 to 67.5 degrees), so that stacking directions are better named diagonally.
+    /// </summary>
+    protected bool DiagonalStackingNamesAppropriate(ref Guid productID)
+    {
+      var product = GuidToPreferablyAggregateProduct(productID);
+      if (product == null)
+        return false;
+      var x = product.ObjectToWorldTransform.Wide.XDirection;
+      var degrees = Math.Abs(Math.Atan2(x.Z, x.X) * 180 / Math.PI) % 90;
+      return degrees > 22.5 && degrees < 67.5;
+    }
+
     public void ZoomInside(in Guid guid)
     {
       var stub = GuidToMeshNode(guid, Meshness.Yes);
@@ -675,6 +739,28 @@ namespace Apex
     {
       MiviVan.IFC2x3.IfcElement.CSGEnabled = enable;
       MiviVan.IFC4.IfcProduct.CSGEnabled = enable;
+    }
+
+    /// <summary>How split (CSG) results show: solid, with the split product in focus and the rest transparent, or all transparent.</summary>
+    public enum CSGTransparencies { Solid, FocusTransparent, Transparent }
+
+    public CSGTransparencies CSGTransparencyChoice { get; set; } = CSGTransparencies.Solid;
+
+    /// <summary>
+    /// Scales each visible product by its complexity, the measure ViewPort3DRenderTests colours
+    /// by (log10 of the index count): simple products shrink, down to a tenth.
+    /// </summary>
+    public void ScaleByComplexity()
+    {
+      foreach (var dlInfo in Plan.Portal.MainDisplayLists(ViewPort3D.ListConstraint.Solids | ViewPort3D.ListConstraint.SingleCluster))
+      {
+        foreach (IfcStub stub in (dlInfo.Root as IfcQuickLoad).VisibleStubs)
+        {
+          var scale = (float)Math.Max(0.1, (Math.Log10(stub.MeshIndexCount) * 0.2 - 0.1).Clamp01());
+          stub.SetWorldScaling(DDC.dc, new Vector3(scale, scale, scale));
+        }
+      }
+      RequestRepaint();
     }
     #endregion
 

@@ -151,7 +151,7 @@ namespace Apex
                 DirectX.General.ConsoleWriteLine("generate lods");
                 System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
                 // Only IfcStub products are reduced; other product types are skipped.
-                var products = GuidsToProducts(this.GetAllProducts(null), prodRoot).OfType<IfcStub>().ToArray();
+                var products = GuidsToProducts(this.GetAllProducts((IIfcProductRoot)null), prodRoot).OfType<IfcStub>().ToArray();
                 //so save memory, first remove duplicates...
                 var pointerToStub = new Dictionary<System.IntPtr, IfcStub>(products.Length * 3);
                 foreach (var product in products)
@@ -203,7 +203,7 @@ namespace Apex
             {
                 // Escape cancels a cursor action only once the current chord is complete, so it
                 // does not interrupt a drag in progress.
-                if (e.KeyData == System.Windows.Forms.Keys.Escape && CursorAction != GizmoPickAction.Noop && MouseChord.CurrentChord.Complete)
+                if (e.KeyData == System.Windows.Forms.Keys.Escape && CursorAction != GizmoPickAction.None && MouseChord.CurrentChord.Complete)
                 {
                     CancelCursorAction();
                     e.Handled = true;
@@ -342,7 +342,7 @@ namespace Apex
                             var node = this.NodeUnderCursor() as IfcStub;
                             if (node != null)
                             {
-                                var mesh = new Apex.DirectX.WorldWireframe(DDC, node, true, true, false);
+                                var mesh = new Apex.WorldWireframe(DDC, node, true, true, false);
                                 mesh.FaceNormalsLength = 0.02f;
                                 mesh.CornerWidth = 10f;
                                 node.ProductsRoot.Add(node.GlobalId, mesh);
@@ -357,7 +357,7 @@ namespace Apex
                             var node = this.NodeUnderCursor() as IfcStub;
                             if (node != null)
                             {
-                                var mesh = new Apex.DirectX.WorldWireframe(DDC, node, false, true, false);
+                                var mesh = new Apex.WorldWireframe(DDC, node, false, true, false);
                                 mesh.FaceNormalsLength = 0.02f;
                                 mesh.CornerWidth = 10f;
                                 node.ProductsRoot.Add(node.GlobalId, mesh);
@@ -565,15 +565,15 @@ namespace Apex
                 // left unchanged.
                 switch (this.CursorAction)
                 {
-                    case GizmoPickAction.Measurement:
-                    case GizmoPickAction.TwoDSetBack:
-                    case GizmoPickAction.AngularMeasurement:
+                    case GizmoPickAction.MeasureFree:
+                    case GizmoPickAction.MeasureHoriz:
+                    case GizmoPickAction.MeasureVert:
                         this.MeasurementManager.EndMeasurementMode();
                         break;
-                    case GizmoPickAction.VectorModifyClippingPlane:
-                    case GizmoPickAction.VectorSetClippingPlane:
-                    case GizmoPickAction.FreeSetClippingPlane:
-                    case GizmoPickAction.NoClippingPlane:
+                    case GizmoPickAction.PullClipPlane:
+                    case GizmoPickAction.AddClipPlane:
+                    case GizmoPickAction.SlantClipPlane:
+                    case GizmoPickAction.TurnClipPlane:
                         EndClipMode();
                         break;
                 }
@@ -768,7 +768,7 @@ namespace Apex
                             case (int)Win32.WindowMessage.WM_LBUTTONDBLCLK:
                                 if (Tool.AltPressed)
                                 {
-                                    this.RootForm.Invoke(MSG.Command, Command.Properties);
+                                    this.RootForm.Invoke(MSG.Command, Command.Properties, null);
                                 }
                                 break;
                             case (int)Win32.WindowMessage.WM_RBUTTONDBLCLK:
@@ -815,7 +815,7 @@ namespace Apex
                             }
                             case (int)Win32.WindowMessage.WM_MOUSELEAVE:
                             {
-                                RunAccessingDC(HandleMouseLeave);
+                                RunAccessingDC(NotifyDCMouseLeave);
                                 break;
                             }
                             case (int)Win32.WindowMessage.WM_KEYDOWN:
@@ -924,7 +924,7 @@ namespace Apex
                             //Windows Resized
                             case (int)Win32.WindowMessage.WM_SIZE:
                             {
-                                if (!this.IsDesignMode())
+                                if (!IsDesignMode())
                                 {
                                     if (this.dc != null)
                                     {

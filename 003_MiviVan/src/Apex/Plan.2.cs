@@ -16,7 +16,6 @@ using Apex.BIM;
 using Microsoft.CSharp;
 using Newtonsoft.Json.Schema;
 using Newtonsoft.Json.Linq;
-using SerialConstructorInitToNulls = MiviVan.Interop.SerialConstructorInitToNulls;
 using System.CodeDom.Compiler;
 using System.Collections;
 
@@ -33,6 +32,11 @@ namespace Apex
                     public WideVector3 SolarPosition { get; set; }
 
                     internal ProjectCluster Cluster { get; set; }
+
+                    /// <summary>
+                    /// How far the project sits from the centre of its cluster, in solar space.
+                    /// </summary>
+                    public WideVector3 SolarNudge => Cluster == null ? new WideVector3() : SolarPosition - Cluster.SolarPosition;
 
                     public ProjectData()
                     {
@@ -77,6 +81,27 @@ namespace Apex
                             // not be used again.
                             projectStubs = null;
                         }
+                    }
+
+                    /// <summary>
+                    /// Solar space is world space moved by the cluster's site position.
+                    /// </summary>
+                    public WideVector3 WorldToSolar(in WideVector3 world) => world + SolarPosition;
+
+                    public WideVector3 SolarToWorld(in WideVector3 solar) => solar - SolarPosition;
+
+                    /// <summary>
+                    /// Moves this cluster's projects into dest, and points their data at it.
+                    /// </summary>
+                    public void DumpInto(ProjectCluster dest, Dictionary<Node, ProjectData> projectsLookup)
+                    {
+                        foreach (var project in projectStubs)
+                        {
+                            dest.AddProject(project);
+                            if (projectsLookup.TryGetValue(project, out var projectData))
+                                projectData.Cluster = dest;
+                        }
+                        projectStubs.Clear();
                     }
 
                     public void AddProject(Node project)
@@ -133,7 +158,7 @@ namespace Apex
                     foreach (var displayList in ddc.displayListWrappers)
                     {
                         displayList.Use();
-                        ddc.dc.RecsReset(displayList.PipeInto.ptr);
+                        ddc.dc.RecsReset(((DisplayList)displayList).PipeInto.ptr);
                     }
                     mustBuildWorldNow = true;
                 }
@@ -304,7 +329,7 @@ namespace Apex
 						if (samples == times)
 							return 2;
 						if (maxSamples < times)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						return 1;
 					}
 					View.RunAccessingDC(() =>
@@ -371,7 +396,7 @@ namespace Apex
 				}
 
                 [DontSerializeTest]
-                public MouseChord currentChord = new ApexLib.UserInterface.MouseChord();
+                public MouseChord currentChord = new MouseChord();
 
 				[DontSerializeTest] internal StringBuilder debugText = new StringBuilder();
 				[DontSerializeTest] long firstTimestamp = Stopwatch.GetTimestamp();
@@ -591,7 +616,7 @@ namespace Apex
 					ViewPort3D port = Portal;
 					if (test != null)
 					{
-						if (port == null) return Command.Disabled;
+						if (port == null) return CommandFlags.Disabled;
 						else if (port.Perspective) return 3;
 						else return 1;
 					}
@@ -606,7 +631,7 @@ namespace Apex
 					ViewPort3D port = Portal;
 					if (test != null)
 					{
-						if (port == null) return Command.Disabled;
+						if (port == null) return CommandFlags.Disabled;
 						else if (port.ShowBackFaces) return 3;
 						else return 1;
 					}
@@ -621,26 +646,26 @@ namespace Apex
 				{
 					if (test != null)
 					{
-						return PlanView.FindInteractiveSplit() != null ? Command.Disabled : 1;
+						return PlanView.FindInteractiveSplit() != null ? CommandFlags.Disabled : 1;
 					}
 
 					foreach (IIfcProductRoot rootPart in AllRenderRoots)
 					{
 						var quickLoad = rootPart as IfcQuickLoad;
 						if (quickLoad != null)
-							quickLoad.modelMetaData.SaveToMetaTest(rootPart);
+							quickLoad.modelMetaData.SaveToMetaTest(rootPart, false);
 					}
 
-					// This returns Command.Disabled after doing the work, as the other action
+					// This returns CommandFlags.Disabled after doing the work, as the other action
 					// handlers in this file do after running.
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				int OnLoadModelTransforms(object test)
 				{
 					if (test != null)
 					{
-						return PlanView.FindInteractiveSplit() != null ? Command.Disabled : 1;
+						return PlanView.FindInteractiveSplit() != null ? CommandFlags.Disabled : 1;
 					}
 
 					foreach (IIfcProductRoot rootPart in AllRenderRoots)
@@ -660,7 +685,7 @@ namespace Apex
 						}
 					}
 
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				/// <summary>
@@ -671,16 +696,16 @@ namespace Apex
 				{
 					if (test != null)
 					{
-						return products.Any() ? 1 : Command.Disabled;
+						return products.Any() ? 1 : CommandFlags.Disabled;
 					}
 					View.RunAccessingDC(() =>
 					{
 						foreach (var product in products)
 						{
-							PlanView.SplitProductWithProducts(product, markedAsObjectSplitters, cut);
+							PlanView.SplitProductWithProducts(product, markedAsObjectSplitters, cut, true);
 						}
 					});
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				/// <summary>
@@ -693,11 +718,11 @@ namespace Apex
 				{
 					if (test != null)
 					{
-						return products.Any() ? 1 : Command.Disabled;
+						return products.Any() ? 1 : CommandFlags.Disabled;
 					}
 
 					markedAsObjectSplitters = new List<IfcStub>(products);
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				int OnFreeHandSplitSelected(List<IfcStub> products, object test, bool local)
@@ -705,8 +730,8 @@ namespace Apex
 					if (test != null)
 					{
 						if (PlanView.FindInteractiveSplit() != null)
-							return Command.Disabled;
-						return products.Any() ? 1 : Command.Disabled;
+							return CommandFlags.Disabled;
+						return products.Any() ? 1 : CommandFlags.Disabled;
 					}
 
 					View.RunAccessingDC(() =>
@@ -728,7 +753,7 @@ namespace Apex
 
 					});
 
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				int OnGridSplitSelected(List<IfcStub> products, object test, bool local)
@@ -736,8 +761,8 @@ namespace Apex
 					if (test != null)
 					{
 						if (PlanView.FindInteractiveSplit() != null)
-							return Command.Disabled;
-						return products.Any() ? 1 : Command.Disabled;
+							return CommandFlags.Disabled;
+						return products.Any() ? 1 : CommandFlags.Disabled;
 					}
 
 					View.RunAccessingDC(() =>
@@ -752,7 +777,7 @@ namespace Apex
 							SplitStub(product as IfcStub, s, o, local, true);
 						}
 					});
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				/// <summary>
@@ -785,13 +810,13 @@ namespace Apex
 					if (test != null)
 					{
 						if (PlanView.FindInteractiveSplit() != null)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						// Null stubs are skipped both in the enable test and when applying. The
 						// entry is enabled only if at least one stub can unsplit.
 						if (products.Count() < 1 || !products.Any())
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						if (!products.Any(stub => stub != null && stub.CanUnsplit()))
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						return 1;
 					}
 					View.RunAccessingDC(() =>
@@ -812,7 +837,7 @@ namespace Apex
 							}
 						}
 					});
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				int OnUnmergeSplits(List<IfcStub> products, object test)
@@ -820,11 +845,11 @@ namespace Apex
 					if (test != null)
 					{
 						if (PlanView.FindInteractiveSplit() != null)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						if (products.Count() < 1)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						if (!products.Any(stub => stub.CanUnmerge()))
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						return 1;
 					}
 					View.RunAccessingDC(() =>
@@ -836,7 +861,7 @@ namespace Apex
 								stub.SplitDefinitions.Unmerge(stub, out _);
 						}
 					});
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				int OnMergeSplits(List<IfcStub> products, object test)
@@ -844,22 +869,22 @@ namespace Apex
 					if (test != null)
 					{
 						if (PlanView.FindInteractiveSplit() != null)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						// Merging needs at least two products, all under the same root of this
 						// plan.
 						if (products.Count() < 2)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
                         if(!IfcStub.SameRoot(products, PlanView.Plan))
-                            return Command.Disabled;
+                            return CommandFlags.Disabled;
                         return 1;
 					}
 
 					View.RunAccessingDC(() =>
 					{
 						var guids = products.ProductsToGuids().ToArray();
-						PlanView.MergeProducts(guids);
+						PlanView.MergeProducts(guids, true);
 					});
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				int OnClearSplits(object test)
@@ -868,18 +893,18 @@ namespace Apex
 					if (test != null)
 					{
 						if (render.FindInteractiveSplit() != null)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						// Clearing is disabled when no render root has any split definitions.
 						if (AllRenderRoots.All(rr => rr.SplitDefinitions.Count == 0))
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						return 1;
 					}
 					View.RunAccessingDC(() =>
 					{
 						foreach (var rr in AllRenderRoots)
-							rr.SplitDefinitions.UnapplyAll(render);
+							rr.SplitDefinitions.UnapplyAll(render, true);
 					});
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				int OnSaveSplits(object test)
@@ -887,7 +912,7 @@ namespace Apex
 					if (test != null)
 					{
 						if (PlanView.FindInteractiveSplit() != null)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						return 1;
 					}
 					View.RunAccessingDC(() =>
@@ -895,7 +920,7 @@ namespace Apex
 						foreach (var rr in AllRenderRoots)
 							rr.SplitDefinitions.SaveToCloudMeta(rr.CloudModelStringID, PlanView);
 					});
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				int OnLoadSplits(object test)
@@ -904,7 +929,7 @@ namespace Apex
 					{
 
 						if (PlanView.FindInteractiveSplit() != null)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						return 1;
 					}
 					View.RunAccessingDC(() =>
@@ -918,7 +943,7 @@ namespace Apex
 								System.Windows.Forms.MessageBox.Show("Load splits failed for project " + rr.CloudModelStringID);
 						}
 					});
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 				int OnSplitSelected(List<IfcStub> products, object test)
@@ -929,11 +954,11 @@ namespace Apex
 					if (test != null)
 					{
 						if (PlanView.FindInteractiveSplit() != null)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						if (!products.Any())
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						if (splitter == null)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						return 1;
 					}
 
@@ -944,14 +969,14 @@ namespace Apex
 						// splitter line is gone.
 						CancelSplit(Portal);
 					});
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 				int OnCancelSplit(object test)
 				{
 					if (test != null)
 					{
 						if (PlanView.FindInteractiveSplit() != null)
-							return Command.Disabled;
+							return CommandFlags.Disabled;
 						return 1;
 					}
 					View.RunAccessingDC(() =>
@@ -960,7 +985,7 @@ namespace Apex
 						f.OnLine(true, new Vector3(), new Vector3());
 						CancelSplit(Portal);
 					});
-					return Command.Disabled;
+					return CommandFlags.Disabled;
 				}
 
 
@@ -996,7 +1021,7 @@ namespace Apex
 					var portal = Portal;
 					if (test != null)
 					{
-						if (portal == null) return Command.Disabled;
+						if (portal == null) return CommandFlags.Disabled;
 						else return 1;
 					}
 					else
@@ -1022,7 +1047,7 @@ namespace Apex
 					var portal = Portal;
 					if (test != null)
 					{
-						if (portal == null) return Command.Disabled;
+						if (portal == null) return CommandFlags.Disabled;
 						return 1;
 					}
 

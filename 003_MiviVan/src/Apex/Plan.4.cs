@@ -948,6 +948,13 @@ namespace Apex  // begin Apex
 				return result;
 			}
 
+			public WideLine3 SolarToWorld(in WideLine3 solar)
+			{
+				var start = SolarToWorld(solar.Start);
+				var end = SolarToWorld(solar.End);
+				return new WideLine3(in start, in end);
+			}
+
 			public WideSphere WorldToSolar(in WideSphere world)
 			{
 				var result = new WideSphere();
@@ -964,6 +971,10 @@ namespace Apex  // begin Apex
 				return result;
 			}
 
+			public WideVector3 SolarToWorld(in WideVector3 solar) => SolarToApexWorldMatrix().TransformCoord(solar);
+
+			public WideVector3 WorldToSolar(in WideVector3 world) => SolarToApexWorldMatrix().Inverted.TransformCoord(world);
+
 			public WideVector3 WorldToSolar(in Vector3 world)
 			{
 				WideVector3 interim = world.Wide;
@@ -978,6 +989,18 @@ namespace Apex  // begin Apex
 			internal bool ApplyPendingCameraState(ICamera perspectiveCamera, ICamera orthoCamera)
 			{
 				return pendingCameraState.Apply(perspectiveCamera, orthoCamera);
+			}
+
+			/// <summary>
+			/// Fits the view to the loaded plan: the camera frames the whole scene, at once when
+			/// the cameras exist, else at the first render, which places them.
+			/// </summary>
+			public void AutoFitPlan()
+			{
+				Plan.BoundingSpherePossiblyChanged = true;
+				if (CameraReady())
+					RunAccessingDC(() => Plan.Portal.ZoomSceneToFit(dc), true);
+				RequestRepaint();
 			}
 
 			internal bool CameraReady()

@@ -142,6 +142,18 @@ namespace Apex
 			/// first animation that may ask for another frame, then the invalidate that answers the
 			/// pending repaint, then scene and camera updates.
 			/// </summary>
+			/// <summary>
+			/// Moves a running wheel zoom on by a frame; true while it asks for a repaint.
+			/// </summary>
+			private bool InterpolateFOVOrGrappleHook()
+			{
+				if (grappleHook == null)
+					return false;
+				if (!grappleHook.Interpolate())
+					grappleHook = null;
+				return true;
+			}
+
 			private void CauseUIUpdate()
 			{
 				tickThreadCrossTimer.Stop();
@@ -443,8 +455,8 @@ namespace Apex
 					case GizmoPickAction.MeasureVert:
 						return CursorMode.Measure;
 					case GizmoPickAction.AddClipPlane:
-					case GizmoPickAction.AddClipPlaneFree:
-					case GizmoPickAction.AddClipPlaneNormal:
+					case GizmoPickAction.SlantClipPlane:
+					case GizmoPickAction.TurnClipPlane:
 						return CursorMode.AddClippingPlane;
 					default:
 						return CursorMode.Standard;
@@ -666,21 +678,29 @@ namespace Apex
 			/// </summary>
 			internal void StartToolOnNextClick(Dictionary<string, Func<Tool>> chordToToolCreationFn, bool waitUntilCorrectMouseButton)
 			{
-				this.Plan.Portal.WaitingForClick += (args) =>
+				long initiationTimestamp = System.Diagnostics.Stopwatch.GetTimestamp();
+				this.Plan.Portal.WaitingForClick += (pickObject, args) =>
 				{
-					switch (args.HitState)
+					// A completed chord that hit a product is the awaited click; the camera keeps
+					// working meanwhile. The chord's summary is the key word, its first letter
+					// the button.
+					var pick = pickObject as PickInfo;
+					args.Return_Tool_AllowCameraWork_or_Null = new AllowCameraWork();
+					var hitState = !args.Chord.Complete ? HitState.NoHit : pick?.Node is IfcStub ? HitState.DidHitSomething : HitState.NoHit;
+					switch (hitState)
 					{
 						case HitState.DidHitSomething:
-							args.ContinueWaitingForClick = false;
-							if (args.Timestamp - args.InitiationTimestamp > 1000)
+							if (System.Diagnostics.Stopwatch.GetTimestamp() - initiationTimestamp > 1000)
 							{
-								var fn = chordToToolCreationFn[args.KeyWord];
+								var mouseButton = args.Chord.Summary.StartsWith("l") ? MouseButtons.Left : args.Chord.Summary.StartsWith("r") ? MouseButtons.Right : MouseButtons.Middle;
+								var keyWord = chordToToolCreationFn.ContainsKey(args.Chord.Summary) ? args.Chord.Summary : chordToToolCreationFn.Keys.First();
+								var fn = chordToToolCreationFn[keyWord];
 								this.DontWaitForClickAnyMore();
 								// With the wrong button, the wait is started again on the UI
 								// thread after the message box.
-								if (waitUntilCorrectMouseButton && args.MouseButton != MouseButtons.Left)
+								if (waitUntilCorrectMouseButton && mouseButton != MouseButtons.Left)
 								{
-									MessageBox.Show("You must use the left mouse button to click, not " + args.MouseButton + " mouse button.");
+									MessageBox.Show("You must use the left mouse button to click, not " + mouseButton + " mouse button.");
 									RunOnUIThread(this, () =>
 									{
 										this.StartToolOnNextClick(chordToToolCreationFn, waitUntilCorrectMouseButton);
@@ -689,10 +709,8 @@ namespace Apex
 								}
 								else
 								{
-									RunOnUIThread(this, () =>
-									{
-										this.SetTool(fn());
-									});
+									// The new tool goes back to the viewport, which starts it on this click.
+									args.Return_Tool_AllowCameraWork_or_Null = fn();
 								}
 							}
 							break;
@@ -709,6 +727,11 @@ namespace Apex
 			/// <summary>
 			/// Sanity check method.
 			/// </summary>
+			/// <summary>
+			/// Runs the action later on the control's UI thread, after the current message.
+			/// </summary>
+			static void RunOnUIThread(Control control, Action action) => control.BeginInvoke(action);
+
 			internal void DontWaitForClickAnyMore()
 			{
 				// Removes every handler, including ones added by other callers, then restores the
@@ -860,7 +883,7 @@ namespace Apex
 				threadDDC.Tool3DDisplayList = null;
 				this.pickStack = new Stack<PickInfo>();
 				pick.Portal = null;
-				pick.DisplayListPtr = 0;
+				pick.DisplayListPtr = IntPtr.Zero;
 				if (this.Plan == null)
 				{
 					return;
@@ -873,11 +896,11 @@ namespace Apex
 				}
 				if (tool3DDisplayList != null)
 				{
-					tool3DDisplayList.HitTest();
+					tool3DDisplayList.HitTest(null);
 				}
 				if (hudDisplayList != null && !bulkHitTest)
 				{
-					hudDisplayList.HitTest();
+					hudDisplayList.HitTest(null);
 				}
 			}
 
@@ -893,7 +916,7 @@ namespace Apex
 				threadDDC.Tool3DDisplayList = null;
 				this.pickStack = new Stack<PickInfo>();
 				pick.Portal = null;
-				pick.DisplayListPtr = 0;
+				pick.DisplayListPtr = IntPtr.Zero;
 				if (this.Plan == null)
 				{
 					return;
@@ -946,7 +969,7 @@ namespace Apex
 					pick.IsBatched = false;
 					pick.Primitive = primitive;
 					pick.DistanceToRayStart = 9000000000f;
-					pick.DisplayListPtr = 0;
+					pick.DisplayListPtr = IntPtr.Zero;
 					pick.DirectHit = directHit;
 					pick.Node = threadDDC.current;
 					var batch1 = new PickInfo(pick);
@@ -1007,7 +1030,12 @@ namespace Apex
 			public static string[] MissingComponents()
 			{
 				string sysDirectory = System.Environment.SystemDirectory;
-				// The missing-file list is computed once and cached for the process.
+				// The missing-file list is computed once and cached for the process. The managed
+				// stand-in renderer (no DirectX library here) needs none of them.
+				if (missingComponents == null && DirectX.Factory is ApexRenderer.Factory)
+				{
+					missingComponents = new string[0];
+				}
 				if (missingComponents == null)
 				{
 					missingComponents = (from dllFile in new string[] { "D3D9.dll", "D3D10.dll", "D3D11.dll" } let file = System.IO.Path.Combine(sysDirectory, dllFile) where !System.IO.File.Exists(file) select file).ToArray();
@@ -1086,7 +1114,7 @@ namespace Apex
 					this.dc.UnpauseRawMouseInput();
 					// Runs synchronously so the window handle, samples and shared meshes exist
 					// before base.OnHandleCreated raises the first size event.
-					this.RunAccessingDC(() =>
+					RunAccessingDC(() =>
 					{
 						IDC dc = threadDDC.dc;
 						dc.SetWindowHandle(myHandle);
@@ -1102,14 +1130,14 @@ namespace Apex
 						this.sphereMesh = Solids.BuildSphereMesh(this.threadDDC.Meshes, this.threadDDC, this);
 						this.openCylinderMesh = Solids.BuildCylinderMesh(this.threadDDC.Meshes, this.threadDDC, this, false);
 						this.closedCylinderMesh = Solids.BuildCylinderMesh(this.threadDDC.Meshes, this.threadDDC, this, true);
-					}, synchronous: true);
+					}, wait: true);
 
 					base.OnHandleCreated(e); //C# now sends us a SIZE event.
 					DirectX.General.ConsoleWriteLine("planview handle created");
 				}
 				catch (Exception ex)
 				{
-					this.ShowException(ex);
+					ShowException(ex);
 				}
 			}
 
@@ -1178,10 +1206,10 @@ namespace Apex
 					}
 					// Display lists belong to the DC thread and are deleted there; it is
 					// synchronous so the release below comes after.
-					this.RunAccessingDC(() =>
+					RunAccessingDC(() =>
 					{
 						threadDDC.DeleteDisplayLists();
-					}, synchronous: true);
+					}, wait: true);
 					debugDisplayList = null;
 					DirectX.General.ConsoleWriteLine("Marshal release dc");
 					Marshal.ReleaseComObject(this.dc);
@@ -1190,7 +1218,7 @@ namespace Apex
 				}
 				catch (Exception ex)
 				{
-					this.ShowException(ex);
+					ShowException(ex);
 				}
 			}
 

@@ -100,7 +100,7 @@ namespace Apex
 					mainThreadView.dc.ConsoleWriteLine("slowload branch");
                     // The stream is parsed as a full model, and the result is cast to a file
                     // section. The cast throws if the stream's root node is some other type.
-                    section = (IfcFileSection)Node.LoadFromStream(ifcStream, null, true, true);
+                    section = (IfcFileSection)Node.LoadFromStream(ifcStream, (Type[])null, true, true);
                     return true;
                 }
 
@@ -339,7 +339,7 @@ namespace Apex
                                 Size monitorRes = planView.MonitorRes;
                                 // The result is not stored. A zero width in LParam would throw a
                                 // divide-by-zero here.
-                                int magnification = planView.DPIMagnification * this.originalMonitorRes.Width / size.Width;
+                                int magnification = (int)(planView.DPIMagnification * this.originalMonitorRes.Width / size.Width);
                                 break;
                             }
                         case 736:
@@ -428,6 +428,20 @@ namespace Apex
 					}
 				}
 				public Vector2 scrollPosOfMiddleOrtho;
+
+				/// <summary>
+				/// The scroll position of the view's middle: where the camera stands across and up
+				/// its own view, in pixels at the current scale.
+				/// </summary>
+				internal void RecalcScrollPosOfMiddleOrtho(Plan plan)
+				{
+					var camera = plan?.Portal?.Camera;
+					if (camera == null)
+						return;
+					var middle = camera.WorldPosWide;
+					var scale = CombinedOrthoScaling;
+					scrollPosOfMiddleOrtho = new Vector2((float)(middle.Dot(camera.XDirectionWorld) * scale), (float)(middle.Dot(camera.WorldToCameraWide.Inverted.YDirection) * scale));
+				}
 				
 				public OrthoState()
 				{
@@ -817,7 +831,7 @@ namespace Apex
 							// collected. Measurement mode ends in either case.
 							if (this.terminals.Count > 1)
 							{
-								this.CircleMeasurement();
+								this.FinishMeasurementInner(planView.CursorAction);
 							}
 							this.EndMeasurementMode();
 							break;

@@ -371,7 +371,7 @@ namespace Apex
             displayLayer.Clear();
 
             var pv = PlanView;
-            var allGuids = PlanView.GetAllProducts(null);
+            var allGuids = PlanView.GetAllProducts((IIfcProductRoot)null);
             var products = pv.GuidsToProducts(allGuids, productsRoot);
             foreach (var product in products)
             {
@@ -399,7 +399,7 @@ namespace Apex
             displayLayer[texUser] = layer;
 
             var pv = PlanView;
-            var allGuids = pv.GetAllProducts(null);
+            var allGuids = pv.GetAllProducts((IIfcProductRoot)null);
             var selectedGuids = pv.FilterGuids(allGuids, Apex.Plan.View.TextureUserFilter(texUser));
             var products = pv.GuidsToProducts(selectedGuids, activeProjectData);
             SetDisplayLayerForProducts(layer, products);
@@ -440,7 +440,7 @@ namespace Apex
             {
                 // Negative-space classes keep their state unless the caller includes them
                 // explicitly.
-                products = products.Where(node => !new TextureLookupManager.TextureUser(node).classID.IsNegativeSpace());
+                products = products.Where(node => !((ClassID)new TextureLookupManager.TextureUser(node).classID).IsNegativeSpace());
             }
             foreach (var product in products)
             {
@@ -459,6 +459,20 @@ namespace Apex
                 return 1;
             }
             Apex.Plan.View.RunAccessingDC(() => SetDisplayLayerAll(layer, false), true);
+            return 1;
+        }
+
+        /// <summary>
+        /// Adds a 3D viewport to the plan (the plan's Portal is its first one).
+        /// </summary>
+        private int OnNewViewPort(object test)
+        {
+            if (test != null)
+            {
+                return 1;
+            }
+            AddNodes(new ViewPort3D());
+            PlanView?.RequestRepaint();
             return 1;
         }
 
@@ -647,7 +661,7 @@ namespace Apex
 
             if (test != null)
             {
-                if (texUser.classID == ClassID.Project)
+                if (texUser.classID == (int)ClassID.Project)
                 {
                     // Projects always report enabled; hiding one goes through the set-all path
                     // instead.
@@ -680,7 +694,7 @@ namespace Apex
             pv?.RequestRepaint();
             // Choosing a project applies the layer to everything, negative space included, and
             // then to the project's own class below.
-            if (texUser.classID == ClassID.Project)
+            if (texUser.classID == (int)ClassID.Project)
             {
                 SetDisplayLayerAll(layer, true);  // !! set all must be uptodate to do this (3.85)
             }
@@ -689,7 +703,7 @@ namespace Apex
                 displayLayer[texUser] = layer;
             }
             {
-                var allGuids = pv.GetAllProducts(null);
+                var allGuids = pv.GetAllProducts((IIfcProductRoot)null);
                 var selectedGuids = pv.FilterGuids(allGuids, Apex.Plan.View.TextureUserFilter(texUser));
                 var products = pv.GuidsToProducts(selectedGuids, null);
                 SetDisplayLayerForProducts(layer, products);

@@ -405,14 +405,14 @@ namespace Apex
 						this.Plan.AddNodes(new ProductSplitDefinitionFreehand[] { candidate });
 
 						this.RequestRepaint();
-						this.InvokeOrNot(new Action(() => { this.SetCursor(Cursors.Arrow); }));
+						this.InvokeOrNot(new Action(() => { this.SetCursor(Cursors.Arrow, false); }));
 
 						portal.WaitingForClick -= click;
 						portal.CachedPick = pick;
 					}
 				};
 
-				this.InvokeOrNot(new Action(() => { this.SetCursor(Cursors.Cross); }));
+				this.InvokeOrNot(new Action(() => { this.SetCursor(Cursors.Cross, false); }));
 
 				this.Plan.Portal.WaitingForClick += click;
 			}
@@ -430,6 +430,12 @@ namespace Apex
 
 				return null;
 			}
+
+			/// <summary>
+			/// A split grid starts square to the product: its placement's axes made unit length
+			/// and square to each other.
+			/// </summary>
+			static Matrix44 GuessInitialSplitOrientation(IfcStub stub) => Matrix.RenormalizeFromXY(stub.ObjectToWorldTransform);
 
 			public void ManualSplit(IfcStub stub)
 			{
@@ -561,13 +567,13 @@ namespace Apex
 
 						InvokeOrNot(new Action(() =>
 						{
-							this.SetCursor(Cursors.Arrow);
+							this.SetCursor(Cursors.Arrow, false);
 							SurfacePicked?.Invoke(this, EventArgs.Empty);
 						}));
 					}
 				};
 
-				InvokeOrNot(new Action(() => { this.SetCursor(Cursors.Cross); }));
+				InvokeOrNot(new Action(() => { this.SetCursor(Cursors.Cross, false); }));
 
 
 				this.Plan.Portal.WaitingForClick += click;
@@ -743,6 +749,11 @@ namespace Apex
 			}
 
 			public Size RenderSize { get; set; }
+
+			/// <summary>
+			/// Where, in pixels, the paper of a 2D plan starts within the render.
+			/// </summary>
+			public Vector2 RenderOffset { get; set; }
 
 			[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 			public Tool tool

@@ -1,6 +1,7 @@
 namespace Apex
 {
     using System;
+    using System.Linq;
 
     [Serializable]
     public partial struct Plane : ISerialize, ISerializePacket, IEquatable<Plane>
@@ -119,6 +120,32 @@ namespace Apex
             };
         }
         
+        public WideVector3 ProjectPointOnto(in WideVector3 point) => point.ProjectedOnto(in this);
+
+        /// <summary>
+        /// The point of the plane nearest the origin (for any normal length).
+        /// </summary>
+        public WideVector3 ProjectOriginOnto() => WideVector3.Zero.ProjectedOnto(in this);
+
+        public WideVector3 PointNearestOrigin => ProjectOriginOnto();
+
+        /// <summary>
+        /// The line where two planes meet, running along the cross product of their normals from
+        /// the point of it nearest the origin; null for parallel planes.
+        /// </summary>
+        public static WideLine3? PlaneIntersectPlane(in Plane a, in Plane b)
+        {
+            var dir = a.normal.Cross(b.normal);
+            double lenSq = dir.LengthSquared;
+            if (lenSq < 1e-20) return null;
+            var point = (a.normal * b.d - b.normal * a.d).Cross(dir) * (1 / lenSq);
+            return new WideLine3(point, point + dir);
+        }
+
+        public bool Equals(Plane other) => d == other.d && normal.Equals(other.normal);
+
+        public override bool Equals(object obj) => obj is Plane other && Equals(other);
+
         public Vector3 ProjectPointOnto(in Vector3 point)
         {
             return ProjectPointOnto(point.Wide).Narrow;
@@ -459,11 +486,27 @@ namespace Apex
         }
 
 
-        public Plane Transform(in WideMatrix43 matrix, bool normalize, WideMatrix43? inverse = null)
+        public Plane Transform(in WideMatrix43 matrix, bool normalize = true, WideMatrix43? inverse = null)
         {
             // The inverse is computed here only when the caller does not pass one.
             var m = inverse ?? matrix.Inverted;
             return Transform(matrix, normalize, m);
+        }
+
+
+        /// <summary>
+        /// Shows the plane (normalised) as a square of side two round its point nearest the origin,
+        /// with its normal as a line of length one.
+        /// </summary>
+        public void Render(DDC ddc, DisplayList displayList)
+        {
+            double length = normal.Length;
+            if (length == 0) return;
+            var frame = new Plane(normal * (1 / length), d / length, false).GetExampleTransformMatrixGood();
+            var corners = new[] { new WideVector3(0, -1, -1), new WideVector3(0, 1, -1), new WideVector3(0, 1, 1), new WideVector3(0, -1, 1), new WideVector3(0, -1, -1) }
+                .Select(c => frame.TransformCoord(c).Narrow).ToArray();
+            displayList.PlacePolyLine(corners, false);
+            displayList.PlaceLineSegment(frame.Translation.Narrow, frame.TransformCoord(new WideVector3(1, 0, 0)).Narrow);
         }
 
 

@@ -39,16 +39,32 @@ namespace Apex
 
 		private static CultureInfo cultureInfo;
 
-		private static LanguageTranslator commandTranslator = new LanguageTranslator(typeof(Command));
-		private static LanguageTranslator commandGroupTranslator = new LanguageTranslator(typeof(CommandGroup));
+		private static LanguageTranslator commandTranslator;
+		private static LanguageTranslator commandGroupTranslator;
+		private static CultureInfo translatedCulture;
+
+		/// <summary>
+		/// The texts are looked up again when the user's language has changed.
+		/// </summary>
+		private static void Translate()
+		{
+			if (!CultureInfo.CurrentUICulture.Equals(translatedCulture))
+			{
+				commandTranslator = new LanguageTranslator(typeof(Command));
+				commandGroupTranslator = new LanguageTranslator(typeof(CommandGroup));
+				translatedCulture = CultureInfo.CurrentUICulture;
+			}
+		}
 
 		public static Item GetCommand(int id)
 		{
+			Translate();
 			return new Item { text = commandTranslator.LookUp(id) };
 		}
 
 		public static Item GetCommandGroup(int id)
 		{
+			Translate();
 			return new Item { text = commandGroupTranslator.LookUp(id) };
 		}
 
@@ -120,6 +136,25 @@ namespace Apex
 			Marshal.Copy(pixels, 0, data.Scan0, byteCount);
 			bitmap.UnlockBits(data);
 			return ImageToBytes(bitmap);
+		}
+
+		private static byte[] RandomUnitNormalsToBytes()
+		{
+			// A 4x4 tile of random unit vectors, each component mapped from -1..1 to a byte in
+			// red, green and blue; the same tile on every run.
+			Random random = new Random(1);
+			using (Bitmap bitmap = new Bitmap(4, 4))
+			{
+				for (int row = 0; row < 4; row++)
+				{
+					for (int col = 0; col < 4; col++)
+					{
+						var normal = new Vector3((float)(random.NextDouble() * 2 - 1), (float)(random.NextDouble() * 2 - 1), (float)(random.NextDouble() * 2 - 1)).Normalized;
+						bitmap.SetPixel(col, row, Color.FromArgb(255, (int)((normal.X + 1) * 127.5f), (int)((normal.Y + 1) * 127.5f), (int)((normal.Z + 1) * 127.5f)));
+					}
+				}
+				return ImageToBytes(bitmap);
+			}
 		}
 
 		private static byte[] StringToBitmapBytes(string name)

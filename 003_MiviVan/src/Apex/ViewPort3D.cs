@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using DynaApex;
 using MiviVan;
 using Color = System.Drawing.Color;
 using Point = System.Drawing.Point;
@@ -66,7 +65,7 @@ namespace Apex
         /// <summary>
         /// Calculate the world to view matrix.
         /// </summary>
-        public static Matrix44 CalculateWorldToView(DynaApex.IDC dc, Plan plan, in Matrix44 worldToCamera, bool perspective, float orthoZoom, in Range1 zClip, Vector2 magnifyAround = default, float magnificationBoost = 1)
+        public static Matrix44 CalculateWorldToView(IDC dc, Plan plan, in Matrix44 worldToCamera, bool perspective, float orthoZoom, in Range1 zClip, Vector2 magnifyAround = default, float magnificationBoost = 1)
         {
             Matrix44 v2p = CalculateCameraToView(dc, plan, perspective, orthoZoom, zClip, magnifyAround, magnificationBoost, false);
             Matrix44 w2v = worldToCamera * v2p;
@@ -106,7 +105,7 @@ namespace Apex
         /// <summary>
         /// Calculate the camera to view matrix.
         /// </summary>
-        public static Matrix44 CalculateCameraToView(DynaApex.IDC dc, Plan plan, bool perspective, float orthoZoom, in Range1 zClip, Vector2 magnifyAround = default, float magnificationBoost = 1, bool forShadowMap = false)
+        public static Matrix44 CalculateCameraToView(IDC dc, Plan plan, bool perspective, float orthoZoom, in Range1 zClip, Vector2 magnifyAround = default, float magnificationBoost = 1, bool forShadowMap = false)
         {
             dc.SetZClip(zClip.Min, zClip.Max);
             Size pixelSize = plan.RenderSize;
@@ -155,7 +154,7 @@ namespace Apex
 
         private static double fovFudge = 500d;
 
-        public void CalculateRenderMatrices(DynaApex.DDC ddc, ZoomDetails zoom)
+        public void CalculateRenderMatrices(DDC ddc, ZoomDetails zoom)
         {
             Plan plan = this.Plan;
             if (plan == null) return;
@@ -224,6 +223,83 @@ namespace Apex
         }
 
         /// <summary>
+        /// The world ray under a pick position: from the near plane (depth 0) towards the far one
+        /// (depth 1), its direction unit length when asked.
+        /// </summary>
+        internal void PickToWorldSpaceRay(in WideVector2 pickPos, out WideVector3 rayOrigin, out WideVector3 rayDirection, bool normalize)
+        {
+            var pickToWorld = new WideMatrix44(PickToWorld);
+            rayOrigin = pickToWorld.TransformCoord(new WideVector3(pickPos.X, pickPos.Y, 0));
+            rayDirection = pickToWorld.TransformCoord(new WideVector3(pickPos.X, pickPos.Y, 1)) - rayOrigin;
+            if (normalize)
+                rayDirection = rayDirection.Normalized;
+        }
+
+        internal void PickToWorldSpaceRay(in Vector2 pickPos, out Vector3 rayOrigin, out Vector3 rayDirection, bool normalize)
+        {
+            PickToWorldSpaceRay(pickPos.Wide, out WideVector3 origin, out WideVector3 direction, normalize);
+            rayOrigin = origin.Narrow;
+            rayDirection = direction.Narrow;
+        }
+
+        /// <summary>
+        /// Where the ray under the pick position meets the XY plane of the object (z = 0 in the
+        /// object space of the object-to-world matrix), in object coordinates; false when the
+        /// ray runs along that plane.
+        /// </summary>
+        internal bool PickToObjectSpaceXY(Vector2 pick, Matrix44 matrix, out Vector2 xy)
+        {
+            var worldToObject = new WideMatrix44(matrix).Inverted;
+            PickToWorldSpaceRay(pick.Wide, out WideVector3 origin, out WideVector3 direction, false);
+            var start = worldToObject.TransformCoord(origin);
+            var end = worldToObject.TransformCoord(origin + direction);
+            xy = default;
+            if (end.Z == start.Z)
+                return false;
+            var t = -start.Z / (end.Z - start.Z);
+            xy = new Vector2((float)(start.X + t * (end.X - start.X)), (float)(start.Y + t * (end.Y - start.Y)));
+            return true;
+        }
+
+        /// <summary>
+        /// How many world units a pixel of mouse travel is worth at the trackball pivot (or the
+        /// scene's centre when there is none), and the pick position the cursor is at. False
+        /// when there is nothing to measure against.
+        /// </summary>
+        internal bool GetCompensation(out double slowDown, out WideVector2 nearbyPick)
+        {
+            var cursor = PlanView.PointToClient(Cursor.Position);
+            nearbyPick = new WideVector2(cursor.X, cursor.Y);
+            var pivot = PlanView.TrackballPivotWorld;
+            if (pivot.LengthSquared >= 9e18f)
+                pivot = GetSceneBoundsWorld(PlanView.DDC.dc).Centre;
+            slowDown = PixelSizeAt(pivot);
+            return slowDown > 0 && !double.IsInfinity(slowDown) && !double.IsNaN(slowDown);
+        }
+
+        /// <summary>
+        /// The point under the pick position at the depth of the scene's centre, for when the
+        /// cursor is over no object.
+        /// </summary>
+        internal WideVector3 GetWorldPosNearPick(Point pick, out WideVector2 nearbyPick)
+        {
+            nearbyPick = new WideVector2(pick.X, pick.Y);
+            PickToWorldSpaceRay(nearbyPick, out WideVector3 origin, out WideVector3 direction, true);
+            var centre = GetSceneBoundsWorld(PlanView.DDC.dc).Centre;
+            return origin + direction * (centre - origin).Dot(direction);
+        }
+
+        /// <summary>
+        /// Makes the project cluster nearest the camera's site position the current one.
+        /// </summary>
+        internal void ChooseWorldToCameraForSolar(Plan plan, in WideVector3 camPosSolar)
+        {
+            var best = plan.Clusters.BestClusterFor(camPosSolar);
+            if (best != null)
+                plan.CurrentCluster = best;
+        }
+
+        /// <summary>
         /// Given a point in 3d space, find where it is on the screen in view space.
         /// </summary>
         public Vector2 WorldSpaceToPick(in Vector3 worldPos)
@@ -235,6 +311,15 @@ namespace Apex
         {
             Vector3 p = worldPos;
             return (float)PixelSizeAt(p.Wide);
+        }
+
+        /// <summary>
+        /// The world length that one pixel across the view covers at the point.
+        /// </summary>
+        public double PixelSizeAt(in WideVector3 worldPos)
+        {
+            var pick = new WideMatrix44(WorldToPick).TransformCoord(worldPos);
+            return (new WideMatrix44(PickToWorld).TransformCoord(new WideVector3(pick.X + 1, pick.Y, pick.Z)) - worldPos).Length;
         }
 
         /// <summary>
@@ -369,7 +454,7 @@ namespace Apex
 
         internal PlaneDefOnly AddActivePlaneDefEtc(in Plane worldPlane)
         {
-            PlaneDefAndCap def = new PlaneDefAndCap(PlanView)
+            PlaneDefAndCap def = new PlaneDefAndCap(Guid.NewGuid(), 0xffffffff, PlanView)
             {
                 Active = false,
                 WorldPlane = worldPlane
@@ -409,7 +494,7 @@ namespace Apex
             return planeDef;
         }
 
-        internal void ApplyUserClipPlanes(DynaApex.IDC dc, Plane? except = null, bool forShadowMap = false)
+        internal void ApplyUserClipPlanes(IDC dc, Plane? except = null, bool forShadowMap = false)
         {
             // With no planes, or with clipping turned off, the device planes are cleared
             // explicitly. Otherwise planes from an earlier pass would stay in effect.
@@ -461,7 +546,7 @@ namespace Apex
         /// <summary>
         /// User clip plane picking necessitates increasing the selection volume, originally just the scene's BB.
         /// </summary>
-        internal WideSphere GetSceneAndClipsBoundsWorld(DynaApex.IDC dc, bool includeTools = false)
+        internal WideSphere GetSceneAndClipsBoundsWorld(IDC dc, bool includeTools = false)
         {
             var which = ListConstraint.Solids | ListConstraint.Transparents | ListConstraint.SingleCluster;
             if (includeTools) which |= ListConstraint.Tool3D;
@@ -495,7 +580,7 @@ namespace Apex
             return sceneWorld;
         }
 
-        bool TryActivate(DynaApex.IDC dc, PlaneDefOnly planeDef)
+        internal bool TryActivate(IDC dc, PlaneDefOnly planeDef)
         {
             // not if already showing
             if (planeDef.Active) return false;
@@ -525,7 +610,7 @@ namespace Apex
             return false;
         }
 
-        UserClipPlaneCollection TryInitUserClipPlanes(DynaApex.IDC dc, List<PlaneDefOnly> activePlaneDefs,
+        UserClipPlaneCollection TryInitUserClipPlanes(IDC dc, List<PlaneDefOnly> activePlaneDefs,
             UserClipPlane currentPlane = null)
         {
             List<WideSphere> sceneSolar = null;
@@ -552,7 +637,7 @@ namespace Apex
             return false;
         }
 
-        internal bool InitUserClipPlanes(DynaApex.IDC dc, bool compact = false, UserClipPlane currentPlane = null)
+        internal bool InitUserClipPlanes(IDC dc, bool compact = false, UserClipPlane currentPlane = null)
         {
             var newClips = TryInitUserClipPlanes(dc, ActiveClipPlaneDefs, currentPlane);
             if (!SetCurrentUCPCollection(newClips)) return false;
@@ -733,7 +818,7 @@ namespace Apex
         {
             using (FileStream fs = new FileStream("frustum.dat", FileMode.Open))
             {
-                fakeFrustum = (FakeFrustum)Node.LoadFromStream(fs, null, true, true);
+                fakeFrustum = (FakeFrustum)Node.LoadFromStream(fs, (Type[])null, true, true);
             }
         }
 
@@ -987,7 +1072,7 @@ namespace Apex
             renderTargets = new RenderTargets();
         }
 
-        public void ZoomSceneToFit(DynaApex.IDC dc, float lerpSpeed = 1)
+        public void ZoomSceneToFit(IDC dc, float lerpSpeed = 1)
         {
             CalculateInitialUnzoomedCameraConfig(dc, perspective, out Matrix44 targetW2C, out double scaling,
                 ListConstraint.Solids | ListConstraint.Transparents | ListConstraint.SingleCluster, true);
@@ -1005,7 +1090,7 @@ namespace Apex
         public int clipRejectedObjects;
         [DontSerializeTest]
         public int frustumCorners;
-        public void DXFrustumTest(DynaApex.IDC dc)
+        public void DXFrustumTest(IDC dc)
         {
             Matrix44 viewToClip = (worldToCamera.Inverted * WorldToView)
                 * Matrix.IdScale(0.5f, -0.5f, 1)
@@ -1025,7 +1110,7 @@ namespace Apex
         /// Return the pullaway in world units required so that a perspective camera
         /// can enclose the supplied world space radius.
         /// </summary>
-        private static double GetPerspectivePullbackForSphere(DynaApex.IDC dc, double worldRadius, Plan plan,
+        private static double GetPerspectivePullbackForSphere(IDC dc, double worldRadius, Plan plan,
             in Range1 zClip)
         {
             Matrix44 pv4 = CalculateWorldToView(dc, plan, Matrix44.Identity, true, 0f, zClip);
@@ -1043,7 +1128,7 @@ namespace Apex
             return pullaway;
         }
 
-        private void CalculateInitialUnzoomedCameraConfig(DynaApex.IDC dc, bool perspective, out Matrix44 targetW2C,
+        private void CalculateInitialUnzoomedCameraConfig(IDC dc, bool perspective, out Matrix44 targetW2C,
             out double scaling, ListConstraint whichLists, bool resetAngle = true)
         {
             WideVector3 quartering;
@@ -1069,6 +1154,232 @@ namespace Apex
                 out scaling);
 
             targetW2C = Matrix.LookAtLH(eye.Narrow, target.Narrow, upDownish.Narrow);
+        }
+
+        /// <summary>
+        /// Stands the product on the picked face of another: it turns about its centre so that
+        /// its up follows the face's normal, then moves along the normal so that its lowest point
+        /// touches the face's plane at the picked point. False when the pick has no face.
+        /// </summary>
+        internal bool AlignProductWithPickPlane(IfcStub product, PickInfo pick)
+        {
+            var normal = pick.WorldNormal.Wide;
+            if (normal.LengthSquared == 0)
+                return false;
+            normal = normal.Normalized;
+            var up = new WideVector3(0, 1, 0);
+            var axis = up.Cross(normal);
+            var angle = Math.Acos(Math.Max(-1, Math.Min(1, up.Dot(normal))));
+            var turn = axis.LengthSquared < 1e-12 ? (up.Dot(normal) > 0 ? WideMatrix43.Identity : WideMatrix43.RotatedX(Math.PI)) : WideMatrix43.Rotated(angle, axis, true);
+            if (turn.TransformNorm(up).Dot(normal) < 0.999)
+                turn = WideMatrix43.Rotated(-angle, axis, true);
+
+            var stubs = product.GetSelectionLump().OfType<IfcStub>().ToList();
+            var centre = GetWorldBoundingSphere(PlanView.DDC.dc, stubs).Wide.Centre;
+            var change = WideMatrix43.Translated(-centre).Then(turn).Translate(centre);
+            var lowest = double.MaxValue;
+            foreach (var stub in stubs)
+            {
+                stub.ObjectToWorldTransform = stub.ObjectToWorldTransform.Wide.Then(change).Narrow;
+                if (stub.MeshPtr == IntPtr.Zero)
+                    continue;
+                IfcStub.GetMeshData(stub.MeshPtr, out _, out Vector3[] verts);
+                var o2w = stub.ObjectToWorldTransform.Wide;
+                foreach (var v in verts)
+                    lowest = Math.Min(lowest, (o2w.TransformCoord(v.Wide) - pick.WorldPos.Wide).Dot(normal));
+            }
+            if (lowest != double.MaxValue)
+                foreach (var stub in stubs)
+                    stub.ObjectToWorldTransform = stub.ObjectToWorldTransform.Wide.Translate(normal * -lowest).Narrow;
+            PlanView.OnSelectionPlacementChanged();
+            PlanView.RequestRepaint();
+            return true;
+        }
+
+        /// <summary>
+        /// A model brought in as a site object stands beside what is already shown and on its
+        /// floor: its first product is placed as Plan.View.AutoPlaceProduct places one.
+        /// </summary>
+        internal void SetDefaultPlacementForSiteObjectModel(IfcQuickLoad root)
+        {
+            var product = root.Nodes.OfType<IfcStub>().FirstOrDefault();
+            if (product != null)
+                PlanView.AutoPlaceProduct(product, true);
+        }
+
+        /// <summary>
+        /// Turns the camera to look square onto the picked face, keeping its distance from the
+        /// picked point; with zoom it frames the product as ZoomAndFace does.
+        /// </summary>
+        /// <summary>
+        /// Debug key E: a product holding a sub-product, both placed at the picked point, in a
+        /// quick-load root of their own that is added to the plan.
+        /// </summary>
+        private void CreateTestHierarchicProduct(PickInfo pick)
+        {
+            var parent = new IfcStub(Guid.NewGuid()) { RepresentedClassID = ClassID.IfcBuildingElementProxy };
+            var child = new IfcStub(Guid.NewGuid()) { RepresentedClassID = ClassID.IfcBuildingElementProxy };
+            parent.AddNodes(child);
+            child.Parent = parent;
+            var root = new IfcQuickLoad();
+            root.AddNodes(parent);
+            parent.Parent = root;
+            parent.SetO2WHierarchic((Matrix44)Matrix.IdTranslate(pick.WorldPos.X, pick.WorldPos.Y, pick.WorldPos.Z));
+            root.BuildGuidLookup();
+            Plan.AddNodes(root);
+            PlanView.RequestRepaint();
+        }
+
+        private void SquareCameraWith(PickInfo pick, bool zoom)
+        {
+            if (zoom)
+            {
+                ZoomAndFace(pick);
+                return;
+            }
+            if (!PickToFacingWorld(pick, out var worldLookDirection, out var worldUpDirection))
+                return;
+            var target = pick.WorldPos.Wide;
+            var eye = target - worldLookDirection.Wide * (currentCamera.WorldPosWide - target).Length;
+            currentCamera.WorldToCamera = Matrix.LookAtLH(eye.Narrow, target.Narrow, worldUpDirection);
+            currentCamera.CacheStuff();
+            PlanView.RequestRepaint();
+        }
+
+        /// <summary>
+        /// Where a camera looking along the direction sees the whole sphere: perspective backs off
+        /// until the view cone holds it; orthographic stands a diameter back, scaled so that the
+        /// sphere fills the view's height.
+        /// </summary>
+        internal void CalculateInitialUnzoomedCameraPos(IDC dc, in WideSphere sceneWorld, bool perspective, in WideVector3 viewDirection,
+            out WideVector3 eye, out WideVector3 target, out double scaling)
+        {
+            target = sceneWorld.Centre;
+            var radius = sceneWorld.Radius > 0 ? sceneWorld.Radius : 1;
+            var distance = perspective ? GetPerspectivePullbackForSphere(dc, radius, Plan, in clip) : radius * 2;
+            eye = target - viewDirection.Normalized * distance;
+            scaling = perspective ? perspectiveScaling : Plan.RenderSize.Height / radius;
+        }
+
+        /// <summary>
+        /// Turns the camera to look along the direction, with the given up, and backs it off until
+        /// the sphere fills the view.
+        /// </summary>
+        private void LookAtSphere(IDC dc, in Vector3 worldLookDirection, in Vector3 worldUpDirection, in Sphere sphere)
+        {
+            CalculateInitialUnzoomedCameraPos(dc, sphere.Wide, perspective, worldLookDirection.Wide, out WideVector3 eye, out WideVector3 target, out double scaling);
+            currentCamera.WorldToCamera = Matrix.LookAtLH(eye.Narrow, target.Narrow, worldUpDirection);
+            currentCamera.CacheStuff();
+            if (!perspective)
+                Scaling = scaling;
+            PlanView.RequestRepaint();
+        }
+
+        /// <summary>
+        /// Levels the camera: it keeps its place and heading and gets world Y as its up again.
+        /// </summary>
+        private void UnrollCamera(IDC dc, IEnumerable<IfcStub> stubs)
+        {
+            var cameraToWorld = currentCamera.WorldToCameraWide.Inverted;
+            var eye = cameraToWorld.Translation;
+            var look = cameraToWorld.ZDirection;
+            // Looking straight up or down has no heading to keep.
+            if (Math.Abs(look.Normalized.Y) > 0.999)
+                return;
+            currentCamera.WorldToCamera = Matrix.LookAtLH(eye.Narrow, (eye + look).Narrow, new Vector3(0, 1, 0));
+            currentCamera.CacheStuff();
+            PlanView.RequestRepaint();
+        }
+
+        /// <summary>
+        /// Fits the near and far clip to the scene as the camera sees it, keeping the default
+        /// range when the scene is empty or behind the camera.
+        /// </summary>
+        private void SetManagedZClip()
+        {
+            var sceneWorld = GetSceneBoundsWorld(PlanView.DDC.dc);
+            var depth = worldToCamera.Wide.TransformCoord(sceneWorld.Centre).Z;
+            var far = depth + sceneWorld.Radius;
+            if (sceneWorld.Radius <= 0 || far <= 0)
+            {
+                clip = DefaultClip;
+                return;
+            }
+            clip = new Range1 { Min = (float)Math.Max(depth - sceneWorld.Radius, far * 1e-4), Max = (float)far };
+        }
+
+        /// <summary>
+        /// The share of the target's texture that the view's pixels cover, across and down.
+        /// </summary>
+        private Vector2 GetBlitTextureScale(IDC dc, TextureWrapper target)
+        {
+            Vector2 texels = default;
+            dc.GetTextureSize(target.ptr, ref texels);
+            Size size = PlanView.RenderSize;
+            return texels.X > 0 && texels.Y > 0 ? new Vector2(size.Width / texels.X, size.Height / texels.Y) : new Vector2(1, 1);
+        }
+
+        /// <summary>
+        /// The ambient-shadow targets draw into this fraction of their area across and down.
+        /// </summary>
+        private void UseFractionOfAmbientRTs(float fraction)
+        {
+            var dc = PlanView.DDC.dc;
+            var area = new Vector2(fraction, fraction);
+            dc.SetRenderTargetViewportArea(renderTargets.ambientEvenRT.ptr, area);
+            dc.SetRenderTargetViewportArea(renderTargets.ambientOddRT.ptr, area);
+        }
+
+        /// <summary>
+        /// One world plane through the eye's rays at each side of the pick-space polygon, facing
+        /// into the volume the polygon sweeps.
+        /// </summary>
+        public Plane[] PickPolyToWorldPlanes(WideVector2[] corners)
+        {
+            var pickToWorld = new WideMatrix44(PickToWorld);
+            WideVector3 near(in WideVector2 p) => pickToWorld.TransformCoord(new WideVector3(p.X, p.Y, 0));
+            WideVector3 far(in WideVector2 p) => pickToWorld.TransformCoord(new WideVector3(p.X, p.Y, 1));
+            var centre = new WideVector2(corners.Average(c => c.X), corners.Average(c => c.Y));
+            var inside = (near(centre) + far(centre)) * 0.5;
+            var planes = new Plane[corners.Length];
+            for (int i = 0; i < corners.Length; i++)
+            {
+                var plane = new Plane(near(corners[i]), far(corners[i]), near(corners[(i + 1) % corners.Length]));
+                planes[i] = plane.SignedDistanceToPoint(inside) < 0 ? plane.Flipped : plane;
+            }
+            return planes;
+        }
+
+        /// <summary>
+        /// One frame of the 3D view: the matrices of the camera (and zoom), then the display lists
+        /// of every shown model, solids before transparents, each under its lens, the late things
+        /// and the measurements.
+        /// </summary>
+        private void RenderInner(RenderContext context, ZoomDetails zoom)
+        {
+            DDC ddc = context.DDC;
+            IDC dc = ddc.dc;
+            CalculateRenderMatrices(ddc, zoom);
+            EnsureDisplayListsBuilt(context);
+            depthRenderedLists.Clear();
+            var renderFlags = BasicFlags | (GrowthSimulationTime != null ? RenderFlags.GrowthSimulation : 0);
+            ApplyUserClipPlanes(dc);
+            foreach (bool transparent in new[] { false, true })
+                foreach (IIfcProductRoot root in Plan.CurrentClusterRenderRoots)
+                {
+                    var quickLoad = root as IfcQuickLoad;
+                    DisplayList dList = transparent ? root.TransparentDisplayList : root.SolidDisplayList;
+                    if (dList == null || (quickLoad != null && !quickLoad.Show))
+                        continue;
+                    Set3DLens(root, dc, dList);
+                    Matrix44 worldToPick = WorldToPick;
+                    dc.RebuildDisplayListDrawCalls(dList.ptr, ref worldToPick, false);
+                    dc.RenderDisplayList(dList.ptr, safeFillColour, renderFlags, dList.State, IncludeInDepthRenderedLists(dList));
+                    if (!transparent)
+                        RenderLateThings(dList, context, quickLoad);
+                }
+            PlaceMeasurements(context, ddc);
+            RenderMeasurements(context, dc, renderFlags);
         }
 
         public ICamera Camera
@@ -1104,7 +1415,7 @@ namespace Apex
                 LookAtSphere(dc, worldLookDirection, worldUpDirection, bigsphere);
         }
 
-        public Sphere GetWorldBoundingSphere(DynaApex.IDC dc, IEnumerable<IfcStub> stubs)
+        public Sphere GetWorldBoundingSphere(IDC dc, IEnumerable<IfcStub> stubs)
         {
             Sphere bigsphere = default;
 
@@ -1345,11 +1656,11 @@ namespace Apex
                             return new RubberBandTool();
 
                         AlignCameraDOF modelDof =
-                            mode == bindings.alignModelHorizontal ? AlignCameraDOF.Horizontal
+                            mode == bindings.alignModelHorizontal ? AlignCameraDOF.FloorPlaneVariableSpeed
                             : mode == bindings.alignModelYaw ? AlignCameraDOF.Yaw
-                            : mode == bindings.alignModelVertical ? AlignCameraDOF.Vertical
-                            : mode == bindings.alignModelHorizontalGrippy ? AlignCameraDOF.HorizontalGrippy
-                            : mode == bindings.alignModelVerticalGrippy ? AlignCameraDOF.VerticalGrippy
+                            : mode == bindings.alignModelVertical ? AlignCameraDOF.ElevationVariableSpeed
+                            : mode == bindings.alignModelHorizontalGrippy ? AlignCameraDOF.FloorPlaneGrip
+                            : mode == bindings.alignModelVerticalGrippy ? AlignCameraDOF.ElevationGrip
                             : AlignCameraDOF.None;
 
                         if (modelDof != AlignCameraDOF.None)
@@ -1362,8 +1673,8 @@ namespace Apex
                         AlignCameraDOF productDof =
                             mode == bindings.alignProductYaw ? AlignCameraDOF.Yaw
                             : mode == bindings.alignProductCamPlane ? AlignCameraDOF.CameraPlane
-                            : mode == bindings.alignProductHorizontalGrippy ? AlignCameraDOF.HorizontalGrippy
-                            : mode == bindings.alignProductVerticalGrippy ? AlignCameraDOF.VerticalGrippy
+                            : mode == bindings.alignProductHorizontalGrippy ? AlignCameraDOF.FloorPlaneGrip
+                            : mode == bindings.alignProductVerticalGrippy ? AlignCameraDOF.ElevationGrip
                             : AlignCameraDOF.None;
 
                         if (productDof != AlignCameraDOF.None)
@@ -1736,7 +2047,7 @@ namespace Apex
         }
         private float? tGrowth;
 
-        internal void SetMultisampling(int times, DynaApex.IDC dc)
+        internal void SetMultisampling(int times, IDC dc)
         {
             if (dc == null) return;
             // The sample count is capped at the device maximum. Changing it drops all targets so
@@ -1998,6 +2309,36 @@ namespace Apex
 
         }
 
+        /// <summary>
+        /// The products whose IDs show inside the pick-space box, from an ID rendering of the
+        /// solid display lists that is made once and kept in the cache for the gesture.
+        /// </summary>
+        internal List<IfcStub> GetIDsWithinBox(DDC ddc, in WideRange2 pickRange, ref CachedRenderedIDs cachedRenderIDs)
+        {
+            if (cachedRenderIDs == null)
+            {
+                var lists = Plan.CurrentClusterRenderRoots.Select(root => root.SolidDisplayList).Where(dList => dList != null).ToList();
+                Size size = PlanView.RenderSize;
+                cachedRenderIDs = RenderIDsToTarget(ddc, lists, new Vector2(size.Width, size.Height));
+            }
+            var found = new HashSet<IfcStub>();
+            if (cachedRenderIDs == null)
+                return found.ToList();
+            var args = cachedRenderIDs.args;
+            int pitch = (int)(args.PitchInBytes / 4);
+            for (int y = Math.Max(0, (int)pickRange.Y.Min); y < Math.Min(args.Height, pickRange.Y.Max); y++)
+                for (int x = Math.Max(0, (int)pickRange.X.Min); x < Math.Min(args.Width, pickRange.X.Max); x++)
+                {
+                    int macroID = cachedRenderIDs.pixels[x + y * pitch];
+                    if (macroID == 0)
+                        continue;
+                    var dList = cachedRenderIDs.displayLists[(int)((uint)macroID >> 24) - 1];
+                    if (dList.PipeInto.GetNodeFromMeshIndex((uint)macroID & 0xFFFFFF) is IfcStub stub)
+                        found.Add(stub);
+                }
+            return found.ToList();
+        }
+
         private CachedRenderedIDs RenderIDsToTarget(DDC ddc, List<DisplayList> dLists, in Vector2 area)
         {
             IDC dc = ddc.dc;
@@ -2123,7 +2464,7 @@ namespace Apex
             // A stub whose sanitised mesh has no indices gives no wireframe.
             if (iIndices.Count == 0)
                 return null;
-            return new WorldWireframe(dimensionality == 0 ? 2 : 0, dimensionality == 1, iIndices, vertices)
+            return new WorldWireframe(dimensionality == 0 ? 2 : 0, dimensionality == 1, iIndices, vertices, null)
             {
                 InspiredBy = stub
             };
@@ -2210,7 +2551,7 @@ namespace Apex
                         double dxp = prov.pickPos.X - pickPos.X;
                         double dyp = prov.pickPos.Y - pickPos.Y;
                         double distanceSq = dxp * dxp + dyp * dyp;
-                        if (real.Value.IsDegenerate)
+                        if (real.Value.LengthSquared == 0)
                             distanceSq *= 0.4f;
 
                         // bestWorldDistanceSq is carried in by ref, so several calls can compete
@@ -2422,7 +2763,7 @@ namespace Apex
                 Frustum frustum = new Frustum(this);
                 // Only a camera that sees none of the scene is reset. A partly visible view is
                 // kept.
-                if (frustum.FrustumTestSphere(sceneWorld) == Frustum.ClipState.Outside)
+                if (frustum.FrustumTestSphere(sceneWorld) == Frustum.ClipState.Offstage)
                 {
                     goFigure = true;
                     CalculateInitialUnzoomedCameraConfig(ddc.dc, tryPerp, out Matrix44 w2c, out var newScale, ListConstraint.AllFlags, resetAngle);
@@ -2600,6 +2941,37 @@ namespace Apex
             ddc.dc.GpuLabel("After shadow map");
         }
 
+        /// <summary>
+        /// The sun's camera: orthographic, looking along the sunlight at the scene's centre from
+        /// twice its radius away, scaled so that the scene's sphere fills the square shadow map;
+        /// the z clip spans the sphere.
+        /// </summary>
+        private Transforms CreateDirectionalLightTransforms(DDC ddc, in WideVector3 sunlightDirection, int resolution, Frustum cameraFrustum, out Range1 zClip)
+        {
+            var scene = GetSceneBoundsWorld(ddc.dc);
+            var radius = scene.Radius > 0 ? scene.Radius : 1;
+            var eye = scene.Centre - sunlightDirection * (radius * 2);
+            var up = Math.Abs(sunlightDirection.Y) > 0.99 ? new Vector3(0, 0, 1) : new Vector3(0, 1, 0);
+            Matrix44 worldToSun = Matrix.LookAtLH(eye.Narrow, scene.Centre.Narrow, up);
+            zClip = new Range1 { Min = (float)radius, Max = (float)(radius * 3) };
+            var orthoZoom = (float)(1 / (radius * PlanView.orthoState.videoOrthoScaling));
+            var sunToView = CalculateCameraToView(ddc.dc, Plan, false, orthoZoom, zClip, default, 1, true);
+            var transforms = new Transforms();
+            transforms.Derive(worldToSun.Wide, new WideMatrix44(worldToSun * sunToView), (Matrix44)ddc.GetViewToPick());
+            return transforms;
+        }
+
+        /// <summary>
+        /// Hands the shadow map and the way from the view's camera into the sun's view to the
+        /// drawing context, and clips to the sun's depth range.
+        /// </summary>
+        private void ApplyShadowMatrices(DDC ddc, in Range1 zClip)
+        {
+            Matrix cameraToShadow = worldToCamera.Inverted * shadowMatrices.WorldToView.Narrow;
+            ddc.dc.SetZClip(zClip.Min, zClip.Max);
+            ddc.dc.SetShadowMapVariables(shadowBuffer.ptr, cameraToShadow, zClip.Min, zClip.Max);
+        }
+
         internal IEnumerable<RootedDisplayList> MainDisplayLists(ListConstraint which, IfcQuickLoad ignoreRoot = null)
         {
             IIfcProductRoot[] roots;
@@ -2699,7 +3071,7 @@ namespace Apex
             return scaling;
         }
 
-        private void TraceDisplayLists(DynaApex.IDC dc, ListConstraint whichLists = ListConstraint.AllFlags)
+        private void TraceDisplayLists(IDC dc, ListConstraint whichLists = ListConstraint.AllFlags)
         {
             foreach (var list in MainDisplayLists(whichLists))
             {
@@ -2971,7 +3343,7 @@ namespace Apex
             {
                 transparent.Begin();
             }
-            RenderAsSubNodes(context, new INode[] { renderRoot });
+            RenderAsSubNodes(context, new INode[] { (INode)renderRoot });
 
             // When transparent and solid are separate, each is closed. When they are the same
             // list, it is ended only once.
@@ -3189,7 +3561,7 @@ namespace Apex
             ClippedMeasurementDisplayList.End(pv);
         }
 
-        private void RenderMeasurements(RenderContext context, DynaApex.IDC dc, RenderFlags renderFlags)
+        private void RenderMeasurements(RenderContext context, IDC dc, RenderFlags renderFlags)
         {
             void render(DisplayList dList)
             {
@@ -3284,7 +3656,7 @@ namespace Apex
             dc.GpuPop();
         }
 
-        public void Set3DLens(IIfcProductRoot renderRoot, DynaApex.IDC dc, DisplayList dList, bool force = false)
+        public void Set3DLens(IIfcProductRoot renderRoot, IDC dc, DisplayList dList, bool force = false)
         {
             var ql = renderRoot as IfcQuickLoad;
             // Only IfcQuickLoad roots carry the extra model-to-world transform; all others use
@@ -3326,7 +3698,23 @@ namespace Apex
 
             public WideMatrix44 PickToWorld { get; private set; }
 
+            public WideMatrix44 PickToCameraWide => PickToWorld * new WideMatrix44(WorldToCamera);
+
             public WideMatrix44 CameraToPick => PickToCameraWide.Inverted;
+
+            /// <summary>
+            /// Sets the camera and view matrices and derives the pick matrices from them.
+            /// </summary>
+            internal void Derive(in WideMatrix43 worldToCamera, in WideMatrix44 worldToView, in Matrix44 viewToPick)
+            {
+                WorldToCamera = worldToCamera;
+                WorldToView = worldToView;
+                ViewToWorld = worldToView.Inverted;
+                ViewToPickNarrow = viewToPick;
+                WorldToPick = worldToView * new WideMatrix44(viewToPick);
+                WorldToPickNarrow = WorldToPick.Narrow;
+                PickToWorld = WorldToPick.Inverted;
+            }
 
             public Transforms()
             {

@@ -68,6 +68,20 @@ namespace Apex
             return shortest;
         }
 
+        public static double UnsignedAreaX2(in WideVector3 a, in WideVector3 b, in WideVector3 c) => UnsignedAreaX2(b - a, c - a);
+
+        /// <summary>
+        /// Four times the squared area: the squared length of the cross product of two edges.
+        /// </summary>
+        public static double UnsignedAreaSqX4(in WideVector3 a, in WideVector3 b, in WideVector3 c) => WideVector3.Cross(b - a, c - a).LengthSquared;
+
+        public static bool HasArea(in WideVector3 a, in WideVector3 b, in WideVector3 c) => UnsignedAreaSqX4(a, b, c) >= 1e-24;
+
+        /// <summary>
+        /// The unit normal of the counter-clockwise triangle a, b, c (zero for a degenerate one).
+        /// </summary>
+        public static WideVector3 UnitNormal(in WideVector3 a, in WideVector3 b, in WideVector3 c) => WideVector3.Cross(b - a, c - a).Normalized;
+
         public static bool HasArea(IGroup<WideVector3> tri)
         {
             return HasArea(tri.pos(0), tri.pos(1), tri.pos(2));
@@ -256,6 +270,87 @@ namespace Apex
             }
             return tracker.Shortest;
         }
+        /// <summary>
+        /// The shortest segment from triangle a to triangle b: corner to triangle, edge to edge,
+        /// or a zero-length one where an edge of one passes through the other.
+        /// </summary>
+        public static WideLine3 ShortestSegmentConnectingTwoTriangles(IGroup<WideVector3> a, IGroup<WideVector3> b, WideLine3? idealSegment)
+        {
+            var tracker = new ShortestSegmentTracker(idealSegment);
+            var edgesA = GetEdges(a);
+            var edgesB = GetEdges(b);
+            for (int i = 0; i < 3; i++)
+            {
+                tracker.Consider(new WideLine3(a.pos(i), a.pos(i).NearestPointOnTriangle(b)));
+                tracker.Consider(new WideLine3(b.pos(i).NearestPointOnTriangle(a), b.pos(i)));
+                if (WideVector3.IntersectTriangle(edgesA[i].Start, edgesA[i].Delta, b.pos(0), b.pos(1), b.pos(2), out double ta, false, true))
+                {
+                    var hit = edgesA[i].Lerp(ta);
+                    tracker.Consider(new WideLine3(hit, hit));
+                }
+                if (WideVector3.IntersectTriangle(edgesB[i].Start, edgesB[i].Delta, a.pos(0), a.pos(1), a.pos(2), out double tb, false, true))
+                {
+                    var hit = edgesB[i].Lerp(tb);
+                    tracker.Consider(new WideLine3(hit, hit));
+                }
+                for (int j = 0; j < 3; j++)
+                    tracker.Consider(WideLine3.ShortestSegmentConnectingTwoSegments(edgesA[i], edgesB[j], idealSegment));
+            }
+            return tracker.Shortest;
+        }
+
+        /// <summary>
+        /// The shortest segment between two triangle meshes (already flattened onto a plane when
+        /// one is given).
+        /// </summary>
+        public static WideLine3 ShortestSegmentConnectingTwoTriangleMeshes(List<IGroup<WideVector3>> a, List<IGroup<WideVector3>> b,
+            WideLine3? idealSegment, Plane? flattenedOnto = null)
+        {
+            return ShortestSegmentConnectingTwoTriangleMeshesNaive(a, b, idealSegment);
+        }
+
+        /// <summary>
+        /// The gap between the meshes measured along the axis only, as a segment parallel to it
+        /// midway between them; null when their extents along the axis overlap.
+        /// </summary>
+        public static WideLine3? SeparationOfTwoTriangleMeshes1DOF(List<IGroup<WideVector3>> a, List<IGroup<WideVector3>> b,
+            in WideVector3 axis, WideLine3? idealSegment)
+        {
+            var unit = axis.Normalized;
+            WideRange1 rangeA = WideRange1.Empty, rangeB = WideRange1.Empty;
+            var all = WideRange3.Empty;
+            foreach (var tri in a)
+                for (int i = 0; i < tri.Length; i++) { rangeA.Include(tri.pos(i).Dot(unit)); all.Include(tri.pos(i)); }
+            foreach (var tri in b)
+                for (int i = 0; i < tri.Length; i++) { rangeB.Include(tri.pos(i).Dot(unit)); all.Include(tri.pos(i)); }
+            if (rangeA.IsEmpty || rangeB.IsEmpty) return null;
+            var gap = WideRange1.Separation(rangeA, rangeB);
+            if (!gap.HasValue) return null;
+            var across = all.Mid - unit * all.Mid.Dot(unit);
+            bool aFirst = rangeA.Max <= rangeB.Min;
+            var from = across + unit * (aFirst ? gap.Value.Min : gap.Value.Max);
+            var to = across + unit * (aFirst ? gap.Value.Max : gap.Value.Min);
+            return new WideLine3(from, to);
+        }
+
+        /// <summary>
+        /// Where the ray from start along direction (either way) meets the triangle's plane inside
+        /// the triangle: the point and its barycentric weights. False when the ray runs parallel
+        /// to the plane or meets it outside the triangle.
+        /// </summary>
+        public static bool IntersectNonCoplanarTriangle(in WideVector3 start, in WideVector3 direction, IGroup<WideVector3> corners, out TriangleIntersectStruct hit)
+        {
+            hit = default;
+            var plane = new Plane(corners, true);
+            double along = plane.normal.Dot(direction);
+            if (along == 0 || double.IsNaN(along))
+                return false;
+            double t = -plane.SignedDistanceToPoint(in start) / along;
+            hit.Position = start + direction * t;
+            hit.Bary = new BarycentricTriangle3D(corners).UV(hit.Position);
+            return hit.Bary.U >= 0 && hit.Bary.V >= 0 && hit.Bary.W >= 0;
+        }
+
         public static WideLine3? HorizontalSeparationOfTwoTriangleMeshes(List<IGroup<WideVector3>> a, List<IGroup<WideVector3>> b,
             WideLine3? idealSegment)
         {
@@ -362,6 +457,11 @@ namespace Apex
             private WideRange1? separationX;
             private WideRange1? separationY;
             private WideRange1? separationZ;
+
+            /// <summary>
+            /// The point midway between the two meshes' boxes, back in world space.
+            /// </summary>
+            public WideVector3 GetMidpoint() => rotate.TransformCoord(obbA.Mid.Lerp(obbB.Mid, 0.5));
 
             /// <summary>
             /// Returns false when the boxes do not separate along the third rotated axis. In that

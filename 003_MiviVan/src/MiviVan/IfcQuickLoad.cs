@@ -71,6 +71,29 @@ namespace MiviVan
             }
         }
 
+        /// <summary>
+        /// What the simulation adds to the model's own placement: the meshes are kept placed by the
+        /// model's metadata, and this moves them to the simulated place. Identity while not simulating.
+        /// </summary>
+        public WideMatrix43 SimulatedAdditionalModelToWorld
+        {
+            get { return this.simulating ? this.modelMetaData.ModelToWorld.Inverted.Then( this.simulatedModelToWorld ) : WideMatrix43.Identity; }
+        }
+
+        /// <summary>
+        /// Hands the simulated placement to the renderer for each of the model's display lists.
+        /// </summary>
+        public void ApplySimulation()
+        {
+            var portal = this.PlanView?.Plan?.Portal;
+            if( portal == null )
+                return;
+            foreach( var list in new[] { this.SolidDisplayList, this.TransparentDisplayList, this.HiddenDisplayList } )
+                if( list != null )
+                    portal.Set3DLens( this, list.dc, list, false );
+            this.PlanView.RequestRepaint();
+        }
+
         [ApexResource( ApexStringClass.Show )]
         public bool Show
         {
@@ -614,6 +637,17 @@ namespace MiviVan
                 return default;
         }
 
+        private ( WideVector3 translation, double rotationDegrees ) alignmentAdjustment;
+
+        /// <summary>
+        /// The adjustment last given to SetAlignmentAdjustment: its translation and its rotation in
+        /// degrees; none before that.
+        /// </summary>
+        public ( WideVector3, double ) GetAlignmentAdjustment( Plan plan )
+        {
+            return this.alignmentAdjustment;
+        }
+
         /// <summary>
         /// Please only use this in the case the IfcQuickload is the only loaded object
         /// </summary>
@@ -646,6 +680,7 @@ namespace MiviVan
             // Setting this switches the model into simulating mode, so the getter stops returning
             // the metadata transform from here on.
             this.SimulatedModelToWorld = adjusted;
+            this.alignmentAdjustment = ( adjustmentTranslation, adjustmentRotation );
             this.ApplySimulation();
             Plan.View viewD = plan.PlanView;
             // Stored plane resources for this view are dropped so they are rebuilt against the

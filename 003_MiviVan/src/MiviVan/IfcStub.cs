@@ -185,7 +185,7 @@ namespace MiviVan
 				switch ( ( ( int )ip ) )
 				{
 					case 2013:
-						PlanView.Plan.Portal.ZoomAndFace( onlyIfClose: false, new IfcStub[] { this } );
+						PlanView.Plan.Portal.ZoomAndFace( false, new IfcStub[] { this } );
 						break;
 
 					case 6309:
@@ -452,6 +452,65 @@ namespace MiviVan
 				preAndPostStats.BBoxModel = bboxModelSoFar;
 		}
 
+		/// <summary>
+		/// How big the product looks: the diagonal of its mesh's corners on the screen, placed by
+		/// its own transform and then objToScreen.
+		/// </summary>
+		internal double VisibleSizeEstimate( ViewPort3D portal, Matrix objToScreen )
+		{
+			GetMeshData( out _, out var verts );
+			var onScreen = Range2.Empty;
+			var toScreen = ( Matrix )ObjectToWorldTransform * objToScreen;
+			foreach ( var vert in verts )
+				onScreen.Include( Matrix.TransformCoord( vert, toScreen ).XY );
+			return onScreen.IsEmpty ? 0 : ( onScreen.Max - onScreen.Min ).Length;
+		}
+
+		/// <summary>
+		/// The mesh's area-weighted normals added up: norm lets opposite faces cancel (a closed
+		/// cuboid gives about zero), normNonCancelling adds each normal's size on every axis.
+		/// </summary>
+		public void UnderstandCuboidsExperiment( IDC dc, out WideVector3 norm, out WideVector3 normNonCancelling )
+		{
+			GetMeshData( out var inds, out var verts );
+			norm = new WideVector3( );
+			normNonCancelling = new WideVector3( );
+			for ( int i = 0; i + 2 < inds.Length; i += 3 )
+			{
+				var a = verts[ inds[ i ] ].Wide;
+				var faceNormal = WideVector3.Cross( verts[ inds[ i + 1 ] ].Wide - a, verts[ inds[ i + 2 ] ].Wide - a ) * 0.5;
+				norm += faceNormal;
+				normNonCancelling += new WideVector3( Math.Abs( faceNormal.X ), Math.Abs( faceNormal.Y ), Math.Abs( faceNormal.Z ) );
+			}
+		}
+
+		/// <summary>
+		/// Makes the product this size in the world (the inverse of GetWorldScaling): its
+		/// placement keeps its rotation and position and takes the scale the size needs.
+		/// </summary>
+		public void SetWorldScaling( IDC dc, in Vector3 worldScaling )
+		{
+			Matrix.Decompose( ObjectToWorldTransform, out var scaling, out var rotation, out var translation );
+			var size = GetObjectBoundingBox( dc ).Size;
+			var wanted = new Vector3(
+				size.X != 0.0f ? worldScaling.X / size.X : worldScaling.X,
+				size.Y != 0.0f ? worldScaling.Y / size.Y : worldScaling.Y,
+				size.Z != 0.0f ? worldScaling.Z / size.Z : worldScaling.Z );
+			ObjectToWorldTransform = Matrix.Recompose( wanted, rotation, translation ).Narrow;
+			DeriveO2MFromCurrentPosition( );
+		}
+
+		/// <summary>
+		/// A point inside the product to stand the camera at: above the middle of its world box,
+		/// fraction of the way up from its bottom (up is -Y).
+		/// </summary>
+		public WideVector3 GetZoomInsideWorldPos( IDC dc, float fraction )
+		{
+			var box = GetWorldBoundingBox( dc );
+			var middle = box.Lerp( );
+			return new WideVector3( middle.X, box.Y.Max + ( box.Y.Min - box.Y.Max ) * fraction, middle.Z );
+		}
+
 		public Vector3 GetWorldScaling( IDC dc )
 		{
 			Matrix.Decompose( ObjectToWorldTransform, out var scaling, out var rotation, out var translation );
@@ -635,7 +694,7 @@ namespace MiviVan
 			indsList = new List<uint>( inds );	// ensure a mutable List
 			wideVerts = transform.TransformNarrowCoords( verts );
 
-			IfcPreAndPostStats.SanitizeGeometry( ref indsList, wideVerts, dc, onlyUnique:false, stats );
+			IfcPreAndPostStats.SanitizeGeometry( ref indsList, wideVerts, dc, false, stats );
 		}
 
 		public void RecalcPostStats( RenderContext context, StatsOptions options, Calculate silhouettes )
@@ -710,7 +769,7 @@ namespace MiviVan
 					// Horizontal stats are stored from the mesh only when no horizontal silhouette
 					// exists.
 					bool storeAsHorizontal = MeshyNode && !preAndPostStats.HasHorizontalSilhouette;
-					preAndPostStats.GenerateStubOnlyTakeOffStats( this, finalIndsList, finalVerts, context, Obj2World.Wide, options, classID, storeAsHorizontal, canonicalForm: MeshyNode );
+					preAndPostStats.GenerateStubOnlyTakeOffStats( ( IHasStats )this, finalIndsList, finalVerts, context, Obj2World.Wide, options, classID, storeAsHorizontal );
 				}
 			}
 		}
@@ -2213,7 +2272,7 @@ namespace MiviVan
 			if ( tGrowth.HasValue )
 			{
 				var grown = 0.0f;
-				DirectX.General.GetGrowthSimulationObjectPlane( DisplayList.PipeInto.ptr, Primitive, tGrowth.Value, ref grown, ref growthPlane );
+				DisplayList.PipeInto.dc.GetGrowthSimulationObjectPlane( DisplayList.PipeInto.ptr, Primitive, tGrowth.Value, ref grown, ref growthPlane );
 
 				// The growth value acts as a fraction. At or below 0 nothing is visible. At or
 				// above 1 everything is, and no extra clip plane is needed.
@@ -2281,6 +2340,79 @@ namespace MiviVan
 				return;
 			
 			dc.SetRenderRecOmitFromBounds( list.ptr, primitive, omit );
+		}
+
+		/// <summary>
+		/// The things a copy of this stub carries besides its mesh and id: the class it stands for,
+		/// its colours, pattern, growth and placement, and with someAreCopied its stats too (a divided
+		/// piece gets stats of its own). The split definitions live with the products root, so with
+		/// shareSplits the copy already sees the same ones.
+		/// </summary>
+		internal void CopyMiscellaneousThingsTo( IfcStub dest, bool someAreCopied = true, bool shareSplits = false )
+		{
+			dest.classID				=	classID;
+			dest.predefinedType			=	predefinedType;
+			dest.colourAndAlphaOverride	=	( uint[] )colourAndAlphaOverride?.Clone( );
+			dest.patternOverrideID		=	patternOverrideID;
+			dest.growthAmount			=	growthAmount;
+			dest.growthDirection		=	growthDirection;
+			dest.objectToModelPristine	=	objectToModelPristine;
+			dest.objectToWorldTransform	=	objectToWorldTransform;
+			dest.extraRotationTransform	=	extraRotationTransform;
+
+			if ( someAreCopied )
+				dest.preAndPostStats	=	preAndPostStats;
+		}
+
+		/// <summary>
+		/// The pristine object-to-model transform takes the stub's current position; with
+		/// hierarchic the whole subtree's does.
+		/// </summary>
+		public void DeriveO2MFromCurrentPosition( bool hierarchic = false )
+		{
+			objectToModelPristine = objectToWorldTransform.Wide;
+
+			if ( hierarchic )
+				foreach ( var child in Nodes.OfType<IfcStub>( ) )
+					child.DeriveO2MFromCurrentPosition( true );
+		}
+
+		/// <summary>
+		/// Keeps with the stats where the product stands in its storey: the bottom middle of its model
+		/// box less the storey's own position. A product outside a storey keeps none.
+		/// </summary>
+		public void CalculateRelativePos( IDC dc )
+		{
+			var bboxModel = Range3.Empty;
+			GetModelBoundingBoxHierarchic( dc, ref bboxModel );
+
+			var storey = Storey;
+
+			if ( storey == null || bboxModel.Dimension <= 0 )
+				return;
+
+			preAndPostStats.RelativePos = preAndPostStats.BottomMiddleModel - storey.ObjectToModelPristine.Translation.Narrow;
+		}
+
+		/// <summary>
+		/// The base of the product: the middle of the lowest side of its box, which stands in for
+		/// its convex hull, in world space (up is -Y). plane is the level of that base, facing up.
+		/// </summary>
+		public Vector3 RayIntersectImplicitConvexHullHeightSort( IDC dc, out Plane plane, Range3? objectBBox = null )
+		{
+			var box = objectBBox ?? GetObjectBoundingBox( dc );
+			var o2w = Obj2World;
+			var centre = o2w.TransformCoord( box.Lerp( ) );
+			float lowest = float.MinValue;
+
+			foreach ( var x in new[] { box.X.Min, box.X.Max } )
+				foreach ( var y in new[] { box.Y.Min, box.Y.Max } )
+					foreach ( var z in new[] { box.Z.Min, box.Z.Max } )
+						lowest = Math.Max( lowest, o2w.TransformCoord( new Vector3( x, y, z ) ).Y );
+
+			var bottom = new Vector3( centre.X, lowest, centre.Z );
+			plane = new Plane( new Vector3( 0, -1, 0 ), bottom );
+			return bottom;
 		}
 
 		public Vector3 RayIntersectBBox( IDC dc )

@@ -4,6 +4,7 @@ using System.Linq;
 using System;
 using ClipperLib;
 using Apex;
+using static Apex.Geometry;
 using System.Drawing;
 using System.Windows.Forms;
 using Clipper = ClipperLib.Clipper;
@@ -159,6 +160,40 @@ internal class SilhouetteContours : FlatTriangleSoup {
       };
       form.ShowDialog();
     }
+  }
+
+  // -----------------
+
+  /// <summary>
+  /// The outline of the mesh seen along the eye's Z axis (w2we's ZDirection, as the footprint and
+  /// forwards matrices of IfcPreAndPostStats build it): every triangle taken into the eye's frame,
+  /// flattened onto its X and Y and unioned, as loops at Z = 0. With excludeNegatives only the
+  /// triangles facing the eye are used (for a closed mesh the outline is the same); with addToBBox
+  /// only triangles reaching into that range of the eye's X and Y.
+  /// </summary>
+  public static SilhouetteContours GetSilhouetteFast(RenderContext context, List<uint> inds, List<WideVector3> worldVerts, bool excludeNegatives, in WideMatrix43 w2we, WideRange2? addToBBox) {
+    var worldToEye = w2we.Inverted;
+    var flat = worldVerts.Select(v => worldToEye.TransformCoordXY(v)).ToList();
+    Paths front = new Paths(), back = new Paths();
+    for (int i = 0; i + 2 < inds.Count; i += 3) {
+      int v0 = (int)inds[i], v1 = (int)inds[i + 1], v2 = (int)inds[i + 2];
+      if (addToBBox.HasValue) {
+        var triangleBox = new WideRange2(flat[v0]);
+        triangleBox.Include(flat[v1]);
+        triangleBox.Include(flat[v2]);
+        var range = addToBBox.Value;
+        if (triangleBox.X.Max < range.X.Min || triangleBox.X.Min > range.X.Max || triangleBox.Y.Max < range.Y.Min || triangleBox.Y.Min > range.Y.Max)
+          continue;
+      }
+      AddTriAsPath(front, back, v0, v1, v2, flat);
+    }
+    var clipper = new Clipper(clipOptions);
+    clipper.AddPaths(front, PolyType.ptClip, true);
+    if (!excludeNegatives)
+      clipper.AddPaths(back, PolyType.ptClip, true);
+    var silhouette = new SilhouetteContours();
+    silhouette.ClipperUnionIntoSoup(scaleDown, clipper);
+    return silhouette;
   }
 
   // -----------------
@@ -391,7 +426,7 @@ internal class SilhouetteContours : FlatTriangleSoup {
     lock(locker)
       for (int f = path.Count - 1, s = 0; s <= f; s++) {
         var p = new WideVector3(path[f - s].X * scaleDown, path[f - s].Y * scaleDown, 0);
-        AddVertex(in p, false, isFirstOfSurface:s == 0);
+        AddVertex(in p, false, startsBoundary:s == 0);
       }
   }
 
@@ -419,7 +454,7 @@ internal class SilhouetteContours : FlatTriangleSoup {
           var v = v2.XY0;
           // The surface-start flag is tied to j == 0. If that vertex were ever skipped no surface
           // would start, but lastUsed begins at MaxValue so the first vertex is always added.
-          AddVertex(in v, false, isFirstOfSurface:j == 0);
+          AddVertex(in v, false, startsBoundary:j == 0);
           lastUsed = v2;
         }
       }

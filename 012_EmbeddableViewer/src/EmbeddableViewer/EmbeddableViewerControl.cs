@@ -73,7 +73,7 @@ namespace EmbeddableViewer {
                 this.LostFocus += this.CSActiveXCtrl_LostFocus;
                 this.ControlAdded += this.CSActiveXCtrl_ControlAdded;
 
-                ContextMenuStrip = new Apex.DynaForm.ContextMenu(this);
+                ContextMenuStrip = new MiviVan.DynaForm.ContextMenu(this);
 
                 if(System.Threading.Thread.CurrentThread.GetApartmentState() != System.Threading.ApartmentState.STA) {
                     MessageBox.Show("Apartment " + System.Threading.Thread.CurrentThread.GetApartmentState().ToString());
@@ -139,6 +139,10 @@ namespace EmbeddableViewer {
                             Dispose();
                         }
                         break;
+                }
+                if(redrawsPaused && m.Msg == Apex.WindowMessages.WM_PAINT) {
+                    base.DefWndProc(ref m);
+                    return;
                 }
                 base.WndProc(ref m);
             } catch(Exception ex) {
@@ -210,7 +214,7 @@ namespace EmbeddableViewer {
         }
 
         public Guid[] GetAllProducts() {
-            return base.GetAllProducts(null);
+            return base.GetAllProducts((MiviVan.IIfcProductRoot)null);
         }
 
         //Faulty docm (Inverted result not used so use exact if do not wants subtypes)
@@ -449,7 +453,7 @@ namespace EmbeddableViewer {
                 AddEvents();
                 DeletePortalWrappers(false);
             }
-            LoadNodes(true, ifcStream, projectID, merge);
+            LoadNodesFromStream(true, ifcStream, projectID, merge);
         }
 
         public void LoadBIMCloudProject(string projectID, string securityToken) {
@@ -528,7 +532,7 @@ namespace EmbeddableViewer {
             bool gotsolid = false;
 
             RunAccessingDC(() => {
-                    base.GetProductVisibility(ref guid, ref gotvisible, ref gotsolid);
+                    base.GetProductVisibility(in guid, out gotvisible, out gotsolid);
                 }, true);
 
             visible = gotvisible;
@@ -621,7 +625,7 @@ namespace EmbeddableViewer {
         public int SelectProducts(Guid[] guids) {
             int ret = 0;
             RunAccessingDC(() => {
-                    ret = base.SelectProducts(guids);
+                    ret = base.SelectProducts(guids.GuidsToMeshyProducts(this), out _);
                 }, true);
             return ret;
         }
@@ -690,7 +694,7 @@ namespace EmbeddableViewer {
         // Not ok with subtypes
         // has to exist in model, otherwise it will not be found 
         public void SelectProductsOfType(string ifcType) {
-            base.SelectProductsOfType(ifcType);
+            SelectProductsOfType(new[] { ifcType }, true);
         }
 
         // accepts multiple types, optionally with the specifier to only accept exact name match
@@ -743,7 +747,7 @@ namespace EmbeddableViewer {
 
         public void SetTypeColour(string ifcType, string ifcPredefinedType, UInt32 rgb, bool resetOverrides) {
             RunAccessingDC(() => {
-                    base.TexAndColourManager.SetMaterialRGBOrAlpha(ifcType, ifcPredefinedType, rgb, resetOverrides);
+                    base.TexAndColourManager.SetMaterialRGBOrAlpha(ifcType, ifcPredefinedType, rgb, resetOverrides, false);
                 }, true);
         }
 
@@ -754,18 +758,18 @@ namespace EmbeddableViewer {
         }
 
         public void GetProductColours(Guid productID, out UInt32 typeColour, out UInt32 overrideColour) {
-            overrideColour = base.TexAndColourManager.GetOverrideRGB(ref productID);
-            typeColour = base.TexAndColourManager.GetMaterialRGB(ref productID);
+            overrideColour = base.TexAndColourManager.GetOverrideRGB(in productID, ColourUse.GroundDiffuse);
+            typeColour = base.TexAndColourManager.GetMaterialRGB(in productID, ColourUse.GroundDiffuse);
         }
 
         public void GetProductOpacities(Guid productID, out byte typeOpacity, out byte overrideOpacity) {
-            overrideOpacity = base.TexAndColourManager.GetOverrideAlpha(ref productID);
+            overrideOpacity = base.TexAndColourManager.GetOverrideAlpha(in productID, ColourUse.GroundDiffuse);
             typeOpacity = base.TexAndColourManager.GetMaterialAlpha(ref productID);
         }
 
         public void SetOverrideColour(Guid[] guids, UInt32 rgb) {
             RunAccessingDC(() => {
-                    base.TexAndColourManager.SetOverrideRGB(guids, rgb);
+                    base.TexAndColourManager.SetOverrideRGB(guids, rgb, ColourUse.GroundDiffuse);
                 }, true);
         }
 
@@ -786,7 +790,7 @@ namespace EmbeddableViewer {
         }
 
         public UInt32 GetOverrideColour(Guid guid) {
-            return base.TexAndColourManager.GetOverrideRGB(ref guid);
+            return base.TexAndColourManager.GetOverrideRGB(in guid, ColourUse.GroundDiffuse);
         }
 
         public void SetColourByExample(string encodedGuid, UInt32 rgb) {
@@ -809,7 +813,7 @@ namespace EmbeddableViewer {
         public void SetColourByExample(Guid guid, UInt32 rgb) {
             RunAccessingDC(() => {
                     if(!guid.Equals(Guid.Empty))
-                        TexAndColourManager.SetMaterialRGB(ref guid, rgb);
+                        TexAndColourManager.SetMaterialRGB(in guid, rgb, ColourUse.GroundDiffuse);
                 }, true);
         }
 
@@ -890,7 +894,7 @@ namespace EmbeddableViewer {
                     // These are in a right-handed system which X is along the bottom of the screen, Z is to the left/back of the screen and Y is vertical from floor to ceiling of your presentation.
                     WideVector3 pos = base.FlippedSolarToWorld(x, yUpwards, z);
 
-                    base.SetCameraWorldPos(pos);
+                    base.SetCameraWorldPos(pos, false);
                 }, true);
         }
 
@@ -927,7 +931,7 @@ namespace EmbeddableViewer {
             Vector3 wpos = new Vector3();
             Vector3 rpy = new Vector3();
             float zm = 0.0f;
-            base.DDC.dc.GetCameraCubePlacement(ifacing, out wpos, out rpy, out zm);
+            base.DDC.dc.GetCameraCubePlacement(ifacing, ref wpos, ref rpy, ref zm);
             base.WorldToFlippedSolar(ref wpos, out x, out yUpwards, out z);
             roll = AngleExtensions.RadiansToDegrees(rpy.Z);
             pitch = AngleExtensions.RadiansToDegrees(rpy.X);
@@ -1331,7 +1335,7 @@ namespace EmbeddableViewer {
                 MiviVan.IfcStub stub=null;
 
                 if(CSGTransparencyChoice == CSGTransparencies.Solid || CSGTransparencyChoice == CSGTransparencies.FocusTransparent) {
-                    stub = base.Plan.CombinedQuickLoads.GuidToProduct<MiviVan.IfcStub>(ref product, MiviVan.Meshness.Mesh);
+                    stub = base.Plan.CombinedQuickLoads.GuidToProduct(in product, MiviVan.Meshness.Yes) as MiviVan.IfcStub;
                     if(stub == null)
                         return null;
                 }
@@ -1348,6 +1352,19 @@ namespace EmbeddableViewer {
 
                 return result;
             }
+        }
+
+        /// <summary>
+        /// Splits the product along the closed cut line whose points (x, y pairs) lie in the plane
+        /// of the two split directions, as a freehand split does.
+        /// </summary>
+        private Guid[] SplitProductInternal(Guid product, Double[] cutCoordinates, float split0X, float split0Y, float split0Z, float split1X, float split1Y, float split1Z) {
+            if(!EmbeddableViewerControl.RotationMatrixXY(split0X, split0Y, split0Z, split1X, split1Y, split1Z, out Matrix44 rotationUserWorld))
+                return null;
+            var cuts = new List<WideVector2>();
+            for(int i = 0; i + 1 < cutCoordinates.Length; i += 2)
+                cuts.Add(new WideVector2(cutCoordinates[i], cutCoordinates[i + 1]));
+            return base.FreehandSplitProduct(product, cuts, rotationUserWorld, false, true);
         }
 
         public Guid[] SplitProduct(Guid product, int split1Parts, int split2Parts, int split1Axis, int split2Axis) {
@@ -1460,7 +1477,7 @@ namespace EmbeddableViewer {
                 if(Apex.BIM.ProductSplitDefinitionGrid.SanitizeFractions(split1Fractions).Length < 1 && Apex.BIM.ProductSplitDefinitionGrid.SanitizeFractions(split2Fractions).Length < 1)
                     return null;
 
-                MiviVan.IfcStub stub = base.Plan.CombinedQuickLoads.GuidToProduct(ref product, MiviVan.Meshness.Mesh) as MiviVan.IfcStub;
+                MiviVan.IfcStub stub = base.Plan.CombinedQuickLoads.GuidToProduct(ref product, MiviVan.Meshness.Yes) as MiviVan.IfcStub;
                 if(stub == null)
                     return null;
                 Vector3 split0 = AxisNo(split1Axis);
@@ -1486,16 +1503,16 @@ namespace EmbeddableViewer {
                 if(base.FindInteractiveSplit() != null) 
                     return null;
 
-                if(eOffset > (int)Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Outside)
+                if(eOffset > (int)Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Post)
                     return null;
 
-                Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment eOffsetCopy = Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Half;
-                if(eOffset == (int)Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Inside)
-                    eOffsetCopy = Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Inside;
-                if(eOffset == (int)Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Outside)
-                    eOffsetCopy = Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Outside;
+                Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment eOffsetCopy = Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Middle;
+                if(eOffset == (int)Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Pre)
+                    eOffsetCopy = Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Pre;
+                if(eOffset == (int)Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Post)
+                    eOffsetCopy = Apex.BIM.ProductSplitDefinitionByObject.CutAdjustment.Post;
 
-                var productToSplit = base.Plan.CombinedQuickLoads.GuidToProduct(ref product, MiviVan.Meshness.Mesh) as MiviVan.IfcStub;
+                var productToSplit = base.Plan.CombinedQuickLoads.GuidToProduct(ref product, MiviVan.Meshness.Yes) as MiviVan.IfcStub;
                 if(productToSplit==null)
                     return null;
 
@@ -1567,7 +1584,7 @@ namespace EmbeddableViewer {
                     return;
                 }
 
-                var stub = base.Plan.CombinedQuickLoads.GuidToProduct(ref mergedProduct, MiviVan.Meshness.Mesh) as MiviVan.IfcStub;
+                var stub = base.Plan.CombinedQuickLoads.GuidToProduct(ref mergedProduct, MiviVan.Meshness.Yes) as MiviVan.IfcStub;
                 if(stub==null) {
                     ret=new Guid[] { mergedProduct };
                     return;
@@ -1587,7 +1604,7 @@ namespace EmbeddableViewer {
         
         public void ManualSplit(Guid product) {
             RunAccessingDC(() => {
-                    var stub = base.Plan.CombinedQuickLoads.GuidToProduct(ref product, MiviVan.Meshness.Mesh) as MiviVan.IfcStub;
+                    var stub = base.Plan.CombinedQuickLoads.GuidToProduct(ref product, MiviVan.Meshness.Yes) as MiviVan.IfcStub;
                     base.ManualSplit(stub);
                 }, true);
         }
@@ -1792,7 +1809,7 @@ namespace EmbeddableViewer {
             RunAccessingDC(() => {
                     if(!modelsUsed.Contains(viewer))
                         modelsUsed.Add(evc);
-                    base.DDC.dc.AddModelToFrame(this, viewer, viewerHandle, nLeft, nTop, nWidth, nHeight);
+                    base.DDC.dc.AddModelToFrame(this, viewer, viewerHandle, nLeft, nTop, nWidth, nHeight, IntPtr.Zero);
                 }, true);
         }
 
@@ -1833,7 +1850,7 @@ namespace EmbeddableViewer {
         #region Quantities
         
         public void GenerateNoQuantities() {
-            StatsOptions.Reset();
+            StatsOptions.Reset(false, false);
         }
 
         public void GenerateAllQuantities(bool individuate) {
@@ -1893,8 +1910,8 @@ namespace EmbeddableViewer {
 
         public bool AggregateAndNonAggregate(Guid productID) {
             return 
-                (Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.Mesh) is MiviVan.IfcStub)
-                && (Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.Portal) is MiviVan.IfcStub);
+                (Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.Yes) is MiviVan.IfcStub)
+                && (Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.No) is MiviVan.IfcStub);
         }
 
         protected MiviVan.IfcStub FindQuantities(Guid productID, bool? forceMeshy = null) {
@@ -1903,20 +1920,20 @@ namespace EmbeddableViewer {
                 return null;
             
             var renderContext = new RenderContext(this.DDC, this);
-            product.FindMissingQuantities(renderContext);
+            product.FindMissingQuantities(renderContext, product.StatsID);
             return product;
         }
 
         private MiviVan.IfcStub FindProductForQuantities(Guid productID, bool? forceMeshy = null) {
             MiviVan.IfcStub product;
             if(forceMeshy.HasValue) {
-                var meshy = forceMeshy.Value ? MiviVan.Meshness.Mesh : MiviVan.Meshness.Portal;
+                var meshy = forceMeshy.Value ? MiviVan.Meshness.Yes : MiviVan.Meshness.No;
                 product = Plan.CombinedQuickLoads?.GuidToProduct(ref productID, meshy) as MiviVan.IfcStub;
             } else {
                 // Meshy causes them to show if showing meshed version, but not if only showing portal versions, which is what we want -- otherwise get aggregate name
                 //   quantities upon selecting
-                product = Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.Mesh) as MiviVan.IfcStub
-                    ?? Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.Portal) as MiviVan.IfcStub;
+                product = Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.Yes) as MiviVan.IfcStub
+                    ?? Plan.CombinedQuickLoads?.GuidToProduct(ref productID, MiviVan.Meshness.No) as MiviVan.IfcStub;
             }
             return product;
         }
@@ -1966,7 +1983,7 @@ namespace EmbeddableViewer {
                 inherited = null;
                 return 0;
             }
-            return product.Stats.GetQuantities(out names, out values, out dimensions, out inherited, product.ProductsRoot, this);
+            return product.Stats.GetQuantities(out names, out values, out dimensions, out inherited, product.ProductsRoot, this, (product.ProductsRoot as MiviVan.IfcQuickLoad)?.SimulatedModelToWorld ?? WideMatrix43.Identity);
         }
 
         #endregion
@@ -1988,8 +2005,8 @@ namespace EmbeddableViewer {
                 Type =  AppliedAction.ActionType.MoveFlatOnInclinedPath,
                 Name = "New Action",
                 SiteObjectID = siteObjectID,
-                StartPosSolar = currentHomePos,
-                EndPosSolar = currentHomePos
+                StartO2W = currentHomePos,
+                EndO2W = currentHomePos
             };
             actionID = act.Identity;
             list.Add(act);
@@ -2002,8 +2019,8 @@ namespace EmbeddableViewer {
                 Type =  AppliedAction.ActionType.MoveFlatOnInclinedPath,
                 Name = name,
                 SiteObjectID = siteObjectID,
-                StartPosSolar = startPosSolar,
-                EndPosSolar = endPosSolar
+                StartO2W = startPosSolar,
+                EndO2W = endPosSolar
             };
             list.Add(act);
         }
@@ -2016,7 +2033,7 @@ namespace EmbeddableViewer {
                     XDirection = ww.XDirection,
                     YDirection = ww.YDirection,
                     ZDirection = ww.ZDirection,
-                    Translation = stub.ProductsRoot.Cluster.SolarToWorld(ref ww.Translation)
+                    Translation = stub.ProductsRoot.Cluster.SolarToWorld(ww.Translation)
                 };
             } else {
                 o2w = new WideMatrix43(guids);
@@ -2056,8 +2073,8 @@ namespace EmbeddableViewer {
             act.Type =  AppliedAction.ActionType.MoveFlatOnInclinedPath;
             act.Name = name;
             act.SiteObjectID = siteObjectID;
-            act.StartPosSolar = i1;
-            act.EndPosSolar = i2;
+            act.StartO2W = i1;
+            act.EndO2W = i2;
             
             // only create if the act is new
             if (createNew)
@@ -2087,11 +2104,11 @@ namespace EmbeddableViewer {
 			
 			if(bSetStart)
 			{
-			    act.StartPosSolar = currentHomePos;    			    
+			    act.StartO2W = currentHomePos;    			    
             }
             else
             {
-                act.EndPosSolar = currentHomePos;    
+                act.EndO2W = currentHomePos;    
             }
             
         }
@@ -2103,8 +2120,8 @@ namespace EmbeddableViewer {
             siteObjectID = act.SiteObjectID;
             name = act.Name;
             
-            var startPosGuids =  act.StartPosSolar.GetOpaque(true);
-            var endPosGuids = act.EndPosSolar.GetOpaque(true);
+            var startPosGuids =  act.StartO2W.GetOpaque(true);
+            var endPosGuids = act.EndO2W.GetOpaque(true);
             asID = startPosGuids[0];
             bsID = startPosGuids[1];
             csID = startPosGuids[2];
@@ -2120,8 +2137,8 @@ namespace EmbeddableViewer {
             var act = base.AnimationManager.appliedactions.GetAt(actionID);
             siteObjectID = act.SiteObjectID;
             name = act.Name;
-            stPos = act.StartPosSolar;
-            endPos =  act.EndPosSolar;
+            stPos = act.StartO2W;
+            endPos =  act.EndO2W;
             
             
             return true;
@@ -2261,9 +2278,9 @@ namespace EmbeddableViewer {
             if(act!=null) {
                 WideMatrix43 wMat;
                 if(bToStart) {
-                    wMat = act.StartPosSolar;
+                    wMat = act.StartO2W;
                 } else {
-                    wMat = act.EndPosSolar;
+                    wMat = act.EndO2W;
                 }
                 
                 SetSiteObjectToWorld(act.SiteObjectID, wMat);   
@@ -2332,7 +2349,7 @@ namespace EmbeddableViewer {
             var currentPos = stub.ObjectToWorldTransform.Wide;
 
             //store the  current pos in the startPos
-            act.StartPosSolar = currentPos;
+            act.StartO2W = currentPos;
         }
 
         public bool GetProductPlacement(Guid productID, out Guid a, out Guid b, out Guid c) {
@@ -2429,8 +2446,8 @@ namespace EmbeddableViewer {
             CameraAlignedVertical = 5
         }
 
-        Apex.Plan.View.PlaneType ConvertPlaneType(PlaneType type) {
-            return (Apex.Plan.View.PlaneType) Enum.ToObject(typeof(Apex.Plan.View.PlaneType), (int)type);
+        Apex.Plan.PlaneType ConvertPlaneType(PlaneType type) {
+            return (Apex.Plan.PlaneType) Enum.ToObject(typeof(Apex.Plan.PlaneType), (int)type);
         }
 
         public bool CreateClippingPlaneFromClick(PlaneType style) {
@@ -2498,15 +2515,15 @@ namespace EmbeddableViewer {
         }
 
         public bool StartSlantingClippingPlane(Guid id) {
-            return base.StartEditingClippingPlane(Apex.AlignCameraDOF.TransverseElevation, id);
+            return base.StartEditingClippingPlane(Apex.AlignCameraDOF.PlaneSlant, id);
         }
 
         public bool StartTurningClippingPlane(Guid id) {
-            return base.StartEditingClippingPlane(Apex.AlignCameraDOF.LongitudinalSlew, id);
+            return base.StartEditingClippingPlane(Apex.AlignCameraDOF.PlaneTurn, id);
         }
 
         public bool StartPullingClippingPlane(Guid id) {
-            return base.StartEditingClippingPlane(Apex.AlignCameraDOF.Pull, id);
+            return base.StartEditingClippingPlane(Apex.AlignCameraDOF.PlanePush, id);
         }
         #endregion
 
@@ -2539,7 +2556,7 @@ namespace EmbeddableViewer {
         }
 
         public System.Drawing.Image GetImage(int pixelsWide, int pixelsHigh) {
-            return base.GetImage(pixelsWide, pixelsHigh);
+            return base.GetImage(pixelsWide, pixelsHigh, 1);
         }
 
         public System.Drawing.Image GetImage(int pixelsWide, int pixelsHigh, double scale) {
@@ -2588,7 +2605,7 @@ namespace EmbeddableViewer {
             }
 
             var offset = new WideVector3(x, y, z);
-            model.SetAlignmentAdjustment(base.Plan, ref offset, angleDegrees);
+            model.SetAlignmentAdjustment(base.Plan, offset, angleDegrees);
             return true;
         }
 
@@ -2656,7 +2673,7 @@ namespace EmbeddableViewer {
             if(originalProductID == newProductID)
                 return false;
 
-            var originalProduct = base.Plan.CombinedQuickLoads.Locate(ref originalProductID, MiviVan.Meshness.Any) as MiviVan.IfcQuickLoad;
+            var originalProduct = base.Plan.CombinedQuickLoads.Locate(ref originalProductID, MiviVan.Meshness.DontCare) as MiviVan.IfcQuickLoad;
             if(originalProduct==null)
                 return false;
 
@@ -2670,7 +2687,7 @@ namespace EmbeddableViewer {
                     return false;
             }
 
-            var originalIfcStub = originalProduct.GuidToProducts(originalProductID, MiviVan.Meshness.Any).Cast<MiviVan.IfcStub>().SummaryProducts().FirstOrDefault();
+            var originalIfcStub = originalProduct.GuidToProducts(originalProductID, MiviVan.Meshness.DontCare).Cast<MiviVan.IfcStub>().SummaryProducts().FirstOrDefault();
             if(originalIfcStub==null)
                 return false;
 
@@ -2850,16 +2867,16 @@ namespace EmbeddableViewer {
         public void SetMeasurementDimension(int dimension) {
             switch(dimension) {
                 case 0: // Horizontal
-                    base.OnGizmoButtonClick(GizmoPickAction.PickMeasurementEdgeToEdge);
+                    base.OnGizmoButtonClick(GizmoPickAction.MeasureCorner);
                     return;
                 case 1: // Vertical
-                    base.OnGizmoButtonClick(GizmoPickAction.PickMeasurementMinToMax);
+                    base.OnGizmoButtonClick(GizmoPickAction.MeasureEdge);
                     return;
                 case 2: // Floorspace
-                    base.OnGizmoButtonClick(GizmoPickAction.PickMeasurementAreaMinMax);
+                    base.OnGizmoButtonClick(GizmoPickAction.MeasureFace);
                     return;
                 case 3: // Footprint
-                    base.OnGizmoButtonClick(GizmoPickAction.PickMeasurementAreaMinMin);
+                    base.OnGizmoButtonClick(GizmoPickAction.MeasureMesh);
                     return;
             }
         }
@@ -2868,13 +2885,13 @@ namespace EmbeddableViewer {
         public void StartMeasurement(bool horizontal, bool vertical)
             { //indicate axes skew
             if (horizontal == vertical) {
-                base.OnGizmoButtonClick(GizmoPickAction.PickMeasurement); // both == neither
+                base.OnGizmoButtonClick(GizmoPickAction.MeasureFree); // both == neither
                 return;
             }
             if (horizontal) {
-                base.OnGizmoButtonClick(GizmoPickAction.PickMeasurementHorizontal);
+                base.OnGizmoButtonClick(GizmoPickAction.MeasureHoriz);
             } else { // Just vertical
-                base.OnGizmoButtonClick(GizmoPickAction.PickMeasurementVertical);
+                base.OnGizmoButtonClick(GizmoPickAction.MeasureVert);
             }
 
         }
@@ -2921,6 +2938,238 @@ namespace EmbeddableViewer {
         public event FloatPropertyChangingEventHandler FloatPropertyChanging;
         [ComVisible(false)]
         public delegate void FloatPropertyChangingEventHandler(float NewValue, ref bool Cancel);
+
+        #region Members of the newer interface
+
+        /// <summary>
+        /// False: this control is the viewer itself rather than the host of a separate one.
+        /// </summary>
+        public bool SeparateControl => false;
+
+        public Apex.Plan.View Viewer => this;
+
+        SplitContainer splitContainer;
+
+        /// <summary>
+        /// Room for the side viewer's window (Panel1) at the left of the view, made the first time
+        /// a side viewer is wanted.
+        /// </summary>
+        public SplitContainer SplitContainer {
+            get {
+                if(splitContainer == null) {
+                    splitContainer = new SplitContainer { Dock = DockStyle.Left, Width = Width / 2 };
+                    Controls.Add(splitContainer);
+                }
+                return splitContainer;
+            }
+        }
+
+        public void AddModelToFrame(EmbeddableViewerControl viewer, int left, int top, int width, int height) {
+            AddModelToFrame((IDCSink)viewer, left, top, width, height);
+        }
+
+        public void DeleteClippingPlanes(Guid[] ids) {
+            base.DeleteClipPlanes(ids);
+        }
+
+        /// <summary>
+        /// Positions in flipped solar coordinates (y upwards) and angles (radians, x then y then z)
+        /// of the action's start and end.
+        /// </summary>
+        public bool GetActionDetails(Guid actionID, out Guid siteObjectID, out string name,
+            out double xst, out double yst, out double zst, out double xstang, out double ystang, out double zstang,
+            out double xen, out double yen, out double zen, out double xenang, out double yenang, out double zenang) {
+            var ok = GetActionDetails(actionID, out siteObjectID, out name, out WideMatrix43 stPos, out WideMatrix43 endPos);
+            var st = base.SolarToFlippedSolar(stPos.Translation);
+            var en = base.SolarToFlippedSolar(endPos.Translation);
+            stPos.Decompose(out _, out WideVector4 stRotation, out _);
+            endPos.Decompose(out _, out WideVector4 endRotation, out _);
+            var stAngles = stRotation.GetQuaternionAnglesXYZ();
+            var enAngles = endRotation.GetQuaternionAnglesXYZ();
+            xst = st.X; yst = st.Y; zst = st.Z;
+            xen = en.X; yen = en.Y; zen = en.Z;
+            xstang = stAngles.X; ystang = stAngles.Y; zstang = stAngles.Z;
+            xenang = enAngles.X; yenang = enAngles.Y; zenang = enAngles.Z;
+            return ok;
+        }
+
+        public void GetModelUnits(string modelID, out double lengthUnitInMetres, out double areaUnitInM2, out double volumeUnitInM3) {
+            var model = base.Plan.CombinedQuickLoads.FindProductRootFromString(modelID) as MiviVan.IfcQuickLoad;
+            lengthUnitInMetres = model?.LengthUnitInMetres ?? 1;
+            areaUnitInM2 = model?.AreaUnitInM2 ?? 1;
+            volumeUnitInM3 = model?.VolumeUnitInM3 ?? 1;
+        }
+
+        public void SetPatternMode(PatternMode mode) {
+            base.PatternDimensionality = mode == PatternMode.Pattern2D ? 2 : 3;
+        }
+
+        public void SetPatternScale(PatternMode mode, float scale) {
+            RunAccessingDC(() => {
+                    if(mode == PatternMode.Pattern2D)
+                        base.PatternScale2 = scale;
+                    else
+                        base.PatternScale3 = scale;
+                }, true);
+        }
+
+        public float GetPatternScale(PatternMode mode) {
+            return mode == PatternMode.Pattern2D ? base.PatternScale2 : base.PatternScale3;
+        }
+
+        public void SetProductColour(Guid[] products, uint colour, ColourUse purpose, bool apply) {
+            RunAccessingDC(() => {
+                    base.TexAndColourManager.SetOverrideRGB(products, colour, purpose);
+                }, true);
+            if(apply)
+                base.RequestRepaint();
+        }
+
+        public uint GetProductColour(Guid product, ColourUse purpose) {
+            return base.TexAndColourManager.GetOverrideRGB(in product, purpose);
+        }
+
+        public void SetProductPattern(Guid[] products, int iPattern, bool apply) {
+            RunAccessingDC(() => {
+                    base.SetProductPattern(products.GuidsToMeshyProducts(this).OfType<MiviVan.IfcStub>(), iPattern, apply);
+                }, true);
+            if(apply)
+                base.RequestRepaint();
+        }
+
+        public int GetProductPattern(Guid product) {
+            var stub = new[] { product }.GuidsToMeshyProducts(this).OfType<MiviVan.IfcStub>().FirstOrDefault();
+            return stub?.PatternOverride ?? (int)TextureLookupManager.GetNoPattern();
+        }
+
+        public void GetProductsInfo(out ProductInfo[] productInfos, string cloudModelID = null) {
+            var model = cloudModelID == null ? null : base.Plan.CombinedQuickLoads.FindProductRootFromString(cloudModelID);
+            var selected = new HashSet<Guid>(GetSelectedProducts());
+            productInfos = base.GetAllProducts(model).Select(guid => {
+                    GetProductVisibility(guid, out bool visible, out bool solid);
+                    return new ProductInfo { Guid = guid, OverrideColour = GetOverrideColour(guid), Visible = visible, Solid = solid, Selected = selected.Contains(guid) };
+                }).ToArray();
+        }
+
+        public void GetProductVolumesAndAreas(Guid[] productIDs, out float[] netVolumesM3, out float[] netAreasM2) {
+            netVolumesM3 = new float[productIDs.Length];
+            netAreasM2 = new float[productIDs.Length];
+            for(int i = 0; i < productIDs.Length; i++) {
+                GetVolumes(productIDs[i], out _, out netVolumesM3[i]);
+                netAreasM2[i] = GetArea(productIDs[i]);
+            }
+        }
+
+        public void SetProductGrowthDirection(Guid[] guids, in Vector3 direction, bool globalAxes) {
+            var dir = direction;
+            RunAccessingDC(() => {
+                    SetGrowthSimulation(guids, dir, globalAxes, null);
+                }, true);
+        }
+
+        public void SetProductGrowthAmount(Guid[] guids, float fractionComplete) {
+            RunAccessingDC(() => {
+                    SetGrowthSimulation(guids, null, false, new MiviVan.IfcStub.GrowthFactor(fractionComplete));
+                }, true);
+        }
+
+        public void SetProductGrowthTiming(Guid[] productIDs, float tStart, float tEnd) {
+            RunAccessingDC(() => {
+                    SetGrowthSimulation(productIDs, null, false, new MiviVan.IfcStub.GrowthFactor(tStart, tEnd));
+                }, true);
+        }
+
+        public Guid[] SplitProductLocal(Guid product, int split1Parts, int split2Parts) {
+            return SplitProductLocal(product, Apex.BIM.ProductSplitDefinitionGrid.DefaultSplitFractions(split1Parts), Apex.BIM.ProductSplitDefinitionGrid.DefaultSplitFractions(split2Parts));
+        }
+
+        public bool LoadSky(string directory) {
+            bool ok = false;
+            RunAccessingDC(() => {
+                    ok = base.DDC.dc.LoadSkybox(directory);
+                }, true);
+            base.RequestRepaint();
+            return ok;
+        }
+
+        public bool IsUnityViewer() {
+            return base.JustUnity;
+        }
+
+        public void QuitUnity() {
+            base.Unity?.CloseOrKill();
+        }
+
+        bool redrawsPaused;
+
+        /// <summary>
+        /// While paused the control's paint messages are answered without drawing.
+        /// </summary>
+        public void PauseRedraws(bool pause) {
+            redrawsPaused = pause;
+            if(!pause)
+                base.RequestRepaint();
+        }
+
+        /// <summary>
+        /// A hibernating control is hidden and draws nothing until it wakes.
+        /// </summary>
+        public void Hibernate(bool hibernate) {
+            PauseRedraws(hibernate);
+            Visible = !hibernate;
+        }
+
+        double latitudeNorth, longitudeEast, extraAzimuthRadians;
+        DateTime simulationTime = DateTime.Now;
+
+        public void SetGeoPosition(double latitudeNorth, double longitudeEast, double elevationMetres, double extraAzimuthDegreesClockwise) {
+            this.latitudeNorth = latitudeNorth;
+            this.longitudeEast = longitudeEast;
+            extraAzimuthRadians = extraAzimuthDegreesClockwise * Math.PI / 180;
+            PlaceSun();
+        }
+
+        public void SetSimulationTime(DateTime localDateTime) {
+            simulationTime = localDateTime;
+            PlaceSun();
+        }
+
+        /// <summary>
+        /// Points the sun from the site's latitude and longitude at the simulation time: its
+        /// azimuth (clockwise from north, turned by the site's extra azimuth) and its elevation,
+        /// from the declination of the day and the hour angle of the solar time.
+        /// </summary>
+        void PlaceSun() {
+            double rad = Math.PI / 180;
+            double declination = 23.44 * rad * Math.Sin(2 * Math.PI * (284 + simulationTime.DayOfYear) / 365.0);
+            double solarHours = simulationTime.TimeOfDay.TotalHours + (longitudeEast - 15 * Math.Round(longitudeEast / 15)) / 15;
+            double hourAngle = 15 * rad * (solarHours - 12);
+            double latitude = latitudeNorth * rad;
+            double elevation = Math.Asin(Math.Sin(latitude) * Math.Sin(declination) + Math.Cos(latitude) * Math.Cos(declination) * Math.Cos(hourAngle));
+            double cosAzimuth = (Math.Sin(declination) - Math.Sin(elevation) * Math.Sin(latitude)) / (Math.Cos(elevation) * Math.Cos(latitude));
+            double azimuth = Math.Acos(Math.Max(-1, Math.Min(1, cosAzimuth)));
+            if(hourAngle > 0)
+                azimuth = 2 * Math.PI - azimuth;
+            base.Plan.Portal.sunAngle = azimuth + extraAzimuthRadians;
+            base.Plan.Portal.sunTilt = elevation;
+            base.RequestRepaint();
+        }
+
+        public void ShowShadows(bool show) {
+            base.Plan.Portal.UpdateShadows = show;
+        }
+
+        /// <summary>
+        /// Returns the host's call stack for error reports.
+        /// </summary>
+        public delegate string StackRetrieverFn();
+
+        internal static StackRetrieverFn StackRetriever { get; private set; }
+
+        public void SetStackRetrieverFn(StackRetrieverFn fn) {
+            StackRetriever = fn;
+        }
+        #endregion
 
         #region IObjectSafety Members
 

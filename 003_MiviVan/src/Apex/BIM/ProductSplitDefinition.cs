@@ -386,7 +386,7 @@ namespace Apex.BIM
 		}
 
 		public delegate void FindLoopsFail(Edge[] problemLoop);
-		public static IEnumerable<List<Edge>> FindLoopsUndirected(List<Edge> edges, Plan.View planView, StringBuilder debugString, bool timeout, FindLoopsFail callback = null)
+		public static IEnumerable<List<Edge>> FindLoopsUndirected(List<Edge> edges, Plan.View planView, StringBuilder debugString, bool timeout = false, FindLoopsFail callback = null)
 		{
 			FindLoopsState state = default(FindLoopsState);
 			state.timeout = timeout;
@@ -620,7 +620,7 @@ namespace Apex.BIM
 			return faces;
 		}
 
-		public static FlatGeometry CapPairsToFaces(DDC ddc, List<Edge> cappingPairsIn, in WideVector3 normal, Plan.View planView, bool timeout)
+		public static FlatGeometry CapPairsToFaces(DDC ddc, List<Edge> cappingPairsIn, in WideVector3 normal, Plan.View planView, bool timeout = false)
 		{
 			// With no edges there is nothing to cap, and an empty LoopyFace is returned instead.
 			if (!cappingPairsIn.Any())

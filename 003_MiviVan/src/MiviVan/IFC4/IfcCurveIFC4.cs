@@ -115,6 +115,12 @@ namespace MiviVan.IFC4
             }
         }
 
+        internal void GetPositionsAndTangentsFromSampleUs(RenderContext context, List<double> uValues, out WideVector3[] positions, out WideVector3[] tangents)
+        {
+            GetPositionsFromSampleUs(context, uValues, out positions);
+            tangents = uValues.Select(u => UToTangent(context, u)).ToArray();
+        }
+
         internal static List<double> TrimmedUValues(List<double> uValues, double startU, double endU)
         {
             // The result always starts at startU and ends at endU; samples outside or equal to the
@@ -126,7 +132,7 @@ namespace MiviVan.IFC4
             return before.Concat(middle).Concat(after).ToList();
         }
 
-        internal virtual WideVector2[] CurvePoints2D(RenderContext context, bool backwards, double? start, double? length)
+        internal virtual WideVector2[] CurvePoints2D(RenderContext context, bool backwards, double? start = null, double? length = null)
         {
             // Base version logs its trace once and returns null; callers must handle null.
             TraceOnce.Trace(ref nyi, this.GetType().Name + " Append NYI");
@@ -190,6 +196,31 @@ namespace MiviVan.IFC4
         internal virtual WideVector3 UToPoint(RenderContext context, double t)
         {
             throw new Exception(String.Format("UToPoint NYI {0}", this));
+        }
+
+        /// <summary>
+        /// The parameter of the curve's sample point nearest to point; curves that know their
+        /// parameter exactly override this.
+        /// </summary>
+        internal virtual double PointToU(RenderContext context, in WideVector3 point)
+        {
+            var points = WholeCurvePoints3D(context, false, out double[] t);
+            if (points == null || t == null || points.Length == 0)
+                throw new Exception(String.Format("PointToU NYI {0}", this));
+            int nearest = 0;
+            for (int i = 1; i < points.Length; i++)
+                if ((points[i] - point).LengthSquared < (points[nearest] - point).LengthSquared)
+                    nearest = i;
+            return t[nearest];
+        }
+
+        /// <summary>
+        /// The unit direction of the curve at parameter u, from the points just before and after it.
+        /// </summary>
+        public virtual WideVector3 UToTangent(RenderContext context, double u)
+        {
+            const double step = 1e-6;
+            return (UToPoint(context, u + step) - UToPoint(context, u - step)).Normalized;
         }
 
         internal virtual WideVector3[] CurvePoints3DTrimToEdgeCurve(RenderContext context, IfcEdgeCurve edgeCurve, bool sameSense)

@@ -77,7 +77,7 @@ namespace MiviVan.IFC4
             // when the project has no display children.
             if (!nested.Any()) // Special-case: Files that begin with an IfcProject, rather that having the root IfcSite directly
             {
-                var productFiles = Parent.Nodes.Where(node => node is MiviVan.IFC4.IfcFileProducts).FirstOrDefault();
+                var productFiles = Parent.Nodes.Where(node => node is MiviVan.IfcFileProducts).FirstOrDefault();
                 if (productFiles != null)
                 {
                     nested = productFiles.Nodes.SelectMany(node => node.Nodes).Cast<IfcNode>()
@@ -91,10 +91,10 @@ namespace MiviVan.IFC4
             foreach (var theOneTPlane in nested)
             {
                 var dc = context.DDC.dc;
-                dc.PushTransform((int)Matrix.Transforms.View);
+                dc.PushTransform(TransformGravity.Project);
                 dc.Transform = new Matrix44(rootTransform);
                 RenderAsSubNodes(context, new IfcNode[] { theOneTPlane });
-                dc.PopTransform((int)Matrix.Transforms.View);
+                dc.PopTransform(TransformGravity.Project);
             }
             // A degenerate placeholder is placed so that a project with no meshes still renders
             // something.
