@@ -1212,7 +1212,7 @@ namespace Apex
 					}, wait: true);
 					debugDisplayList = null;
 					DirectX.General.ConsoleWriteLine("Marshal release dc");
-					Marshal.ReleaseComObject(this.dc);
+					if (Marshal.IsComObject(this.dc)) Marshal.ReleaseComObject(this.dc); // the managed stand-in renderer is no COM object
 					DirectX.General.ShowOutstandingAllocations();
 					threadDDC.dc = null;
 				}

@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using EmbeddableViewer;
+using Xunit;
+
+namespace Apex.Tests
+{
+	/// <summary>
+	/// The viewer control's jobs (issue 19), run through the control hosted in a form as a container
+	/// hosts it, on a copy of the small IFC2x3 model (the quick-load cache is written beside it).
+	/// </summary>
+	public class ViewerControlTests
+	{
+		sealed class Host : IDisposable
+		{
+			public readonly Form Form = new Form { Width = 640, Height = 480 };
+			public readonly EmbeddableViewerControl Viewer = new EmbeddableViewerControl { Dock = DockStyle.Fill };
+			readonly string folder = Path.Combine(Path.GetTempPath(), "viewer" + Guid.NewGuid().ToString("N"));
+
+			public Host()
+			{
+				Form.Controls.Add(Viewer);
+				Form.Show();
+				Application.DoEvents();
+				Directory.CreateDirectory(folder);
+				var model = Path.Combine(folder, "small2x3.ifc");
+				File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "small2x3.ifc"), model);
+				Viewer.LoadIfcDocument(model);
+			}
+
+			public void Dispose()
+			{
+				Form.Dispose();
+				Directory.Delete(folder, true);
+			}
+		}
+
+		/// <summary>The control wants a single-threaded apartment, as a container gives it.</summary>
+		static void OnSta(Action<Host> job)
+		{
+			Exception failure = null;
+			var thread = new System.Threading.Thread(() =>
+			{
+				try
+				{
+					using (var host = new Host())
+						job(host);
+				}
+				catch (Exception e)
+				{
+					failure = e;
+				}
+			});
+			thread.SetApartmentState(System.Threading.ApartmentState.STA);
+			thread.Start();
+			thread.Join();
+			if (failure != null)
+				throw new Exception(failure.ToString());
+		}
+
+		[Fact]
+		public void ModelLoadsItsProductsAndUnloads()
+		{
+			OnSta(host =>
+			{
+				Assert.Equal(4, host.Viewer.GetAllProducts().Length);
+				host.Viewer.UnloadModel("");
+				Assert.Empty(host.Viewer.GetAllProducts());
+			});
+		}
+
+		[Fact]
+		public void ProductsAreSelectedColouredAndHiddenByGuidAndType()
+		{
+			OnSta(host =>
+			{
+				var v = host.Viewer;
+				var walls = v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true);
+				var wall = Assert.Single(walls);
+				v.SetOverrideColour(walls, 0x00ff00);
+				Assert.Equal(0x00ff00u, v.GetOverrideColour(wall) & 0xffffff);
+				v.SelectProductsOfType("IfcSlab");
+				Assert.Equal(v.GetProductsOfType(new[] { "IfcSlab" }, true), v.GetSelectedProducts());
+				v.ShowProducts(walls, false);
+				Assert.Equal(walls, v.FilterByVisibility(v.GetAllProducts(), true, false, false));
+			});
+		}
+	}
+}
