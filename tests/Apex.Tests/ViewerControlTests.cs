@@ -23,7 +23,6 @@ namespace Apex.Tests
 			{
 				Form.Controls.Add(Viewer);
 				Form.Show();
-				Application.DoEvents();
 				Directory.CreateDirectory(folder);
 				var model = Path.Combine(folder, "small2x3.ifc");
 				File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "small2x3.ifc"), model);
