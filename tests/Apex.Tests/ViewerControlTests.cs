@@ -86,5 +86,36 @@ namespace Apex.Tests
 				Assert.Equal(walls, v.FilterByVisibility(v.GetAllProducts(), true, false, false));
 			});
 		}
+
+		[Fact]
+		public void ClippingPlaneIsDefinedActivatedAndDeleted()
+		{
+			OnSta(host =>
+			{
+				var v = host.Viewer;
+				var id = Guid.NewGuid();
+				Assert.True(v.DefineClippingPlane(id, 0, 1, 0, -1, 0xff0000, true));
+				Assert.Equal(1, v.GetClippingPlanes(out var ids, false));
+				Assert.Equal(id, ids[0]);
+				Assert.True(v.GetClippingPlaneInfo(id, out _, out double b, out _, out _, out _, out _, out _, out _));
+				Assert.Equal(1, b, 6);
+				v.DeleteClippingPlane(id);
+				Assert.Equal(0, v.GetClippingPlanes(out _, false));
+			});
+		}
+
+		[Fact]
+		public void CameraMovesAndTurnsOrthographic()
+		{
+			OnSta(host =>
+			{
+				var v = host.Viewer;
+				v.SetCameraPosition(10.0, 5.0, 20.0);
+				v.GetCameraPosition(out double x, out double y, out double z);
+				Assert.Equal(new[] { 10.0, 5.0, 20.0 }, new[] { x, y, z }.Select(c => Math.Round(c, 3)));
+				v.SetPerspective(false);
+				Assert.False(v.GetPerspective());
+			});
+		}
 	}
 }
