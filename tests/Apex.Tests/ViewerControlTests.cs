@@ -117,5 +117,21 @@ namespace Apex.Tests
 				Assert.False(v.GetPerspective());
 			});
 		}
+
+		[Fact]
+		public void ModelIsExportedAsGlb()
+		{
+			OnSta(host =>
+			{
+				var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".glb");
+				Assert.True(host.Viewer.SaveAsGLB(file, ""));
+				var bytes = File.ReadAllBytes(file);
+				File.Delete(file);
+				Assert.Equal("glTF", System.Text.Encoding.ASCII.GetString(bytes, 0, 4));
+				var json = System.Text.Encoding.UTF8.GetString(bytes, 20, BitConverter.ToInt32(bytes, 12));
+				Assert.Contains("\"meshes\"", json);
+				Assert.Contains("\"nodes\"", json);
+			});
+		}
 	}
 }
