@@ -1,0 +1,137 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using EmbeddableViewer;
+using Xunit;
+
+namespace Apex.Tests
+{
+	/// <summary>
+	/// The viewer control's jobs (issue 19), run through the control hosted in a form as a container
+	/// hosts it, on a copy of the small IFC2x3 model (the quick-load cache is written beside it).
+	/// </summary>
+	public class ViewerControlTests
+	{
+		sealed class Host : IDisposable
+		{
+			public readonly Form Form = new Form { Width = 640, Height = 480 };
+			public readonly EmbeddableViewerControl Viewer = new EmbeddableViewerControl { Dock = DockStyle.Fill };
+			readonly string folder = Path.Combine(Path.GetTempPath(), "viewer" + Guid.NewGuid().ToString("N"));
+
+			public Host()
+			{
+				Form.Controls.Add(Viewer);
+				Form.Show();
+				Directory.CreateDirectory(folder);
+				var model = Path.Combine(folder, "small2x3.ifc");
+				File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "small2x3.ifc"), model);
+				Viewer.LoadIfcDocument(model);
+			}
+
+			public void Dispose()
+			{
+				Form.Dispose();
+				Directory.Delete(folder, true);
+			}
+		}
+
+		/// <summary>The control wants a single-threaded apartment, as a container gives it.</summary>
+		static void OnSta(Action<Host> job)
+		{
+			Exception failure = null;
+			var thread = new System.Threading.Thread(() =>
+			{
+				try
+				{
+					using (var host = new Host())
+						job(host);
+				}
+				catch (Exception e)
+				{
+					failure = e;
+				}
+			});
+			thread.SetApartmentState(System.Threading.ApartmentState.STA);
+			thread.Start();
+			thread.Join();
+			if (failure != null)
+				throw new Exception(failure.ToString());
+		}
+
+		[Fact]
+		public void ModelLoadsItsProductsAndUnloads()
+		{
+			OnSta(host =>
+			{
+				Assert.Equal(4, host.Viewer.GetAllProducts().Length);
+				host.Viewer.UnloadModel("");
+				Assert.Empty(host.Viewer.GetAllProducts());
+			});
+		}
+
+		[Fact]
+		public void ProductsAreSelectedColouredAndHiddenByGuidAndType()
+		{
+			OnSta(host =>
+			{
+				var v = host.Viewer;
+				var walls = v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true);
+				var wall = Assert.Single(walls);
+				v.SetOverrideColour(walls, 0x00ff00);
+				Assert.Equal(0x00ff00u, v.GetOverrideColour(wall) & 0xffffff);
+				v.SelectProductsOfType("IfcSlab");
+				Assert.Equal(v.GetProductsOfType(new[] { "IfcSlab" }, true), v.GetSelectedProducts());
+				v.ShowProducts(walls, false);
+				Assert.Equal(walls, v.FilterByVisibility(v.GetAllProducts(), true, false, false));
+			});
+		}
+
+		[Fact]
+		public void ClippingPlaneIsDefinedActivatedAndDeleted()
+		{
+			OnSta(host =>
+			{
+				var v = host.Viewer;
+				var id = Guid.NewGuid();
+				Assert.True(v.DefineClippingPlane(id, 0, 1, 0, -1, 0xff0000, true));
+				Assert.Equal(1, v.GetClippingPlanes(out var ids, false));
+				Assert.Equal(id, ids[0]);
+				Assert.True(v.GetClippingPlaneInfo(id, out _, out double b, out _, out _, out _, out _, out _, out _));
+				Assert.Equal(1, b, 6);
+				v.DeleteClippingPlane(id);
+				Assert.Equal(0, v.GetClippingPlanes(out _, false));
+			});
+		}
+
+		[Fact]
+		public void CameraMovesAndTurnsOrthographic()
+		{
+			OnSta(host =>
+			{
+				var v = host.Viewer;
+				v.SetCameraPosition(10.0, 5.0, 20.0);
+				v.GetCameraPosition(out double x, out double y, out double z);
+				Assert.Equal(new[] { 10.0, 5.0, 20.0 }, new[] { x, y, z }.Select(c => Math.Round(c, 3)));
+				v.SetPerspective(false);
+				Assert.False(v.GetPerspective());
+			});
+		}
+
+		[Fact]
+		public void ModelIsExportedAsGlb()
+		{
+			OnSta(host =>
+			{
+				var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".glb");
+				Assert.True(host.Viewer.SaveAsGLB(file, ""));
+				var bytes = File.ReadAllBytes(file);
+				File.Delete(file);
+				Assert.Equal("glTF", System.Text.Encoding.ASCII.GetString(bytes, 0, 4));
+				var json = System.Text.Encoding.UTF8.GetString(bytes, 20, BitConverter.ToInt32(bytes, 12));
+				Assert.Contains("\"meshes\"", json);
+				Assert.Contains("\"nodes\"", json);
+			});
+		}
+	}
+}
