@@ -59,6 +59,19 @@ static class Program
             Console.WriteLine("Downloaded metadata: " + metaData.Length + " bytes");
         }
 
+        Product[] products;
+        Console.WriteLine("Products (" + query.GetAllProducts(projectID, out products) + "): " + string.Join(", ", products.Select(p => p.IfcEntity + " " + p.Name)));
+        Product wall = products.First(p => p.IfcEntity.StartsWith("IfcWall"));
+        IfcError[] errors = edit.EditObjects(new IfcRootEditParameters
+        {
+            ProjectID = projectID,
+            Application = new Application { Name = "ApiExample", Organization = "Example" },
+            IfcRootEdits = new[] { new IfcRootEdit { Action = (byte)IfcEdit.Action.Update, GlobalId = wall.ID, Entity = wall.IfcEntity,
+                Properties = new[] { new IfcRootProperty { Name = "Name", Value = new object[] { wall.Name + " (edited)" } } } } },
+        });
+        Console.WriteLine("Edit of " + wall.Name + " (" + errors.Length + " errors), read back: "
+            + string.Join(", ", query.GetProducts(new ProductFilter { ProjectID = projectID }).Where(p => p.ID == wall.ID).Select(p => p.Name)));
+
         Guid id = new Guid(projectID);
         Console.WriteLine("Check out: " + edit.CheckOutProject(id) + ", again: " + edit.CheckOutProject(id));
         Console.WriteLine("Check in: " + edit.CheckInProject(id) + ", again: " + edit.CheckInProject(id));

@@ -89,6 +89,38 @@ namespace Apex.Tests.Api
         }
 
         [Fact]
+        public void UploadedIfcProductsAreListed()
+        {
+            string projectID = Upload(out string accountID).ToString();
+            Assert.Equal(1, _query.GetAllProducts(projectID, out Product[] products));
+            Assert.Equal(new[] { "Building A", "Ground Floor", "Site", "Slab 1", "Wall 1" }, products.Select(p => p.Name).OrderBy(n => n));
+            Assert.Equal(-2, _query.GetAllProducts(Guid.NewGuid().ToString(), out products));
+        }
+
+        [Fact]
+        public void EditedObjectsAreReadBack()
+        {
+            string projectID = Upload(out string accountID).ToString();
+            Product[] products = _query.GetProducts(new ProductFilter { ProjectID = projectID });
+            IfcError[] errors = _edit.EditObjects(new IfcRootEditParameters
+            {
+                ProjectID = projectID,
+                Application = new Application { Name = "Tests", Organization = "Tests" },
+                IfcRootEdits = new[]
+                {
+                    new IfcRootEdit { Action = (byte)IfcEdit.Action.Update, GlobalId = products.Single(p => p.Name == "Wall 1").ID, Entity = "IfcWallStandardCase",
+                        Properties = new[] { new IfcRootProperty { Name = "Name", Value = new object[] { "Renamed wall" } } } },
+                    new IfcRootEdit { Action = (byte)IfcEdit.Action.Delete, GlobalId = products.Single(p => p.Name == "Slab 1").ID, Entity = "IfcSlab" },
+                },
+            });
+            Assert.Empty(errors);
+            Assert.Equal(new[] { "Building A", "Ground Floor", "Renamed wall", "Site" }, _query.GetProducts(new ProductFilter { ProjectID = projectID }).Select(p => p.Name).OrderBy(n => n));
+            var ifc = new MemoryStream();
+            _io.GetIfcFile(projectID, ifc);
+            Assert.Contains("'Renamed wall'", System.Text.Encoding.ASCII.GetString(ifc.ToArray()));
+        }
+
+        [Fact]
         public void IfcQuickLoadAndMetaDataAreDownloaded()
         {
             string projectID = Upload(out string accountID).ToString();

@@ -30,7 +30,7 @@ namespace MiviVan.Api {
 	[DataMember(Name = "Entity", Order = 3)]
 	public string Entity;
 
-	[MarshalAs(UnmanagedType.SafeArray, SafeArraySubType = VarEnum.VT_BSTR)]
+	[MarshalAs(UnmanagedType.BStr)]
 	[DataMember(Name = "Property", Order = 4)]
 	public string Property;
   }
