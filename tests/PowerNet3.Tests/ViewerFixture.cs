@@ -75,10 +75,12 @@ namespace PowerNet3.Tests
         public void WithDialog<TForm>(Action open, Action<TForm> use, bool closes = true) where TForm : Form
         {
             Exception failure = null;
+            ManualResetEvent returned = new ManualResetEvent(false);
             Main.BeginInvoke((Action)(() =>
             {
                 try { open(); }
                 catch (Exception e) { failure = e; }
+                finally { returned.Set(); }
             }));
             TForm dialog = null;
             for (int i = 0; i < 300 && dialog == null && failure == null; i++)
@@ -91,9 +93,9 @@ namespace PowerNet3.Tests
             Thread.Sleep(1000);
             Ui(() => { });
             Ui(() => use(dialog));
-            for (int i = 0; closes && i < 300 && Ui(() => dialog.Visible); i++) Thread.Sleep(100);
-            // The caller's work after the dialog closes is done before the UI thread takes this.
-            Ui(() => { });
+            // Under Mono the modal loop can run queued calls after the dialog hides and before
+            // ShowDialog returns, so wait for the caller's own work after the dialog to finish.
+            if (closes && !returned.WaitOne(30000)) throw new Exception(typeof(TForm).Name + " did not close");
         }
 
         public XElement Element(int id) => Project.Root.Descendants().First(x => (int?)x.Attribute("id") == id);
