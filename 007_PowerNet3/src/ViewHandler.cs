@@ -81,8 +81,14 @@ namespace PowerNet3
             }
 
             _ImageCollection = new DisplayImageCollection();
-            _ImageCollection.Load(_ViewDefinition.ImageListPath + _ViewDefinition.ImageListName);
+            _ImageCollection.Load(ImageListFile);
         }
+
+        /// <summary>
+        /// The image collection file: the default view keeps a folder and a name, the image manager a whole path (whose
+        /// file name then is the name too).
+        /// </summary>
+        string ImageListFile => _ViewDefinition.ImageListPath.EndsWith(_ViewDefinition.ImageListName) ? _ViewDefinition.ImageListPath : _ViewDefinition.ImageListPath + _ViewDefinition.ImageListName;
 
         public PowerNetViewDefinition GetCurrentViewDefinition()
         {
@@ -640,7 +646,7 @@ namespace PowerNet3
             using (frm_ImageManager Dialog = new frm_ImageManager())
                 Dialog.ShowDialog();
             _ImageCollection = new DisplayImageCollection();
-            _ImageCollection.Load(_ViewDefinition.ImageListPath + _ViewDefinition.ImageListName);
+            _ImageCollection.Load(ImageListFile);
             if (Managers.InterfaceManager != null) Managers.InterfaceManager.ForceRedaw();
         }
 
