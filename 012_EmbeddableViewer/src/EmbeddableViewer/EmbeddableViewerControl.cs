@@ -627,6 +627,7 @@ namespace EmbeddableViewer {
             RunAccessingDC(() => {
                     ret = base.SelectProducts(guids.GuidsToMeshyProducts(this), out _);
                 }, true);
+            AnnounceSelectionChange(guids.FirstOrDefault());
             return ret;
         }
 
@@ -707,7 +708,7 @@ namespace EmbeddableViewer {
             
             base.SelectionChange +=
                 delegate (object sender, EventArgs e) {
-                    Guid guid = (sender as MiviVan.IIfcGlobalID)?.GlobalId ?? Guid.Empty;
+                    Guid guid = sender as Guid? ?? Guid.Empty;
 
                     this.InvokeOrNot(() => {
                             if(SelectionChanged != null) {

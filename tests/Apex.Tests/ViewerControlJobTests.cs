@@ -1,0 +1,89 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using EmbeddableViewer;
+using Xunit;
+
+namespace Apex.Tests
+{
+	/// <summary>
+	/// The viewer control's remaining jobs (issue 19): events, measurement, splitting and the view's
+	/// image, called as the example host calls the control, on a copy of the small IFC2x3 model.
+	/// </summary>
+	public class ViewerControlJobTests
+	{
+		static void OnHost(Action<EmbeddableViewerControl> job)
+		{
+			Exception failure = null;
+			var thread = new System.Threading.Thread(() =>
+			{
+				var folder = Path.Combine(Path.GetTempPath(), "viewerjob" + Guid.NewGuid().ToString("N"));
+				try
+				{
+					Directory.CreateDirectory(folder);
+					var model = Path.Combine(folder, "small2x3.ifc");
+					File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "small2x3.ifc"), model);
+					using (var form = new Form { Width = 640, Height = 480 })
+					{
+						var viewer = new EmbeddableViewerControl { Dock = DockStyle.Fill };
+						form.Controls.Add(viewer);
+						form.Show();
+						viewer.LoadIfcDocument(model);
+						job(viewer);
+					}
+				}
+				catch (Exception e)
+				{
+					failure = e;
+				}
+				Directory.Delete(folder, true);
+			});
+			thread.SetApartmentState(System.Threading.ApartmentState.STA);
+			thread.Start();
+			thread.Join();
+			if (failure != null)
+				throw new Exception(failure.ToString());
+		}
+
+		[Fact]
+		public void SelectionEventReachesTheHost()
+		{
+			OnHost(v =>
+			{
+				object seen = null;
+				v.AlterSelectionChangedEventHandling((s, e) => seen = s, true);
+				var wall = v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true).Single();
+				v.SelectProducts(new[] { wall });
+				Assert.Equal(wall, seen);
+			});
+		}
+
+		[Fact]
+		public void ProductSplitsIntoMembers()
+		{
+			OnHost(v =>
+			{
+				var wall = v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true).Single();
+				var members = v.SplitProduct(wall, 2, 1);
+				Assert.Equal(2, members.Length);
+				Assert.Equal(members.OrderBy(g => g), v.GetProductSplits(wall).OrderBy(g => g));
+				Assert.Equal(wall, v.GetParentOfSplitProduct(members[0]));
+			});
+		}
+
+		[Fact]
+		public void ImageOfTheViewHasTheViewSize()
+		{
+			OnHost(v =>
+			{
+				using (var image = v.GetImage(320, 200))
+				{
+					Assert.NotNull(image);
+					Assert.Equal(320, image.Width);
+					Assert.Equal(200, image.Height);
+				}
+			});
+		}
+	}
+}
