@@ -2261,12 +2261,12 @@ Msg.Log( $"{count} named quantities" );
 				if (twiceArea > 0)
 				{
 					positivePerimeter += perimeter;
-					positiveArea += twiceArea;
+					positiveArea += twiceArea / 2;
 				}
 				else if (twiceArea < 0)
 				{
 					negativePerimeter += perimeter;
-					negativeArea -= twiceArea;
+					negativeArea -= twiceArea / 2;
 				}
 			}
 		}

@@ -1,0 +1,116 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using EmbeddableViewer;
+using Xunit;
+
+namespace Apex.Tests
+{
+	/// <summary>
+	/// Quantities, unit conversions, cross-sections and hulls of the small IFC2x3 model read from its file: a wall
+	/// 5 x 0.2 x 3 m (volume 3 m³) and a slab 6 x 4 x 0.25 m (volume 6 m³).
+	/// </summary>
+	public class ModelQuantityTests
+	{
+		/// <summary>Loads a copy of the model into the viewer control in a form, on a single-threaded apartment.</summary>
+		static void WithModel(Action<EmbeddableViewerControl> job)
+		{
+			Exception failure = null;
+			var thread = new System.Threading.Thread(() =>
+			{
+				var folder = Path.Combine(Path.GetTempPath(), "quantities" + Guid.NewGuid().ToString("N"));
+				try
+				{
+					using (var form = new Form { Width = 640, Height = 480 })
+					{
+						var viewer = new EmbeddableViewerControl { Dock = DockStyle.Fill };
+						form.Controls.Add(viewer);
+						form.Show();
+						Directory.CreateDirectory(folder);
+						var model = Path.Combine(folder, "small2x3.ifc");
+						File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "small2x3.ifc"), model);
+						viewer.GenerateAllQuantities(true);
+						viewer.LoadIfcDocument(model);
+						job(viewer);
+					}
+				}
+				catch (Exception e)
+				{
+					failure = e;
+				}
+				finally
+				{
+					if (Directory.Exists(folder)) Directory.Delete(folder, true);
+				}
+			});
+			thread.SetApartmentState(System.Threading.ApartmentState.STA);
+			thread.Start();
+			thread.Join();
+			if (failure != null)
+				throw new Exception(failure.ToString());
+		}
+
+		/// <summary>What the properties window hands a converter: the property being edited.</summary>
+		sealed class Context : System.ComponentModel.ITypeDescriptorContext
+		{
+			public Context(System.ComponentModel.PropertyDescriptor property) { PropertyDescriptor = property; }
+			public System.ComponentModel.PropertyDescriptor PropertyDescriptor { get; }
+			public System.ComponentModel.IContainer Container => null;
+			public object Instance => null;
+			public void OnComponentChanged() { }
+			public bool OnComponentChanging() => true;
+			public object GetService(Type serviceType) => null;
+		}
+
+		static float Quantity(EmbeddableViewerControl v, Guid product, string name, bool aggregate = false)
+		{
+			int n = v.GetQuantities(product, aggregate, out var names, out var values, out _, out _);
+			return values[Array.IndexOf(names, name, 0, n)];
+		}
+
+		[Fact]
+		public void QuantitiesOfAReadModel()
+		{
+			WithModel(v =>
+			{
+				var wall = v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true).Single();
+				v.GetVolumes(wall, out _, out float volume);
+				Assert.Equal(3, volume, 4);
+				// footprint 5 x 0.2, face 5 x 3, skin 2 (1 + 15 + 0.6)
+				Assert.Equal(1, Quantity(v, wall, "Net Horizontal Area"), 3);
+				Assert.Equal(15, Quantity(v, wall, "Net Forward Area"), 4);
+				Assert.Equal(33.2, Quantity(v, wall, "Net Skin Area"), 4);
+				Assert.Equal(10.4, Quantity(v, wall, "Horizontal Perimeter"), 3);
+				Assert.Equal(0.2, Quantity(v, wall, "Bounding Box Horizontal Depth"), 4);
+
+				var slab = v.GetProductsOfType(new[] { "IfcSlab" }, true).Single();
+				v.GetProductVolumesAndAreas(new[] { slab }, out var volumes, out var areas);
+				Assert.Equal(6, volumes[0], 4);
+				Assert.Equal(24, areas[0], 4);
+				Assert.Equal(1.5, Quantity(v, slab, "Net Forward Area"), 4);
+
+				// the storey's products together: the wall stands on the slab, so the footprint is the slab's
+				var storey = v.GetProductsOfType(new[] { "IfcBuildingStorey" }, true).Single();
+				Assert.Equal(24, Quantity(v, storey, "Net Horizontal Area", true), 4);
+				Assert.Equal(20, Quantity(v, storey, "Horizontal Perimeter", true), 4);
+				Assert.Equal(3, Quantity(v, storey, "Bounding Box Vertical Height", true), 4);
+			});
+		}
+
+		[Fact]
+		public void PropertiesWindowConvertsLengthUnits()
+		{
+			WithModel(v =>
+			{
+				var paper = System.ComponentModel.TypeDescriptor.GetProperties(v.Plan)["PaperSize"];
+				var converter = paper.Converter;
+				Assert.Equal("420; 297 mm", converter.ConvertTo(null, null, new Vector2(420, 297), typeof(string)));
+				Assert.Equal(new Vector2(500, 300), converter.ConvertFrom(new Context(paper), null, "0.5m; 2*150"));
+				var imperial = (Vector2)converter.ConvertFrom(new Context(paper), null, "1ft; 10in+2cm");
+				Assert.Equal(304.8, imperial.X, 1);
+				Assert.Equal(274, imperial.Y, 1);
+			});
+		}
+	}
+}
