@@ -112,5 +112,45 @@ namespace Apex.Tests
 				Assert.Equal(274, imperial.Y, 1);
 			});
 		}
+
+		/// <summary>
+		/// Cuts each product of the storey as the clipping-plane cap does, 0.1 m into the model (world y
+		/// runs opposite to the file's z): the slab's section is 6 x 4 m and the wall's 5 x 0.2 m, in mm².
+		/// </summary>
+		[Fact]
+		public void CrossSectionOfAStorey()
+		{
+			WithModel(v =>
+			{
+				var world = new Plane(new WideVector3(0, 1, 0), 0.1);
+				double area = 0;
+				foreach (var guid in v.GetProductsOfType(new[] { "IfcWallStandardCase", "IfcSlab" }, true))
+				{
+					var stub = Stub(v, guid);
+					var o2w = stub.ObjectToWorldTransform.Wide;
+					var mesh = new Geometry();
+					stub.GetMeshData(out var indices, out var vertices);
+					for (int n = 0; n < indices.Length; n += 3)
+						mesh.Add(new Geometry.LoopyFace(vertices[indices[n]].Wide, vertices[indices[n + 1]].Wide, vertices[indices[n + 2]].Wide));
+					area += BIM.ProductSplitDefinitionGrid.SplitGeometryReturningCap(v, BSPTree.BspUnits, mesh, world.Transform(o2w.Inverted, true, o2w)).Area;
+				}
+				Assert.Equal(25e6, area, 0);
+			});
+		}
+
+		static MiviVan.IfcStub Stub(EmbeddableViewerControl v, Guid product) =>
+			(MiviVan.IfcStub)v.Plan.CombinedQuickLoads.GuidToProduct(ref product, MiviVan.Meshness.Yes);
+
+		/// <summary>The wall's hull is the wall (in the file's mm); its faces are wound outwards.</summary>
+		[Fact]
+		public void ConvexHullOfAReadProduct()
+		{
+			WithModel(v =>
+			{
+				var hull = Hull.HullGeometry(v.DDC.dc, Stub(v, v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true).Single()));
+				Assert.Equal(-3e9, hull.Volume, 0);
+				Assert.Equal(33.2e6, hull.Area, 0);
+			});
+		}
 	}
 }
