@@ -1131,7 +1131,7 @@ namespace Apex
 				if (size.Width <= 0 || size.Height <= 0)
 					return;
 				RenderSize = size;
-				if (fromWindow && dc != null)
+				if (fromWindow && dc != null && IsHandleCreated)
 					RunAccessingDC(() => dc.ProcessSize(Handle), true);
 				RequestRepaint();
 			}
