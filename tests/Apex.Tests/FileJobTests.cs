@@ -80,5 +80,21 @@ namespace Apex.Tests
 				Assert.EndsWith(path, form.Text);
 			});
 		}
+
+		[Fact]
+		public void SaveAsApexAndOpenItAgain()
+		{
+			WithWindow((form, folder) =>
+			{
+				Assert.True(Load(form, Copy(folder, "small2x3.ifc")));
+				var apex = Path.Combine(folder, "saved.apex");
+				Assert.True((bool)typeof(ApexMDI).GetMethod("SaveDocument", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { apex }));
+				Assert.True(Load(form, apex));
+				var document = Loaded(form);
+				Assert.Equal("saved", document.Name);
+				Assert.NotEmpty(document.Nodes.OfType<IfcQuickLoad>());
+				Assert.EndsWith(apex, form.Text);
+			});
+		}
 	}
 }
