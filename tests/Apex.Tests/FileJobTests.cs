@@ -96,5 +96,19 @@ namespace Apex.Tests
 				Assert.EndsWith(apex, form.Text);
 			});
 		}
+
+		[Fact]
+		public void RecentFileReopensAtTheTopOfTheList()
+		{
+			WithWindow((form, folder) =>
+			{
+				var first = Copy(folder, "small2x3.ifc");
+				Assert.True(Load(form, first));
+				Assert.True(Load(form, Copy(folder, "small4.ifc")));
+				Assert.Equal(0, form.Invoke(MSG.Command, Command.FileMru, first));
+				Assert.Equal("small2x3", Loaded(form).Name);
+				Assert.Equal(first, new RegStrings("mru").Cast<string>().First());
+			});
+		}
 	}
 }
