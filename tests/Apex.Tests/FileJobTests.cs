@@ -110,5 +110,19 @@ namespace Apex.Tests
 				Assert.Equal(first, new RegStrings("mru").Cast<string>().First());
 			});
 		}
+
+		[Fact]
+		public void OpenTwoIfcFilesComparesThemAndLoadsTheFirst()
+		{
+			WithWindow((form, folder) =>
+			{
+				// The Open dialog's two-file path: the comparison reads both models (its result is not
+				// shown), then the first one loads.
+				var first = Copy(folder, "small2x3.ifc");
+				typeof(ApexMDI).GetMethod("CompareFiles", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { first, Copy(folder, "small4.ifc") });
+				Assert.True(Load(form, first));
+				Assert.Equal("small2x3", Loaded(form).Name);
+			});
+		}
 	}
 }
