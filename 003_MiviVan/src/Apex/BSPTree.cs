@@ -210,14 +210,8 @@ namespace Apex
 		/// <summary>This solid less the other; the other tree is used up.</summary>
 		public void InPlaceSubtract(BSPTree other, Random rnd, IDC dc)
 		{
-			this.dc = other.dc = dc;
 			Invert();
-			ClipTo(other);
-			other.ClipTo(this);
-			other.Invert();
-			other.ClipTo(this);
-			other.Invert();
-			Build(other.FacesInAllNodes().ToList(), rnd);
+			InPlaceUnion(other, rnd, dc);
 			Invert();
 		}
 
