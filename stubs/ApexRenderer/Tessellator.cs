@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Apex;
+using Clipper2Lib;
 
 namespace ApexRenderer
 {
@@ -10,16 +11,20 @@ namespace ApexRenderer
     /// Collects the contours between StartTess and EndTess. Contours turning the same way as the
     /// largest are outlines, the others holes, joined to the outline around them by a bridge.
     /// Each triangle goes to the receiver as three vertices; a vertex starts an external edge
-    /// when the triangle's edge from it lies on a contour.
+    /// when the triangle's edge from it lies on a contour. The positive (2) and negative (3) winding
+    /// rules first merge the contours into the regions whose winding number about the normal is
+    /// above or below zero, emitted turning about the normal; other rules take the contours as given.
     /// </summary>
     class Tessellator
     {
         readonly List<List<WideVector3>> contours = new List<List<WideVector3>>();
         WideVector3? normal;
+        readonly int winding;
 
-        public Tessellator(WideVector3? normal)
+        public Tessellator(WideVector3? normal, int winding)
         {
             this.normal = normal;
+            this.winding = winding;
         }
 
         public void Add(IEnumerable<WideVector3> points)
@@ -74,6 +79,19 @@ namespace ApexRenderer
                 nz = 1;
             double[] u = Math.Abs(nx) < 0.9 * Math.Sqrt(nx * nx + ny * ny + nz * nz) ? new[] { 0.0, nz, -ny } : new[] { -nz, 0.0, nx };
             double[] v = { ny * u[2] - nz * u[1], nz * u[0] - nx * u[2], nx * u[1] - ny * u[0] };
+            if (winding == 2 || winding == 3)
+            {
+                // (u, v, normal) turn right-handed, so counter-clockwise in (u, v) is positive winding.
+                double uu = u[0] * u[0] + u[1] * u[1] + u[2] * u[2], vv = v[0] * v[0] + v[1] * v[1] + v[2] * v[2], nn = nx * nx + ny * ny + nz * nz;
+                double w = contours.SelectMany(c => c).Average(p => p.X * nx + p.Y * ny + p.Z * nz) / nn;
+                var paths = new PathsD(contours.Select(c => new PathD(c.Select(p => new PointD(p.X * u[0] + p.Y * u[1] + p.Z * u[2], p.X * v[0] + p.Y * v[1] + p.Z * v[2])))));
+                var regions = Clipper.Union(paths, null, winding == 2 ? FillRule.Positive : FillRule.Negative, 8);
+                contours.Clear();
+                foreach (var region in regions)
+                    contours.Add(region.Select(q => new WideVector3(q.x * u[0] / uu + q.y * v[0] / vv + w * nx, q.x * u[1] / uu + q.y * v[1] / vv + w * ny, q.x * u[2] / uu + q.y * v[2] / vv + w * nz)).ToList());
+                if (contours.Count == 0)
+                    return;
+            }
 
             var points = new List<WideVector3>();
             var edges = new HashSet<long>();

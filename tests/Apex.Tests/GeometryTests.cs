@@ -35,6 +35,21 @@ namespace Apex.Tests
 			Assert.Equal(52, box.Area, 9);
 		}
 
+		/// <summary>
+		/// A roof rising 1 in √3 (30°) over a 4 x √3 floor, wound outwards as the viewer's meshes are
+		/// (world Y points down): the roof is the sloping face only.
+		/// </summary>
+		[Fact]
+		public void RoofSlopes()
+		{
+			double run = Math.Sqrt(3);
+			var verts = new List<WideVector3> { new WideVector3(0, 0, 0), new WideVector3(4, 0, 0), new WideVector3(4, -1, run), new WideVector3(0, -1, run), new WideVector3(4, 0, run), new WideVector3(0, 0, run) };
+			var roof = MiviVan.IfcPreAndPostStats.GetRoofStats(new List<uint> { 0, 1, 2, 0, 2, 3, 0, 4, 1, 0, 5, 4 }, verts);
+			Assert.Equal(8, roof.Item1, 9);
+			Assert.Equal(new byte[] { 30 }, roof.Item2);
+			Assert.Equal(30, roof.Item3);
+		}
+
 		[Fact]
 		public void CookieCutOneSolidWithAnother()
 		{

@@ -75,7 +75,8 @@ namespace Apex.Tests
 			WithModel(v =>
 			{
 				var wall = v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true).Single();
-				v.GetVolumes(wall, out _, out float volume);
+				v.GetVolumes(wall, out float gross, out float volume);
+				Assert.Equal(3, gross, 4);
 				Assert.Equal(3, volume, 4);
 				// footprint 5 x 0.2, face 5 x 3, skin 2 (1 + 15 + 0.6)
 				Assert.Equal(1, Quantity(v, wall, "Net Horizontal Area"), 3);
@@ -90,11 +91,19 @@ namespace Apex.Tests
 				Assert.Equal(24, areas[0], 4);
 				Assert.Equal(1.5, Quantity(v, slab, "Net Forward Area"), 4);
 
-				// the storey's products together: the wall stands on the slab, so the footprint is the slab's
+				// the storey's products together: the wall rises from the slab's underside, so the footprint is
+				// the slab's, the volumes add up, the wall's underside merges into the slab's (skin 53 + 33.2 - 1)
+				// and the roofs are the slab's top and the wall's (24 + 1), flat
 				var storey = v.GetProductsOfType(new[] { "IfcBuildingStorey" }, true).Single();
 				Assert.Equal(24, Quantity(v, storey, "Net Horizontal Area", true), 4);
 				Assert.Equal(20, Quantity(v, storey, "Horizontal Perimeter", true), 4);
 				Assert.Equal(3, Quantity(v, storey, "Bounding Box Vertical Height", true), 4);
+				Assert.Equal(9, Quantity(v, storey, "Net Volume", true), 4);
+				Assert.Equal(9, Quantity(v, storey, "Gross Volume", true), 4);
+				Assert.Equal(85.2, Quantity(v, storey, "Net Skin Area", true), 4);
+				Assert.Equal(25, Quantity(v, storey, "Roof Area", true), 4);
+				v.GetQuantities(storey, true, out var names, out _, out _, out _);
+				Assert.DoesNotContain(names, n => n.StartsWith("Roof Angle") || n == "Roof Average Angle");
 			});
 		}
 

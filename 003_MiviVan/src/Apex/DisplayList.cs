@@ -908,7 +908,7 @@ namespace Apex
                                 }
                                 context.GridSerialization = null;
                                     
-                                result = saveDList.Save(context, f, saveSlowLoadRoot, loaded);
+                                result = saveDList.Save(context, f, saveSlowLoadRoot, renderRoot);
 
                                 if (!result)
                                 {

@@ -1908,8 +1908,9 @@ Msg.Log( $"{count} named quantities" );
 		}
 
 		/// <summary>
-		/// Sorts the upward-facing triangles (outward normal above the horizontal, Y up) by their
-		/// slope in whole degrees: twice the area per slope, the total, and the slope-weighted total.
+		/// Sorts the upward-facing triangles (outward normal above the horizontal; world Y points
+		/// down, so the normal is taken the other way round) by their slope in whole degrees: twice
+		/// the area per slope, the total, and the slope-weighted total.
 		/// </summary>
 		static void AnalyzeAnglesByArea(List<uint> inds, List<WideVector3> verts, out Dictionary<int, double> angleToAreaX2, out double totalAreaX2, out double totalAngleXAreaX2)
 		{
@@ -1919,7 +1920,7 @@ Msg.Log( $"{count} named quantities" );
 			for (int iTri = 0; iTri + 2 < inds.Count; iTri += 3)
 			{
 				var v0 = verts[(int)inds[iTri]];
-				var normal = WideVector3.Cross(verts[(int)inds[iTri + 1]] - v0, verts[(int)inds[iTri + 2]] - v0);
+				var normal = WideVector3.Cross(verts[(int)inds[iTri + 2]] - v0, verts[(int)inds[iTri + 1]] - v0);
 				double areaX2 = normal.Length;
 				if (areaX2 == 0 || normal.Y <= 0)
 					continue;
