@@ -117,7 +117,7 @@ namespace Apex.Tests
 			points.Add(new WideVector3(0.5, 0.5, 0.5));
 			Hull.GetConvexHullStats(points, out double area, out double volume);
 			Assert.Equal(6, area, 9);
-			Assert.Equal(1, Math.Abs(volume), 9);
+			Assert.Equal(1, volume, 9);
 		}
 
 		[Fact]

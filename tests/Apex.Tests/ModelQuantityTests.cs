@@ -150,14 +150,14 @@ namespace Apex.Tests
 		static MiviVan.IfcStub Stub(EmbeddableViewerControl v, Guid product) =>
 			(MiviVan.IfcStub)v.Plan.CombinedQuickLoads.GuidToProduct(ref product, MiviVan.Meshness.Yes);
 
-		/// <summary>The wall's hull is the wall (in the file's mm); its faces are wound outwards.</summary>
+		/// <summary>The wall's hull is the wall (in the file's mm), wound as the viewer's solids are (volume positive).</summary>
 		[Fact]
 		public void ConvexHullOfAReadProduct()
 		{
 			WithModel(v =>
 			{
 				var hull = Hull.HullGeometry(v.DDC.dc, Stub(v, v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true).Single()));
-				Assert.Equal(-3e9, hull.Volume, 0);
+				Assert.Equal(3e9, hull.Volume, 0);
 				Assert.Equal(33.2e6, hull.Area, 0);
 			});
 		}

@@ -109,11 +109,12 @@ namespace Apex
 			{
 				int vc = Vertices.Count();
 				// The capacity is one more than the vertex count, although only vc vertices are
-				// added here.
+				// added here. The hull's faces run counter-clockwise seen from outside and loops the
+				// other way (their normals point inwards), so the vertices are taken in reverse.
 				var lf = new Geometry.LoopyFace(vc + 1);
 				for (int i = 0; i < vc; ++i)
 				{
-					lf.undupedVertices.Add(new Geometry.Vertex(Vertices[i]));
+					lf.undupedVertices.Add(new Geometry.Vertex(Vertices[vc - 1 - i]));
 				}
 				return lf;
 			}
@@ -127,7 +128,7 @@ namespace Apex
 				var lf = new Geometry.LoopyFace(vc + 1);
 				for (int i = 0; i < vc; ++i)
 				{
-					lf.undupedVertices.Add(new Geometry.Vertex(Vertices[i].Wide));
+					lf.undupedVertices.Add(new Geometry.Vertex(Vertices[vc - 1 - i].Wide));
 				}
 				return lf;
 			}
