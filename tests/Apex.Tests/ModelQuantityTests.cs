@@ -91,16 +91,18 @@ namespace Apex.Tests
 				Assert.Equal(24, areas[0], 4);
 				Assert.Equal(1.5, Quantity(v, slab, "Net Forward Area"), 4);
 
-				// the storey's products together: the wall rises from the slab's underside, so the footprint is
-				// the slab's, the volumes add up, the wall's underside merges into the slab's (skin 53 + 33.2 - 1)
-				// and the roofs are the slab's top and the wall's (24 + 1), flat
+				// the storey's products together: the wall, placed 1 m along x, rises from the slab's underside
+				// and sticks 0.5 m out of its end, so the footprint's silhouette is the slab's and 0.5 x 0.2 more
+				// (perimeter 20 + 2 x 0.5); the volumes add up, the wall's underside merges into the slab's but
+				// for that 0.1 (skin 53 + 33.2 - 1 + 0.1) and the roofs are the slab's top and the wall's, flat
 				var storey = v.GetProductsOfType(new[] { "IfcBuildingStorey" }, true).Single();
-				Assert.Equal(24, Quantity(v, storey, "Net Horizontal Area", true), 4);
-				Assert.Equal(20, Quantity(v, storey, "Horizontal Perimeter", true), 4);
+				Assert.Equal(24.1, Quantity(v, storey, "Net Horizontal Area", true), 3);
+				Assert.Equal(21, Quantity(v, storey, "Horizontal Perimeter", true), 4);
+				Assert.Equal(6.5, Quantity(v, storey, "Bounding Box Horizontal Width", true), 4);
 				Assert.Equal(3, Quantity(v, storey, "Bounding Box Vertical Height", true), 4);
 				Assert.Equal(9, Quantity(v, storey, "Net Volume", true), 4);
 				Assert.Equal(9, Quantity(v, storey, "Gross Volume", true), 4);
-				Assert.Equal(85.2, Quantity(v, storey, "Net Skin Area", true), 4);
+				Assert.Equal(85.3, Quantity(v, storey, "Net Skin Area", true), 4);
 				Assert.Equal(25, Quantity(v, storey, "Roof Area", true), 4);
 				v.GetQuantities(storey, true, out var names, out _, out _, out _);
 				Assert.DoesNotContain(names, n => n.StartsWith("Roof Angle") || n == "Roof Average Angle");

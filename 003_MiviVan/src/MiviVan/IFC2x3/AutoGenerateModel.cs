@@ -408,6 +408,25 @@ namespace MiviVan.IFC2x3
 	      }
 
 		/// <summary>
+		/// The relative placement, then the placement it is relative to, in the model's own units.
+		/// </summary>
+		public override Apex.WideMatrix43 UncachedCumulativeTransform(RenderContext context) {
+			var relative = RelativePlacement?.Transform(context) ?? Apex.WideMatrix43.Identity;
+			return relative.Then(PlacementRelTo?.UncachedCumulativeTransform(context) ?? Apex.WideMatrix43.Identity);
+		}
+
+		/// <summary>
+		/// The combined placement followed by the context's root transform, worked out once.
+		/// </summary>
+		public override Apex.WideMatrix43 CumulativeTransform(RenderContext context) {
+			if (!transformCalculated) {
+				cumulativeTransform = UncachedCumulativeTransform(context).Then(context.RootTransform);
+				transformCalculated = true;
+			}
+			return cumulativeTransform;
+		}
+
+		/// <summary>
 		/// Shows the relative placement, followed by the parent placement when there is one.
 		/// </summary>
 		public override string ToString() {

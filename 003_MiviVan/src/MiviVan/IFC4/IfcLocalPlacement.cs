@@ -40,6 +40,28 @@ namespace MiviVan.IFC4
 			base.Serialize(ar);
 		}
 
+		/// <summary>
+		/// The relative placement, then the placement it is relative to, in the model's own units.
+		/// </summary>
+		public override WideMatrix43 UncachedCumulativeTransform(RenderContext context)
+		{
+			var relative = RelativePlacement?.Transform(context) ?? WideMatrix43.Identity;
+			return relative.Then(PlacementRelTo?.UncachedCumulativeTransform(context) ?? WideMatrix43.Identity);
+		}
+
+		/// <summary>
+		/// The combined placement followed by the context's root transform, worked out once.
+		/// </summary>
+		public override WideMatrix43 CumulativeTransform(RenderContext context)
+		{
+			if (!transformCalculated)
+			{
+				cumulativeTransform = UncachedCumulativeTransform(context).Then(context.RootTransform);
+				transformCalculated = true;
+			}
+			return cumulativeTransform;
+		}
+
 		public override string ToString()
 		{
 			if(PlacementRelTo == null)
