@@ -51,13 +51,13 @@ namespace Apex.Tests
 		}
 
 		/// <summary>A mouse message at a client point, as the window system hands it to the view.</summary>
-		static void Mouse(Control view, int msg, int x, int y, int buttons)
+		internal static void Mouse(Control view, int msg, int x, int y, int buttons)
 		{
 			var m = Message.Create(view.Handle, msg, (IntPtr)buttons, (IntPtr)((y << 16) | (x & 0xffff)));
 			typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { m });
 		}
 
-		static void Click(Control view, int x, int y)
+		internal static void Click(Control view, int x, int y)
 		{
 			Mouse(view, 0x201, x, y, 1);
 			Mouse(view, 0x202, x, y, 0);
@@ -81,6 +81,28 @@ namespace Apex.Tests
 				Assert.Contains(Assert.Single(v.GetSelectedProducts()), v.GetAllProducts());
 				Click(v, x, y);
 				Assert.Empty(v.GetSelectedProducts());
+			});
+		}
+
+		/// <summary>
+		/// A free measurement: each click on the slab snaps to its nearest corner, and the distance
+		/// between the two corners is recorded for the model.
+		/// </summary>
+		[Fact]
+		public void TwoClicksMeasureADistance()
+		{
+			OnSta(v =>
+			{
+				var wall = Assert.Single(v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true));
+				v.RotateCameraToLookAt(wall);
+				Mouse(v, 0x0F, 0, 0, 0);
+				v.SetMeasurementDimension(0);
+				v.StartMeasurement(false, false);
+				int x = v.ClientSize.Width / 2, y = v.ClientSize.Height / 2;
+				Click(v, x - 40, y);
+				Click(v, x + 40, y);
+				Assert.Equal(1, v.GetModelMeasurements("", out _, out _, out var distance, out _));
+				Assert.Equal(6, distance[0], 3);
 			});
 		}
 	}

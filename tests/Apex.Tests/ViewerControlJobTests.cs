@@ -73,6 +73,26 @@ namespace Apex.Tests
 		}
 
 		[Fact]
+		public void HorizontalMeasurementReachesTheHost()
+		{
+			OnHost(v =>
+			{
+				var added = Guid.Empty;
+				v.MeasurementAdded += (s, id) => added = id;
+				v.RotateCameraToLookAt(v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true).Single());
+				ViewJobTests.Mouse(v, 0x0F, 0, 0, 0);
+				v.SetMeasurementDimension(0);
+				v.StartMeasurement(true, false);
+				int x = v.ClientSize.Width / 2, y = v.ClientSize.Height / 2;
+				ViewJobTests.Click(v, x - 40, y);
+				ViewJobTests.Click(v, x + 40, y);
+				Assert.Equal(1, v.GetModelMeasurements("", out var ids, out _, out _, out var dimensions));
+				Assert.Equal(ids[0], added);
+				Assert.Equal(2, dimensions[0] >> 4); // along the horizontal only
+			});
+		}
+
+		[Fact]
 		public void ImageOfTheViewHasTheViewSize()
 		{
 			OnHost(v =>

@@ -681,12 +681,12 @@ namespace Apex
 				long initiationTimestamp = System.Diagnostics.Stopwatch.GetTimestamp();
 				this.Plan.Portal.WaitingForClick += (pickObject, args) =>
 				{
-					// A completed chord that hit a product is the awaited click; the camera keeps
-					// working meanwhile. The chord's summary is the key word, its first letter
-					// the button.
+					// The press of a chord that hit a product is the awaited click (the viewport
+					// starts a returned tool on a press); the camera keeps working meanwhile. The
+					// chord's summary is the key word, its first letter the button.
 					var pick = pickObject as PickInfo;
 					args.Return_Tool_AllowCameraWork_or_Null = new AllowCameraWork();
-					var hitState = !args.Chord.Complete ? HitState.NoHit : pick?.Node is IfcStub ? HitState.DidHitSomething : HitState.NoHit;
+					var hitState = args.Chord.Complete ? HitState.NoHit : pick?.Node is IfcStub ? HitState.DidHitSomething : HitState.NoHit;
 					switch (hitState)
 					{
 						case HitState.DidHitSomething:

@@ -710,8 +710,8 @@ namespace Apex
 					case GizmoPickAction.None:
 						break;
 					case GizmoPickAction.MeasureFree:
-					case GizmoPickAction.MeasureFace:
-					case GizmoPickAction.MeasureEdge:
+					case GizmoPickAction.MeasureHoriz:
+					case GizmoPickAction.MeasureVert:
 						planView.CursorAction = action;
 						lastCircledMeasurementDOF = action;
 						if (this.terminals == null || this.terminals.Count == 0)
@@ -825,8 +825,8 @@ namespace Apex
 							this.EndMeasurementMode();
 							break;
 						case GizmoPickAction.MeasureFree:
-						case GizmoPickAction.MeasureFace:
-						case GizmoPickAction.MeasureEdge:
+						case GizmoPickAction.MeasureHoriz:
+						case GizmoPickAction.MeasureVert:
 							// A measurement is circled only when at least two terminals were
 							// collected. Measurement mode ends in either case.
 							if (this.terminals.Count > 1)
@@ -896,8 +896,8 @@ namespace Apex
 		            default:
 			            return;
 		            case GizmoPickAction.MeasureFree:
-		            case GizmoPickAction.MeasureFace:
-		            case GizmoPickAction.MeasureEdge:
+		            case GizmoPickAction.MeasureHoriz:
+		            case GizmoPickAction.MeasureVert:
 			            // finishFn already calls EndMeasurementMode. Because of that,
 			            // EndMeasurementMode runs twice when there are at least two terminals.
 			            if (terminals.Count > 1)
