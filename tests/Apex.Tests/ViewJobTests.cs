@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using EmbeddableViewer;
+using MiviVan;
 using Xunit;
 
 namespace Apex.Tests
@@ -14,7 +15,7 @@ namespace Apex.Tests
 	/// </summary>
 	public class ViewJobTests
 	{
-		static void OnSta(Action<EmbeddableViewerControl> job)
+		internal static void OnSta(Action<EmbeddableViewerControl> job)
 		{
 			Exception failure = null;
 			var thread = new System.Threading.Thread(() =>
@@ -103,6 +104,27 @@ namespace Apex.Tests
 				Click(v, x + 40, y);
 				Assert.Equal(1, v.GetModelMeasurements("", out _, out _, out var distance, out _));
 				Assert.Equal(6, distance[0], 3);
+			});
+		}
+
+		/// <summary>
+		/// The view's context menu sets a display layer per type: walls go to the hidden layer,
+		/// slabs to the transparent one, as the user picks them from its Hidden and Transparent menus.
+		/// </summary>
+		[Fact]
+		public void TypesAreHiddenAndMadeTransparentByLayer()
+		{
+			OnSta(v =>
+			{
+				var menu = new DynaForm.ContextMenu(v);
+				typeof(ContextMenuStrip).GetMethod("OnOpening", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu, new object[] { new System.ComponentModel.CancelEventArgs() });
+				DynaForm.MenuItem Item(string group, string type) => menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == group)
+					.DropDownItems.OfType<DynaForm.MenuItem>().Single(i => i.Text.Contains(type));
+				Item("Hidden", "WallStandardCase").PerformClick();
+				Item("Transparent", "Slab").PerformClick();
+				var all = v.GetAllProducts();
+				Assert.Equal(v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true), v.FilterByVisibility(all, true, false, false));
+				Assert.Equal(v.GetProductsOfType(new[] { "IfcSlab" }, true), v.FilterByVisibility(all, false, true, false));
 			});
 		}
 	}

@@ -105,5 +105,20 @@ namespace Apex.Tests
 				}
 			});
 		}
+
+		[Fact]
+		public void ImageAndSavedImageWithoutASizeHaveTheViewSize()
+		{
+			OnHost(v =>
+			{
+				using (var image = v.GetImage())
+					Assert.Equal(v.ClientSize, image.Size);
+				var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".bmp");
+				Assert.True(v.SaveImage(file));
+				using (var saved = new System.Drawing.Bitmap(file))
+					Assert.Equal(v.ClientSize, saved.Size);
+				File.Delete(file);
+			});
+		}
 	}
 }
