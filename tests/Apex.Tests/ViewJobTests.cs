@@ -127,5 +127,27 @@ namespace Apex.Tests
 				Assert.Equal(v.GetProductsOfType(new[] { "IfcSlab" }, true), v.FilterByVisibility(all, false, true, false));
 			});
 		}
+
+		/// <summary>
+		/// A click after asking for a horizontal clipping plane puts the plane through the clicked
+		/// point of the slab; its solid cap (the section through what it cuts) is made and drawn.
+		/// </summary>
+		[Fact]
+		public void ClickMakesAClippingPlaneThatTakesACap()
+		{
+			OnSta(v =>
+			{
+				v.RotateCameraToLookAt(v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true).Single());
+				Mouse(v, 0x0F, 0, 0, 0);
+				Assert.True(v.CreateClippingPlaneFromClick(EmbeddableViewerControl.PlaneType.Horizontal));
+				Click(v, v.ClientSize.Width / 2, v.ClientSize.Height / 2);
+				Assert.Equal(1, v.GetClippingPlanes(out var ids, true));
+				v.GenerateClippingPlaneCap(ids[0]);
+				Mouse(v, 0x0F, 0, 0, 0);
+				Assert.True(v.GetClippingPlaneInfo(ids[0], out var a, out var b, out var c, out var d, out _, out _, out _, out var hasCap));
+				Assert.Equal(new[] { 0.0, 1.0, 0.0, 0.0 }, new[] { a, b, c, d }.Select(n => Math.Round(n, 6)));
+				Assert.True(hasCap);
+			});
+		}
 	}
 }

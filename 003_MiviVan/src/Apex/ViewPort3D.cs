@@ -1385,6 +1385,9 @@ namespace Apex
                 }
             PlaceMeasurements(context, ddc);
             RenderMeasurements(context, dc, renderFlags);
+            // The clipping planes' solid caps, as the shadow pass draws them.
+            if (ShowSceneAsClippedByUserPlanes)
+                VisualiseUserClipPlaneCaps(context, renderFlags);
         }
 
         public ICamera Camera
