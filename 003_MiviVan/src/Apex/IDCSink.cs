@@ -16,6 +16,9 @@ namespace Apex
         int TranslateString([MarshalAs(UnmanagedType.LPWStr)] string untranslated, IntPtr translated, int allocated);
         [PreserveSig]
         void OnSwitchedCluster();
+        /// <summary>Draws the view's frame; the context calls it while it processes a paint (IDC.ProcessPaint).</summary>
+        [PreserveSig]
+        void OnRender();
         [PreserveSig]
         int OnGizmoButtonClick(GizmoPickAction action);
         [PreserveSig]

@@ -73,10 +73,10 @@ namespace Apex
 				public IntPtr result;
 				public IntPtr hwnd;
 
+				/// <summary>The drawing context processes the paint: it has the view draw the frame and validates the window.</summary>
 				internal void Run()
 				{
-					View.OnRender();
-					result = IntPtr.Zero;
+					result = View.dc.ProcessPaint(hwnd, true);
 				}
 			}
 		}
