@@ -15,7 +15,7 @@ namespace Apex.Tests
 	/// </summary>
 	public class ViewJobTests
 	{
-		internal static void OnSta(Action<EmbeddableViewerControl> job)
+		static void OnSta(Action<EmbeddableViewerControl> job)
 		{
 			Exception failure = null;
 			var thread = new System.Threading.Thread(() =>
