@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using EmbeddableViewer;
+using MiviVan;
 using Xunit;
 
 namespace Apex.Tests
@@ -51,13 +52,13 @@ namespace Apex.Tests
 		}
 
 		/// <summary>A mouse message at a client point, as the window system hands it to the view.</summary>
-		static void Mouse(Control view, int msg, int x, int y, int buttons)
+		internal static void Mouse(Control view, int msg, int x, int y, int buttons)
 		{
 			var m = Message.Create(view.Handle, msg, (IntPtr)buttons, (IntPtr)((y << 16) | (x & 0xffff)));
 			typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { m });
 		}
 
-		static void Click(Control view, int x, int y)
+		internal static void Click(Control view, int x, int y)
 		{
 			Mouse(view, 0x201, x, y, 1);
 			Mouse(view, 0x202, x, y, 0);
@@ -81,6 +82,71 @@ namespace Apex.Tests
 				Assert.Contains(Assert.Single(v.GetSelectedProducts()), v.GetAllProducts());
 				Click(v, x, y);
 				Assert.Empty(v.GetSelectedProducts());
+			});
+		}
+
+		/// <summary>
+		/// A free measurement: each click on the slab snaps to its nearest corner, and the distance
+		/// between the two corners is recorded for the model.
+		/// </summary>
+		[Fact]
+		public void TwoClicksMeasureADistance()
+		{
+			OnSta(v =>
+			{
+				var wall = Assert.Single(v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true));
+				v.RotateCameraToLookAt(wall);
+				Mouse(v, 0x0F, 0, 0, 0);
+				v.SetMeasurementDimension(0);
+				v.StartMeasurement(false, false);
+				int x = v.ClientSize.Width / 2, y = v.ClientSize.Height / 2;
+				Click(v, x - 40, y);
+				Click(v, x + 40, y);
+				Assert.Equal(1, v.GetModelMeasurements("", out _, out _, out var distance, out _));
+				Assert.Equal(6, distance[0], 3);
+			});
+		}
+
+		/// <summary>
+		/// The view's context menu sets a display layer per type: walls go to the hidden layer,
+		/// slabs to the transparent one, as the user picks them from its Hidden and Transparent menus.
+		/// </summary>
+		[Fact]
+		public void TypesAreHiddenAndMadeTransparentByLayer()
+		{
+			OnSta(v =>
+			{
+				var menu = new DynaForm.ContextMenu(v);
+				typeof(ContextMenuStrip).GetMethod("OnOpening", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu, new object[] { new System.ComponentModel.CancelEventArgs() });
+				DynaForm.MenuItem Item(string group, string type) => menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == group)
+					.DropDownItems.OfType<DynaForm.MenuItem>().Single(i => i.Text.Contains(type));
+				Item("Hidden", "WallStandardCase").PerformClick();
+				Item("Transparent", "Slab").PerformClick();
+				var all = v.GetAllProducts();
+				Assert.Equal(v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true), v.FilterByVisibility(all, true, false, false));
+				Assert.Equal(v.GetProductsOfType(new[] { "IfcSlab" }, true), v.FilterByVisibility(all, false, true, false));
+			});
+		}
+
+		/// <summary>
+		/// A click after asking for a horizontal clipping plane puts the plane through the clicked
+		/// point of the slab; its solid cap (the section through what it cuts) is made and drawn.
+		/// </summary>
+		[Fact]
+		public void ClickMakesAClippingPlaneThatTakesACap()
+		{
+			OnSta(v =>
+			{
+				v.RotateCameraToLookAt(v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true).Single());
+				Mouse(v, 0x0F, 0, 0, 0);
+				Assert.True(v.CreateClippingPlaneFromClick(EmbeddableViewerControl.PlaneType.Horizontal));
+				Click(v, v.ClientSize.Width / 2, v.ClientSize.Height / 2);
+				Assert.Equal(1, v.GetClippingPlanes(out var ids, true));
+				v.GenerateClippingPlaneCap(ids[0]);
+				Mouse(v, 0x0F, 0, 0, 0);
+				Assert.True(v.GetClippingPlaneInfo(ids[0], out var a, out var b, out var c, out var d, out _, out _, out _, out var hasCap));
+				Assert.Equal(new[] { 0.0, 1.0, 0.0, 0.0 }, new[] { a, b, c, d }.Select(n => Math.Round(n, 6)));
+				Assert.True(hasCap);
 			});
 		}
 	}
