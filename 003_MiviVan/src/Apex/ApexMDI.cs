@@ -388,6 +388,8 @@ namespace Apex
 
     protected override void OnCreateControl()
     {
+      // The form's own part raises Load; Mono's window timers (the idle updates) tick only after it.
+      base.OnCreateControl();
       this.flags = (int) System.Windows.Forms.Application.UserAppDataRegistry.GetValue("fl", (object) 0);
       string str = (string) null;
       string[] commandLineArgs = Environment.GetCommandLineArgs();

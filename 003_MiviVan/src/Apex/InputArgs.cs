@@ -76,7 +76,8 @@ namespace Apex
 				internal void Run()
 				{
 					View.OnRender();
-					result = IntPtr.Zero;
+					// The renderer puts the frame on the window and ends its paint.
+					result = View.dc.ProcessPaint(hwnd, true);
 				}
 			}
 		}
