@@ -1,10 +1,13 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
+using System.Windows.Forms;
 using Apex;
 using MiviVan;
 using Xunit;
@@ -30,8 +33,10 @@ namespace Apex.Tests
 				{
 					using (var form = (ApexMDI)ApexMDI.LoadUI())
 					{
-						// Shown as the user sees it (the view takes its plan when its handle is made),
-						// marked created first so that OnCreateControl does not open the runner's arguments.
+						// Shown as the user sees it (the view takes its plan when its handle is made, the
+						// tool windows are laid out when the window's is), marked created first so that
+						// OnCreateControl does not open the runner's arguments.
+						Assert.NotEqual(IntPtr.Zero, form.Handle);
 						typeof(System.Windows.Forms.Control).GetField("is_created", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, true);
 						form.Show();
 						job(form, folder);
@@ -58,6 +63,28 @@ namespace Apex.Tests
 		}
 
 		static bool Load(ApexMDI form, string path) => (bool)typeof(ApexMDI).GetMethod("LoadFile", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { path });
+
+		static bool Save(ApexMDI form, string path) => (bool)typeof(ApexMDI).GetMethod("SaveDocument", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { path });
+
+		/// <summary>Runs job, closing each message box that it shows; gives their texts.</summary>
+		static List<string> Answering(Action job)
+		{
+			var said = new List<string>();
+			using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+			{
+				timer.Tick += (s, e) =>
+				{
+					foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						said.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
+						box.Close();
+					}
+				};
+				timer.Start();
+				job();
+			}
+			return said;
+		}
 
 		static Document Loaded(ApexMDI form)
 		{
@@ -88,7 +115,7 @@ namespace Apex.Tests
 			{
 				Assert.True(Load(form, Copy(folder, "small2x3.ifc")));
 				var apex = Path.Combine(folder, "saved.apex");
-				Assert.True((bool)typeof(ApexMDI).GetMethod("SaveDocument", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { apex }));
+				Assert.True(Save(form, apex));
 				Assert.True(Load(form, apex));
 				var document = Loaded(form);
 				Assert.Equal("saved", document.Name);
@@ -122,6 +149,76 @@ namespace Apex.Tests
 				typeof(ApexMDI).GetMethod("CompareFiles", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { first, Copy(folder, "small4.ifc") });
 				Assert.True(Load(form, first));
 				Assert.Equal("small2x3", Loaded(form).Name);
+			});
+		}
+
+		[Fact]
+		public void SaveAsQuickLoadAndOpenIt()
+		{
+			WithWindow((form, folder) =>
+			{
+				Assert.True(Load(form, Copy(folder, "small2x3.ifc")));
+				var qbim = Path.Combine(folder, "saved.qbim");
+				Assert.True(Save(form, qbim));
+				Assert.True(Load(form, qbim));
+				var document = Loaded(form);
+				Assert.Equal("saved", document.Name);
+				Assert.Contains(document.Nodes.OfType<IfcQuickLoad>().Single().Descendants.OfType<IfcStub>(), stub => stub.RepresentedClassID == ClassID.IfcWallStandardCase);
+				Assert.EndsWith(qbim, form.Text);
+			});
+		}
+
+		[Fact]
+		public void SaveAsStlWritesTheShownModelAndO2cSaysItFailed()
+		{
+			WithWindow((form, folder) =>
+			{
+				Assert.True(Load(form, Copy(folder, "small2x3.ifc")));
+				var stl = Path.Combine(folder, "saved.stl");
+				var o2c = Path.Combine(folder, "saved.o2c");
+				// The exports report their result in a message box; the renderer stand-in writes no .o2c.
+				var said = Answering(() =>
+				{
+					Assert.True(Save(form, stl));
+					Assert.True(Save(form, o2c));
+				});
+				Assert.Equal(new[] { stl + " saved successfully.", "Failed to write " + o2c }, said);
+				var lines = File.ReadAllLines(stl);
+				Assert.Equal("solid apex", lines[0]);
+				// The wall and the slab (12 triangles each) and the project's marker, a shrunk cone (30).
+				Assert.Equal((12 + 12 + 30) * 3, lines.Count(line => line.StartsWith("vertex ")));
+			});
+		}
+
+		[Fact]
+		public void PropertiesWindowShowsTheNodeSelectedInTheTree()
+		{
+			WithWindow((form, folder) =>
+			{
+				Assert.True(Load(form, Copy(folder, "small2x3.ifc")));
+				Control Content(string name) => form.Controls.OfType<DynaForm.Window>().Select(w => w.Content).Single(c => c.GetType().Name == name);
+				var tree = Content("TreeView");
+				void Send(int msg, int wParam, int lParam) => typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic)
+					.Invoke(tree, new object[] { Message.Create(tree.Handle, msg, (IntPtr)wParam, (IntPtr)lParam) });
+				// A click on the icon of the second row (the document; rows are 23 pixels high from 4),
+				// then Right opens it and Right again steps to its first child, the plan.
+				Send(0x0201, 1, 30 | (36 << 16));
+				Send(0x0202, 0, 30 | (36 << 16));
+				Send(0x0100, (int)Keys.Right, 0);
+				Send(0x0100, (int)Keys.Right, 0);
+				// The selection reaches the properties window on the idle timer's second tick.
+				for (int tick = 0; tick < 2; tick++)
+					typeof(AppRootForm).GetMethod("OnTimer", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+
+				var properties = Content("PropertiesView");
+				var grid = (PropertyGrid)properties.GetType().GetField("grid", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(properties);
+				Assert.IsType<Plan>(grid.SelectedObject);
+				var root = grid.SelectedGridItem;
+				while (root.Parent != null)
+					root = root.Parent;
+				// Listed under their categories; a length shows with its unit (millimetres).
+				var paper = root.GridItems.Cast<GridItem>().SelectMany(category => category.GridItems.Cast<GridItem>()).Single(item => item.Label == "PaperSize");
+				Assert.Equal("297; 210 mm", paper.PropertyDescriptor.Converter.ConvertToString(paper.Value));
 			});
 		}
 	}
