@@ -163,7 +163,7 @@ namespace Apex.Tests
 				Assert.True(Load(form, qbim));
 				var document = Loaded(form);
 				Assert.Equal("saved", document.Name);
-				Assert.Contains(document.Nodes.OfType<IfcQuickLoad>().Single().Descendants.OfType<IfcStub>(), stub => stub.RepresentedClassID == ClassID.IfcWallStandardCase);
+				Assert.Contains(document.Nodes.OfType<IfcQuickLoad>().Single().Descendants.OfType<IfcStub>(), stub => stub.RepresentedClassID == ClassID.IfcWallStandardCase && stub.HasMesh);
 				Assert.EndsWith(qbim, form.Text);
 			});
 		}

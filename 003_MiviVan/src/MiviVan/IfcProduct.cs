@@ -620,7 +620,8 @@ namespace MiviVan
 			protected void RenderIt(RenderContext context, IfcProductRepresentation prodRep, in WideMatrix43 mainTransform)
 			{
 				WideMatrix43 o2w = suppressMeshConstruction ? meshO2W : mainTransform;
-				if (mesh == null && !suppressMeshConstruction)
+				// Built again when its root's meshes were deleted (e.g. after the quick-load cache was written).
+				if ((mesh == null || mesh.ptr == IntPtr.Zero) && !suppressMeshConstruction)
 					ConstructMesh(context, prodRep, mainTransform, o2w);
 				PlaceMesh(context, mesh, o2w, Diffuse());
 			}

@@ -507,7 +507,8 @@ namespace MiviVan.IFC4
         protected void RenderIt(RenderContext context, IfcProductRepresentation prodRep, in WideMatrix43 mainTransform)
         {
             WideMatrix43 o2w = suppressMeshConstruction ? meshO2W : mainTransform;
-            if (mesh == null && !suppressMeshConstruction)
+            // Built again when its root's meshes were deleted (e.g. after the quick-load cache was written).
+            if ((mesh == null || mesh.ptr == IntPtr.Zero) && !suppressMeshConstruction)
                 ConstructMesh(context, prodRep, mainTransform, o2w);
             IFC2x3.IfcProduct.PlaceMesh(context, mesh, o2w, Diffuse());
         }
