@@ -294,7 +294,8 @@ namespace TeamplanHost
         public ppLinkKind Type => (ppLinkKind)(int)D("kind");
         public RelativeTime Lag => new HostRelativeTime(D("lag"));
         public LinkCategory Category => E.Attribute("category") == null ? null : (LinkCategory)P.ObjectFromID((int)E.Attribute("category"));
-        public bool Driving => B("driving");
+        // A link drives its successor unless the file says driving="False".
+        public bool Driving => E.Attribute("driving") == null || B("driving");
         public bool Critical => B("critical");
     }
 

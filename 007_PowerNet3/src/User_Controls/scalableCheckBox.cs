@@ -71,6 +71,14 @@ namespace PowerNet3.User_Controls
                 CheckSize = new Rectangle(this.Margin.Left, VCO, height, height);
             }
         }
+        /// <summary>
+        /// Under Mono a flow layout gives an AutoSize box its preferred size after OnResize has
+        /// run, and the two sizes then chase each other without end; the size OnResize set stands.
+        /// </summary>
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            return this.AutoSize ? this.Size : base.GetPreferredSize(proposedSize);
+        }
         protected override void OnPaint(PaintEventArgs e)
         {
             try
