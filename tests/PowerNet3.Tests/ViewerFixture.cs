@@ -98,6 +98,25 @@ namespace PowerNet3.Tests
             if (closes && !returned.WaitOne(30000)) throw new Exception(typeof(TForm).Name + " did not close");
         }
 
+        /// <summary>
+        /// A left click on the drawing area at a point of the unscrolled, unzoomed world: the
+        /// pointer goes there, where the hit test reads it, and the button goes down and up.
+        /// </summary>
+        public void ClickAt(System.Drawing.Point world) => Ui(() =>
+        {
+            Control area = Find<Control>("PB_DrawingArea");
+            Cursor.Position = area.PointToScreen(world);
+            object[] click = { area, new MouseEventArgs(MouseButtons.Left, 1, world.X, world.Y, 0) };
+            foreach (string handler in new[] { "PB_DrawingArea_MouseDown", "PB_DrawingArea_MouseUp" })
+                typeof(frm_Main).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Main, click);
+        });
+
+        /// <summary>
+        /// Whether the control lies whole inside its parent and no sibling above it covers it.
+        /// </summary>
+        public bool ShownWhole(Control c) => Ui(() => c.Width > 0 && c.Height > 0 && c.Parent.ClientRectangle.Contains(c.Bounds)
+            && c.Parent.Controls.Cast<Control>().TakeWhile(o => o != c).All(o => !o.Visible || !o.Bounds.IntersectsWith(c.Bounds)));
+
         public XElement Element(int id) => Project.Root.Descendants().First(x => (int?)x.Attribute("id") == id);
 
         public static T Get<T>(object o, string name)

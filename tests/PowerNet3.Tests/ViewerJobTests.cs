@@ -36,6 +36,17 @@ namespace PowerNet3.Tests
             Assert.Equal(31, lagged.MirilioLinkCategoryID);
             Assert.Equal("2d", lagged.LagDays);
             Assert.Equal("Foundations", ((TaskPropertyQueryResult_Text)foundations.DataSlots[0]).Value);
+
+            // A link drives unless the project says otherwise.
+            Assert.True(VH.GetLinkDataByMirilioID(60).isDriving);
+            Assert.False(VH.GetLinkDataByMirilioID(66).isDriving);
+
+            // The window settles: no check box keeps resizing in its flow layout (under Mono the
+            // layout and a self-sizing box chased each other, and the right-hand panel never painted).
+            int resizes = 0;
+            v.Ui(() => { foreach (Control c in v.Main.Controls.Find("LCC_1_Logic", true)) c.SizeChanged += (s, e) => resizes++; });
+            System.Threading.Thread.Sleep(1000);
+            Assert.Equal(0, resizes);
         }
     }
 
@@ -68,6 +79,7 @@ namespace PowerNet3.Tests
             v.WithDialog<frm_itemSelector>(() => v.Find<Button>("btn_SelectGroupingCode").PerformClick(), picker =>
             {
                 ListBox codes = (ListBox)picker.Controls.Find("lstCodes", true)[0];
+                Assert.True(v.ShownWhole(codes));
                 codes.SelectedItem = "Trade";
                 ((Button)picker.Controls.Find("btn_ok", true)[0]).PerformClick();
             });
@@ -80,6 +92,9 @@ namespace PowerNet3.Tests
             Assert.Equal(45, VH.GetTaskDataByMirilioID(50).SummaryID);
             Assert.Equal("Substructure", VH.GetTaskDataByMirilioID(44).SummaryName);
 
+            // The panel's header check box leaves No Grouping uncovered.
+            Control header = v.Find<CheckBox>("chk_ArrangeTasks"), none = v.Find<RadioButton>("rdo_NoGrouping");
+            Assert.False(v.Ui(() => header.RectangleToScreen(header.ClientRectangle).IntersectsWith(none.RectangleToScreen(none.ClientRectangle))));
             v.Ui(() => v.Find<RadioButton>("rdo_NoGrouping").PerformClick());
             Assert.Equal(PowerNetViewDefinition.TaskGroupMode.None, VH.GetCurrentViewDefinition().GroupMode);
         }
@@ -93,7 +108,9 @@ namespace PowerNet3.Tests
         [Fact]
         public void SelectingATaskShowsItsValuesAndItsChain()
         {
-            v.Ui(() => Managers.InterfaceManager.SelectedTask = VH.GetTaskDataByMirilioID(42));
+            // A click anywhere inside the node selects it.
+            v.ClickAt(VH.GetTaskDataByMirilioID(42).WorldHotSpot + new System.Drawing.Size(60, 25));
+            Assert.Equal(42, v.Ui(() => Managers.InterfaceManager.SelectedTask?.MirilioId));
             TableLayoutPanel panel = v.Find<TableLayoutPanel>("tableLayoutTaskProperties");
             Assert.Contains("Foundations", v.Ui(() => panel.Controls.Cast<Control>().Select(c => c.Text).ToList()));
 
@@ -107,6 +124,7 @@ namespace PowerNet3.Tests
                 v.Find<CheckBox>("chk_showCompactView").Checked = true;
                 v.Find<ComboBox>("cbo_LinkStyleMode").SelectedIndex = (int)PowerNetViewDefinition.LinkDisplayStyle.PrceccessorSuccessorHighlight;
             });
+            Assert.True(v.ShownWhole(v.Find<Button>("LockSelectionQ")));
             List<TaskBaseData> compact = ViewerFixture.Get<List<TaskBaseData>>(Managers.CompactRenderEngine, "CurrentTaskData");
             Assert.Contains(compact, t => t.MirilioId == 41);
             Assert.DoesNotContain(compact, t => t.MirilioId == 44);
@@ -136,6 +154,7 @@ namespace PowerNet3.Tests
                 v.Find<Button>("btnSearch").PerformClick();
             });
             Assert.Equal(1, VH.SearchResultSetSize);
+            Assert.All(new[] { "btn_ClearSearchResults", "btnSearch", "btn_searchResultsPrevious", "btn_searchResultsNext" }, n => Assert.True(v.ShownWhole(v.Find<Button>(n)), n));
             Assert.Equal(48, v.Ui(() => Managers.InterfaceManager.SelectedTask.MirilioId));
 
             v.Ui(() => v.Find<CheckBox>("chk_MatchCase").Checked = true);
