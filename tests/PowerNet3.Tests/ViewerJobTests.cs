@@ -79,7 +79,7 @@ namespace PowerNet3.Tests
             v.WithDialog<frm_itemSelector>(() => v.Find<Button>("btn_SelectGroupingCode").PerformClick(), picker =>
             {
                 ListBox codes = (ListBox)picker.Controls.Find("lstCodes", true)[0];
-                Assert.True(v.ShownWhole(codes));
+                Assert.True(v.ShownWhole(codes) && codes.Height > codes.ItemHeight);
                 codes.SelectedItem = "Trade";
                 ((Button)picker.Controls.Find("btn_ok", true)[0]).PerformClick();
             });
