@@ -36,6 +36,7 @@ namespace PowerNet3.User_Controls
         private Size MSize = new Size(8, 12);
         private Size LSize = new Size(6, 12);
         private Brush BGBrush = null;
+        private bool Sized = false;
         private Brush FGBrush = null;
         // line styles
         private Pen LinkTypeline = null;
@@ -69,15 +70,17 @@ namespace PowerNet3.User_Controls
                 // The box height already includes the floor, so VCO is half the vertical margin.
                 var VCO = (H - height) / 2;
                 CheckSize = new Rectangle(this.Margin.Left, VCO, height, height);
+                Sized = true;
             }
         }
         /// <summary>
         /// Under Mono a flow layout gives an AutoSize box its preferred size after OnResize has
-        /// run, and the two sizes then chase each other without end; the size OnResize set stands.
+        /// run, and the two sizes then chase each other without end; once OnResize has sized the
+        /// box, that size stands.
         /// </summary>
         public override Size GetPreferredSize(Size proposedSize)
         {
-            return this.AutoSize ? this.Size : base.GetPreferredSize(proposedSize);
+            return this.AutoSize && Sized ? this.Size : base.GetPreferredSize(proposedSize);
         }
         protected override void OnPaint(PaintEventArgs e)
         {
