@@ -14,7 +14,7 @@ namespace Apex.Tests
 	/// </summary>
 	public class ViewJobTests
 	{
-		static void OnSta(Action<EmbeddableViewerControl> job)
+		internal static void OnSta(Action<EmbeddableViewerControl> job, string modelName = "small2x3.ifc")
 		{
 			Exception failure = null;
 			var thread = new System.Threading.Thread(() =>
@@ -28,8 +28,8 @@ namespace Apex.Tests
 						form.Controls.Add(viewer);
 						form.Show();
 						Directory.CreateDirectory(folder);
-						var model = Path.Combine(folder, "small2x3.ifc");
-						File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "small2x3.ifc"), model);
+						var model = Path.Combine(folder, modelName);
+						File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", modelName), model);
 						viewer.LoadIfcDocument(model);
 						job(viewer);
 					}
@@ -51,13 +51,13 @@ namespace Apex.Tests
 		}
 
 		/// <summary>A mouse message at a client point, as the window system hands it to the view.</summary>
-		static void Mouse(Control view, int msg, int x, int y, int buttons)
+		internal static void Mouse(Control view, int msg, int x, int y, int buttons)
 		{
 			var m = Message.Create(view.Handle, msg, (IntPtr)buttons, (IntPtr)((y << 16) | (x & 0xffff)));
 			typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { m });
 		}
 
-		static void Click(Control view, int x, int y)
+		internal static void Click(Control view, int x, int y)
 		{
 			Mouse(view, 0x201, x, y, 1);
 			Mouse(view, 0x202, x, y, 0);

@@ -1,0 +1,58 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using EmbeddableViewer;
+using MiviVan;
+using Xunit;
+
+namespace Apex.Tests
+{
+	/// <summary>
+	/// The split jobs (issue 17) started as a user starts them: the view's context menu on the
+	/// selected products, or the mouse in the view; on two overlapping boxes (boxes2x3.ifc: box A
+	/// 4 x 1 x 1 m, box B 1 x 2 x 2 m standing across its middle).
+	/// </summary>
+	public class SplitJobTests
+	{
+		const string BoxA = "1DWgwt6o1FOx7466fPk$jl", BoxB = "3Jf8PqSx9Dz9dLk1mNnRt3";
+
+		static void OnBoxes(Action<EmbeddableViewerControl> job) => ViewJobTests.OnSta(job, "boxes2x3.ifc");
+
+		static IfcStub Stub(EmbeddableViewerControl v, Guid guid) => (IfcStub)v.Plan.CombinedQuickLoads.GuidToProduct(guid, Meshness.Yes);
+
+		static Guid Box(EmbeddableViewerControl v, string encoded) => v.GetProductsOfType(new[] { "IfcBuildingElementProxy" }, true).Single(g => Stub(v, g).EncodedGlobalId == encoded);
+
+		static double Volume(EmbeddableViewerControl v, Guid guid) => Math.Abs(MeshWrapper.ToGeometry(v.DDC.dc, Stub(v, guid).MeshPtr, out _).Volume);
+
+		/// <summary>Opens the view's context menu and clicks the command's entry, which must be enabled.</summary>
+		static void Menu(EmbeddableViewerControl v, Command command)
+		{
+			var menu = v.ContextMenuStrip;
+			typeof(ToolStripDropDown).GetMethod("OnOpening", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu, new object[] { new CancelEventArgs() });
+			var item = menu.Items.OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.OfType<DynaForm.MenuItem>()).Single(i => i.Command == command);
+			Assert.True(item.Enabled, command + " is disabled");
+			item.PerformClick();
+			menu.Close();
+		}
+
+		/// <summary>
+		/// Grid split of box A from the context menu: 2 x 3 parts whose volumes add up to the box's.
+		/// </summary>
+		[Fact]
+		public void GridSplitFromTheContextMenu()
+		{
+			OnBoxes(v =>
+			{
+				var a = Box(v, BoxA);
+				double whole = Volume(v, a);
+				v.SelectProducts(new[] { a });
+				Menu(v, Command.GridSplitSelectedGlobal);
+				var parts = v.GetProductSplits(a);
+				Assert.Equal(6, parts.Length);
+				Assert.Equal(whole, parts.Sum(p => Volume(v, p)), 6);
+			});
+		}
+	}
+}
