@@ -16,10 +16,12 @@ namespace ApexRenderer
     {
         readonly List<List<WideVector3>> contours = new List<List<WideVector3>>();
         WideVector3? normal;
+        readonly int winding;
 
-        public Tessellator(WideVector3? normal)
+        public Tessellator(WideVector3? normal, int winding = 0)
         {
             this.normal = normal;
+            this.winding = winding;
         }
 
         public void Add(IEnumerable<WideVector3> points)
@@ -78,7 +80,7 @@ namespace ApexRenderer
             var points = new List<WideVector3>();
             var edges = new HashSet<long>();
             var flat = new List<List<double[]>>();
-            foreach (var c in contours)
+            void AddContour(List<WideVector3> c)
             {
                 var poly = new List<double[]>();
                 for (int i = 0; i < c.Count; i++)
@@ -89,6 +91,37 @@ namespace ApexRenderer
                 }
                 points.AddRange(c);
                 flat.Add(poly);
+            }
+            foreach (var c in contours)
+                AddContour(c);
+
+            // Positive (2) and negative (3) winding keep only the area that the contours wind round
+            // that way (where they cancel out nothing is left) and tessellate its outlines, which
+            // turn positively round the normal. A corner that was given keeps its place; a new one
+            // (where edges cross) lies at the level of the given corner nearest to it.
+            if (winding == 2 || winding == 3)
+            {
+                var paths = new Clipper2Lib.PathsD(flat.Select(f => new Clipper2Lib.PathD(f.Select(q => new Clipper2Lib.PointD(q[0], q[1])))));
+                var kept = Clipper2Lib.Clipper.Union(paths, new Clipper2Lib.PathsD(), winding == 2 ? Clipper2Lib.FillRule.Positive : Clipper2Lib.FillRule.Negative, 6);
+                double uu = u[0] * u[0] + u[1] * u[1] + u[2] * u[2], vv = v[0] * v[0] + v[1] * v[1] + v[2] * v[2], nn = nx * nx + ny * ny + nz * nz;
+                var given = flat.SelectMany(f => f).ToList();
+                var corners = points.ToList();
+                WideVector3 Lift(Clipper2Lib.PointD q)
+                {
+                    var near = given.OrderBy(f => (f[0] - q.x) * (f[0] - q.x) + (f[1] - q.y) * (f[1] - q.y)).First();
+                    var p = corners[(int)near[2]];
+                    if ((near[0] - q.x) * (near[0] - q.x) + (near[1] - q.y) * (near[1] - q.y) < 1e-10)
+                        return p;
+                    double level = (p.X * nx + p.Y * ny + p.Z * nz) / nn;
+                    return new WideVector3(q.x * u[0] / uu + q.y * v[0] / vv + level * nx, q.x * u[1] / uu + q.y * v[1] / vv + level * ny, q.x * u[2] / uu + q.y * v[2] / vv + level * nz);
+                }
+                points.Clear();
+                edges.Clear();
+                flat.Clear();
+                foreach (var path in kept.Where(k => k.Count > 2))
+                    AddContour(path.Select(Lift).ToList());
+                if (flat.Count == 0)
+                    return;
             }
 
             var largest = flat.OrderByDescending(p => Math.Abs(Area(p))).First();

@@ -90,10 +90,10 @@ namespace Apex.Tests
 				Assert.Equal(24, areas[0], 4);
 				Assert.Equal(1.5, Quantity(v, slab, "Net Forward Area"), 4);
 
-				// the storey's products together: the wall stands on the slab, so the footprint is the slab's
+				// the storey's products together: the wall, placed 1 m along, stands 0.5 m out past the slab's edge
 				var storey = v.GetProductsOfType(new[] { "IfcBuildingStorey" }, true).Single();
-				Assert.Equal(24, Quantity(v, storey, "Net Horizontal Area", true), 4);
-				Assert.Equal(20, Quantity(v, storey, "Horizontal Perimeter", true), 4);
+				Assert.Equal(24.1, Quantity(v, storey, "Net Horizontal Area", true), 4);
+				Assert.Equal(21, Quantity(v, storey, "Horizontal Perimeter", true), 4);
 				Assert.Equal(3, Quantity(v, storey, "Bounding Box Vertical Height", true), 4);
 			});
 		}

@@ -54,5 +54,42 @@ namespace Apex.Tests
 				Assert.Equal(whole, parts.Sum(p => Volume(v, p)), 6);
 			});
 		}
+
+		/// <summary>
+		/// Box B marked as the splitter from the context menu, then box A split by it at B's middle:
+		/// two parts, 1 and 3 of A's 4 metres long.
+		/// </summary>
+		[Fact]
+		public void SplitByAnotherObject()
+		{
+			OnBoxes(v =>
+			{
+				Guid a = Box(v, BoxA), b = Box(v, BoxB);
+				double whole = Volume(v, a);
+				v.SelectProducts(new[] { b });
+				Menu(v, Command.MarkAsObjectSplitter);
+				v.SelectProducts(new[] { a });
+				Menu(v, Command.SplitByObjectMiddles);
+				var parts = v.GetProductSplits(a).Select(p => Volume(v, p) / whole).OrderBy(f => f).ToArray();
+				Assert.Equal(new[] { 0.25, 0.75 }, parts.Select(f => Math.Round(f, 6)));
+			});
+		}
+
+		/// <summary>Grid parts selected together and merged from the context menu make one product of the whole volume.</summary>
+		[Fact]
+		public void MergeSplitPartsBack()
+		{
+			OnBoxes(v =>
+			{
+				var a = Box(v, BoxA);
+				double whole = Volume(v, a);
+				v.SelectProducts(new[] { a });
+				Menu(v, Command.GridSplitSelectedGlobal);
+				v.SelectProducts(v.GetProductSplits(a));
+				Menu(v, Command.MergeSplits);
+				var merged = v.GetProductsOfType(new[] { "IfcBuildingElementProxy" }, true).Where(g => Stub(v, g).MeshPtr != IntPtr.Zero).Except(new[] { Box(v, BoxB) }).ToArray();
+				Assert.Equal(1, Volume(v, Assert.Single(merged)) / whole, 6);
+			});
+		}
 	}
 }

@@ -94,8 +94,12 @@ namespace Apex
         /// </summary>
         public static void ReduceMesh(DDC ddc, MiviVan.IfcStub stub, bool allowConsolidation, bool propagateToParents)
         {
-            stub.GetMeshData(out uint[] inds, out Vector3[] verts, out uint[] faceColours);
-            if (inds.Length >= 3 && stub.EitherMesh != IntPtr.Zero)
+            uint[] inds = new uint[0], faceColours = null;
+            Vector3[] verts = null;
+            // A product without a mesh of its own (a split's parent) has no data to ask for.
+            if (stub.EitherMesh != IntPtr.Zero)
+                stub.GetMeshData(out inds, out verts, out faceColours);
+            if (inds.Length >= 3)
             {
                 var bbox = new Range3(verts);
                 var vertList = new List<Vector3>(verts);

@@ -757,10 +757,9 @@ namespace MiviVan
 				outputPic = !MeshyNode;
 
 				var meshCombTimer				= options.Time( StatsArea.CombineMeshes, true );
-				var totalTransformLength		= ObjectToWorldTransform.XDirection.Length;
-				// This gives a rounding tolerance of one thousandth of a world unit in object
-				// units. For a transform scaled by 0.001 it is 1.0.
-				double objectRound				= 0.001 / totalTransformLength;
+				// The combined vertices are in world units: planes within a thousandth of one
+				// are taken as one.
+				double objectRound				= 0.001;
 				var ( finalIndsList, finalVerts )= CombineMeshes( meshStubs, context, options, objectRound, options.GenerateNetStats );
 				meshCombTimer					.Stop( );
 

@@ -390,6 +390,17 @@ namespace MiviVan.IFC2x3
 	/// </summary>
 	[DontSerializeTest] bool transformCalculated;
 	[DontSerializeTest] Apex.WideMatrix43 cumulativeTransform;
+
+		/// <summary>
+		/// The relative placement, then the placement it is relative to (or the model's root).
+		/// </summary>
+		public override Apex.WideMatrix43 CumulativeTransform(RenderContext context) {
+			if (!transformCalculated) {
+				cumulativeTransform = (RelativePlacement?.Transform(context) ?? Apex.WideMatrix43.Identity).Then(PlacementRelTo?.CumulativeTransform(context) ?? context.RootTransform);
+				transformCalculated = true;
+			}
+			return cumulativeTransform;
+		}
 			
 				public override System.Type[] ParentTypes {
 					get {
