@@ -75,6 +75,28 @@ namespace Apex.Tests
 			});
 		}
 
+		/// <summary>
+		/// Freehand split of box A as the host starts it: a click on the box in the view places the
+		/// cutting line across it, and applying gives two halves of the box's volume.
+		/// </summary>
+		[Fact]
+		public void FreehandSplitDrawnInTheView()
+		{
+			OnBoxes(v =>
+			{
+				var a = Box(v, BoxA);
+				double whole = Volume(v, a);
+				ViewJobTests.Mouse(v, 0x0F, 0, 0, 0);
+				v.FreehandSplit(new[] { a });
+				int x = v.ClientSize.Width / 2, y = v.ClientSize.Height / 2;
+				ViewJobTests.Mouse(v, 0x0F, 0, 0, 0);
+				ViewJobTests.Click(v, x, y);
+				Assert.NotNull(v.FindInteractiveSplit());
+				var parts = v.ApplyInteractiveSplit();
+				Assert.Equal(new[] { 0.5, 0.5 }, parts.Select(p => Math.Round(Volume(v, p) / whole, 6)));
+			});
+		}
+
 		/// <summary>Grid parts selected together and merged from the context menu make one product of the whole volume.</summary>
 		[Fact]
 		public void MergeSplitPartsBack()
