@@ -97,6 +97,16 @@ namespace Apex.Tests
 			});
 		}
 
+		/// <summary>
+		/// The opening that voids box B (0.5 x 0.5 m, through and past its 2 m height) is cut out of it as the
+		/// model is read: B keeps 3.5 of its 4 m³.
+		/// </summary>
+		[Fact]
+		public void OpeningCookieCutsTheProductItVoids()
+		{
+			OnBoxes(v => Assert.Equal(3.5, Volume(v, Box(v, BoxB)) / 1e9, 6));
+		}
+
 		/// <summary>Grid parts selected together and merged from the context menu make one product of the whole volume.</summary>
 		[Fact]
 		public void MergeSplitPartsBack()

@@ -39,11 +39,18 @@ namespace Apex
 
 		/// <summary>
 		/// A concave loop cut into triangles (by the drawing context's tessellator) wound and
-		/// coloured as the loop; other faces as they are. Splitting keeps convex faces convex,
+		/// coloured as the loop; mesh triangles as loops; other faces as they are. Splitting keeps convex faces convex,
 		/// which the clipping relies on.
 		/// </summary>
 		static IEnumerable<FlatGeometry> ConvexPieces(FlatGeometry face, IDC dc)
 		{
+			if (face is FlatTriangleSoup triangles)
+			{
+				// Mesh triangles (a cap of an extrusion) become loops, wound as loops are.
+				foreach (var triangle in triangles.TrianglesToLoops(BspUnits))
+					yield return triangle;
+				yield break;
+			}
 			var loop = face as Geometry.LoopyFace;
 			if (loop == null || dc == null || IsConvex(loop))
 			{

@@ -457,6 +457,8 @@ namespace MiviVan
 
 				// Cleared for every product so edges from an earlier product are not reused.
 				context.EdgesOfInfinityObjectSpace = new List<WideLine3>();
+				// The product's own random sequence for the BSP work (cutting out its voids).
+				context.CurrentRenderProduct = this;
 
 				StatsOptions generalMeshyStatsOptions = StatsOptions.For(statsID);
 				if (!generalMeshyStatsOptions.Generating(StatsArea.BuildMesh))

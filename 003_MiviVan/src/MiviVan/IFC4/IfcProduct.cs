@@ -412,6 +412,7 @@ namespace MiviVan.IFC4
                 return;
             var statsClassID = StatsID;
             var options = StatsOptions.For(statsClassID);
+            context.CurrentRenderProduct = this;
             var w2o = o2wRotAndReflect.Inverted;
             IIfcFeatureElementSubtraction[] voids = GetVoids(context);
             bool hasVoids = voids?.Any() ?? false;
