@@ -39,8 +39,8 @@ namespace Apex
 
 		/// <summary>
 		/// A concave loop cut into triangles (by the drawing context's tessellator) wound and
-		/// coloured as the loop; mesh triangles as loops; other faces as they are. Splitting keeps convex faces convex,
-		/// which the clipping relies on.
+		/// coloured as the loop; mesh triangles as loops; other faces as they are. Splitting keeps
+		/// convex faces convex, which the clipping relies on.
 		/// </summary>
 		static IEnumerable<FlatGeometry> ConvexPieces(FlatGeometry face, IDC dc)
 		{
