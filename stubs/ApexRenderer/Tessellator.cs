@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Apex;
-using Clipper2Lib;
 
 namespace ApexRenderer
 {
@@ -11,9 +10,7 @@ namespace ApexRenderer
     /// Collects the contours between StartTess and EndTess. Contours turning the same way as the
     /// largest are outlines, the others holes, joined to the outline around them by a bridge.
     /// Each triangle goes to the receiver as three vertices; a vertex starts an external edge
-    /// when the triangle's edge from it lies on a contour. The positive (2) and negative (3) winding
-    /// rules first merge the contours into the regions whose winding number about the normal is
-    /// above or below zero, emitted turning about the normal; other rules take the contours as given.
+    /// when the triangle's edge from it lies on a contour.
     /// </summary>
     class Tessellator
     {
@@ -21,7 +18,7 @@ namespace ApexRenderer
         WideVector3? normal;
         readonly int winding;
 
-        public Tessellator(WideVector3? normal, int winding)
+        public Tessellator(WideVector3? normal, int winding = 0)
         {
             this.normal = normal;
             this.winding = winding;
@@ -79,24 +76,11 @@ namespace ApexRenderer
                 nz = 1;
             double[] u = Math.Abs(nx) < 0.9 * Math.Sqrt(nx * nx + ny * ny + nz * nz) ? new[] { 0.0, nz, -ny } : new[] { -nz, 0.0, nx };
             double[] v = { ny * u[2] - nz * u[1], nz * u[0] - nx * u[2], nx * u[1] - ny * u[0] };
-            if (winding == 2 || winding == 3)
-            {
-                // (u, v, normal) turn right-handed, so counter-clockwise in (u, v) is positive winding.
-                double uu = u[0] * u[0] + u[1] * u[1] + u[2] * u[2], vv = v[0] * v[0] + v[1] * v[1] + v[2] * v[2], nn = nx * nx + ny * ny + nz * nz;
-                double w = contours.SelectMany(c => c).Average(p => p.X * nx + p.Y * ny + p.Z * nz) / nn;
-                var paths = new PathsD(contours.Select(c => new PathD(c.Select(p => new PointD(p.X * u[0] + p.Y * u[1] + p.Z * u[2], p.X * v[0] + p.Y * v[1] + p.Z * v[2])))));
-                var regions = Clipper.Union(paths, null, winding == 2 ? FillRule.Positive : FillRule.Negative, 8);
-                contours.Clear();
-                foreach (var region in regions)
-                    contours.Add(region.Select(q => new WideVector3(q.x * u[0] / uu + q.y * v[0] / vv + w * nx, q.x * u[1] / uu + q.y * v[1] / vv + w * ny, q.x * u[2] / uu + q.y * v[2] / vv + w * nz)).ToList());
-                if (contours.Count == 0)
-                    return;
-            }
 
             var points = new List<WideVector3>();
             var edges = new HashSet<long>();
             var flat = new List<List<double[]>>();
-            foreach (var c in contours)
+            void AddContour(List<WideVector3> c)
             {
                 var poly = new List<double[]>();
                 for (int i = 0; i < c.Count; i++)
@@ -107,6 +91,37 @@ namespace ApexRenderer
                 }
                 points.AddRange(c);
                 flat.Add(poly);
+            }
+            foreach (var c in contours)
+                AddContour(c);
+
+            // Positive (2) and negative (3) winding keep only the area that the contours wind round
+            // that way (where they cancel out nothing is left) and tessellate its outlines, which
+            // turn positively round the normal. A corner that was given keeps its place; a new one
+            // (where edges cross) lies at the level of the given corner nearest to it.
+            if (winding == 2 || winding == 3)
+            {
+                var paths = new Clipper2Lib.PathsD(flat.Select(f => new Clipper2Lib.PathD(f.Select(q => new Clipper2Lib.PointD(q[0], q[1])))));
+                var kept = Clipper2Lib.Clipper.Union(paths, new Clipper2Lib.PathsD(), winding == 2 ? Clipper2Lib.FillRule.Positive : Clipper2Lib.FillRule.Negative, 6);
+                double uu = u[0] * u[0] + u[1] * u[1] + u[2] * u[2], vv = v[0] * v[0] + v[1] * v[1] + v[2] * v[2], nn = nx * nx + ny * ny + nz * nz;
+                var given = flat.SelectMany(f => f).ToList();
+                var corners = points.ToList();
+                WideVector3 Lift(Clipper2Lib.PointD q)
+                {
+                    var near = given.OrderBy(f => (f[0] - q.x) * (f[0] - q.x) + (f[1] - q.y) * (f[1] - q.y)).First();
+                    var p = corners[(int)near[2]];
+                    if ((near[0] - q.x) * (near[0] - q.x) + (near[1] - q.y) * (near[1] - q.y) < 1e-10)
+                        return p;
+                    double level = (p.X * nx + p.Y * ny + p.Z * nz) / nn;
+                    return new WideVector3(q.x * u[0] / uu + q.y * v[0] / vv + level * nx, q.x * u[1] / uu + q.y * v[1] / vv + level * ny, q.x * u[2] / uu + q.y * v[2] / vv + level * nz);
+                }
+                points.Clear();
+                edges.Clear();
+                flat.Clear();
+                foreach (var path in kept.Where(k => k.Count > 2))
+                    AddContour(path.Select(Lift).ToList());
+                if (flat.Count == 0)
+                    return;
             }
 
             var largest = flat.OrderByDescending(p => Math.Abs(Area(p))).First();

@@ -15,7 +15,7 @@ namespace Apex.Tests
 	/// </summary>
 	public class ViewJobTests
 	{
-		static void OnSta(Action<EmbeddableViewerControl> job)
+		internal static void OnSta(Action<EmbeddableViewerControl> job, string modelName = "small2x3.ifc")
 		{
 			Exception failure = null;
 			var thread = new System.Threading.Thread(() =>
@@ -29,8 +29,8 @@ namespace Apex.Tests
 						form.Controls.Add(viewer);
 						form.Show();
 						Directory.CreateDirectory(folder);
-						var model = Path.Combine(folder, "small2x3.ifc");
-						File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "small2x3.ifc"), model);
+						var model = Path.Combine(folder, modelName);
+						File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", modelName), model);
 						viewer.LoadIfcDocument(model);
 						job(viewer);
 					}
