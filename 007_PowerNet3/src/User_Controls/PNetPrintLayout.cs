@@ -16,10 +16,10 @@ namespace PowerNet3.User_Controls
     {
         #region Memebers...........................
         /// <summary>
-        /// This is taken from the layout manager on load. Handlers that use it without a null check
-        /// assume the load has already happened.
+        /// This is taken from the layout manager when the control is made, so the page size that the
+        /// background task selects before the print tab is first shown reaches it too.
         /// </summary>
-        private PrinterLayoutSettings Settings = null;
+        private PrinterLayoutSettings Settings = Managers.PrntLayoutMan?.Settings;
         //Print class objects
         private PrinterSettings PhysicalPrinterSettings = new PrinterSettings();
         private PageSettings PhysicalPageSettings = new PageSettings();
@@ -554,6 +554,9 @@ namespace PowerNet3.User_Controls
                 Properties.Settings.Default.PreviewDialogLeft = printPreviewDialog1.DesktopLocation.X;
                 Properties.Settings.Default.Save();
                 PrntDoc.PrintPage -= new PrintPageEventHandler(PrntDoc_PrintPage);
+                // Mono's preview leaves its own preview controller on the document, which would
+                // send a later Print to the preview instead of the printer.
+                if (PrntDoc.PrintController.IsPreview) PrntDoc.PrintController = new StandardPrintController();
                 printPreviewDialog1.Document = null;
                 printPreviewDialog1 = null;
             }
