@@ -235,8 +235,9 @@ namespace PowerNet3
             case "ApplicationReset":
                 ClearManagers();
                 LaunchPowerNet3();
-                // Launching again creates a new interface manager, so this uses the live project
-                // directly instead of going through Execute.
+                Managers.ViewManager.SetApplication(_tp_app);
+                // Launching again creates a new interface manager and view manager, so this hands
+                // the application on and uses the live project directly instead of going through Execute.
                 System.Threading.Thread.Sleep(10);
                 ShowCurrentProjectData(ViewHandler.ViewType.LiveProjectView, true);
 

@@ -1079,6 +1079,8 @@ namespace PowerNet3
             // 2 itself, the single assignment is enough because the designer starts on 0.
             if (selected != 2) TC_propertyDialogs.SelectedIndex = 2;
             TC_propertyDialogs.SelectedIndex = selected;
+            // Page guides show only on the print tab, as the toolbar buttons set it.
+            _PrntLayout.InPreviewMode = selected == 2;
 
 
             f_initlaised = true;
