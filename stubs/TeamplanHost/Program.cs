@@ -24,6 +24,9 @@ namespace TeamplanHost
                 Console.Error.WriteLine("usage: TeamplanHost.exe <project-file> <add-in dll> [function_data]");
                 return 2;
             }
+            // An error on the add-in's UI thread is reported and the suite runs on (Mono would
+            // otherwise end the message loop and close every window).
+            Application.ThreadException += (s, e) => Console.Error.WriteLine(e.Exception);
             HostApplication app = new HostApplication();
             app.Projects.Open(args[0]);
             IGarbelioAPPAddIn addIn;

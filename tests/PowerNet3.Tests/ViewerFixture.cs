@@ -70,9 +70,10 @@ namespace PowerNet3.Tests
         public void Click(string toolStrip, string item) => Ui(() => Find<ToolStrip>(toolStrip).Items[item].PerformClick());
 
         /// <summary>
-        /// Opens a modal dialog without waiting for it, then acts on it once it shows.
+        /// Opens a modal dialog without waiting for it, then acts on it once it shows. The handle
+        /// is set once the caller's work after the dialog has finished.
         /// </summary>
-        public void WithDialog<TForm>(Action open, Action<TForm> use, bool closes = true) where TForm : Form
+        public WaitHandle WithDialog<TForm>(Action open, Action<TForm> use, bool closes = true) where TForm : Form
         {
             Exception failure = null;
             ManualResetEvent returned = new ManualResetEvent(false);
@@ -96,6 +97,7 @@ namespace PowerNet3.Tests
             // Under Mono the modal loop can run queued calls after the dialog hides and before
             // ShowDialog returns, so wait for the caller's own work after the dialog to finish.
             if (closes && !returned.WaitOne(30000)) throw new Exception(typeof(TForm).Name + " did not close");
+            return returned;
         }
 
         public XElement Element(int id) => Project.Root.Descendants().First(x => (int?)x.Attribute("id") == id);

@@ -239,7 +239,7 @@ namespace PowerNet3.Tests
         public void ChoosesACodeLibraryForTheNodeCells()
         {
             frmTaskProperties dialog = null;
-            v.WithDialog<frmTaskProperties>(() => v.Click("toolStripUpper", "tsb_ChooseTaskProperties"), d =>
+            System.Threading.WaitHandle applied = v.WithDialog<frmTaskProperties>(() => v.Click("toolStripUpper", "tsb_ChooseTaskProperties"), d =>
             {
                 dialog = d;
                 ((Button)d.Controls.Find("btn_PropertOrder_Add", true)[0]).PerformClick();
@@ -253,7 +253,7 @@ namespace PowerNet3.Tests
                 ((Button)picker.Controls.Find("btn_ok", true)[0]).PerformClick();
             });
             v.Ui(() => ((Button)dialog.Controls.Find("btn_Apply", true)[0]).PerformClick());
-            System.Threading.Thread.Sleep(500);
+            Assert.True(applied.WaitOne(30000));
             Assert.Contains(VH.GetTaskDataByMirilioID(47).DataSlots, s => (s as TaskPropertyQueryResult_Text)?.Value == "Steelwork");
         }
     }
