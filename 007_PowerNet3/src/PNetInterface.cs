@@ -315,6 +315,13 @@ namespace PowerNet3
         internal void DisplayFadeMessage(string Title, string message, Logging.MessageType msgStyle)
         {
             if (MsgFactory == null) return;
+            // A message logged from a background task (the printer's paper sizes) is shown by the
+            // UI thread, which owns the pop-up's window and its fade timer.
+            if (_frm_Main.InvokeRequired)
+            {
+                _frm_Main.BeginInvoke((Action)(() => DisplayFadeMessage(Title, message, msgStyle)));
+                return;
+            }
             if (_frm_Main.Visible == false) return;
             MsgFactory.RequestFadeMessage(Title, message, msgStyle);
         }

@@ -99,6 +99,8 @@ namespace PowerNet3
 			Properties.Settings.Default.PreviewDialogHeight = this.Height;
 			
 			Properties.Settings.Default.Save();
+			// Later messages no longer go to this closed window's list.
+			Logging.SetLogViewControl(null);
 		}
 		/// <summary>
 		/// Populate bottom panel with message details

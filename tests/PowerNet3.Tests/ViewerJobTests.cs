@@ -178,9 +178,9 @@ namespace PowerNet3.Tests
 
             v.Ui(() => v.Find<ComboBox>("cbo_LinkStyleMode").SelectedIndex = 1);
             Assert.Equal(PowerNetViewDefinition.LinkDisplayStyle.Criticality, VH.GetCurrentViewDefinition().LinkAppearance);
-            v.Ui(() => v.Find<CheckBox>("chk_ShowNonDrivingLinks").Checked = false);
-            Assert.False(VH.GetCurrentViewDefinition().ShowNonDrivingLinks);
             v.Ui(() => v.Find<CheckBox>("chk_ShowNonDrivingLinks").Checked = true);
+            Assert.True(VH.GetCurrentViewDefinition().ShowNonDrivingLinks);
+            v.Ui(() => v.Find<CheckBox>("chk_ShowNonDrivingLinks").Checked = false);
         }
     }
 
@@ -192,9 +192,25 @@ namespace PowerNet3.Tests
         [Fact]
         public void PreviewsThePrint()
         {
+            // The printer's paper sizes arrive from a background task.
+            for (int i = 0; i < 100 && v.Ui(() => v.Find<ComboBox>("cboPageSize").SelectedIndex) < 0; i++) System.Threading.Thread.Sleep(100);
             v.Click("toolStripLower", "tsb_print");
+            Assert.Equal("1", v.Ui(() => v.Find<Label>("lbl_pageCount").Text));
             v.WithDialog<PrintPreviewDialog>(() => v.Find<Button>("btn_Preview").PerformClick(), preview => preview.Close());
             Assert.True(v.Ui(() => v.Find<Button>("btn_Preview").Enabled));
+        }
+
+        [Fact]
+        public void AFailedPaperSizeReadIsShownByTheUiThread()
+        {
+            PNetPrintLayout layout = v.Find<PNetPrintLayout>("pNetPrintLayout1");
+            System.Reflection.MethodInfo fill = typeof(PNetPrintLayout).GetMethod("PopulatePageSizesCombo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            ComboBox sizes = v.Find<ComboBox>("cboPageSize");
+            System.Threading.Tasks.Task.Run(() => fill.Invoke(layout, new object[] { sizes, null, "A4" })).Wait();
+            v.Ui(() => { });
+            frm_msg shown = v.Ui(() => Application.OpenForms.OfType<frm_msg>().Last());
+            Assert.False(v.Ui(() => shown.InvokeRequired));
+            v.Ui(() => shown.Close());
         }
     }
 
@@ -275,6 +291,7 @@ namespace PowerNet3.Tests
             v.Click("toolStripLower", "tsb_Log");
             frm_MessageLog log = v.Ui(() => Application.OpenForms.OfType<frm_MessageLog>().Single());
             Assert.True(v.Ui(() => log.Visible));
+            Assert.NotEqual(0, v.Ui(() => ((ListView)log.Controls.Find("lsv_log", true)[0]).Items.Count));
             v.Ui(() => log.Close());
         }
     }
