@@ -146,8 +146,10 @@ namespace PowerNet3
             SizeFormforMode(f_mode);
 
             this.ShowDialog(Owner);
-            // A null check is needed here because OK can be pressed with no node selected.
-            if (DialogResult == System.Windows.Forms.DialogResult.OK && trv_CostCentres.SelectedNode != null) return trv_CostCentres.SelectedNode.Text;
+            // A null check is needed here because OK can be pressed with no node selected. The
+            // node is the one OK kept: Mono's tree forgets its selection once the dialog is closed.
+            TreeNode Chosen = trv_CostCentres.Tag as TreeNode;
+            if (DialogResult == System.Windows.Forms.DialogResult.OK && Chosen != null) return Chosen.Text;
             else return defaultResult;
         }
         /// <summary>
@@ -424,6 +426,7 @@ namespace PowerNet3
         private void btn_ok_Click(object sender, EventArgs e)
         {
             DialogResult = System.Windows.Forms.DialogResult.OK;
+            trv_CostCentres.Tag = trv_CostCentres.SelectedNode;
             if (f_mode == Mode.Codes)
             {
                 // Choosing the MISSING row counts as Cancel, so GetCodeLibraryAsString returns

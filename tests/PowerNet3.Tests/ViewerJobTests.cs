@@ -272,6 +272,30 @@ namespace PowerNet3.Tests
             Assert.True(applied.WaitOne(30000));
             Assert.Contains(VH.GetTaskDataByMirilioID(47).DataSlots, s => (s as TaskPropertyQueryResult_Text)?.Value == "Steelwork");
         }
+
+        [Fact]
+        public void ChoosesACostCentreForTheNodeCells()
+        {
+            frmTaskProperties dialog = null;
+            System.Threading.WaitHandle applied = v.WithDialog<frmTaskProperties>(() => v.Click("toolStripUpper", "tsb_ChooseTaskProperties"), d =>
+            {
+                dialog = d;
+                ((Button)d.Controls.Find("btn_PropertOrder_Add", true)[0]).PerformClick();
+                ComboBox properties = (ComboBox)d.Controls.Find("cbo_properties", true)[0];
+                properties.SelectedItem = properties.Items.Cast<object>().First(i => ViewerFixture.Get<string>(i, "Description") == "Cost");
+                typeof(frmTaskProperties).GetMethod("cbo_properties_SelectionChangeCommitted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(d, new object[] { properties, System.EventArgs.Empty });
+            }, closes: false);
+            v.WithDialog<frm_itemSelector>(() => ((Button)dialog.Controls.Find("btn_SelectSpecificParamater", true)[0]).PerformClick(), picker =>
+            {
+                TreeView centres = (TreeView)picker.Controls.Find("trv_CostCentres", true)[0];
+                centres.SelectedNode = centres.Nodes[0].Nodes[0].Nodes[0];
+                ((Button)picker.Controls.Find("btn_ok", true)[0]).PerformClick();
+            });
+            Assert.Equal("Site crew", v.Ui(() => dialog.Controls.Find("txt_Paramater", true)[0].Text));
+            v.Ui(() => ((Button)dialog.Controls.Find("btn_Apply", true)[0]).PerformClick());
+            Assert.True(applied.WaitOne(30000));
+            Assert.Contains(VH.GetTaskDataByMirilioID(41).DataSlots, s => (s as TaskPropertyQueryResult_Cost)?.ValSymPair.Value == 3000);
+        }
     }
 
     [Collection("viewer")]
