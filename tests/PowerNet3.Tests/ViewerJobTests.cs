@@ -197,9 +197,9 @@ namespace PowerNet3.Tests
 
             v.Ui(() => v.Find<ComboBox>("cbo_LinkStyleMode").SelectedIndex = 1);
             Assert.Equal(PowerNetViewDefinition.LinkDisplayStyle.Criticality, VH.GetCurrentViewDefinition().LinkAppearance);
-            v.Ui(() => v.Find<CheckBox>("chk_ShowNonDrivingLinks").Checked = false);
-            Assert.False(VH.GetCurrentViewDefinition().ShowNonDrivingLinks);
             v.Ui(() => v.Find<CheckBox>("chk_ShowNonDrivingLinks").Checked = true);
+            Assert.True(VH.GetCurrentViewDefinition().ShowNonDrivingLinks);
+            v.Ui(() => v.Find<CheckBox>("chk_ShowNonDrivingLinks").Checked = false);
         }
     }
 
@@ -211,9 +211,25 @@ namespace PowerNet3.Tests
         [Fact]
         public void PreviewsThePrint()
         {
+            // The printer's paper sizes arrive from a background task.
+            for (int i = 0; i < 100 && v.Ui(() => v.Find<ComboBox>("cboPageSize").SelectedIndex) < 0; i++) System.Threading.Thread.Sleep(100);
             v.Click("toolStripLower", "tsb_print");
+            Assert.Equal("1", v.Ui(() => v.Find<Label>("lbl_pageCount").Text));
             v.WithDialog<PrintPreviewDialog>(() => v.Find<Button>("btn_Preview").PerformClick(), preview => preview.Close());
             Assert.True(v.Ui(() => v.Find<Button>("btn_Preview").Enabled));
+        }
+
+        [Fact]
+        public void AFailedPaperSizeReadIsShownByTheUiThread()
+        {
+            PNetPrintLayout layout = v.Find<PNetPrintLayout>("pNetPrintLayout1");
+            System.Reflection.MethodInfo fill = typeof(PNetPrintLayout).GetMethod("PopulatePageSizesCombo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            ComboBox sizes = v.Find<ComboBox>("cboPageSize");
+            System.Threading.Tasks.Task.Run(() => fill.Invoke(layout, new object[] { sizes, null, "A4" })).Wait();
+            v.Ui(() => { });
+            frm_msg shown = v.Ui(() => Application.OpenForms.OfType<frm_msg>().Last());
+            Assert.False(v.Ui(() => shown.InvokeRequired));
+            v.Ui(() => shown.Close());
         }
     }
 
@@ -258,7 +274,7 @@ namespace PowerNet3.Tests
         public void ChoosesACodeLibraryForTheNodeCells()
         {
             frmTaskProperties dialog = null;
-            v.WithDialog<frmTaskProperties>(() => v.Click("toolStripUpper", "tsb_ChooseTaskProperties"), d =>
+            System.Threading.WaitHandle applied = v.WithDialog<frmTaskProperties>(() => v.Click("toolStripUpper", "tsb_ChooseTaskProperties"), d =>
             {
                 dialog = d;
                 ((Button)d.Controls.Find("btn_PropertOrder_Add", true)[0]).PerformClick();
@@ -272,8 +288,32 @@ namespace PowerNet3.Tests
                 ((Button)picker.Controls.Find("btn_ok", true)[0]).PerformClick();
             });
             v.Ui(() => ((Button)dialog.Controls.Find("btn_Apply", true)[0]).PerformClick());
-            System.Threading.Thread.Sleep(500);
+            Assert.True(applied.WaitOne(30000));
             Assert.Contains(VH.GetTaskDataByMirilioID(47).DataSlots, s => (s as TaskPropertyQueryResult_Text)?.Value == "Steelwork");
+        }
+
+        [Fact]
+        public void ChoosesACostCentreForTheNodeCells()
+        {
+            frmTaskProperties dialog = null;
+            System.Threading.WaitHandle applied = v.WithDialog<frmTaskProperties>(() => v.Click("toolStripUpper", "tsb_ChooseTaskProperties"), d =>
+            {
+                dialog = d;
+                ((Button)d.Controls.Find("btn_PropertOrder_Add", true)[0]).PerformClick();
+                ComboBox properties = (ComboBox)d.Controls.Find("cbo_properties", true)[0];
+                properties.SelectedItem = properties.Items.Cast<object>().First(i => ViewerFixture.Get<string>(i, "Description") == "Cost");
+                typeof(frmTaskProperties).GetMethod("cbo_properties_SelectionChangeCommitted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(d, new object[] { properties, System.EventArgs.Empty });
+            }, closes: false);
+            v.WithDialog<frm_itemSelector>(() => ((Button)dialog.Controls.Find("btn_SelectSpecificParamater", true)[0]).PerformClick(), picker =>
+            {
+                TreeView centres = (TreeView)picker.Controls.Find("trv_CostCentres", true)[0];
+                centres.SelectedNode = centres.Nodes[0].Nodes[0].Nodes[0];
+                ((Button)picker.Controls.Find("btn_ok", true)[0]).PerformClick();
+            });
+            Assert.Equal("Site crew", v.Ui(() => dialog.Controls.Find("txt_Paramater", true)[0].Text));
+            v.Ui(() => ((Button)dialog.Controls.Find("btn_Apply", true)[0]).PerformClick());
+            Assert.True(applied.WaitOne(30000));
+            Assert.Contains(VH.GetTaskDataByMirilioID(41).DataSlots, s => (s as TaskPropertyQueryResult_Cost)?.ValSymPair.Value == 3000);
         }
     }
 
@@ -294,6 +334,7 @@ namespace PowerNet3.Tests
             v.Click("toolStripLower", "tsb_Log");
             frm_MessageLog log = v.Ui(() => Application.OpenForms.OfType<frm_MessageLog>().Single());
             Assert.True(v.Ui(() => log.Visible));
+            Assert.NotEqual(0, v.Ui(() => ((ListView)log.Controls.Find("lsv_log", true)[0]).Items.Count));
             v.Ui(() => log.Close());
         }
     }
