@@ -84,6 +84,9 @@ namespace Apex.Tests
 				Assert.Equal(33.2, Quantity(v, wall, "Net Skin Area"), 4);
 				Assert.Equal(10.4, Quantity(v, wall, "Horizontal Perimeter"), 3);
 				Assert.Equal(0.2, Quantity(v, wall, "Bounding Box Horizontal Depth"), 4);
+				// its model box: 1 m along x from the storey's origin, 3 m high
+				Assert.Equal(1, Quantity(v, wall, "Relative Horizontal Position"), 4);
+				Assert.Equal(3, Quantity(v, wall, "Top Vertical Position"), 4);
 
 				var slab = v.GetProductsOfType(new[] { "IfcSlab" }, true).Single();
 				v.GetProductVolumesAndAreas(new[] { slab }, out var volumes, out var areas);

@@ -667,7 +667,7 @@ namespace Apex
 
         /// <summary>
         /// Gives the product that the primitive draws the mesh and placement that the loaded
-        /// display list holds for it.
+        /// display list holds for it; that placement is also its pristine one (its model box).
         /// </summary>
         private void LinkStubToMesh(int primitive, IntPtr meshPtr, Matrix44 transform)
         {
@@ -675,6 +675,7 @@ namespace Apex
             {
                 stub.MeshPtr = meshPtr;
                 stub.ObjectToWorldTransform = transform;
+                stub.DeriveO2MFromCurrentPosition();
             }
         }
 
