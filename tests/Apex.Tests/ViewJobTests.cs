@@ -120,7 +120,7 @@ namespace Apex.Tests
 				typeof(ContextMenuStrip).GetMethod("OnOpening", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu, new object[] { new System.ComponentModel.CancelEventArgs() });
 				DynaForm.MenuItem Item(string group, string type) => menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == group)
 					.DropDownItems.OfType<DynaForm.MenuItem>().Single(i => i.Text.Contains(type));
-				Item("Hidden", "WallStandardCase").PerformClick();
+				Item("Hidden", "Wall Standard Case").PerformClick();
 				Item("Transparent", "Slab").PerformClick();
 				var all = v.GetAllProducts();
 				Assert.Equal(v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true), v.FilterByVisibility(all, true, false, false));

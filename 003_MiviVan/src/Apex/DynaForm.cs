@@ -264,7 +264,9 @@ namespace MiviVan
 				content.Dock = DockStyle.Fill;
 				Controls.Add(content);
 				content.Enter += (s, e) => Activated?.Invoke(content as INode);
-				content.MouseDown += (s, e) => Activated?.Invoke(content as INode);
+				// A press in a view that does not take the focus by itself (a right click) gives it
+				// the focus, so that the next press elsewhere is an Enter there.
+				content.MouseDown += (s, e) => { content.Focus(); Activated?.Invoke(content as INode); };
 				if (content is INode node && !(content is Plan.View && content.ContextMenuStrip != null))
 					content.ContextMenuStrip = new ContextMenu(content);
 			}
