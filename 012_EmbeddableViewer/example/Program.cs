@@ -8,7 +8,7 @@ namespace ViewerHostExample
     /// <summary>
     /// Hosts the viewer control the way a container does: a form holding the control, which loads the
     /// IFC model named on the command line, shows its product count and reports the control's
-    /// selection events. Example: ViewerHostExample.exe model.ifc [image.png]
+    /// selection events. Example: ViewerHostExample.exe model.ifc [image.bmp]
     /// </summary>
     static class Program
     {
@@ -17,7 +17,7 @@ namespace ViewerHostExample
         {
             if (args.Length < 1)
             {
-                Console.Error.WriteLine("usage: ViewerHostExample model.ifc [image.png]");
+                Console.Error.WriteLine("usage: ViewerHostExample model.ifc [image.bmp]");
                 return 2;
             }
             var form = new Form { Text = "Viewer host", ClientSize = new Size(800, 600) };
