@@ -32,7 +32,7 @@ namespace ApexRenderer
 
         public void ConsoleWriteLine(string message) => Console.WriteLine(message);
 
-        /// <summary>Raw mouse input is a Windows device service; the window's own mouse events stand.</summary>
+        /// <summary>Raw mouse input is a Windows device service; the drawing context reads the cursor's movement instead.</summary>
         public void InitRawMouseInput(IntPtr hWnd) { }
 
         public void SetPressureSink(IPressureSink sink) => this.sink = sink;

@@ -2953,12 +2953,13 @@ namespace EmbeddableViewer {
 
         /// <summary>
         /// Room for the side viewer's window (Panel1) at the left of the view, made the first time
-        /// a side viewer is wanted.
+        /// a viewer mode asks for it; it takes neither room nor the focus from the view until a mode
+        /// sizes it.
         /// </summary>
         public SplitContainer SplitContainer {
             get {
                 if(splitContainer == null) {
-                    splitContainer = new SplitContainer { Dock = DockStyle.Left, Width = Width / 2 };
+                    splitContainer = new SplitContainer { Dock = DockStyle.Left, Width = 0, Enabled = false };
                     Controls.Add(splitContainer);
                 }
                 return splitContainer;
