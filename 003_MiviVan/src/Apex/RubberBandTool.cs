@@ -22,6 +22,13 @@ namespace Apex
 			return true;
 		}
 
+		/// <summary>The band's far corner follows the cursor.</summary>
+		public override void OnMove(PickInfo pick)
+		{
+			pickNow = pick.PickPos;
+			PlanView.RequestRepaint();
+		}
+
 		public override bool OnUp()
 		{
 			RubberBandSelect( PlanView.DDC, PlanView.Plan, pickStart, pickNow);

@@ -79,11 +79,10 @@ namespace MiviVan
 		/// <summary>The nodes of type T in this subtree below this node, depth first.</summary>
 		public T[] GetIfcNodes<T>() where T : class => Api.IfcQuery.GetIfcNodes<T>(this);
 
-		/// <summary>Picking a part of a product acts on the product: the nearest ancestor that takes picks.</summary>
+		/// <summary>Picking a product or a part of one acts in the view the pick was made in: its cameras and tools.</summary>
 		protected object ReactToPick(PickInfo pick, MouseChord chord)
 		{
-			var owner = Parent;
-			return owner == null ? null : owner.OnMouse(pick, chord);
+			return pick.Portal?.OnMouse(pick, chord);
 		}
 
 		/// <summary>The child nodes, with the members of lists lifted up when <paramref name="flattenLists"/>.</summary>
