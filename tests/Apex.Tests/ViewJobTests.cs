@@ -64,6 +64,22 @@ namespace Apex.Tests
 		}
 
 		/// <summary>
+		/// A drag as the user makes it: the cursor travels on screen (the renderer reads that travel
+		/// as the raw mouse movement) while the view gets the button and move messages; between
+		/// them the camera is processed, as the view's timer does while the view has focus.
+		/// </summary>
+		static void Drag(EmbeddableViewerControl view, int downMsg, int button, int x0, int y0, int x1, int y1)
+		{
+			var portal = view.Plan.Nodes.Single(n => n.GetType().Name == "ViewPort3D");
+			Cursor.Position = view.PointToScreen(new System.Drawing.Point(x0, y0));
+			Mouse(view, downMsg, x0, y0, button);
+			Cursor.Position = view.PointToScreen(new System.Drawing.Point(x1, y1));
+			Mouse(view, 0x200, x1, y1, button);
+			portal.GetType().GetMethod("ProcessCamera").Invoke(portal, null);
+			Mouse(view, downMsg + 1, x1, y1, 0);
+		}
+
+		/// <summary>
 		/// A click picks the product under the cursor from the view's ID buffer; in multi-select mode it
 		/// toggles that product's selection, so a second click on the same spot deselects it.
 		/// </summary>
@@ -81,6 +97,30 @@ namespace Apex.Tests
 				Assert.Contains(Assert.Single(v.GetSelectedProducts()), v.GetAllProducts());
 				Click(v, x, y);
 				Assert.Empty(v.GetSelectedProducts());
+			});
+		}
+
+		/// <summary>
+		/// A middle drag across the view orbits the camera: it turns and its eye moves; a press
+		/// and release on the spot leaves it where it was.
+		/// </summary>
+		[Fact]
+		public void MiddleDragOrbitsTheCamera()
+		{
+			OnSta(v =>
+			{
+				Mouse(v, 0x0F, 0, 0, 0);
+				int x = v.ClientSize.Width / 2, y = v.ClientSize.Height / 2;
+				v.GetCameraAngles(out _, out _, out float yaw);
+				v.GetCameraPosition(out double ex, out double ey, out double ez);
+				Drag(v, 0x207, 0x10, x, y, x, y);
+				v.GetCameraAngles(out _, out _, out float still);
+				Assert.Equal(yaw, still, 3);
+				Drag(v, 0x207, 0x10, x, y, x + 100, y);
+				v.GetCameraAngles(out _, out _, out float turned);
+				v.GetCameraPosition(out double nx, out double ny, out double nz);
+				Assert.InRange(yaw - turned, 5f, 90f);
+				Assert.True(Math.Abs(nx - ex) + Math.Abs(nz - ez) > 0.01, $"eye {ex},{ez} -> {nx},{nz}");
 			});
 		}
 	}
