@@ -101,6 +101,60 @@ namespace Apex.Tests
 		}
 
 		/// <summary>
+		/// A box dragged around the wall with the rubber band button selects it; a box of no size
+		/// selects nothing.
+		/// </summary>
+		[Fact]
+		public void RubberBandAroundTheWallSelectsIt()
+		{
+			OnSta(v =>
+			{
+				var wall = Assert.Single(v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true));
+				v.RotateCameraToLookAt(wall);
+				v.SetMouseButtonMode(true, "l", "rubber band");
+				Mouse(v, 0x0F, 0, 0, 0);
+				Mouse(v, 0x0F, 0, 0, 0); // a frame's pick matrices are those of the frame before
+				int w = v.ClientSize.Width, h = v.ClientSize.Height;
+				Drag(v, 0x201, 1, w / 2, h / 2, w / 2, h / 2);
+				Assert.Empty(v.GetSelectedProducts());
+				Drag(v, 0x201, 1, 2, 2, w - 2, h - 2);
+				Assert.Contains(wall, v.GetSelectedProducts());
+			});
+		}
+
+		/// <summary>
+		/// The view's context menu switches to orthographic, where a middle drag up scales the view;
+		/// a menu closed without a choice leaves the perspective.
+		/// </summary>
+		[Fact]
+		public void ContextMenuSwitchesToOrthographic()
+		{
+			OnSta(v =>
+			{
+				var menu = new MiviVan.DynaForm.ContextMenu(v);
+				v.ContextMenuStrip = menu; // as the main window's view window gives its view
+				Mouse(v, 0x0F, 0, 0, 0);
+				int x = v.ClientSize.Width / 2, y = v.ClientSize.Height / 2;
+				var screen = v.PointToScreen(new System.Drawing.Point(x, y));
+				Action rightClick = () =>
+				{
+					Mouse(v, 0x204, x, y, 2);
+					Mouse(v, 0x205, x, y, 0);
+					Mouse(v, 0x7B, screen.X, screen.Y, 0); // WM_CONTEXTMENU, which the release brings
+				};
+				rightClick();
+				menu.Close();
+				Assert.True(v.GetPerspective());
+				rightClick();
+				menu.Items.OfType<MiviVan.DynaForm.MenuItem>().Single(i => i.Command == Command.TogglePerspective).PerformClick();
+				Assert.False(v.GetPerspective());
+				float zoom = v.GetZoom();
+				Drag(v, 0x207, 0x10, x, y, x, y - 50);
+				Assert.True(v.GetZoom() > zoom, $"zoom {zoom} -> {v.GetZoom()}");
+			});
+		}
+
+		/// <summary>
 		/// A middle drag across the view orbits the camera: it turns and its eye moves; a press
 		/// and release on the spot leaves it where it was.
 		/// </summary>
