@@ -73,10 +73,11 @@ namespace Apex
 				public IntPtr result;
 				public IntPtr hwnd;
 
+				/// <summary>Draws the frame; the drawing context then presents it in the window, which leaves the window painted.</summary>
 				internal void Run()
 				{
 					View.OnRender();
-					result = IntPtr.Zero;
+					result = View.dc.ProcessPaint(hwnd, true);
 				}
 			}
 		}
