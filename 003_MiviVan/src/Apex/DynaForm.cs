@@ -469,9 +469,7 @@ namespace MiviVan
 			protected override void OnClick(EventArgs e)
 			{
 				base.OnClick(e);
-				var to = target ?? RootForm;
-				if (to != null && to.Invoke(MSG.Command, this, null) == 0 && to != RootForm && RootForm != null)
-					RootForm.Invoke(MSG.Command, this, null);
+				(target ?? RootForm)?.Invoke(MSG.Command, this, null);
 			}
 
 			public INode[] Nodes
