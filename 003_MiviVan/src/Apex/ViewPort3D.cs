@@ -1359,13 +1359,13 @@ namespace Apex
         {
             DDC ddc = context.DDC;
             IDC dc = ddc.dc;
+            dc.SetViewToPickToView(Plan.RenderSize.Width, Plan.RenderSize.Height);
             CalculateRenderMatrices(ddc, zoom);
             EnsureDisplayListsBuilt(context);
             depthRenderedLists.Clear();
             // The scene is drawn into the G-buffers, whose ID buffer answers picks.
             renderTargets.CreateRenderTargets(ddc, new Vector2(Plan.RenderSize.Width, Plan.RenderSize.Height), MRT, this);
             ddc.SetGBuffers(renderTargets.GBuffers, renderTargets.portalDS, true, true, 0, PlanView.StencilDefault);
-            dc.SetViewToPickToView(Plan.RenderSize.Width, Plan.RenderSize.Height);
             var renderFlags = BasicFlags | (GrowthSimulationTime != null ? RenderFlags.GrowthSimulation : 0);
             ApplyUserClipPlanes(dc);
             foreach (bool transparent in new[] { false, true })
