@@ -154,14 +154,15 @@ namespace Apex.Tests
 		}
 
 		/// <summary>
-		/// A middle drag across the view orbits the camera: it turns and its eye moves; a press
-		/// and release on the spot leaves it where it was.
+		/// A middle drag that starts on the wall orbits the camera: it turns and its eye moves; a
+		/// press and release on the spot leaves it where it was.
 		/// </summary>
 		[Fact]
 		public void MiddleDragOrbitsTheCamera()
 		{
 			OnSta(v =>
 			{
+				v.RotateCameraToLookAt(Assert.Single(v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true)));
 				Mouse(v, 0x0F, 0, 0, 0);
 				int x = v.ClientSize.Width / 2, y = v.ClientSize.Height / 2;
 				v.GetCameraAngles(out _, out _, out float yaw);
