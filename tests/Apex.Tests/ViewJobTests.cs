@@ -65,6 +65,22 @@ namespace Apex.Tests
 		}
 
 		/// <summary>
+		/// A drag as the user makes it: the cursor travels on screen (the renderer reads that travel
+		/// as the raw mouse movement) while the view gets the button and move messages; between
+		/// them the camera is processed, as the view's timer does while the view has focus.
+		/// </summary>
+		static void Drag(EmbeddableViewerControl view, int downMsg, int button, int x0, int y0, int x1, int y1)
+		{
+			var portal = view.Plan.Nodes.Single(n => n.GetType().Name == "ViewPort3D");
+			Cursor.Position = view.PointToScreen(new System.Drawing.Point(x0, y0));
+			Mouse(view, downMsg, x0, y0, button);
+			Cursor.Position = view.PointToScreen(new System.Drawing.Point(x1, y1));
+			Mouse(view, 0x200, x1, y1, button);
+			portal.GetType().GetMethod("ProcessCamera").Invoke(portal, null);
+			Mouse(view, downMsg + 1, x1, y1, 0);
+		}
+
+		/// <summary>
 		/// A click picks the product under the cursor from the view's ID buffer; in multi-select mode it
 		/// toggles that product's selection, so a second click on the same spot deselects it.
 		/// </summary>
@@ -147,6 +163,84 @@ namespace Apex.Tests
 				Assert.True(v.GetClippingPlaneInfo(ids[0], out var a, out var b, out var c, out var d, out _, out _, out _, out var hasCap));
 				Assert.Equal(new[] { 0.0, 1.0, 0.0, 0.0 }, new[] { a, b, c, d }.Select(n => Math.Round(n, 6)));
 				Assert.True(hasCap);
+			});
+		}
+
+		/// <summary>
+		/// A box dragged around the wall with the rubber band button selects it; a box of no size
+		/// selects nothing.
+		/// </summary>
+		[Fact]
+		public void RubberBandAroundTheWallSelectsIt()
+		{
+			OnSta(v =>
+			{
+				var wall = Assert.Single(v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true));
+				v.RotateCameraToLookAt(wall);
+				v.SetMouseButtonMode(true, "l", "rubber band");
+				Mouse(v, 0x0F, 0, 0, 0);
+				int w = v.ClientSize.Width, h = v.ClientSize.Height;
+				Drag(v, 0x201, 1, w / 2, h / 2, w / 2, h / 2);
+				Assert.Empty(v.GetSelectedProducts());
+				Drag(v, 0x201, 1, 2, 2, w - 2, h - 2);
+				Assert.Contains(wall, v.GetSelectedProducts());
+			});
+		}
+
+		/// <summary>
+		/// The view's context menu switches to orthographic, where a middle drag up scales the view;
+		/// a menu closed without a choice leaves the perspective.
+		/// </summary>
+		[Fact]
+		public void ContextMenuSwitchesToOrthographic()
+		{
+			OnSta(v =>
+			{
+				var menu = new MiviVan.DynaForm.ContextMenu(v);
+				v.ContextMenuStrip = menu; // as the main window's view window gives its view
+				Mouse(v, 0x0F, 0, 0, 0);
+				int x = v.ClientSize.Width / 2, y = v.ClientSize.Height / 2;
+				var screen = v.PointToScreen(new System.Drawing.Point(x, y));
+				Action rightClick = () =>
+				{
+					Mouse(v, 0x204, x, y, 2);
+					Mouse(v, 0x205, x, y, 0);
+					Mouse(v, 0x7B, screen.X, screen.Y, 0); // WM_CONTEXTMENU, which the release brings
+				};
+				rightClick();
+				menu.Close();
+				Assert.True(v.GetPerspective());
+				rightClick();
+				menu.Items.OfType<MiviVan.DynaForm.MenuItem>().Single(i => i.Command == Command.TogglePerspective).PerformClick();
+				Assert.False(v.GetPerspective());
+				float zoom = v.GetZoom();
+				Drag(v, 0x207, 0x10, x, y, x, y - 50);
+				Assert.True(v.GetZoom() > zoom, $"zoom {zoom} -> {v.GetZoom()}");
+			});
+		}
+
+		/// <summary>
+		/// A middle drag that starts on the wall orbits the camera: it turns and its eye moves; a
+		/// press and release on the spot leaves it where it was.
+		/// </summary>
+		[Fact]
+		public void MiddleDragOrbitsTheCamera()
+		{
+			OnSta(v =>
+			{
+				v.RotateCameraToLookAt(Assert.Single(v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true)));
+				Mouse(v, 0x0F, 0, 0, 0);
+				int x = v.ClientSize.Width / 2, y = v.ClientSize.Height / 2;
+				v.GetCameraAngles(out _, out _, out float yaw);
+				v.GetCameraPosition(out double ex, out double ey, out double ez);
+				Drag(v, 0x207, 0x10, x, y, x, y);
+				v.GetCameraAngles(out _, out _, out float still);
+				Assert.Equal(yaw, still, 3);
+				Drag(v, 0x207, 0x10, x, y, x + 100, y);
+				v.GetCameraAngles(out _, out _, out float turned);
+				v.GetCameraPosition(out double nx, out double ny, out double nz);
+				Assert.InRange(yaw - turned, 1f, 90f);
+				Assert.True(Math.Abs(nx - ex) + Math.Abs(nz - ez) > 0.01, $"eye {ex},{ez} -> {nx},{nz}");
 			});
 		}
 	}
