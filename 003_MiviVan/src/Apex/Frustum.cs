@@ -278,28 +278,28 @@ namespace Apex
         /// </summary>
         private void CalculateClipPlanesFromFrustaCorners()
         {
-            worldClipPlanes[(int)ClipPlane.Left] = new Plane(clientFrustumWorldPos[0, 1, 0],
-                clientFrustumWorldPos[0, 0, 0],
+            worldClipPlanes[(int)ClipPlane.Left] = new Plane(clientFrustumWorldPos[0, 0, 0],
+                clientFrustumWorldPos[0, 1, 0],
                 clientFrustumWorldPos[0, 0, 1]);
             
-            worldClipPlanes[(int)ClipPlane.Right] = new Plane(clientFrustumWorldPos[1, 0, 0],
-                clientFrustumWorldPos[1, 1, 0],
+            worldClipPlanes[(int)ClipPlane.Right] = new Plane(clientFrustumWorldPos[1, 1, 0],
+                clientFrustumWorldPos[1, 0, 0],
                 clientFrustumWorldPos[1, 1, 1]);
 
-            worldClipPlanes[(int)ClipPlane.Top] = new Plane(clientFrustumWorldPos[0, 0, 0],
-                clientFrustumWorldPos[1, 0, 0],
+            worldClipPlanes[(int)ClipPlane.Top] = new Plane(clientFrustumWorldPos[1, 0, 0],
+                clientFrustumWorldPos[0, 0, 0],
                 clientFrustumWorldPos[1, 0, 1]);
 
-            worldClipPlanes[(int)ClipPlane.Bottom] = new Plane(clientFrustumWorldPos[1, 1, 0],
-                clientFrustumWorldPos[0, 1, 0],
+            worldClipPlanes[(int)ClipPlane.Bottom] = new Plane(clientFrustumWorldPos[0, 1, 0],
+                clientFrustumWorldPos[1, 1, 0],
                 clientFrustumWorldPos[0, 1, 1]);
 
-            worldClipPlanes[(int)ClipPlane.Near] = new Plane(clientFrustumWorldPos[1, 0, 0],
-                clientFrustumWorldPos[0, 0, 0],
+            worldClipPlanes[(int)ClipPlane.Near] = new Plane(clientFrustumWorldPos[0, 0, 0],
+                clientFrustumWorldPos[1, 0, 0],
                 clientFrustumWorldPos[0, 1, 0]);
 
-            worldClipPlanes[(int)ClipPlane.Far] = new Plane(clientFrustumWorldPos[0, 0, 1],
-                clientFrustumWorldPos[1, 0, 1],
+            worldClipPlanes[(int)ClipPlane.Far] = new Plane(clientFrustumWorldPos[1, 0, 1],
+                clientFrustumWorldPos[0, 0, 1],
                 clientFrustumWorldPos[1, 1, 1]);
         }
 
