@@ -77,7 +77,8 @@ namespace Apex.Tests
 
 		/// <summary>
 		/// Freehand split of box A as the host starts it: a click on the box in the view places the
-		/// cutting line across it, and applying gives two halves of the box's volume.
+		/// cutting line across its middle; a drag on the drawn line puts a new point there and pulls
+		/// it up, closing the line to a triangle, and applying cuts that triangle out of the box.
 		/// </summary>
 		[Fact]
 		public void FreehandSplitDrawnInTheView()
@@ -92,8 +93,14 @@ namespace Apex.Tests
 				ViewJobTests.Mouse(v, 0x0F, 0, 0, 0);
 				ViewJobTests.Click(v, x, y);
 				Assert.NotNull(v.FindInteractiveSplit());
-				var parts = v.ApplyInteractiveSplit();
-				Assert.Equal(new[] { 0.5, 0.5 }, parts.Select(p => Math.Round(Volume(v, p) / whole, 6)));
+				ViewJobTests.Mouse(v, 0x0F, 0, 0, 0);
+				ViewJobTests.Mouse(v, 0x201, x, y, 1);
+				ViewJobTests.Mouse(v, 0x200, x, y - 20, 1);
+				ViewJobTests.Mouse(v, 0x202, x, y - 20, 0);
+				var parts = v.ApplyInteractiveSplit().Select(p => Volume(v, p) / whole).OrderBy(f => f).ToArray();
+				Assert.Equal(2, parts.Length);
+				Assert.Equal(1, parts.Sum(), 6);
+				Assert.InRange(parts[0], 0.01, 0.45);
 			});
 		}
 

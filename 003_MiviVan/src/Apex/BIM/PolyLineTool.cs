@@ -58,6 +58,35 @@ namespace Apex.BIM
 			return movementPlaneWorld;
 			}
 
+		/// <summary>
+		/// The drag starts where the press meets the movement plane; the point keeps its offset
+		/// from there.
+		/// </summary>
+		public override bool Init (PickInfo pick)
+			{
+			if (!preInited || !PlanePos01(pick, out Vector2 grip))
+				return false;
+			gripPickOffset=grip-PolyLine.Points[MovingPoint].Narrow;
+			return true;
+			}
+
+		public override void OnMove (PickInfo pick)
+			{
+			if (PlanePos01(pick, out Vector2 at))
+				PolyLine.SetPoint(MovingPoint, (at-gripPickOffset).Wide, Portal);
+			}
+
+		/// <summary>
+		/// Where the pick's ray meets the movement plane, in the line's 0..1 space.
+		/// </summary>
+		private bool PlanePos01 (PickInfo pick, out Vector2 pos01)
+			{
+			Portal.PickToWorldSpaceRay(pick.PickPos.Wide, out WideVector3 origin, out WideVector3 direction, true);
+			double? t=movementPlaneWorld.ParametricLineIntersect(origin, origin+direction);
+			pos01=t==null ? default(Vector2) : WorldTo01.Wide.TransformCoord(origin+direction*t.Value).XY.Narrow;
+			return t!=null;
+			}
+
 		public override bool	OnUp ()
 			{
 			return base.OnUp();

@@ -352,6 +352,22 @@ namespace Apex.BIM {
 			return;
 		}
 
+		/// <summary>
+		/// Draws the cutting line and its grab handles into the tool list, in the 0..1 space
+		/// (kept as lastObbTransform for picks on them): the work space's X and Y, and Z from 0 to 1
+		/// over the sources' depth. Only as the tool list is built (the plan's own pass has no list).
+		/// </summary>
+		protected override void Render(RenderContext context) {
+			DDC ddc = context.DDC;
+			if (cookieCutter == null || ddc.DisplayList == null) { return; }
+			Range3 box = GetTransforms(ddc, out _, out WideMatrix43 workSpaceToWorld);
+			ddc.StackTransform(() => {
+				ddc.dc.Transform = (Matrix)WideMatrix43.Scaled(1, 1, box.Size.Z).Translate(0, 0, box.Min.Z).Then(workSpaceToWorld).Narrow;
+				lastObbTransform = (Matrix44)ddc.dc.Transform;
+				cookieCutter.Render(ddc, ddc.DisplayList, CompleteByExtension, null, null, 0);
+			});
+		}
+
 		public override string ToString() {
 			return String.Format(
 				"freehand {0} points, {1} in, up to {2} out",
