@@ -243,5 +243,48 @@ namespace Apex.Tests
 				Assert.True(Math.Abs(nx - ex) + Math.Abs(nz - ez) > 0.01, $"eye {ex},{ez} -> {nx},{nz}");
 			});
 		}
+
+		/// <summary>
+		/// The other perspective cameras, each from its own drag: a left drag looks round (the eye
+		/// stays, the view turns), a right drag slides (the eye moves, the view keeps its direction),
+		/// and a middle click while the left button is held switches to flying, where moving up
+		/// carries the eye along the view direction.
+		/// </summary>
+		[Fact]
+		public void LeftRightAndFlyDragsLookSlideAndFly()
+		{
+			OnSta(v =>
+			{
+				v.RotateCameraToLookAt(Assert.Single(v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true)));
+				Mouse(v, 0x0F, 0, 0, 0);
+				var portal = v.Plan.Nodes.Single(n => n.GetType().Name == "ViewPort3D");
+				var camera = (global::Apex.ICamera)portal.GetType().GetProperty("Camera").GetValue(portal);
+				int x = v.ClientSize.Width / 2, y = v.ClientSize.Height / 2;
+				var eye = camera.WorldPosWide;
+				var look = camera.ZDirectionWorld;
+				Drag(v, 0x201, 1, x, y, x + 100, y + 20);
+				Assert.True((camera.WorldPosWide - eye).Length < 1e-3, $"eye {eye} -> {camera.WorldPosWide}");
+				Assert.InRange(camera.ZDirectionWorld.Dot(look), 0, 0.99);
+
+				eye = camera.WorldPosWide;
+				look = camera.ZDirectionWorld;
+				Drag(v, 0x204, 2, x, y, x + 50, y + 20);
+				Assert.True((camera.WorldPosWide - eye).Length > 0.01, $"eye {eye} -> {camera.WorldPosWide}");
+				Assert.Equal(1, camera.ZDirectionWorld.Dot(look), 6);
+
+				eye = camera.WorldPosWide;
+				Cursor.Position = v.PointToScreen(new System.Drawing.Point(x, y));
+				Mouse(v, 0x201, x, y, 1);
+				Mouse(v, 0x207, x, y, 0x11);
+				Mouse(v, 0x208, x, y, 1);
+				Cursor.Position = v.PointToScreen(new System.Drawing.Point(x, y - 50));
+				Mouse(v, 0x200, x, y - 50, 1);
+				portal.GetType().GetMethod("ProcessCamera").Invoke(portal, null);
+				Mouse(v, 0x202, x, y - 50, 0);
+				var moved = camera.WorldPosWide - eye;
+				Assert.True(moved.Length > 0.01, $"eye {eye} -> {camera.WorldPosWide}");
+				Assert.Equal(1, moved.Dot(camera.ZDirectionWorld) / moved.Length, 3);
+			});
+		}
 	}
 }
