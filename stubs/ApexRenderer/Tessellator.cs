@@ -18,7 +18,7 @@ namespace ApexRenderer
         WideVector3? normal;
         readonly int winding;
 
-        public Tessellator(WideVector3? normal, int winding = 0)
+        public Tessellator(WideVector3? normal, int winding)
         {
             this.normal = normal;
             this.winding = winding;
