@@ -270,18 +270,29 @@ namespace PowerNet3.Tests
     {
         public ChoosesACodeLibraryForTheNodeCellsTest(ViewerFixture fixture) : base(fixture) { }
 
+        /// <summary>
+        /// Opens the task values dialog from the toolbar and adds a value of the given kind; the
+        /// dialog stays open, and the handle is set once the caller's work after it is done.
+        /// </summary>
+        System.Threading.WaitHandle AddTaskValue(string description, out frmTaskProperties dialog)
+        {
+            frmTaskProperties opened = null;
+            System.Threading.WaitHandle applied = v.WithDialog<frmTaskProperties>(() => v.Click("toolStripUpper", "tsb_ChooseTaskProperties"), d =>
+            {
+                opened = d;
+                ((Button)d.Controls.Find("btn_PropertOrder_Add", true)[0]).PerformClick();
+                ComboBox properties = (ComboBox)d.Controls.Find("cbo_properties", true)[0];
+                properties.SelectedItem = properties.Items.Cast<object>().First(i => ViewerFixture.Get<string>(i, "Description") == description);
+                typeof(frmTaskProperties).GetMethod("cbo_properties_SelectionChangeCommitted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(d, new object[] { properties, System.EventArgs.Empty });
+            }, closes: false);
+            dialog = opened;
+            return applied;
+        }
+
         [Fact]
         public void ChoosesACodeLibraryForTheNodeCells()
         {
-            frmTaskProperties dialog = null;
-            System.Threading.WaitHandle applied = v.WithDialog<frmTaskProperties>(() => v.Click("toolStripUpper", "tsb_ChooseTaskProperties"), d =>
-            {
-                dialog = d;
-                ((Button)d.Controls.Find("btn_PropertOrder_Add", true)[0]).PerformClick();
-                ComboBox properties = (ComboBox)d.Controls.Find("cbo_properties", true)[0];
-                properties.SelectedItem = properties.Items.Cast<object>().First(i => ViewerFixture.Get<string>(i, "Description") == "Code");
-                typeof(frmTaskProperties).GetMethod("cbo_properties_SelectionChangeCommitted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(d, new object[] { properties, System.EventArgs.Empty });
-            }, closes: false);
+            System.Threading.WaitHandle applied = AddTaskValue("Code", out frmTaskProperties dialog);
             v.WithDialog<frm_itemSelector>(() => ((Button)dialog.Controls.Find("btn_SelectSpecificParamater", true)[0]).PerformClick(), picker =>
             {
                 ((ListBox)picker.Controls.Find("lstCodes", true)[0]).SelectedItem = "Trade";
@@ -295,15 +306,7 @@ namespace PowerNet3.Tests
         [Fact]
         public void ChoosesACostCentreForTheNodeCells()
         {
-            frmTaskProperties dialog = null;
-            System.Threading.WaitHandle applied = v.WithDialog<frmTaskProperties>(() => v.Click("toolStripUpper", "tsb_ChooseTaskProperties"), d =>
-            {
-                dialog = d;
-                ((Button)d.Controls.Find("btn_PropertOrder_Add", true)[0]).PerformClick();
-                ComboBox properties = (ComboBox)d.Controls.Find("cbo_properties", true)[0];
-                properties.SelectedItem = properties.Items.Cast<object>().First(i => ViewerFixture.Get<string>(i, "Description") == "Cost");
-                typeof(frmTaskProperties).GetMethod("cbo_properties_SelectionChangeCommitted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(d, new object[] { properties, System.EventArgs.Empty });
-            }, closes: false);
+            System.Threading.WaitHandle applied = AddTaskValue("Cost", out frmTaskProperties dialog);
             v.WithDialog<frm_itemSelector>(() => ((Button)dialog.Controls.Find("btn_SelectSpecificParamater", true)[0]).PerformClick(), picker =>
             {
                 TreeView centres = (TreeView)picker.Controls.Find("trv_CostCentres", true)[0];
