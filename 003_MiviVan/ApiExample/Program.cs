@@ -34,6 +34,8 @@ static class Program
         int result = io.UploadIFC(args[1], accountID.ToString(), null, out projectID, out error,
             percent => Console.WriteLine("Upload " + percent + "%"));
         Console.WriteLine("Upload (" + result + "): project " + projectID + " " + error);
+        if (result != 1)
+            return;
         result = io.UploadIFC(args[1] + ".missing", accountID.ToString(), null, out _, out error, null);
         Console.WriteLine("Upload of a missing file (" + result + "): " + error);
         Console.WriteLine("Projects of " + accounts[0].Name + ": " + string.Join(", ", query.GetProjects(accountID).Select(p => p.Name + " (" + p.FileName + ")")));

@@ -98,6 +98,17 @@ namespace Apex.Tests.Api
         }
 
         [Fact]
+        public void PropertySetsAndTasksAreReadFromTheModel()
+        {
+            Guid projectID = Upload(out string accountID);
+            string wall = _query.GetProducts(new ProductFilter { ProjectID = projectID.ToString() }).Single(p => p.Name == "Wall 1").ID;
+            PropertySet wallCommon = _query.GetPropertySets(projectID).Single(s => s.Name == "Pset_WallCommon");
+            Assert.Equal(new[] { "FireRating", "IsExternal" }, wallCommon.Properties.Select(p => p.Name));
+            Assert.Equal(new[] { wall }, wallCommon.Products);
+            Assert.Empty(_query.GetTasks(projectID));
+        }
+
+        [Fact]
         public void EditedObjectsAreReadBack()
         {
             string projectID = Upload(out string accountID).ToString();

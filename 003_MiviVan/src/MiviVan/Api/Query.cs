@@ -752,7 +752,7 @@ namespace MiviVan.Api
 		[DataMember( Name = "Properties", Order = 3 )]
 		public PropertyValue[] Properties;
 
-		[MarshalAs( UnmanagedType.BStr )]
+		[MarshalAs( UnmanagedType.SafeArray, SafeArraySubType = VarEnum.VT_BSTR )]
 		[DataMember( Name = "Products", Order = 4 )]
 		public string[] Products;
 

@@ -13,7 +13,7 @@ namespace MiviVan.Api {
         [DataMember(Name = "ID", Order = 1)]
         public string ID;
 
-        [MarshalAs(UnmanagedType.BStr)]
+        [MarshalAs(UnmanagedType.SafeArray, SafeArraySubType = VarEnum.VT_BSTR)]
         [DataMember(Name = "RelationID", Order = 2)]
         public string[] RelationID;
     }

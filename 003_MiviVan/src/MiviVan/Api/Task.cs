@@ -40,7 +40,7 @@ namespace MiviVan.Api {
         [DataMember(Name = "ScheduleFinish", Order = 6)]
         public string ScheduleFinish;
 
-        [MarshalAs(UnmanagedType.BStr)]
+        [MarshalAs(UnmanagedType.SafeArray, SafeArraySubType = VarEnum.VT_BSTR)]
         [DataMember(Name = "Products", Order = 7)]
         public string[] Products;
     }
