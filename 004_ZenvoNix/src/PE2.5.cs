@@ -49,6 +49,7 @@ namespace ZenvoNix
                 {
                     ExtendRangeEnd(m_CT.EarnedForecast_endindex);
                 }
+                m_DateSlices[(int)m_CT.EarnedForecast_endindex].EarnedForecastUnits = m_DateSlices[(int)m_CT.EarnedForecast_StartIndex].EarnedForecastUnits;
             }
 
             m_CT.ACWPForecast_StartIndex = m_CT.EarnedForecast_StartIndex;

@@ -98,38 +98,60 @@ namespace TeamplanHost
     }
 
     /// <summary>
-    /// The project's working calendar: whole working days of a fixed length, Monday to Friday.
+    /// The project's working calendar: Monday to Friday, working hours of a fixed length from 08:00.
     /// </summary>
     public class HostCalendar : Node, Calendar, WorkPattern
     {
+        static readonly TimeSpan WorkStart = TimeSpan.FromHours(8);
+
         public HostCalendar(HostProject p, XElement e) : base(p, e) { }
 
         public double HoursPerDay => E.Attribute("hoursperday") == null ? 8 : D("hoursperday");
 
+        static bool Working(DateTime day) => day.DayOfWeek != DayOfWeek.Saturday && day.DayOfWeek != DayOfWeek.Sunday;
+
         public RelativeTime RelativeTimeBetween(ref DateTime start, ref DateTime end)
         {
-            double days = 0;
+            double hours = 0;
             for (DateTime d = start.Date; d < end; d = d.AddDays(1))
             {
-                if (d.DayOfWeek != DayOfWeek.Saturday && d.DayOfWeek != DayOfWeek.Sunday)
+                if (Working(d))
                 {
-                    DateTime to = end < d.AddDays(1) ? end : d.AddDays(1);
-                    DateTime from = start > d ? start : d;
-                    days += (to - from).TotalDays;
+                    DateTime open = d + WorkStart, close = open.AddHours(HoursPerDay);
+                    DateTime to = end < close ? end : close;
+                    DateTime from = start > open ? start : open;
+                    if (to > from) hours += (to - from).TotalHours;
                 }
             }
-            return new HostRelativeTime(days * HoursPerDay);
+            return new HostRelativeTime(hours);
         }
 
+        /// <summary>
+        /// The moment the working hours run out, counted from the date; no hours give the date itself
+        /// when it is within or at the end of a working day.
+        /// </summary>
         public DateTime DatePlusRelativeTime(ref DateTime date, RelativeTime relative_time)
         {
-            DateTime d = date;
-            double days = relative_time.Hours / HoursPerDay;
-            for (; days >= 1 || d.DayOfWeek == DayOfWeek.Saturday || d.DayOfWeek == DayOfWeek.Sunday; d = d.AddDays(1))
+            double hours = relative_time.Hours;
+            for (DateTime d = date.Date; ; d = d.AddDays(1))
             {
-                if (d.DayOfWeek != DayOfWeek.Saturday && d.DayOfWeek != DayOfWeek.Sunday) days--;
+                DateTime open = d + WorkStart, from = date > open ? date : open;
+                double left = HoursPerDay - (from - open).TotalHours;
+                if (!Working(d) || left < 0) continue;
+                if (hours <= left) return from.AddHours(hours);
+                hours -= left;
             }
-            return d.AddDays(days);
+        }
+
+        /// <summary>
+        /// A date of the file as an end: a date alone (midnight) ends with the working time of the
+        /// last working day before it; a date with a time is that moment.
+        /// </summary>
+        public DateTime EndOfWork(DateTime date)
+        {
+            if (date.TimeOfDay != TimeSpan.Zero || date == DateTime.MinValue) return date;
+            do date = date.AddDays(-1); while (!Working(date));
+            return (date + WorkStart).AddHours(HoursPerDay);
         }
 
         public object GetPattern() => this;
@@ -157,7 +179,7 @@ namespace TeamplanHost
         public string BarAndTaskName => (Bar == null ? "" : Bar.Name + " - ") + Name;
         public string Pathname => string.Join("\\", E.AncestorsAndSelf().Reverse().Where(x => x.Attribute("id") != null && x.Name != "Bar").Select(x => (string)x.Attribute("name")));
         public DateTime Start => T("start");
-        public DateTime End => T("end");
+        public DateTime End => EndBy(T("end"));
         public DateTime StartOrResume => E.Attribute("resume") == null ? Start : T("resume");
         public Calendar Calendar => P.CurrentDefaultCalendar;
         public RelativeTime Duration => new HostRelativeTime(Hours(Start, End), B("elapsed") ? ppRelativeTimeRtimeType.ppElapsed : ppRelativeTimeRtimeType.ppWorking);
@@ -206,9 +228,9 @@ namespace TeamplanHost
 
         public bool Critical => B("critical");
         public DateTime EarlyStart => E.Attribute("earlystart") == null ? Start : T("earlystart");
-        public DateTime EarlyEnd => E.Attribute("earlyend") == null ? End : T("earlyend");
+        public DateTime EarlyEnd => E.Attribute("earlyend") == null ? End : EndBy(T("earlyend"));
         public DateTime LateStart => E.Attribute("latestart") == null ? Start : T("latestart");
-        public DateTime LateEnd => E.Attribute("lateend") == null ? End : T("lateend");
+        public DateTime LateEnd => E.Attribute("lateend") == null ? End : EndBy(T("lateend"));
         public RelativeTime FreeFloat => new HostRelativeTime(D("freefloat"));
         public string Notes => S("notes");
 
@@ -222,6 +244,16 @@ namespace TeamplanHost
             .Sum(c => double.Parse((string)c.Attribute(what) ?? "0", CultureInfo.InvariantCulture));
 
         public Links Successors => new HostLinks(P.Root.Descendants("Link").Where(l => (int)l.Attribute("from") == ID).Select(l => (Link)P.Wrap(l)).ToList());
+
+        /// <summary>
+        /// Where the task's work ends by a date of the file: at the end of the working time of its last
+        /// working day (an elapsed task at the date itself), never before its start.
+        /// </summary>
+        internal DateTime EndBy(DateTime date)
+        {
+            if (!B("elapsed")) date = ((HostCalendar)Calendar).EndOfWork(date);
+            return date < Start ? Start : date;
+        }
 
         public double Hours(DateTime from, DateTime to)
         {
@@ -269,7 +301,7 @@ namespace TeamplanHost
 
         List<XElement> Records => task.E.Elements("Progress").ToList();
         public DateTime Start => task.Start;
-        public DateTime End => NumProgressRecords() == 0 ? task.Start : GetProgressDate(NumProgressRecords() - 1);
+        public DateTime End => NumProgressRecords() == 0 ? task.Start : task.EndBy(GetProgressDate(NumProgressRecords() - 1));
         public RelativeTime Duration => new HostRelativeTime(task.Hours(Start, End));
         public double OverallPercentComplete => task.OverallPercentComplete;
         public int NumProgressRecords() => Records.Count;

@@ -112,6 +112,8 @@ namespace ZenvoNix.Tests
         {
             ExcelPackage book = Report(new WizardRun(), new RadioButton { Name = "opt_report_Duration" }, byCode: true);
 
+            // Civil's one forecast day (Dig ends on Friday the 7th) is drawn on to the next day.
+            Assert.Equal(new double?[] { 5, 5, 5, 5, 5, 5 }, Day(book, "Civil", 8));
             Assert.Equal(new double?[] { 5, 5, 5, null, 5, null }, Day(book, "Civil", 13));
             Assert.Equal(new double?[] { 4, 4, 2.5, 4, 4, 4 }, Day(book, "Steel", 13));
         }
@@ -123,6 +125,18 @@ namespace ZenvoNix.Tests
             ExcelPackage book = Report(new WizardRun(), new RadioButton { Name = "Opt_weighted" });
 
             Assert.Equal(new double?[] { 72, 72, 60, 72, 72, 72 }, Day(book, "Unfiltered", 13));
+        }
+
+        /// <summary>
+        /// Weekday.project.xml: Excavate works Monday 3 to Wednesday 5 March (the file's end is the 6th), so
+        /// on the Thursday 3 days are planned, not 4; nothing is earned and the forecast ends with the plan.
+        /// </summary>
+        [Fact]
+        public void ATaskEndingOnAWeekdayIsPlannedForItsWorkingDaysOnly()
+        {
+            ExcelPackage book = Report(new WizardRun("Weekday.project.xml"), new RadioButton { Name = "opt_report_Duration" });
+
+            Assert.Equal(new double?[] { 3, 3, null, null, null, null }, Day(book, "Unfiltered", 6));
         }
 
         [Fact]
