@@ -93,6 +93,25 @@ namespace Apex.Tests
 			return list.OfType<Document>().Single();
 		}
 
+		static Control Content(ApexMDI form, string name) => form.Controls.OfType<DynaForm.Window>().Select(w => w.Content).Single(c => c.GetType().Name == name);
+
+		/// <summary>What the properties window shows after the idle timer's second tick (the selection reaches it then).</summary>
+		static PropertyGrid Properties(ApexMDI form)
+		{
+			for (int tick = 0; tick < 2; tick++)
+				typeof(AppRootForm).GetMethod("OnTimer", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+			var properties = Content(form, "PropertiesView");
+			return (PropertyGrid)properties.GetType().GetField("grid", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(properties);
+		}
+
+		/// <summary>Loads the small model and lets the load's updates reach the windows, as the program idles before a click; gives the tree.</summary>
+		static Control LoadedTree(ApexMDI form, string folder)
+		{
+			Assert.True(Load(form, Copy(folder, "small2x3.ifc")));
+			Properties(form);
+			return Content(form, "TreeView");
+		}
+
 		[Fact]
 		public void OpenIfcLoadsTheModelIntoTheTree()
 		{
@@ -195,9 +214,7 @@ namespace Apex.Tests
 		{
 			WithWindow((form, folder) =>
 			{
-				Assert.True(Load(form, Copy(folder, "small2x3.ifc")));
-				Control Content(string name) => form.Controls.OfType<DynaForm.Window>().Select(w => w.Content).Single(c => c.GetType().Name == name);
-				var tree = Content("TreeView");
+				var tree = LoadedTree(form, folder);
 				void Send(int msg, int wParam, int lParam) => typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic)
 					.Invoke(tree, new object[] { Message.Create(tree.Handle, msg, (IntPtr)wParam, (IntPtr)lParam) });
 				// A click on the icon of the second row (the document; rows are 23 pixels high from 4),
@@ -206,12 +223,7 @@ namespace Apex.Tests
 				Send(0x0202, 0, 30 | (36 << 16));
 				Send(0x0100, (int)Keys.Right, 0);
 				Send(0x0100, (int)Keys.Right, 0);
-				// The selection reaches the properties window on the idle timer's second tick.
-				for (int tick = 0; tick < 2; tick++)
-					typeof(AppRootForm).GetMethod("OnTimer", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
-
-				var properties = Content("PropertiesView");
-				var grid = (PropertyGrid)properties.GetType().GetField("grid", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(properties);
+				var grid = Properties(form);
 				Assert.IsType<Plan>(grid.SelectedObject);
 				var root = grid.SelectedGridItem;
 				while (root.Parent != null)
@@ -219,6 +231,52 @@ namespace Apex.Tests
 				// Listed under their categories; a length shows with its unit (millimetres).
 				var paper = root.GridItems.Cast<GridItem>().SelectMany(category => category.GridItems.Cast<GridItem>()).Single(item => item.Label == "PaperSize");
 				Assert.Equal("297; 210 mm", paper.PropertyDescriptor.Converter.ConvertToString(paper.Value));
+			});
+		}
+
+		/// <summary>
+		/// A failed open (a text file named .ifc) reaches the caller, which shows it; the view that the
+		/// load opened stays usable (it paints and takes the mouse) and a good model loads after it.
+		/// </summary>
+		[Fact]
+		public void FailedOpenLeavesTheWindowUsable()
+		{
+			WithWindow((form, folder) =>
+			{
+				var notes = Path.Combine(folder, "notes.ifc");
+				File.WriteAllText(notes, "These are my notes.");
+				var error = Assert.Throws<TargetInvocationException>(() => Load(form, notes));
+				Assert.IsType<InvalidIfcFileException>(error.InnerException.InnerException);
+				var view = (Plan.View)Content(form, "EmbeddableViewerControl");
+				bool painted = false;
+				view.OnRenderStarting += (s, e) => painted = true;
+				ViewJobTests.Mouse(view, 0x0F, 0, 0, 0);
+				Assert.True(painted);
+				ViewJobTests.Mouse(view, 0x200, 10, 10, 0);
+				ViewJobTests.Click(view, 10, 10);
+				Assert.True(Load(form, Copy(folder, "small2x3.ifc")));
+				Assert.Equal("small2x3", Loaded(form).Name);
+			});
+		}
+
+		/// <summary>
+		/// The properties follow the window last clicked: a tree row, then the view, then a tree row
+		/// again (the document's, which the view's list does not hold).
+		/// </summary>
+		[Fact]
+		public void PropertiesFollowTheTreeAgainAfterAClickInTheView()
+		{
+			WithWindow((form, folder) =>
+			{
+				var tree = LoadedTree(form, folder);
+				ViewJobTests.Click(tree, 30, 36);
+				Assert.IsType<Document>(Properties(form).SelectedObject);
+				var view = Content(form, "EmbeddableViewerControl");
+				ViewJobTests.Mouse(view, 0x0F, 0, 0, 0);
+				ViewJobTests.Click(view, 10, 10);
+				Assert.IsNotType<Document>(Properties(form).SelectedObject);
+				ViewJobTests.Click(tree, 30, 36);
+				Assert.IsType<Document>(Properties(form).SelectedObject);
 			});
 		}
 	}

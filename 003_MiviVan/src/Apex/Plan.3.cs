@@ -616,9 +616,8 @@ namespace Apex
                         EnsureView(newDoc.Nodes.OfType<Plan>().FirstOrDefault(), ifcFile, control, newDoc);
                 
                     } else {
-                        // Painting is suppressed for non-.apex loads until the reader finishes. An
-                        // exception thrown from reader.Start leaves it set, because the finally
-                        // block does not reset it.
+                        // Painting is suppressed for non-.apex loads until the reader finishes or
+                        // fails (the finally block resets it).
                         suppressPainting = true;
 
                         newDoc = MakeRenderableDoc(ifcFile, control, merge);
@@ -643,7 +642,6 @@ namespace Apex
                     } else {
                         ok = reader.Start(merge);
                     }
-                    suppressPainting = false;
 
                     if(mergedDocument != null) {
                         // First() throws if the reader produced no quick-load node.
@@ -662,6 +660,7 @@ namespace Apex
                 } catch {
                     throw;
                 } finally {
+                    suppressPainting = false;
                     GlobalTimer.Pause(false);
                 }
             }

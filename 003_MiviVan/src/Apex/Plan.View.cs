@@ -795,11 +795,6 @@ namespace Apex
                         // that already has children is left as it is.
                         if (a.Nodes.Length == 0) a.Nodes = new INode[] { this.mainThreadPlan };
 
-                        // A viewport is created when missing, because later steps such as exports
-                        // and merges use Portal.
-                        if (this.mainThreadPlan.Portal == null)
-                            this.mainThreadPlan.Invoke(MSG.Command, Command.NewViewPort, null);
-
 
                         
                         if (View.Output != null)
@@ -814,8 +809,12 @@ namespace Apex
                     }
                     finally
                     {
-                        // Loading is cleared whether the read succeeds, fails or throws.
+                        // Loading is cleared and a missing viewport created whether the read
+                        // succeeds, fails or throws: later steps such as exports and merges, and
+                        // the view's picks, use Portal.
                         View.loading = false;
+                        if (this.mainThreadPlan.Portal == null)
+                            this.mainThreadPlan.Invoke(MSG.Command, Command.NewViewPort, null);
                     }
                 }
 

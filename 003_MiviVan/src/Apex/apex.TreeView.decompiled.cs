@@ -1041,6 +1041,8 @@ namespace Apex
 
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
+			// The MouseDown event makes the tree's window the active one, which the properties follow.
+			base.OnMouseDown(e);
 			INode node;
 			switch (Pick(e.Location, out node))
 			{
