@@ -145,6 +145,31 @@ namespace Apex.Tests
 		}
 
 		/// <summary>
+		/// A wall hidden from the view's context menu is passed over: a multi-select click where it
+		/// was and a rubber band around the whole view leave it unselected.
+		/// </summary>
+		[Fact]
+		public void HiddenWallIsNeitherClickedNorBanded()
+		{
+			OnSta(v =>
+			{
+				var wall = Assert.Single(v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true));
+				v.RotateCameraToLookAt(wall);
+				var menu = new DynaForm.ContextMenu(v);
+				typeof(ContextMenuStrip).GetMethod("OnOpening", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu, new object[] { new System.ComponentModel.CancelEventArgs() });
+				menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "Hidden").DropDownItems.OfType<DynaForm.MenuItem>().Single(i => i.Text.Contains("Wall Standard Case")).PerformClick();
+				v.SetSelectionMode(true);
+				Mouse(v, 0x0F, 0, 0, 0);
+				int w = v.ClientSize.Width, h = v.ClientSize.Height;
+				Click(v, w / 2, h / 2 + 40); // where the wall shows below the slab
+				Assert.DoesNotContain(wall, v.GetSelectedProducts());
+				v.SetMouseButtonMode(true, "l", "rubber band");
+				Drag(v, 0x201, 1, 2, 2, w - 2, h - 2);
+				Assert.DoesNotContain(wall, v.GetSelectedProducts());
+			});
+		}
+
+		/// <summary>
 		/// A click after asking for a horizontal clipping plane puts the plane through the clicked
 		/// point of the slab; its solid cap (the section through what it cuts) is made and drawn.
 		/// </summary>
