@@ -14,42 +14,7 @@ namespace Apex.Tests
 	public class ModelQuantityTests
 	{
 		/// <summary>Loads a copy of the model into the viewer control in a form, on a single-threaded apartment.</summary>
-		static void WithModel(Action<EmbeddableViewerControl> job)
-		{
-			Exception failure = null;
-			var thread = new System.Threading.Thread(() =>
-			{
-				var folder = Path.Combine(Path.GetTempPath(), "quantities" + Guid.NewGuid().ToString("N"));
-				try
-				{
-					using (var form = new Form { Width = 640, Height = 480 })
-					{
-						var viewer = new EmbeddableViewerControl { Dock = DockStyle.Fill };
-						form.Controls.Add(viewer);
-						form.Show();
-						Directory.CreateDirectory(folder);
-						var model = Path.Combine(folder, "small2x3.ifc");
-						File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "small2x3.ifc"), model);
-						viewer.GenerateAllQuantities(true);
-						viewer.LoadIfcDocument(model);
-						job(viewer);
-					}
-				}
-				catch (Exception e)
-				{
-					failure = e;
-				}
-				finally
-				{
-					if (Directory.Exists(folder)) Directory.Delete(folder, true);
-				}
-			});
-			thread.SetApartmentState(System.Threading.ApartmentState.STA);
-			thread.Start();
-			thread.Join();
-			if (failure != null)
-				throw new Exception(failure.ToString());
-		}
+		static void WithModel(Action<EmbeddableViewerControl> job) => ViewJobTests.OnSta(job, beforeLoad: viewer => viewer.GenerateAllQuantities(true));
 
 		/// <summary>What the properties window hands a converter: the property being edited.</summary>
 		sealed class Context : System.ComponentModel.ITypeDescriptorContext

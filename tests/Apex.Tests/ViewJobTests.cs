@@ -15,7 +15,8 @@ namespace Apex.Tests
 	/// </summary>
 	public class ViewJobTests
 	{
-		internal static void OnSta(Action<EmbeddableViewerControl> job, string modelName = "small2x3.ifc")
+		/// <summary>Loads a copy of the model into the viewer control in a form, on a single-threaded apartment (beforeLoad sets the control up first).</summary>
+		internal static void OnSta(Action<EmbeddableViewerControl> job, string modelName = "small2x3.ifc", Action<EmbeddableViewerControl> beforeLoad = null)
 		{
 			Exception failure = null;
 			var thread = new System.Threading.Thread(() =>
@@ -31,6 +32,7 @@ namespace Apex.Tests
 						Directory.CreateDirectory(folder);
 						var model = Path.Combine(folder, modelName);
 						File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", modelName), model);
+						beforeLoad?.Invoke(viewer);
 						viewer.LoadIfcDocument(model);
 						job(viewer);
 					}
@@ -41,7 +43,7 @@ namespace Apex.Tests
 				}
 				finally
 				{
-					Directory.Delete(folder, true);
+					if (Directory.Exists(folder)) Directory.Delete(folder, true);
 				}
 			});
 			thread.SetApartmentState(System.Threading.ApartmentState.STA);

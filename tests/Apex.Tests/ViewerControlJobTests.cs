@@ -13,38 +13,7 @@ namespace Apex.Tests
 	/// </summary>
 	public class ViewerControlJobTests
 	{
-		static void OnHost(Action<EmbeddableViewerControl> job)
-		{
-			Exception failure = null;
-			var thread = new System.Threading.Thread(() =>
-			{
-				var folder = Path.Combine(Path.GetTempPath(), "viewerjob" + Guid.NewGuid().ToString("N"));
-				try
-				{
-					Directory.CreateDirectory(folder);
-					var model = Path.Combine(folder, "small2x3.ifc");
-					File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "small2x3.ifc"), model);
-					using (var form = new Form { Width = 640, Height = 480 })
-					{
-						var viewer = new EmbeddableViewerControl { Dock = DockStyle.Fill };
-						form.Controls.Add(viewer);
-						form.Show();
-						viewer.LoadIfcDocument(model);
-						job(viewer);
-					}
-				}
-				catch (Exception e)
-				{
-					failure = e;
-				}
-				Directory.Delete(folder, true);
-			});
-			thread.SetApartmentState(System.Threading.ApartmentState.STA);
-			thread.Start();
-			thread.Join();
-			if (failure != null)
-				throw new Exception(failure.ToString());
-		}
+		static void OnHost(Action<EmbeddableViewerControl> job) => ViewJobTests.OnSta(job);
 
 		[Fact]
 		public void SelectionEventReachesTheHost()
