@@ -279,5 +279,46 @@ namespace Apex.Tests
 				Assert.IsType<Document>(Properties(form).SelectedObject);
 			});
 		}
+
+		/// <summary>
+		/// A plain click on a row under the file section selects that row alone, as it does elsewhere
+		/// in the tree.
+		/// </summary>
+		[Fact]
+		public void PlainClicksOnTheFileRowsSelectTheLastOneAlone()
+		{
+			WithWindow((form, folder) =>
+			{
+				var tree = LoadedTree(form, folder);
+				// The document's box (second row), the section's (fourth), then its header and data rows.
+				ViewJobTests.Click(tree, 10, 38);
+				ViewJobTests.Click(tree, 26, 84);
+				ViewJobTests.Click(tree, 62, 107);
+				ViewJobTests.Click(tree, 62, 130);
+				var rows = Loaded(form).Nodes.OfType<IfcFileSection>().Single().Nodes.Cast<Node>();
+				Assert.Equal(new[] { false, true }, rows.Select(row => row.IsSelected));
+			});
+		}
+
+		/// <summary>
+		/// A plain click on a product in the view (wide enough to show it) selects nothing new, yet the
+		/// properties follow the view from then on: they show its plan in place of the tree's row.
+		/// </summary>
+		[Fact]
+		public void PropertiesFollowTheViewAfterAClickOnAProduct()
+		{
+			WithWindow((form, folder) =>
+			{
+				var tree = LoadedTree(form, folder);
+				ViewJobTests.Click(tree, 30, 36);
+				Assert.IsType<Document>(Properties(form).SelectedObject);
+				form.Width = 1000;
+				var view = (EmbeddableViewer.EmbeddableViewerControl)Content(form, "EmbeddableViewerControl");
+				view.RotateCameraToLookAt(Assert.Single(view.GetProductsOfType(new[] { "IfcWallStandardCase" }, true)));
+				ViewJobTests.Mouse(view, 0x0F, 0, 0, 0);
+				ViewJobTests.Click(view, view.ClientSize.Width / 2, view.ClientSize.Height / 2);
+				Assert.IsType<Plan>(Properties(form).SelectedObject);
+			});
+		}
 	}
 }

@@ -91,9 +91,7 @@ namespace Apex
 			{
 				INode node = nodes[i];
 				// File sections are skipped themselves, but their children are still walked.
-				if (node is IfcFileSection)
-					continue;
-				if (KeyholeDeselectOneNodeLater(node, deselections, context))
+				if (!(node is IfcFileSection) && KeyholeDeselectOneNodeLater(node, deselections, context))
 				{
 					// Only IfcNode deselections are counted, yet every deselected Node is toggled
 					// and its children are always visited.

@@ -106,6 +106,9 @@ namespace MiviVan
 				doc.BringToFront();
 			window.Activated += node =>
 			{
+				// The properties follow the view last activated: a new one has them rebuild their list.
+				if (!(node is PropertiesView) && node != GetActiveView(WindowContents.OfType<PropertiesView>().FirstOrDefault()))
+					Invalidate(Inval.Selection);
 				activations.Remove(node);
 				activations.Insert(0, node);
 			};
