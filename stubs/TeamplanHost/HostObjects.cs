@@ -181,6 +181,7 @@ namespace TeamplanHost
         public DateTime Start => T("start");
         public DateTime End => EndBy(T("end"));
         public DateTime StartOrResume => E.Attribute("resume") == null ? Start : T("resume");
+        public DateTime Resume => T("resume");
         public Calendar Calendar => P.CurrentDefaultCalendar;
         public RelativeTime Duration => new HostRelativeTime(Hours(Start, End), B("elapsed") ? ppRelativeTimeRtimeType.ppElapsed : ppRelativeTimeRtimeType.ppWorking);
         public RelativeTime TotalDuration => Duration;
@@ -197,7 +198,8 @@ namespace TeamplanHost
         }
         public IEnumerable Allocations => E.Elements("Allocation").Select(P.Wrap).ToList();
         public IEnumerable Codes => E.Elements("Code").Select(c => P.ObjectFromID((int)c.Attribute("entry"))).ToList();
-        public IEnumerable CompletedSections => E.Attribute("percent") == null ? new ArrayList() : new ArrayList { new HostCompletedSection(this) };
+        // Counted from 1, as the suite's collections are: Item(1) is the first section.
+        public IEnumerable CompletedSections => E.Attribute("percent") == null ? new Microsoft.VisualBasic.Collection() : new Microsoft.VisualBasic.Collection { new HostCompletedSection(this) };
 
         public IFCProductSearch IFCProductSet
         {

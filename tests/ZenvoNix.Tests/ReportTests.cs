@@ -139,6 +139,19 @@ namespace ZenvoNix.Tests
             Assert.Equal(new double?[] { 3, 3, null, null, null, null }, Day(book, "Unfiltered", 6));
         }
 
+        /// <summary>
+        /// Resume.project.xml: Excavate's baseline is half done by Friday 7 March and resumes on Wednesday the 12th,
+        /// so the report writes its data page and the planned days stay at 5 over the gap (8 to 11 March) and end at
+        /// 10 of its 12 working days.
+        /// </summary>
+        [Fact]
+        public void ABaselineTaskThatResumesLaterIsPlannedFlatOverItsGap()
+        {
+            ExcelPackage book = Report(new WizardRun("Resume.project.xml"), new RadioButton { Name = "opt_report_Duration" });
+
+            Assert.Equal(new double?[] { 5, 5, 5, 6, 10 }, new[] { 7, 10, 11, 12, 18 }.Select(d => Day(book, "Unfiltered", d)[1]));
+        }
+
         [Fact]
         public void WithoutProgressNothingIsEarnedAndTheForecastFollowsThePlan()
         {
