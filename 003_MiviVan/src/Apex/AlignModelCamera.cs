@@ -44,7 +44,7 @@ namespace Apex
         {
             // A stub whose ProductsRoot is not one of the aligned models, or is not an
             // IfcQuickLoad at all, counts as irrelevant.
-            return !quickLoadToStartM2W.ContainsKey(stub.ProductsRoot as IfcQuickLoad);
+            return !(stub.ProductsRoot is IfcQuickLoad quickLoad) || !quickLoadToStartM2W.ContainsKey(quickLoad);
         }
         protected override IEnumerable<IfcStub> RelevantStubs()
         {
