@@ -12,7 +12,7 @@ namespace Apex
         /// AppliedActions finds, renames and removes actions by this value, so give each action its
         /// own identity.
         /// </summary>
-        private Guid identity = new Guid();
+        private Guid identity = Guid.NewGuid();
 
         public Guid Identity
         {
