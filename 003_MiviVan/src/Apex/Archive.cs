@@ -528,7 +528,15 @@ namespace Apex
 		{
 			if (Storing)
 			{
-				Serialize(ref v);
+				if (Version < 45)
+				{
+					double d = v ?? 0;
+					SerializeExFloat(ref d);
+				}
+				else
+				{
+					Serialize(ref v);
+				}
 			}
 			else
 			{
@@ -1180,7 +1188,7 @@ namespace Apex
 			{
 				count = ReadCount() - 1;
 				EnsureCountFitsStream(count);
-				list = new Dictionary<T1, T2>(count);
+				list = new Dictionary<T1, T2>(Math.Max(count, 0));
 			}
 			return count;
 		}
