@@ -232,7 +232,7 @@ namespace Apex
 
     public void GetCameraDefaultOrthoZoom(out float zoom)
     {
-      zoom = (float)(this.Plan?.Portal.CalculateInitialUnzoomedOrthoScalingForGizmo(dc)).Value;
+      zoom = (float)(this.Plan?.Portal?.CalculateInitialUnzoomedOrthoScalingForGizmo(dc) ?? 0);
     }
 
     public bool IsCameraPerspective()
@@ -603,7 +603,7 @@ namespace Apex
       this.RequestRepaint();
       if (plan != null)
       {
-        plan.Portal.Clear();
+        plan.Portal?.Clear();
         plan.Nodes = new INode[] { };
       }
       this.Nodes = new INode[] { };
@@ -825,9 +825,9 @@ namespace Apex
         return split;
       }
       var parentStub = stub.Parent as IfcStub;
-      // This assumes the parent is also an IfcStub. A product whose parent is not split is its own
-      // parent, so its own Guid comes back.
-      if (!parentStub.IsSplit)
+      // A product whose parent is not a split IfcStub is its own parent, so its own Guid comes
+      // back.
+      if (parentStub == null || !parentStub.IsSplit)
       {
         return split;
       }
