@@ -449,7 +449,10 @@ namespace Apex.BIM
 					// Deletion never leaves fewer than two points.
 					if (points.Count>2)
 						{
+						bool closed=DuplicatedEndPoint;
 						points.RemoveAt(partNo);
+						if (closed && partNo==0)
+							points[points.Count-1]=points[0];
 						pick.Portal.PlanView.RequestRepaint();
 						}
 					MouseChord.CurrentChord.PreventContextMenu();
