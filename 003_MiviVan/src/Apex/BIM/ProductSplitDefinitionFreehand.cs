@@ -65,6 +65,9 @@ namespace Apex.BIM {
 		/// product among its outputs, including after Unapply clears the map.
 		/// </summary>
 		Guid? FindSourceGuid(in Guid productID) {
+			if (inputToOutput == null) {
+				return null;
+			}
 			foreach (Guid sourceGuid in sourceGuids) {
 				if (inputToOutput.TryGetValue(sourceGuid, out Guid[] outputs)) {
 					if (outputs.Contains(productID)) {
