@@ -94,7 +94,7 @@ namespace Apex.BIM
         /// <summary>
         /// Hash key for grouping coplanar triangles. Equality needs exact matches of the quantised
         /// normal and of d, so two planes fall together only when their normals round to the same
-        /// hundredths and d, narrowed to float, is bit-for-bit identical.
+        /// hundredths and d, rounded to objectRound and narrowed to float, is bit-for-bit identical.
         /// </summary>
         struct CondensedPlane : IEquatable<CondensedPlane>
         {
@@ -115,7 +115,7 @@ namespace Apex.BIM
                 ny = (sbyte)(Math.Round(plane.normal.Y, 2) * 100);
                 nz = (sbyte)(Math.Round(plane.normal.Z, 2) * 100);
 
-                d = (float)plane.d;
+                d = (float)(Math.Round(plane.d / objectRound) * objectRound);
             }
 
             public bool Equals(CondensedPlane other)
@@ -202,7 +202,13 @@ namespace Apex.BIM
                 if (toRestore != null)
                 {
                     mergeParents[i].AddNodes(toRestore);
-                    r.Add(toRestore.GlobalId, toRestore);
+                    foreach (Node descendant in toRestore.DescendantsAndSelf)
+                    {
+                        IfcNode descNode = descendant as IfcNode;
+                        IIfcGlobalID descGuid = descendant as IIfcGlobalID;
+                        if (descNode != null && descGuid != null)
+                            r.Add(descGuid.GlobalId, descNode);
+                    }
                     toRestore.CauseRebuild();
                 }
             }
