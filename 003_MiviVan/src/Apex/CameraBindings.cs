@@ -141,7 +141,7 @@ namespace Apex
             {
                 case "control": return Keys.ControlKey;
                 case "shift": return Keys.ShiftKey;
-                case "alt": return Keys.Alt;
+                case "alt": return Keys.Menu;
                 case "tab": return Keys.Tab;
                 default:
                     if (modifier.Length == 1 && modifier[0] >= 'a' && modifier[0] <= 'z')
