@@ -145,7 +145,7 @@ namespace Apex
                         var planeDefCap = planeDef as PlaneDefAndCap;
                         // OnShowMenu is given the chance to handle the popup first; the menu below
                         // is built only when it returns false.
-                        if (!planView.OnShowMenu(true, planeDefCap.ID))
+                        if (!planView.OnShowMenu(true, planeDefCap?.ID ?? this.ID))
                         {
 
 
@@ -590,7 +590,7 @@ namespace Apex
 
             int iClosest = -1;
             var closestSoFar = double.MaxValue;
-            foreach (var sphere in this.boundingSphereSolar)
+            foreach (var sphere in this.boundingSphereSolar ?? Enumerable.Empty<WideSphere>())
             {
 
                 // Plain distance, not squared, despite the name; the comparison works either way.
