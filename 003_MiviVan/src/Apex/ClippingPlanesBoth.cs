@@ -20,7 +20,7 @@ namespace Apex
 			   PlaneType.Horizontal => new Plane(-down, wp),
 			   PlaneType.XValueAligned => new Plane(-right, wp),
 			   PlaneType.YValueAligned => new Plane(-forwards, wp),
-			   PlaneType.ObjectAlignedVertical => wn.Dot(down) > +0.98
+			   PlaneType.ObjectAlignedVertical => Math.Abs(wn.Dot(down)) > 0.98
 				  ? default(Plane?)
 				  : new Plane(-wn.X0Z.Normalized,wp),
 			   PlaneType.ObjectAligned => new Plane(-wn, wp),
