@@ -79,19 +79,19 @@ public class DDC
         }
     }
     /// <summary>
-    /// Pops the top list. The returned list is the one just popped, and it is rebound only when its
-    /// PipeInto target differs from the list that was on top before.
+    /// Pops the top list. The returned list is the one just popped, and the list now on top is rebound
+    /// only when its PipeInto target differs from the popped one.
     /// </summary>
     public DisplayList PopDisplayList(RenderContext context)
     {
-        var from = DisplayList;
-        var to = displayListStack.Pop();
-        if (from.PipeInto != to.PipeInto)
+        var from = displayListStack.Pop();
+        var to = DisplayList;
+        if (to != null && from.PipeInto != to.PipeInto)
         {
             to.Use();
             to.CatchUpContainment(context.ancestralDrawNodes);
         }
-        return to;
+        return from;
     }
 
     public DisplayList DisplayList
