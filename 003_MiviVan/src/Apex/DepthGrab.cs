@@ -276,7 +276,7 @@ public partial class DepthGrab
                     {
                         if (step2)
                         {
-                            if (P2 + P4 + P8 + P2 + P6 + P8 < 6)
+                            if (P2 * P4 * P8 == 0 && P2 * P6 * P8 == 0)
                             {
                                 toRemove.Add(p);
                                 anyRemoved = true;
@@ -284,7 +284,7 @@ public partial class DepthGrab
                         }
                         else
                         {
-                            if (P2 + P4 + P6 + P8 + P4 + P6 < 6)
+                            if (P2 * P4 * P6 == 0 && P4 * P6 * P8 == 0)
                             {
                                 toRemove.Add(p);
                                 anyRemoved = true;
