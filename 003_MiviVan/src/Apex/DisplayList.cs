@@ -616,7 +616,7 @@ namespace Apex
                 }
 
             }
-            var apexSolarGuid = slowLoadRoot.ProductLookup.ChooseApexSolarGuid();
+            var apexSolarGuid = slowLoadRoot?.ProductLookup?.ChooseApexSolarGuid() ?? Guid.Empty;
             WriteGuid(f, apexSolarGuid);
 
             return ddc.SaveDisplayList(f, this);
@@ -1729,7 +1729,7 @@ namespace Apex
                     iAncestorRenderRec = this.iRenderRec[iAncestorDrawRequest];
                 }
                 float lbearing = 0, rbearing = 0;
-                var iRenderRec = dc.PlaceCharacter(pipeInto.ptr, pos.X, pos.Y, c, ref lbearing, ref rbearing, prev, false, iAncestorRenderRec, iAncestorDrawRequest,
+                var iRenderRec = dc.PlaceCharacter(pipeInto.ptr, pos.X, pos.Y, c, ref lbearing, ref rbearing, prev, false, iAncestorRenderRec, iDrawRequest,
                     State, stringObjectOffset ?? Vector2.Zero, stringObjectOffset != null, writeDepthAndID);
                 if (iRenderRec != renderRec_None)
                 {
