@@ -270,8 +270,10 @@ namespace Apex
             {
                 var ifc = new IFCHandler();
 
-                // This needs the products node to be present. Otherwise it throws a
-                // NullReferenceException.
+                // This needs the products node to be present. Otherwise the save fails.
+                if (ifcFileProducts == null)
+                    return false;
+
                 var schema = ifcFileProducts.RootSchema;
 
                 ifc.WriteFile(path, this, schema);
