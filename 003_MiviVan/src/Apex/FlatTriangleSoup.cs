@@ -363,10 +363,10 @@ namespace Apex
 
 			for (int i                          = 0; i < count; i += 3)
 			{
-				// Vertex i's flag is reported as the edge i→i+2, whereas the other methods use
-				// i→i+1 from windingOffset.
+				// Vertex i's flag is reported as the edge i→i+1, as the other methods use from
+				// windingOffset.
 				if (startsExternalEdge[i])
-					yield                       return new WideLine3(vertices[i], vertices[i + 2]);
+					yield                       return new WideLine3(vertices[i], vertices[i + 1]);
 				if (startsExternalEdge[i + 2])
 					yield                       return new WideLine3(vertices[i + 2], vertices[i]);
 				if (startsExternalEdge[i + 1])
