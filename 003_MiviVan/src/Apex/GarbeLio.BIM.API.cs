@@ -910,11 +910,16 @@ namespace Apex
                                         args.hwnd = m.HWnd;
 
                                         // The flag guards against a nested WM_PAINT during
-                                        // RunAccessingDC; an exception inside Run skips the reset
-                                        // below, leaving painting disabled.
+                                        // RunAccessingDC; it is reset even if Run throws.
                                         alreadyPainting = true;
-                                        RunAccessingDC(args.Run);
-                                        alreadyPainting = false;
+                                        try
+                                        {
+                                            RunAccessingDC(args.Run);
+                                        }
+                                        finally
+                                        {
+                                            alreadyPainting = false;
+                                        }
                                         m.Result = args.result;
                                         ServiceTimers();
                                     }
