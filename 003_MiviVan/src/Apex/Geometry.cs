@@ -1122,8 +1122,9 @@ namespace Apex
                 if (capPairs != null)
                 {
                     // Cap points are only kept when they pair up into start/end edges. With an odd
-                    // count no edge can be formed, so the whole face adds nothing to capPairs.
-                    if (capPoints.Count % 2 == 0)
+                    // count no edge can be formed, so the whole face adds nothing to capPairs. With
+                    // more than two crossings only the tessellated triangles below add them.
+                    if (capPoints.Count % 2 == 0 && intersections <= 2)
                     {
                         capPairs.AddRange(capPoints);
                     }
@@ -1253,12 +1254,12 @@ namespace Apex
                 }
                 if (capPairs != null)
                 {
-                    if (capPoints.Count % 2 == 0)
+                    if (capPoints.Count % 2 == 0 && intersections <= 2)
                     {
                         capPairs.AddRange(capPoints);
                     }
                 }
-                if (leftFace != null)
+                if (leftFace != null && intersections <= 2)
                 {
                     if (leftFace.HasArea(units)
                         || (((flags & SplitFlags.Allow1DTris) != 0) && (leftFace.VertexCount == 2)))
@@ -1266,7 +1267,7 @@ namespace Apex
                         leftFacesSoFar.Add(leftFace);
                     }
                 }
-                if (rightFace != null)
+                if (rightFace != null && intersections <= 2)
                 {
                     if (rightFace.HasArea(units)
                         || (((flags & SplitFlags.Allow1DTris) != 0) && (rightFace.VertexCount == 2)))
@@ -1274,9 +1275,9 @@ namespace Apex
                         rightFacesSoFar.Add(rightFace);
                     }
                 }
-                // Tessellating after the simple split means both the fan-built pieces above and
-                // the triangle pieces are added to the output lists. The tessellated pieces
-                // receive any further cap points.
+                // With more than two crossings the fan-built pieces above are not added, and only
+                // the triangle pieces go to the output lists. The tessellated pieces receive the
+                // cap points.
                 if (intersections > 2)
                 {
                     dc.StartTess3((uint)undupedVertices.Count, 0, false, Plane.Normal);
@@ -1321,7 +1322,7 @@ namespace Apex
                     {
                         scale = 0.5;
                     }
-                    sum = (sum * scale) / anorm.X;
+                    sum = (sum * scale) / normal.X;
                 }
                 else if (anorm.Y > anorm.Z)
                 {
@@ -1340,7 +1341,7 @@ namespace Apex
                     {
                         scale = 0.5;
                     }
-                    sum = (sum * scale) / anorm.Y;
+                    sum = (sum * scale) / normal.Y;
                 }
                 else
                 {
@@ -1359,7 +1360,7 @@ namespace Apex
                     {
                         scale = 0.5;
                     }
-                    sum = (sum * scale) / anorm.Z;
+                    sum = (sum * scale) / normal.Z;
                 }
                 return sum;
             }
