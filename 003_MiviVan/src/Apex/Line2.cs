@@ -120,15 +120,15 @@ namespace Apex
         {
             if (checkSegment)
             {
-                // The epsilon shrinks the box instead of growing it, so points within epsilon of
-                // an end, and all points on an axis-aligned segment, fail this check.
-                if (p.X < System.Math.Min(line.Start.X, line.End.X) + epsilon
-                    || p.X > System.Math.Max(line.Start.X, line.End.X) - epsilon)
+                // The epsilon grows the box, so points within epsilon of an end, and points on an
+                // axis-aligned segment, pass this check.
+                if (p.X < System.Math.Min(line.Start.X, line.End.X) - epsilon
+                    || p.X > System.Math.Max(line.Start.X, line.End.X) + epsilon)
                 {
                     return false;
                 }
-                if (p.Y < System.Math.Min(line.Start.Y, line.End.Y) + epsilon
-                    || p.Y > System.Math.Max(line.Start.Y, line.End.Y) - epsilon)
+                if (p.Y < System.Math.Min(line.Start.Y, line.End.Y) - epsilon
+                    || p.Y > System.Math.Max(line.Start.Y, line.End.Y) + epsilon)
                 {
                     return false;
                 }
