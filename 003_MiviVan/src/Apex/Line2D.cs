@@ -271,6 +271,10 @@ namespace Apex
             {
                 return GrabHandle.None;
             }
+            if (this.FirstGrabHandle == UInt32.MaxValue)
+            {
+                return GrabHandle.None;
+            }
             if (this.FirstGrabHandle == pick.Primitive || this.FirstGrabHandle == pick.Primitive - 1)
             {
                 return GrabHandle.Left;
