@@ -103,12 +103,15 @@ namespace Apex
             DragText (dragText, planView);
 
             General.ConsoleWriteLine("faking button up");
-            // Sends 0x202 to the view with a far-off point so the tool sees its button released;
+            // Sends the bound button's up message to the view with a far-off point so the tool sees its button released;
             // suppressSelectChange keeps that release from toggling the selection.
             Point screenLower = new Point (0x8000, 0x8000);
             this.suppressSelectChange = true;
             IntPtr lParamy = Plan.View.PointToMouseMessageLParam (screenLower);
-            Win32.SendMessage (planView.Handle, 0x202, IntPtr.Zero, lParamy);
+            int upMessage = button == "r" ? 0x205 : button == "m" ? 0x208 : button == "1" || button == "2" ? 0x20C : 0x202;
+            // An X button's up message names the button in the high word of wParam.
+            IntPtr wParam = button == "1" ? (IntPtr)0x10000 : button == "2" ? (IntPtr)0x20000 : IntPtr.Zero;
+            Win32.SendMessage (planView.Handle, upMessage, wParam, lParamy);
             General.ConsoleWriteLine("end faking button up");
         }
 
