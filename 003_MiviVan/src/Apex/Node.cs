@@ -335,8 +335,9 @@ namespace Apex
 
 		public void Transact<T>(ref T variable, T value, Node node, Expression<Func<T>> ex, Inval flagsToSet)
 		{
-			if (variable.Equals(value))
-				return;
+			if (variable == null)
+			{ if (value == null) return; }
+			else if (variable.Equals(value)) return;
 
 			var name = (ApexResourceAttribute)((PropertyInfo)((MemberExpression)ex.Body).Member).GetCustomAttributes(typeof(ApexResourceAttribute), false)[0];
 			var pid = name.ID;
