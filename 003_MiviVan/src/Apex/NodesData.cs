@@ -16,6 +16,9 @@ namespace Apex
         MemoryStream fgd;
         MemoryStream str;
 
+        [DllImport("ole32.dll")]
+        private static extern void ReleaseStgMedium(ref ComTypes.STGMEDIUM pmedium);
+
         public NodesData(params INode[] nodes)
         {
             this.nodes = nodes;
@@ -119,7 +122,7 @@ namespace Apex
 
                         Marshal.Copy(Win32.GlobalLock(medium.unionmember), bytes, 0, size);
                         Win32.GlobalUnlock(medium.unionmember);
-                        Marshal.FreeHGlobal(medium.unionmember);
+                        ReleaseStgMedium(ref medium);
 
                         return new MemoryStream(bytes);
                     }
