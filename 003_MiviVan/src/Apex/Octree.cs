@@ -28,6 +28,8 @@ namespace Apex
         /// </summary>
         public IEnumerable<Object> GetFruitHere()
         {
+            if (fruit == null)
+                yield break;
             foreach (Object f in fruit)
                 yield return f;
         }
