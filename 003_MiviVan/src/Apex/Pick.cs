@@ -620,11 +620,18 @@ namespace Apex
 				case GizmoPickAction.MeasureHoriz:
 					var nearest1 = corner.NearestPointOnTriangles(triangles, false, nearestStart);
 					if (nearest1 == null) { return null; }
-					// Flattens the triangles in place, which changes the caller's geometry. The
-					// true nearest point is taken before this, because afterwards only the
-					// plan-view nearest point is meaningful.
-					foreach (var tri in triangles) { for (int i = 0; i < tri.Length; i++) { tri.pos(i).Y = 0; } }
-					var nearest0 = corner.X0Z.NearestPointOnTriangles(triangles, true, nearestStart);
+					// Flattens the triangles in place for the plan-view search, then restores their
+					// heights. The true nearest point is taken before this, because while flattened
+					// only the plan-view nearest point is meaningful.
+					var savedY = new List<double>();
+					foreach (var tri in triangles) { for (int i = 0; i < tri.Length; i++) { savedY.Add(tri.pos(i).Y); tri.pos(i).Y = 0; } }
+					WideVector3? nearest0;
+					try { nearest0 = corner.X0Z.NearestPointOnTriangles(triangles, true, nearestStart); }
+					finally
+					{
+						int k = 0;
+						foreach (var tri in triangles) { for (int i = 0; i < tri.Length; i++) { tri.pos(i).Y = savedY[k++]; } }
+					}
 					if (nearest0 == null) { return null; }
 					WideVector3 projBottom = (WideVector3)nearest0;
 					// The plan-view nearest point is raised to the corner height so the measure
