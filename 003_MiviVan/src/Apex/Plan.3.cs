@@ -773,11 +773,11 @@ namespace Apex
             public virtual bool SaveAsGLB( string fileName, string modelID)
             {
                 var model = Plan.CombinedQuickLoads.FindProductRootFromString(modelID);
-                // Only an IfcQuickLoad model is exported. The exporter, however, is given the
-                // first shown root rather than the model that was matched.
+                // Only an IfcQuickLoad model is exported, and the exporter is given the model
+                // that was matched.
                 if(model as MiviVan.IfcQuickLoad == null)
                     return false;
-                var glbExport = new gltfExport(Plan.ShownRoots.First(), fileName, DDC.dc, true);
+                var glbExport = new gltfExport((MiviVan.IfcQuickLoad)model, fileName, DDC.dc, true);
                 return true;
             }
 
