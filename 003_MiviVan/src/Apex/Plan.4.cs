@@ -663,10 +663,11 @@ namespace Apex  // begin Apex
 						catPict.SetTransparent(!solid, effectiveLazy);
 					}
 				}
-				// Outside a batch, a repaint is requested only if something actually changed. This
-				// path does not call FinishDisplayListsChanges the way ShowProducts does.
+				// Outside a batch, the changes are finished and a repaint is requested only if
+				// something actually changed.
 				if (lazyStateChangeDisplayLists == null && effectiveLazy.Any())
 				{
+					Plan.FinishDisplayListsChanges(effectiveLazy, DDC.dc, true);
 					RequestRepaint();
 				}
 			}
