@@ -1215,6 +1215,7 @@ namespace Apex
 					if (Marshal.IsComObject(this.dc)) Marshal.ReleaseComObject(this.dc); // the managed stand-in renderer is no COM object
 					DirectX.General.ShowOutstandingAllocations();
 					threadDDC.dc = null;
+					base.OnHandleDestroyed(e);
 				}
 				catch (Exception ex)
 				{
