@@ -48,9 +48,9 @@ namespace Apex
 					cMeasure.SetDefinitionDimensions(axesActedOn, firstDimensionality, measurementDimensionality);
 					cMeasure.Identity = Guid.NewGuid();
 					cMeasure.StartModel = terminals[0].Product.ProductsRoot.CloudModelStringID;
-					// Reading terminals[1] relies on a positive-length measure always having at
+					// Reading the last terminal relies on a positive-length measure always having at
 					// least two terminals.
-					cMeasure.EndModel = terminals[1].Product.ProductsRoot.CloudModelStringID;
+					cMeasure.EndModel = terminals[terminals.Count - 1].Product.ProductsRoot.CloudModelStringID;
 					cMeasure.ImplicitlyHidden = false;
 					measurements.Add(cMeasure);
 					OnMeasurementAdded(cMeasure.Identity);
