@@ -225,8 +225,14 @@ namespace Apex
                         EventWaitHandle mtaTaskFinishedWaitHandle = new EventWaitHandle(false, EventResetMode.ManualReset);
                         Func<int> runOnDCThread = () =>
                         {
-                            actionInvolvingDC();
-                            mtaTaskFinishedWaitHandle.Set();
+                            try
+                            {
+                                actionInvolvingDC();
+                            }
+                            finally
+                            {
+                                mtaTaskFinishedWaitHandle.Set();
+                            }
                             return 0;
                         };
 
