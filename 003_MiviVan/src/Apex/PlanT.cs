@@ -948,10 +948,10 @@ namespace Apex
 			public int GetGrids(IfcQuickLoad root, out Guid[] gridGuids, out string[] names)
 			{
 				DisplayList pipe = root.SolidDisplayList.PipeInto;
-				gridGuids = pipe.LateRenderThings.Select(grid => grid.id).ToArray();
+				gridGuids = pipe.LateRenderThings.OfType<LateGrid>().Select(grid => grid.id).ToArray();
 				names = pipe.LateRenderThings.OfType<LateGrid>().Select(grid => grid.CookedName).ToArray();
-				// Guids come from every late-render item but names only from LateGrid ones, so the
-				// two arrays can differ in length; the smaller count is returned.
+				// Guids and names both come from LateGrid items only, so the two arrays match by
+				// index; the smaller count is returned.
 				return Math.Min(gridGuids.Length, names.Length);
 			}
 		}
