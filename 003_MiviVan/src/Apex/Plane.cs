@@ -69,7 +69,8 @@ namespace Apex
 
         public double DistanceSquared(in Plane other)
         {
-            return normal.Dot(other.normal) + d * other.d;
+            double dx = normal.X - other.normal.X, dy = normal.Y - other.normal.Y, dz = normal.Z - other.normal.Z, dd = d - other.d;
+            return dx * dx + dy * dy + dz * dz + dd * dd;
         }
 
 
@@ -538,9 +539,10 @@ namespace Apex
         /// </summary>
         public static bool Coplanar(in Plane aPlane, in Plane bPlane)
         {
-            // The absolute dot lets opposite normals pass the first test, but d is compared
-            // without changing its sign.
-            return Math.Abs(aPlane.normal.Dot(bPlane.normal)) > 0.999999 && Math.Abs(aPlane.d - bPlane.d) < 1e-08;
+            // The absolute dot lets opposite normals pass the first test, and d is compared
+            // with its sign matched to the normals' orientation.
+            var dot = aPlane.normal.Dot(bPlane.normal);
+            return Math.Abs(dot) > 0.999999 && Math.Abs(aPlane.d - Math.Sign(dot) * bPlane.d) < 1e-08;
         }
     }
 }

@@ -650,7 +650,6 @@ namespace Apex.BIM
 
 		internal partial class SortableCut
         {
-			private static Plane dummy = new Plane();
 			private Plane objectSpacePlane;
 			public bool Stacked;
 			public Plane ObjectSpacePlane { get => objectSpacePlane; set => objectSpacePlane = value; }
@@ -670,10 +669,9 @@ namespace Apex.BIM
 
 			public bool SamePlaneAs(SortableCut other, double epsilon = 1e-5, bool reproduceBrokenResults = false)
 			{
-				// With reproduceBrokenResults every plane is compared to a default plane instead
-				// of the other, so equality rests only on each plane's own values; this keeps
-				// version 7 files cutting as before.
-				double planeDistance = reproduceBrokenResults ? ObjectSpacePlane.DistanceSquared(dummy) : ObjectSpacePlane.DistanceSquared(other.objectSpacePlane);
+				// With reproduceBrokenResults every plane counts as the same, as version 7's
+				// comparison with a default plane gave; this keeps version 7 files cutting as before.
+				double planeDistance = reproduceBrokenResults ? 0 : ObjectSpacePlane.DistanceSquared(other.objectSpacePlane);
 				// Squared distance compared to epsilon squared, so the default 1e-5 accepts
 				// distances under 1e-10.
 				return planeDistance < epsilon * epsilon;
