@@ -152,9 +152,9 @@ namespace Apex
 				foreach(var root in plan.CurrentClusterRenderRoots)
 				{
 					var rootQL = root as IfcQuickLoad;
-					// A root that is not an IfcQuickLoad passes this check as null and reaches
-					// Begin with a null key.
-					if(rootQL != null && (rootQL.SuppressClippingPlaneCaps || !rootQL.Show)) continue;
+					// A root that is not an IfcQuickLoad is skipped, as are hidden or opted-out
+					// roots.
+					if(rootQL == null || rootQL.SuppressClippingPlaneCaps || !rootQL.Show) continue;
 
 					Begin(ddc, rootQL);
 					foreach(var stub in rootQL.AllNodes(Meshness.Yes).OfType<IfcStub>())
