@@ -122,7 +122,7 @@ namespace Apex
         {
             int a1 = a?.coefficients?.Length ?? 0 ;
             if (a1 == 0)
-                return new Polynomial(b?.coefficients);
+                return new Polynomial(b?.coefficients?.Select(c => -c).ToArray());
             int b1 = b?.coefficients?.Length ?? 0;
             if (b1 == 0)
                 return new Polynomial(a?.coefficients);
@@ -178,7 +178,7 @@ namespace Apex
         {
             var q = new Polynomial(null);
             // The remainder is cloned, so the repeated subtraction below never changes a's array.
-            var remainder = new Polynomial((double[])a.coefficients.Clone());
+            var remainder = new Polynomial((double[])a.coefficients?.Clone());
 
             var divisorDegree = b.Degree;
             var divisorLeadingCoefficient = b.LeadingCoefficient;
