@@ -29,7 +29,7 @@ namespace Apex
 			Action<Node> _addDescendants = null;
 			_addDescendants = (node) =>
 			{
-				if (include.Add(node as IfcStub) || !(node is IfcStub))
+				if (!(node is IfcStub stubNode) || include.Add(stubNode))
 				{
 					foreach (Node child in node.Nodes) _addDescendants(child);
 				}
