@@ -263,6 +263,11 @@ namespace Apex
 			int guidCount; Read(out guidCount);
 			int posWas = pos;
 			pos += guidCount*sizeOfGuid;
+			return GuidsAt(posWas, guidCount);
+		}
+
+		private IEnumerable<Guid> GuidsAt(int posWas, int guidCount)
+		{
 
 			for (int i = 0; i < guidCount; i++)
 			{
@@ -280,6 +285,11 @@ namespace Apex
 			int count; Read(out count);
 			int posWas = pos;
 			pos += count;
+			return BoolsAt(posWas, count);
+		}
+
+		private IEnumerable<bool> BoolsAt(int posWas, int count)
+		{
 
 			for (int i = 0; i < count; i++)
 				yield return BitConverter.ToBoolean(bytes, posWas++);
@@ -290,6 +300,11 @@ namespace Apex
 			int count; Read(out count);
 			int posWas = pos;
 			pos += count*4;
+			return FloatsAt(posWas, count);
+		}
+
+		private IEnumerable<float> FloatsAt(int posWas, int count)
+		{
 
 			for (int i = 0; i < count; i++)
 			{
@@ -303,6 +318,11 @@ namespace Apex
 			int count; Read(out count);
 			int posWas = pos;
 			pos += count*8;
+			return DoublesAt(posWas, count);
+		}
+
+		private IEnumerable<double> DoublesAt(int posWas, int count)
+		{
 
 			for (int i = 0; i < count; i++)
 			{
@@ -324,7 +344,7 @@ namespace Apex
 		{
 			int n; Read(out n);
 			items = new T[n];
-			for (int i = 0; i < n; i++) items[i].Read(this);
+			for (int i = 0; i < n; i++) { items[i] = Activator.CreateInstance<T>(); items[i].Read(this); }
 			return this;
 		}
 
