@@ -57,8 +57,8 @@ namespace Apex
 
         public void Add(RenderIndices add)
         {
-            // A From of 0 counts as empty, so the first range added replaces this one.
-            if (From == 0)
+            // A From and Count of 0 count as empty, so the first range added replaces this one.
+            if (From == 0 && Count == 0)
             {
                 this = add;
             }
