@@ -78,11 +78,8 @@ namespace Apex
 			Image image;
 			// The stream stays writable and exposes its buffer; GDI+ streams should stay open for
 			// the life of the image.
-			using (MemoryStream stream = new MemoryStream(imageBytes, 0, imageBytes.Length, true, true))
-			{
-				image = Image.FromStream(stream);
-				stream.Close();
-			}
+			MemoryStream stream = new MemoryStream(imageBytes, 0, imageBytes.Length, true, true);
+			image = Image.FromStream(stream);
 			return image;
 		}
 
