@@ -140,12 +140,16 @@ namespace Apex
 
             var mb = SummaryCharToMouseButton(subButton);
 
-            // Holding the other button flips the slide plane; it flips on every mouse event while
-            // held, not once per press.
+            // Holding the other button flips the slide plane; it flips once per press and stays
+            // flipped while held.
             if (subButton != mainButton
                 && (Chord.ButtonsDown & mb) > 0)
             {
-                slideInCameraPlane = !slideInCameraPlane;
+                slideInCameraPlane = !slideInCameraPlaneInitially;
+            }
+            else
+            {
+                slideInCameraPlane = slideInCameraPlaneInitially;
             }
         }
     }
