@@ -312,8 +312,8 @@ namespace Apex
 				new Vector3[] {
 					new Vector3(0, 1, 0),
 					new Vector3(r3, -1 / 3f, 0),
-					new Vector3(-r3, -1/3f, r3),
-					new Vector3(-r3, -1/3f, -r3)
+					new Vector3(-r3 / 2, -1/3f, (float)Math.Sqrt(2 / 3.0)),
+					new Vector3(-r3 / 2, -1/3f, -(float)Math.Sqrt(2 / 3.0))
 				},
 				new uint[] { 0, 2, 1, 1, 2, 3, 2, 0, 3, 3, 0, 1 },
 				null,
