@@ -331,7 +331,8 @@ namespace Apex
         int nClassesSoFar = 0;
         /// <summary>
         /// Slots are given out in first-use order and are never freed until Reset. Every lookup of
-        /// an unknown user therefore takes one more slot, including lookups from getters.
+        /// an unknown user therefore takes one more slot, including lookups from getters, until
+        /// all MaxIfcClasses slots are taken.
         /// </summary>
         int TexUserToNth(TextureUser user)
         {
@@ -339,8 +340,10 @@ namespace Apex
             {
                 return nth;
             }
-            // The counter has no upper check, and the colour arrays are MaxIfcClasses long, so the
-            // 513th distinct user gets an index past the end of classColours.
+            // The colour arrays are MaxIfcClasses long; once every slot is taken, further users
+            // share the last slot and are not recorded, so the index stays inside classColours.
+            if (nClassesSoFar >= MaxIfcClasses)
+                return MaxIfcClasses - 1;
             nth = nClassesSoFar++;
             userToNth[user] = nth;
             diffuseTextureMapper.ClearTex(nth);
