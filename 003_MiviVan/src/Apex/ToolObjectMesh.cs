@@ -22,7 +22,8 @@ namespace Apex
 			{
 				ddc.dc.Transform = o2w;
 				ddc.Colour(0xFFFF80FF);
-				ddc.DisplayList.PlaceMesh(mesh);
+				if (mesh != null)
+					ddc.DisplayList.PlaceMesh(mesh);
 			});
 			base.Render(context);
 		}
