@@ -27,7 +27,7 @@ namespace Apex
             int a = fromA + ((toA - fromA) * frac >> 16);
             // Extrapolation past the ends is clamped to 0..255; within 0..1 the channel stays
             // between its two end values.
-            if (fraction < 0)
+            if (fraction < 0 || fraction > 1)
             {
                 if (r < 0)
                     r = 0;
@@ -38,7 +38,7 @@ namespace Apex
                 if (a < 0)
                     a = 0;
             }
-            if (fraction > 1)
+            if (fraction < 0 || fraction > 1)
             {
                 if (r > 0xff)
                     r = 0xff;
