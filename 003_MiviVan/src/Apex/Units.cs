@@ -421,7 +421,7 @@ namespace Apex
 			: base()
 		{
 			// The internal and display unit is the plain factor (1), and percent uses a factor of
-			// 0.01. For example, entering "50%" stores 0.5.
+			// 100. For example, entering "50%" stores 0.5.
 			outUnit = (int)SCALE.Standard;
 		}
 		protected override int GetInternalUnit() { return (int)SCALE.Standard; }
@@ -432,7 +432,7 @@ namespace Apex
 			{
 				default:
 				case SCALE.Standard: return 1f;
-				case SCALE.Percent: return 0.01;
+				case SCALE.Percent: return 100;
 			}
 		}
 	}
@@ -590,7 +590,7 @@ namespace Apex
 			foreach (char sign in "+-*/".ToCharArray())
 			{
 				int number = s.LastIndexOf(sign);
-				if (number >= 0)
+				if (number > 0)
 				{
 					double value1 = ParseNumber(s.Substring(0, number));
 					double value2 = ParseNumber(s.Substring(number + 1));
