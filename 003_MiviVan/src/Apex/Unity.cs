@@ -499,11 +499,19 @@ namespace Apex
                         else
                         {
                             // An Answer packet is only legal while currentQuestion is set;
-                            // anything else here throws and ends the pipe task.
+                            // anything else here is logged and ends the pipe task.
                             if ((!unity.currentQuestion.HasValue)
                                 && readPacket.PacketType == PacketType.Answer) // see WritePacket.Deliver
                             {
-                                WriteAndThrow($"{unity}: didn't expect an answer here as not inside a question. {readPacket}");
+                                try
+                                {
+                                    WriteAndThrow($"{unity}: didn't expect an answer here as not inside a question. {readPacket}");
+                                }
+                                catch (Exception e)
+                                {
+                                    General.ConsoleWriteLine(e.Message);
+                                    break;
+                                }
                             }
 
                             unity.packetsFromUnity.Enqueue(readPacket);
@@ -788,7 +796,7 @@ namespace Apex
         {
             // A zero or null size asks the viewer for a shot at its current size; otherwise the
             // explicit width and height are sent.
-            if (width == 0 || height == 0)
+            if ((width ?? 0) == 0 || (height ?? 0) == 0)
             {
                 var writePacket = new WritePacket(PacketCommand.Screenshot, PacketType.Neither);
                 writePacket.Write(true);
@@ -806,7 +814,8 @@ namespace Apex
                 writePacket.Deliver(this, out Exception x);
             }
 
-            if (!NoisyWait10Secs(screenShotReady))
+            var shotEvent = screenShotReady;
+            if (shotEvent == null || !NoisyWait10Secs(shotEvent))
             {
                 return false;
             }
