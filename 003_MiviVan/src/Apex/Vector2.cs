@@ -251,10 +251,12 @@ namespace Apex
                    distanceToSegmentEndSquared = this.DistanceSquared(segment.End),
                    nearerPointSquared = Math.Min(distanceToSegmentStartSquared, distanceToSegmentEndSquared);
             
-            // If the nearer endpoint is farther than the segment's length, the point is treated as
-            // lying beyond an end and the endpoint distance is returned; otherwise the
-            // perpendicular distance to the infinite line is used.
-            if (nearerPointSquared > segment.LengthSquared)
+            // If the point projects onto the line outside the segment, the point lies beyond an
+            // end and the endpoint distance is returned; otherwise the perpendicular distance to
+            // the infinite line is used.
+            Vector2 direction = segment.End - segment.Start;
+            double projection = (this - segment.Start).Dot(direction);
+            if (projection <= 0 || projection >= direction.LengthSquared)
             {
                 return Math.Sqrt(nearerPointSquared);
             }
