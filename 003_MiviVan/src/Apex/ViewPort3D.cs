@@ -2363,7 +2363,7 @@ namespace Apex
 
                 var renderFlags = RenderFlags.UncappedClips
                     | (perspective ? 0 : RenderFlags.Ortho)
-                    | (showBackFaces ? 0 : RenderFlags.NoCulling)
+                    | (showBackFaces ? RenderFlags.NoCulling : 0)
                     | (GrowthSimulationTime != null ? RenderFlags.GrowthSimulation : 0);
 
                 ApplyUserClipPlanes(dc);
@@ -3487,7 +3487,7 @@ namespace Apex
             get
             {
                 var renderFlags = RenderFlags.None;
-                if (perspective)
+                if (!perspective)
                     renderFlags |= RenderFlags.Ortho;
                 switch (PlanView.PatternDimensionality)
                 {
