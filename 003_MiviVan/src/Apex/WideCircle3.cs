@@ -133,7 +133,7 @@ namespace Apex
         {
             get
             {
-                double ss = Math.Sin(Math.Acos(Normal.Z * Normal.Z));
+                double ss = Math.Sin(Math.Acos(Normal.Z));
                 double r = Radius * ss;
                 return new WideRange1() { Min = Centre.Z - r, Max = Centre.Z + r };
             }
