@@ -1223,9 +1223,9 @@ namespace Apex
 
             v[uC] = v[uC].Normalized;
 
-            // The determinant is taken from the original matrix, not the normalised one, because
-            // only its sign matters here.
-            double det = Determinant;
+            // The determinant is taken from the normalised basis, including any substitute axes,
+            // because only its sign matters here.
+            double det = v.Determinant;
 
             // use Kramer's rule to check for handedness of coordinate system
             if (det < 0f)
