@@ -334,7 +334,7 @@ namespace Apex
         }
         public WideVector4 Transform(in WideVector4 p)
         {
-            return new WideVector4((p.X * M00 + p.Y * M10 + p.Z * M20 + M30), (p.X * M01 + p.Y * M11 + p.Z * M21 + M31), (p.X * M02 + p.Y * M12 + p.Z * M22 + M32), (p.X * M03 + p.Y * M13 + p.Z * M23 + M33));
+            return new WideVector4((p.X * M00 + p.Y * M10 + p.Z * M20 + p.W * M30), (p.X * M01 + p.Y * M11 + p.Z * M21 + p.W * M31), (p.X * M02 + p.Y * M12 + p.Z * M22 + p.W * M32), (p.X * M03 + p.Y * M13 + p.Z * M23 + p.W * M33));
         }
         public WideLine2 TransformXY(in WideLine3 p)
         {
