@@ -117,17 +117,17 @@ namespace Apex
             if (unitAbs.X > unitAbs.Y && unitAbs.X > unitAbs.Z)
             {
                 // project to YZ plane...
-                return (c.Y * (a.Z - b.Z) + a.Y * (b.Z - c.Z) + b.Y * (c.Z - a.Z)) / unitAbs.X;
+                return (c.Y * (a.Z - b.Z) + a.Y * (b.Z - c.Z) + b.Y * (c.Z - a.Z)) / unitNormal.X;
             }
             else if (unitAbs.Y > unitAbs.Z)
             {
                 // project to XZ plane...
-                return (c.Z * (a.X - b.X) + a.Z * (b.X - c.X) + b.Z * (c.X - a.X)) / unitAbs.Y;
+                return (c.Z * (a.X - b.X) + a.Z * (b.X - c.X) + b.Z * (c.X - a.X)) / unitNormal.Y;
             }
             else
             {
                 // project to XY plane...
-                return (c.X * (a.Y - b.Y) + a.X * (b.Y - c.Y) + b.X * (c.Y - a.Y)) / unitAbs.Z;
+                return (c.X * (a.Y - b.Y) + a.X * (b.Y - c.Y) + b.X * (c.Y - a.Y)) / unitNormal.Z;
             }
         }
 
@@ -222,8 +222,8 @@ namespace Apex
                 if (!bboxesB[i].IsEmpty)
                 {
                     var node = tree.FindOrCreateNodeFor(bboxesB[i]);
-                    // A node receives false only if some false fruit is already present there.
-                    if (node.GetFruitHere().Any(fruit => !(bool)fruit))
+                    // A node receives false only if no false fruit is already present there.
+                    if (!node.GetFruitHere().Any(fruit => !(bool)fruit))
                     {
                         node.AddFruitHere(false);
                     }
