@@ -612,8 +612,8 @@ namespace Apex
         public void FlipRadians()
         {
             Roll = (Roll + Math.PI).StandardizeRadians();
-            Pitch += (Pitch + Math.PI).StandardizeRadians();
-            Yaw += (Yaw + Math.PI).StandardizeRadians();
+            Pitch = (Pitch + Math.PI).StandardizeRadians();
+            Yaw = (Yaw + Math.PI).StandardizeRadians();
         }
         /// <summary>
         /// True when the angle, after standardizing, lies in (-π/2, π/2].
