@@ -216,14 +216,20 @@ namespace Apex
         }
 
         /// <summary>
-        /// The read result is ignored. If the stream returns fewer than count bytes, the rest of
-        /// the buffer still gets written. A caller-supplied buffer must hold at least count bytes.
+        /// Reads repeatedly until count bytes have arrived, and throws if the stream ends first.
+        /// A caller-supplied buffer must hold at least count bytes.
         /// </summary>
         public WritePacket WriteBytesFromStream(Stream readStream, int count, byte[] buffer = null)
         {
             if(buffer == null)
                 buffer = new byte[count];
-            readStream.Read(buffer, 0, count);
+            var total = 0;
+            while (total < count)
+            {
+                var read = readStream.Read(buffer, total, count - total);
+                if (read <= 0) throw new EndOfStreamException($"stream ended after {total} of {count} bytes");
+                total += read;
+            }
             mem.Write(buffer, 0, count);
             return this;
         }
@@ -290,6 +296,7 @@ namespace Apex
             }
             ex = null;
             var wasSuppressPaint = Plan.View.suppressPainting;
+            var askedQuestion = false;
 
             try
             {
@@ -301,6 +308,7 @@ namespace Apex
                     var question = unity.currentQuestion;
                     if (question != null) throw new Exception($"asking a new question {command} inside an existing one ({question.Value})");
                     unity.currentQuestion = command;
+                    askedQuestion = true;
                     // Painting is suppressed while waiting. The finally block restores the earlier
                     // value and clears currentQuestion, even when sending or waiting throws.
                     Plan.View.suppressPainting = true;
@@ -311,7 +319,7 @@ namespace Apex
                 else
                 {
                     // The lambda captures mem, so the stream must not be reused after Deliver. For
-                    // background sends, the finally block still clears currentQuestion.
+                    // background sends, the finally block leaves currentQuestion untouched.
                     if (!System.Threading.ThreadPool.QueueUserWorkItem((obj) => { unity.DeliverAndDispose(mem, command, type);}))
                         throw new Exception("couldn't queue to threadpool (nonq)");
                 }
@@ -321,7 +329,7 @@ namespace Apex
             finally
             {
                 Plan.View.suppressPainting = wasSuppressPaint;
-                unity.currentQuestion = null;
+                if (askedQuestion) unity.currentQuestion = null;
             }
         }
         /// <summary>
