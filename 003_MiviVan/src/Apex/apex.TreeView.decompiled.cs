@@ -419,6 +419,7 @@ namespace Apex
 		protected override void OnHandleDestroyed(EventArgs e)
 		{
 			dotpen.Dispose();
+			base.OnHandleDestroyed(e);
 		}
 
 		protected override void OnGotFocus(EventArgs e)
@@ -766,14 +767,14 @@ namespace Apex
 						pickwhere = TreeNodeArea.PlusMinus;
 					}
 				}
-				num += 16;
+				num += itemHeightPixels;
 				Rectangle rect2 = new Rectangle(num + 1, asp.Y + 1, iconPixels + 3, iconPixels);
 				if (rect2.Contains(pickpoint))
 				{
 					picknode = iNode;
 					pickwhere = TreeNodeArea.Image;
 				}
-				num += iconPixels + 4;
+				num += iconPixels + itemHeightPixels / 4;
 				Font font = Font;
 				Size size = TextRenderer.MeasureText(iNode.ToString(), font);
 				Rectangle rect3 = new Rectangle(num, asp.Y, Math.Max(5, size.Width), size.Height);
@@ -1224,7 +1225,7 @@ namespace Apex
 					{
 						if (AppRootForm.IsSelected(list3[i] as Node))
 						{
-							list4.Add(list2[i]);
+							list4.Insert(0, list2[i]);
 							list3.RemoveAt(i);
 							// Each removed item before the insertion point shifts that point down
 							// by one. For example, with [a,b,c,d], a and b selected and a drop
@@ -1249,7 +1250,7 @@ namespace Apex
 					{
 						if (AppRootForm.IsSelected(list3[num2] as Node))
 						{
-							list4.Add(list3[num2]);
+							list4.Insert(0, list3[num2]);
 							list3.RemoveAt(num2);
 						}
 					}
@@ -1453,6 +1454,10 @@ namespace Apex
 			if (test != null)
 			{
 				return 1;
+			}
+			if (ifcStub.PlanView == null)
+			{
+				return 0;
 			}
 			StatsOptions defaultOptions = StatsOptions.DefaultOptions;
 			// This is a static setting, so it stays on for later stats runs as well.
