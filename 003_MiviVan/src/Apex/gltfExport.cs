@@ -304,7 +304,7 @@ public class gltfExport {
                 float b = (theeffectiveRGBOnly & 0xFF) / 255.0f;
 
                 writer.WritePropertyName("alphaMode");
-                writer.WriteValue("MASK");
+                writer.WriteValue("BLEND");
 
                 // Both faces of each triangle are shown, so the winding order of the exported
                 // triangles does not hide any.
