@@ -71,7 +71,7 @@ namespace MiviVan.Api {
   [DataContract(Name = "CostQuantity", Namespace = "")]
   [Serializable()]
   public struct CostQuantity {
-	[MarshalAs(UnmanagedType.R4)]
+	[MarshalAs(UnmanagedType.Struct)]
 	[DataMember(Name = "Quantity", Order = 1)]
 	public decimal Quantity;
 
@@ -148,7 +148,7 @@ namespace MiviVan.Api {
 	[DataMember(Name = "Category", Order = 1)]
 	public string Category;
 
-	[MarshalAs(UnmanagedType.R4)]
+	[MarshalAs(UnmanagedType.Struct)]
 	[DataMember(Name = "AppliedValue", Order = 2)]
 	public decimal AppliedValue;
 
