@@ -16,9 +16,9 @@ namespace MiviVan.Api {
 	public string SessionID;
 
 	/// <summary>
-	/// Marshalled as a C-style array of BSTRs, unlike the SafeArrays used in the other records.
+	/// Marshalled as a SafeArray of BSTRs, like the SafeArrays used in the other records.
 	/// </summary>
-	[MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.BStr)]
+	[MarshalAs(UnmanagedType.SafeArray, SafeArraySubType = VarEnum.VT_BSTR)]
 	[DataMember(Name = "Commands", Order = 2)]
 	public string[] Commands;
   }
