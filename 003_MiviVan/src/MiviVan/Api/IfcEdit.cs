@@ -1894,7 +1894,7 @@ namespace MiviVan.Api
 					if (unitAssignment == null)
 					{
 						// create a new unit assignment
-						unitAssignment = new MiviVan.IFC4.IfcUnitAssignment();
+						unitAssignment = new MiviVan.IFC4.IfcUnitAssignment { IDNumber = ++dataNode.MaxIDNumber };
 						unitContainer.AddNodes(unitAssignment);
 					}
 
@@ -2138,7 +2138,7 @@ namespace MiviVan.Api
 						entities.Add(subProp.Entity);
 					}
 
-					GetSubEntities(subProp.Properties.Cast<object>().ToArray(), entities);
+					GetSubEntities(subProp.Properties?.Cast<object>().ToArray(), entities);
 				}
 			}
 			return entities.ToArray();
