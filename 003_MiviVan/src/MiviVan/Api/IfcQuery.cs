@@ -891,22 +891,30 @@ namespace MiviVan.Api
                 });
             }
 
-            foreach (var nestedGrp in nestedGroups)
+            var allGroups = groupList.ToArray();
+
+            // Group is a struct, so a parent takes copies of its children once their own children
+            // are filled in; a group already on the path is not nested again.
+            Group WithChildren(Group group, List<Guid> path)
             {
-                // The parent is found by parsing each ID back to a Guid. This runs once per
-                // nesting entry, so the cost grows with groups × nesting entries.
-                var parentGroup = groupList
-                    .Where(g => new Guid(g.ID) == nestedGrp.Key)
-                    .FirstOrDefault();
-
-                // A child already removed by an earlier nesting step cannot be found here. That
-                // child then goes missing from this parent.
-                parentGroup.Groups = groupList
-                    .Where(g => nestedGrp.Value.Contains(new Guid(g.ID)))
-                    .ToArray();
-
-                groupList.RemoveAll(g => nestedGrp.Value.Contains(new Guid(g.ID)));
+                var id = new Guid(group.ID);
+                if (nestedGroups.TryGetValue(id, out var childIDs) && !path.Contains(id))
+                {
+                    path.Add(id);
+                    group.Groups = allGroups
+                        .Where(g => childIDs.Contains(new Guid(g.ID)))
+                        .Select(g => WithChildren(g, path))
+                        .ToArray();
+                    path.Remove(id);
+                }
+                return group;
             }
+
+            foreach (var nestedGrp in nestedGroups)
+                groupList.RemoveAll(g => nestedGrp.Value.Contains(new Guid(g.ID)));
+
+            for (int i = 0; i < groupList.Count; i++)
+                groupList[i] = WithChildren(groupList[i], new List<Guid>());
         }
 
         /// <summary>
@@ -1066,7 +1074,14 @@ namespace MiviVan.Api
             IfcFileSchema.gs schema, List<IfcNode> solved = null)
         {
             var references = new List<KeyValuePair<IfcNode, ClassificationReference>>();
-            if (solved == null) solved = new List<IfcNode>();
+            if (solved == null)
+            {
+                solved = new List<IfcNode>();
+                // References whose source is another reference are visited last at the top
+                // level, so they are first reached through their parent.
+                var refSet = new HashSet<IfcNode>(classificationRefs);
+                classificationRefs = classificationRefs.OrderBy(n => refSet.Contains(GetReferencedSource(n)) ? 1 : 0).ToArray();
+            }
 
             foreach (var node in classificationRefs)
             {
@@ -1167,6 +1182,15 @@ namespace MiviVan.Api
         }
 
         /// <summary>
+        /// The ReferencedSource node of a reference, with a select unwrapped.
+        /// </summary>
+        static IfcNode GetReferencedSource(IfcNode reference)
+        {
+            var source = GetPropertyNode(reference, "ReferencedSource");
+            return source is IfcSelect ? ((IfcSelect)source).Value : source;
+        }
+
+        /// <summary>
         /// Groups references by the ReferencedSource node, which may be a classification or a
         /// parent reference. References without a source are left out and act as roots.
         /// </summary>
@@ -1176,7 +1200,7 @@ namespace MiviVan.Api
 
             foreach (var node in classificationRefs)
             {
-                var sourceInformation = GetPropertyNode(node, "ReferencedSource");
+                var sourceInformation = GetReferencedSource(node);
 
                 if (sourceInformation != null)
                 {
