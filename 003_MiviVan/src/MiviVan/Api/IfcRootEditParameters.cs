@@ -21,9 +21,9 @@ namespace MiviVan.Api {
 	public Application Application;
 
 	/// <summary>
-	/// The edits go as a C-style array, not a SafeArray.
+	/// The edits go as a SafeArray.
 	/// </summary>
-	[MarshalAs(UnmanagedType.LPArray)]
+	[MarshalAs(UnmanagedType.SafeArray)]
 	[DataMember(Name = "IfcRootEdits", Order = 3)]
 	public IfcRootEdit[] IfcRootEdits;
 
