@@ -14,11 +14,11 @@ namespace MiviVan.Api {
         [DataMember(Name = "ProjectID", Order = 1)]
         public string ProjectID;
 
-        [MarshalAs(UnmanagedType.LPArray)]
+        [MarshalAs(UnmanagedType.SafeArray, SafeArraySubType = VarEnum.VT_BSTR)]
         [DataMember(Name = "IncludeFilter", Order = 2)]
         public string[] IncludeFilter;
 
-        [MarshalAs(UnmanagedType.LPArray)]
+        [MarshalAs(UnmanagedType.SafeArray, SafeArraySubType = VarEnum.VT_BSTR)]
         [DataMember(Name = "ExcludeFilter", Order = 3)]
         public string[] ExcludeFilter;
     }
