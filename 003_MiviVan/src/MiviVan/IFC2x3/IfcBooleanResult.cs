@@ -139,6 +139,17 @@ namespace MiviVan.IFC2x3
                     return null;
             }
 
+            // A union with a first operand that yields no tree gives the second operand alone.
+            if (tree1 == null)
+            {
+                var secondItem = SecondOperand.Value as IfcGeometricRepresentationItem;
+                var secondBoolean = secondItem as IfcBooleanResult;
+                if (secondBoolean != null)
+                    return secondBoolean.BuildBSP(representationDiffuse, context);
+                var gSecond = secondItem.BuildFaceList(representationDiffuse, context);
+                return gSecond == null ? null : new BSPTree(gSecond, context.BSPRandom, context.DDC.dc);
+            }
+
             if (context.PreviousBSPRange == null)
                 context.PreviousBSPRange = new Stack<WideRange3>();
 
