@@ -153,7 +153,7 @@ namespace MiviVan.IFC2x3
 			// Twelve corners are traced in one pass: bottom flange, its lip, up the web, top lip,
 			// top flange. This only gives a simple outline when girth exceeds the wall thickness
 			// and twice the girth is less than the depth.
-			WideVector2[] points2D = new WideVector2[] { new WideVector2(hW[0], dD[0]), new WideVector2(hW[3], dD[0]), new WideVector2(hW[3], dD[2]), new WideVector2(hW[2], dD[2]), new WideVector2(hW[2], dD[1]), new WideVector2(hW[1], dD[1]), new WideVector2(hW[1], dD[4]), new WideVector2(hW[2], dD[4]), new WideVector2(hW[2], dD[3]), new WideVector2(hW[3], dD[3]), new WideVector2(hW[3], dD[5]), new WideVector2(hW[0], dD[5]) };
+			WideVector2[] points2D = new WideVector2[] { new WideVector2(hW[0], dD[0]), new WideVector2(hW[2], dD[0]), new WideVector2(hW[2], dD[2]), new WideVector2(hW[3], dD[2]), new WideVector2(hW[3], dD[1]), new WideVector2(hW[1], dD[1]), new WideVector2(hW[1], dD[4]), new WideVector2(hW[3], dD[4]), new WideVector2(hW[3], dD[3]), new WideVector2(hW[2], dD[3]), new WideVector2(hW[2], dD[5]), new WideVector2(hW[0], dD[5]) };
 			// The points are taken from profile space into model space before tessellation, so the
 			// normal passed to StartTess3 must match the same matrix.
 			WideVector3[] wideVector3array = VecExtensions.TransformedBy(points2D, matrix);
