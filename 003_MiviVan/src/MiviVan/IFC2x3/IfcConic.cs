@@ -68,7 +68,7 @@ namespace MiviVan.IFC2x3
 			 (xEnd - Math.Atan(((b0 - a0) * Math.Sin(2 * xEnd)) / (b0 + a0 + ((b0 - a0) * Math.Cos(2 * xEnd))))));
 
 			double netGross = (angleArea2 - angleArea1) - areaInside;
-			stats2.OuterPerimeter = SolveEllipseArcLength(a0, b0, xStart, xEnd);
+			stats2.OuterPerimeter = SolveEllipseArcLength(a0, b0, uStartRadians, uStartRadians + uRange);
 			stats2.GrossArea = netGross + areaCurved;
 			return stats2;
 		}
