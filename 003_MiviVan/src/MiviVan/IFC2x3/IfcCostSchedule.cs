@@ -39,7 +39,7 @@ namespace MiviVan.IFC2x3
 
 		/// <summary>ATTRIBUTE 11: UpdateDate: IfcDateTimeSelect {1 SELECT}*</summary>
 		[ApexResource(325)]
-		public IfcDateTimeSelect UpdateDate { get => GetOptionalChild<IfcDateTimeSelect>(); }
+		public IfcDateTimeSelect UpdateDate { get => GetChilds<IfcDateTimeSelect>().Skip(1).FirstOrDefault(); }
 
 		/// <summary>ATTRIBUTE 12: ID: string</summary>
 		[ApexResource(326)]
