@@ -45,8 +45,8 @@ namespace MiviVan.IFC2x3
             }
             set
             {
-                // Casting a null value to sbyte throws, so this setter cannot clear the state.
-                state = (sbyte)value;
+                // A null value clears the optional state.
+                state = (sbyte?)value;
             }
         }
 
