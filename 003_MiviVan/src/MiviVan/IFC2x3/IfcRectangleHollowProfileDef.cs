@@ -98,16 +98,16 @@ namespace MiviVan.IFC2x3
 			List<WideVector2> points = outerPoints;
 
 			// Create a left bottom radial segment
-			addRadialPoints(new WideVector2(-xOffset + radius, -yOffset + radius), 4, 8);
+			addRadialPoints(new WideVector2(-xOffset + radius, -yOffset + radius), 12, 8);
 
 			// Create a left top radial segment
-			addRadialPoints(new WideVector2(-xOffset + radius, yOffset - radius), 8, 12);
+			addRadialPoints(new WideVector2(-xOffset + radius, yOffset - radius), 8, 4);
 
 			// Create a right top radial segment
-			addRadialPoints(new WideVector2(xOffset - radius, yOffset - radius), 12, 16);
+			addRadialPoints(new WideVector2(xOffset - radius, yOffset - radius), 4, 0);
 
 			// Create a right bottom radial segment
-			addRadialPoints(new WideVector2(xOffset - radius, -yOffset + radius), 0, 4);
+			addRadialPoints(new WideVector2(xOffset - radius, -yOffset + radius), 16, 12);
 
 			// Ensure we don't have an exact duplication of points
 			if (points.First().DistanceSquared(points.Last()) <= 0.00000001)
@@ -130,9 +130,9 @@ namespace MiviVan.IFC2x3
 
 			void addRadialPoint(WideVector2 radial, int number)
 			{
-				// This tests OuterFilletRadius even for the inner contour, so the inner corners
-				// are offset only when the outer radius is positive.
-				if (this.OuterFilletRadius.GetValueOrDefault() <= 0)
+				// This tests the radius of the contour being built, so its corners
+				// are offset only when that radius is positive.
+				if (radius <= 0)
 					points.Add(radial);
 				else
 					points.Add(new WideVector2
@@ -156,16 +156,16 @@ namespace MiviVan.IFC2x3
 			points = innerPoints;
 
 			// Create a right bottom radial segment
-			addRadialPoints(new WideVector2(xOffset - radius, -yOffset + radius), 4, 0);
+			addRadialPoints(new WideVector2(xOffset - radius, -yOffset + radius), 12, 16);
 
 			// Create a right top radial segment
-			addRadialPoints(new WideVector2(xOffset - radius, yOffset - radius), 16, 12);
+			addRadialPoints(new WideVector2(xOffset - radius, yOffset - radius), 0, 4);
 
 			// Create a left top radial segment
-			addRadialPoints(new WideVector2(-xOffset + radius, yOffset - radius), 12, 8);
+			addRadialPoints(new WideVector2(-xOffset + radius, yOffset - radius), 4, 8);
 
 			// Create a left bottom radial segment
-			addRadialPoints(new WideVector2(-xOffset + radius, -yOffset + radius), 8, 4);
+			addRadialPoints(new WideVector2(-xOffset + radius, -yOffset + radius), 8, 12);
 
 			// Ensure we don't have an exact duplication of points
 			if (innerPoints.First().DistanceSquared(innerPoints.Last()) <= 0.00000001)
