@@ -144,9 +144,8 @@ namespace MiviVan.IFC2x3
 			uint estNumPoints = 100;
 			int estHoles = 0;
 			DDC.dc.StartTess3(estNumPoints, estHoles, false, normal);
-			// A missing top flange thickness gives 0, so the top flange collapses to a line at
-			// te1.
-			var topThk = topFlangeThickness != null ? (double)topFlangeThickness : 0;
+			// A missing top flange thickness defaults to the flange thickness.
+			var topThk = topFlangeThickness != null ? (double)topFlangeThickness : this.FlangeThickness;
 
 			// Fillets are not drawn. The flag is static, so it is set only once per process
 			// however many profiles are rendered.
