@@ -557,10 +557,9 @@ namespace MiviVan.IFC4
 		[ApexResource(320)]	// DurationType
 		public IfcTaskDurationEnum? DurationType
 		{get {sbyte? n = durationType; if(!n.HasValue) return null; else return (IfcTaskDurationEnum)n.Value;}
-			// Assigning null throws InvalidOperationException from .Value, so this setter can only
-			// store a value, never clear it. After load the field may still be null, which comes
+			// Assigning null clears the stored value. After load the field may still be null, which comes
 			// from the optional attribute 3.
-			set {durationType = (sbyte)value.Value;}}
+			set {durationType = value.HasValue ? (sbyte?)(sbyte)value.Value : null;}}
 		
 		[ApexResource(321)]	// ScheduleDuration
 		public string ScheduleDuration
