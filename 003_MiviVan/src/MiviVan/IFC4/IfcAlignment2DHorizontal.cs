@@ -135,8 +135,8 @@ namespace MiviVan.IFC4
 
 		public WideVector2 XZFromDistance(RenderContext context, double distance)
 		{
-			// The lookup is not checked for -1, so this needs at least one segment.
-			int iSeg = SegmentFromDistance(distance);
+			// Distances before the start use the first segment, so this needs at least one segment.
+			int iSeg = System.Math.Max(0, SegmentFromDistance(distance));
 			var seg = Segments[iSeg].CurveGeometry;
 
 			// Distances past either end clamp to that end of the segment instead of extrapolating.
