@@ -62,10 +62,10 @@ namespace MiviVan.IFC4
 
 			int i = SegmentFromDistance(distance);
 
-			// Distances that no segment covers fall back to the first segment, and then clamping
-			// gives its start or end height. This needs at least one segment.
+			// Distances that no segment covers fall back to the last segment when at or past its start,
+			// otherwise to the first segment, and then clamping gives its start or end height. This needs at least one segment.
 			if (i < 0)
-				i = 0;
+				i = distance >= segments[segments.Length - 1].StartDistAlong ? segments.Length - 1 : 0;
 
 			double t01 = (distance - segments[i].StartDistAlong) / segments[i].HorizontalLength;
 			t01 = t01.Clamp01();
