@@ -24,7 +24,7 @@ namespace MiviVan.IFC4
             // Only files of schema IFC4x3_RC1 or later carry attribute 8, so older files leave the
             // field null.
             if (context.Schema >= IfcFileSchema.gs.IFC4x3_RC1)
-                predefinedType = GetOptionalEnum<IfcAnnotationTypeEnum>(8);
+                predefinedType = GetOptionalEnum<IfcAnnotationTypeEnum>(7);
 
             if (compress) CompressSubNodes();
         }
