@@ -109,11 +109,10 @@ namespace MiviVan.IFC4 {
 		internal override Apex.WideVector2[] GetObjectSpacePoints(RenderContext context) {
 			double halfDepth = (this.OverallDepth * 0.5);
 			double halfWeb = (this.WebThickness * 0.5);
-			// A missing top flange thickness gives 0, which makes the top flange flat: points 1,
-			// 2, 9 and 10 then sit on minY.
+			// A missing top flange thickness takes the bottom flange thickness.
 			double topThickness = ((this.topFlangeThickness != null) 
 						? this.topFlangeThickness.Value
-						: 0);
+						: this.BottomFlangeThickness);
 			// Fillets and slopes greater than zero only set the static flag once per process. The
 			// outline below is the same with or without them.
 			if ((((((this.topFlangeFilletRadius != null) 
