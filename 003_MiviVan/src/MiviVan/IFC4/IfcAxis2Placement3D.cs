@@ -32,15 +32,17 @@ namespace MiviVan.IFC4
                 else if (refDirection != null)
                 {
                     locationTranslation.XDirection = refDirection.DirectionRatiosAsWideVector3;
-                    // With only a reference direction, a Z guess is made by swizzling;
-                    // renormalisation below fixes it to be perpendicular.
-                    locationTranslation.ZDirection = locationTranslation.XDirection.YZX;
+                    // With only a reference direction, Z takes the default axis;
+                    // renormalisation below projects X to be perpendicular.
+                    locationTranslation.ZDirection = WideMatrix43.Translated(location).ZDirection;
                 }
                 else if (axis != null)
                 {
                     locationTranslation.ZDirection = axis.DirectionRatiosAsWideVector3;
-                    // Likewise an X guess is swizzled from the axis when only the axis is given.
-                    locationTranslation.XDirection = locationTranslation.ZDirection.ZXY;
+                    // Likewise X takes the default axis, projected below, when only the axis is given;
+                    // an axis along the default X takes +Y instead, so the frame is not degenerate.
+                    var z = locationTranslation.ZDirection.Normalized;
+                    locationTranslation.XDirection = System.Math.Abs(z.X) > 0.999999 ? new WideVector3(0, 1, 0) : WideMatrix43.Translated(location).XDirection;
                 }
                 // Rebuilds an orthonormal frame keeping Z and projecting X; with neither direction
                 // the translation's default axes are kept.
