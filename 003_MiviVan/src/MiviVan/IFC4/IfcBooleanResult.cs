@@ -131,6 +131,10 @@ namespace MiviVan.IFC4
                 }
                 tree = new BSPTree(geometry3, context.BSPRandom, context.DDC.dc);
             }
+            if (tree3 == null)
+            {
+                return tree;
+            }
             return AOpB(result, tree3, (IfcBooleanOperator)op, result2, tree, context.BSPRandom, context);
         }
 
