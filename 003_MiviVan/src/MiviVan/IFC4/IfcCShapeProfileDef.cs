@@ -79,16 +79,16 @@ namespace MiviVan.IFC4 {
 			// through the bottom lip, the inside, and the top lip.
 			return new Apex.WideVector2[] {
 					new Apex.WideVector2(xs[0], ys[0]),
-					new Apex.WideVector2(xs[3], ys[0]),
-					new Apex.WideVector2(xs[3], ys[2]),
+					new Apex.WideVector2(xs[2], ys[0]),
 					new Apex.WideVector2(xs[2], ys[2]),
-					new Apex.WideVector2(xs[2], ys[1]),
+					new Apex.WideVector2(xs[3], ys[2]),
+					new Apex.WideVector2(xs[3], ys[1]),
 					new Apex.WideVector2(xs[1], ys[1]),
 					new Apex.WideVector2(xs[1], ys[4]),
-					new Apex.WideVector2(xs[2], ys[4]),
-					new Apex.WideVector2(xs[2], ys[3]),
+					new Apex.WideVector2(xs[3], ys[4]),
 					new Apex.WideVector2(xs[3], ys[3]),
-					new Apex.WideVector2(xs[3], ys[5]),
+					new Apex.WideVector2(xs[2], ys[3]),
+					new Apex.WideVector2(xs[2], ys[5]),
 					new Apex.WideVector2(xs[0], ys[5])};
 		}
 		public override IfcProfileDef LerpWithSimilar(RenderContext context, IfcProfileDef other, double fraction) {
