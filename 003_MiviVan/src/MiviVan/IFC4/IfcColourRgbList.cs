@@ -49,7 +49,7 @@ namespace MiviVan.IFC4
 				var flat = new double[0];
 				ar.SerializeUpgradedFloatArray(ref flat);
 				colourList = new double[flat.Length/3][];
-				for (var i = 0; i < flat.Length; i += 3)
+				for (var i = 0; i + 2 < flat.Length; i += 3)
 					colourList[i/3] = new[] { flat[i], flat[i+1], flat[i+2] };
 			}
 		}
