@@ -14,8 +14,8 @@ namespace MiviVan.IFC4
         public IfcCostScheduleTypeEnum? PredefinedType
         {
             get { return (IfcCostScheduleTypeEnum?)predefinedType; }
-            // Assigning null throws, because value.Value is read without a check.
-            set { predefinedType = (sbyte)value.Value; }
+            // Assigning null clears the optional attribute.
+            set { predefinedType = (sbyte?)value; }
         }
 
         [ApexResource(341)]
