@@ -44,10 +44,10 @@ namespace MiviVan.IFC4
 		{
 			base.AssignAttributes(parent, context, false);
 
-			// Counts are taken before compression, while the attribute nodes at 8 and 9 still hold
+			// Counts are taken before compression, while the attribute nodes at 7 and 8 still hold
 			// the raw lists.
-			m_UAxLength = GetSubNodes(Nodes[8], true).Count();
-			m_VAxLength = GetSubNodes(Nodes[9], true).Count();
+			m_UAxLength = GetSubNodes(Nodes[7], true).Count();
+			m_VAxLength = GetSubNodes(Nodes[8], true).Count();
 			m_PredefinedType = GetOptionalEnum<IfcGridTypeEnum>(10);
 
 			if (compress) CompressSubNodes();
