@@ -49,7 +49,7 @@ namespace MiviVan.IFC4
 			base.AssignAttributes(parent, context, false);
 
 			// assign own attributes
-			fixedAxisVertical = IfcNode.GetOptionalBool(this, 3);
+			fixedAxisVertical = IfcNode.GetOptionalBool(this, 5);
 			inclinating = IfcNode.GetChild<IfcAxisLateralInclination>(this);
 
 			if (compress)
