@@ -58,10 +58,10 @@ namespace MiviVan.IFC4
 
         internal double UToY(RenderContext context, double u) => Point.Y + UToYRatio(context) * u;
         /// <summary>
-        /// This is the vertical change per unit parameter. Abs makes it non-negative, so UToY
-        /// always increases with u, whatever the sign of the direction.
+        /// This is the vertical change per unit parameter. It keeps the sign of the direction, so
+        /// UToY decreases with u when the direction points downward.
         /// </summary>
-        internal double UToYRatio(RenderContext context) => Math.Abs(Dir.Orientation.UnitDirection.Y * Dir.Magnitude);
+        internal double UToYRatio(RenderContext context) => Dir.Orientation.UnitDirection.Y * Dir.Magnitude;
 
         public double PointToU(in WideVector3 pos)
         {
