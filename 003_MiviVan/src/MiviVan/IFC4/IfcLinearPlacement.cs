@@ -83,7 +83,7 @@ namespace MiviVan.IFC4
 			{
 				tx.XDirection = orien.LateralAxisDirection.UnitDirection;
 				tx.ZDirection = orien.VerticalAxisDirection.UnitDirection;
-				tx.YDirection = WideVector3.Cross(in tx.XDirection, in tx.ZDirection);
+				tx.YDirection = WideVector3.Cross(in tx.ZDirection, in tx.XDirection);
 			}
 
 			// When there is no distance expression, the placement sits at the origin.
