@@ -97,13 +97,14 @@ namespace MiviVan.IFC4
             for(int i = 0; i < widths.Length; i++)
 			{
                 // With horizontal widths the width is the X step itself; otherwise it is measured
-                // along the slope. The Y step uses the sine of the slope in both cases. For width
+                // along the slope. The Y step uses the tangent of the slope for horizontal widths
+                // and the sine otherwise. For width
                 // 2 and slope 0.5 along the slope, the step is about (1.755, 0.959).
                 if(horizontalWidths)
                     vPos.X += widths[i];
                 else
                     vPos.X += widths[i] * Math.Cos(slopes[i]);
-                vPos.Y += widths[i] * Math.Sin(slopes[i]);
+                vPos.Y += widths[i] * (horizontalWidths ? Math.Tan(slopes[i]) : Math.Sin(slopes[i]));
                 storedPositions[i + 1] = vPos;
             }             
 
@@ -145,7 +146,7 @@ namespace MiviVan.IFC4
 
             // With tags, points are paired by matching tags, so the two profiles may have
             // different point counts.
-            if (tags != null)
+            if (tags != null && prof.tags != null)
             {
                 var tagIndices = IndexTags(prof);
                 var fPointsLerped = new WideVector3[tagIndices.Count];
