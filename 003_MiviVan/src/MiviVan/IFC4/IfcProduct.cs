@@ -375,7 +375,7 @@ namespace MiviVan.IFC4
         {
             var nested = DisplayChildren(context).ToArray();
             var repNodes = prodRep?.Representations.SelectMany
-                (rep => rep.Items.Where(item => item == null)).ToArray();
+                (rep => rep.Items.Where(item => item != null)).ToArray();
             var nests = Nests?.OfType<IfcProduct>().ToArray();
             var subNodes = (nests as IfcNode[]) ?? new IfcNode[0];
             // Embedding is needed only when more than one kind of output is drawn, counting the
