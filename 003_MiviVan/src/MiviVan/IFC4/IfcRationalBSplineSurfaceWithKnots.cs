@@ -53,10 +53,9 @@ namespace MiviVan.IFC4
                 double[] weightsData = null;
                 ar.SerializeUpgradedFloatArray(ref weightsData);
 
-                // The old flat layout is reshaped into a grid one smaller than the control grid in
-                // each direction, at flat index i * columns + j. Example: a 4 by 3 control grid
-                // gives 3 rows of 2.
-                var (rows, columns) = (ControlPointsList.Length - 1, ControlPointsList[0].Length - 1);
+                // The old flat layout is reshaped into a grid the same size as the control grid,
+                // at flat index i * columns + j. Example: a 4 by 3 control grid gives 4 rows of 3.
+                var (rows, columns) = (ControlPointsList.Length, ControlPointsList[0].Length);
 
                 this.weightsData2D = new double[rows][];
 
