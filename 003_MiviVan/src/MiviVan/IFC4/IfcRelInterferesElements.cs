@@ -45,10 +45,10 @@ namespace MiviVan.IFC4
 				IfcSelect.AssignAttributes<IfcInterferenceSelect>(this, 4, context, compress);
 				IfcSelect.AssignAttributes<IfcInterferenceSelect>(this, 5, context, compress);
 			}
-			// Attribute index 6 is optional and defaults to an empty string. Attribute index 7
+			// Attribute index 7 is optional and defaults to an empty string. Attribute index 8
 			// defaults to false.
-			interferenceType = GetOptionalValue(this, 6, "");
-			impliedOrder = GetValue(this, 7, defaultValue: false);
+			interferenceType = GetOptionalValue(this, 7, "");
+			impliedOrder = GetValue(this, 8, defaultValue: false);
 			if(compress) {
 				CompressSubNodes(this);
 			}
