@@ -34,7 +34,7 @@ namespace MiviVan.IFC4
 			base.AssignAttributes(parent, context, compress: false);
 			// The spatial reference select is assigned only for IFC4 and later schemas.
 			if(context.Schema >= IfcFileSchema.gs.IFC4) {
-				IfcSelect.AssignAttributes<IfcSpatialReferenceSelect>(this, 3, context, compress);
+				IfcSelect.AssignAttributes<IfcSpatialReferenceSelect>(this, 4, context, compress);
 			}
 			if(compress) {
 				CompressSubNodes(this);
