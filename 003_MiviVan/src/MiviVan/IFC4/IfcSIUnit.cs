@@ -36,7 +36,7 @@ namespace MiviVan.IFC4
 			}
 			set
 			{
-				this.prefix = (Nullable<sbyte>)(sbyte)value.Value;
+				this.prefix = value.HasValue ? new Nullable<sbyte>((sbyte)value.GetValueOrDefault()) : default(Nullable<sbyte>);
 			}
 		}
 
