@@ -66,9 +66,8 @@ namespace MiviVan.IFC4
 			}
 			set
 			{
-				// Calls Value on the nullable, so assigning null throws an
-				// InvalidOperationException.
-				m_PredefinedType = (sbyte)value.Value;
+				// Assigning null clears the optional predefined type.
+				m_PredefinedType = (sbyte?)value;
 			}
 		}
 
