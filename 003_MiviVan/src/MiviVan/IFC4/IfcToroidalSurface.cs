@@ -91,9 +91,9 @@ namespace MiviVan.IFC4
 
             double vx;
 
-            // At u = 0 the sine is zero, so the distance from the axis is taken from X instead of
-            // Y.
-            if (u == 0)
+            // Where the sine is smaller than the cosine (near u = 0 or π), the distance from the
+            // axis is taken from X instead of Y.
+            if (Math.Abs(Math.Cos(u)) > Math.Abs(Math.Sin(u)))
                 vx = transformed.X / Math.Cos(u);
             else
                 vx = transformed.Y / Math.Sin(u);
