@@ -112,8 +112,8 @@ namespace MiviVan.IFC4 {
 			c.X = el * (1d - L * L / (32d * Math.PI.Pow(4d) * R * R));
 			var da = 3 * t.Pow(5d) - 20 * t.Pow(3d) + 30 * t - (240 - 60 * t.Pow(2d)) * Math.Sin(t) + 30 * Math.Cos(t) * Math.Sin(t) + 120 * t * Math.Cos(t);
 			c.X -= L.Pow(3d) / (3840d * Math.PI.Pow(5d) * R * R) * da;
-			c.Y = L * R / 24d;
-			c.Y *= 4d * el.Pow(3d) + 3 * Math.PI * L * Math.Sin(2 * Math.PI * el / L) - 6 * Math.PI * Math.PI * el;
+			c.Y = 1d / (24d * Math.PI.Pow(3d) * L * R);
+			c.Y *= 4d * Math.PI.Pow(3d) * el.Pow(3d) + 3 * L.Pow(3d) * Math.Sin(2 * Math.PI * el / L) - 6 * Math.PI * L * L * el;
 			return c;
 		}
 
