@@ -27,7 +27,7 @@ namespace MiviVan.IFC4
       
       // Tags are read only for Ifc2x3 or later schemas; otherwise tagList stays null.
       if( context.Schema >= IfcFileSchema.gs.IFC2X3 )
-        this.tagList = IfcNode.GetOptionalStringList( this, 7 );
+        this.tagList = IfcNode.GetOptionalStringList( this, 1 );
     }
 
     public override void Serialize( Archive ar )
@@ -212,9 +212,9 @@ namespace MiviVan.IFC4
     #region process helper
     internal override double PointToU( RenderContext context, in WideVector3 pos )
     {
-      // Unlike IfcCircle.PointToU, this result is not divided by the angle unit, so it stays in
-      // radians while UToPoint multiplies its input by the angle unit.
-      return IfcTrimmedCurve.PointToRadians( context, in pos, (IfcConic) this );
+      // As in IfcCircle.PointToU, the result is divided by the angle unit, so it is in the file's
+      // angle unit, the same unit UToPoint expects.
+      return IfcTrimmedCurve.PointToRadians( context, in pos, (IfcConic) this ) / context.AngleUnitInRadians;
     }
 
     internal override WideVector3[] ConicPoints3D( RenderContext context, bool backwards, double uStartRadians, double uEndRadians, out double[] t )
@@ -590,8 +590,10 @@ namespace MiviVan.IFC4
       // With no surface style there is no colour, which is different from black.
       if( surfaceStyle == null )
         return new uint?();
-      // Uses the first surface style element only; when it is not shading, styleShading is null.
-      IfcSurfaceStyleShading styleShading = surfaceStyle.Styles.Select(shading => shading.Value).FirstOrDefault() as IfcSurfaceStyleShading;
+      // Uses the first shading element among the surface style elements; with none there is no colour.
+      IfcSurfaceStyleShading styleShading = surfaceStyle.Styles.Select(shading => shading.Value).OfType<IfcSurfaceStyleShading>().FirstOrDefault();
+      if( styleShading == null )
+        return new uint?();
       double opacity = 1.0;
       IfcSurfaceStyleRendering surfaceStyleRendering1 = styleShading as IfcSurfaceStyleRendering;
       if (surfaceStyleRendering1 != null)
