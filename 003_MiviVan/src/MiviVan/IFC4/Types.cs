@@ -152,7 +152,7 @@ namespace MiviVan.IFC4
         public const string TypeName = "IFCREVOLVEDAREASOLIDTAPERED";
 
         [ApexResource( 330 )]
-        public IfcProfileDef EndSweptArea => GetChild<IfcProfileDef>();
+        public IfcProfileDef EndSweptArea => GetChild<IfcProfileDef>( 1 );
 
         public override void AssignAttributes( IfcNode parent, AssignContext context, bool compress )
         {
@@ -793,7 +793,7 @@ namespace MiviVan.IFC4
         public override void AssignAttributes( IfcNode parent, AssignContext context, bool compress )
         {
             base.AssignAttributes( parent, context, false );
-            opacity = GetOptionalDouble( 2 );
+            opacity = GetOptionalDouble( 1 );
             // The colour index list is required here, unlike the optional texture index list of
             // the triangle texture map.
             colourIndex = GetIntList( 3 );
