@@ -106,9 +106,9 @@ namespace MiviVan.IFC4x3rc2
 
     public double GetCantAtDistance(RenderContext context, double distance)
     {
-      // Outside every segment, segment 0 is used and t is clamped into 0..1.
+      // Before the first segment, segment 0 is used; beyond the end, the last segment is used. t is clamped into 0..1.
       var segInd = SegmentFromDistance(distance);
-      if (segInd < 0) segInd = 0;
+      if (segInd < 0) segInd = distance < segments[0].StartDistAlong ? 0 : segments.Length - 1;
 
       //what is distance as a proportion between these two distances?
       var t = (distance - segments[segInd].StartDistAlong) / segments[segInd].HorizontalLength;
