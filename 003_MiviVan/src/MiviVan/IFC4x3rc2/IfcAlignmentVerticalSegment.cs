@@ -174,9 +174,10 @@ namespace MiviVan.IFC4x3rc2
                 case IfcAlignmentVerticalSegmentTypeEnum.CONSTANTGRADIENT:
                     return StartHeight + HorizontalLength * StartGradient * t01;
                 case IfcAlignmentVerticalSegmentTypeEnum.CLOTHOID:
-                    // The start height is not added here, and the second argument is the product
-                    // of length and radius.
-                    return MiviVan.IFC4.IfcTransitionCurveSegment2D.RawClothoidY(t01, HorizontalLength * radiusOfCurvature.Value);
+                    // The clothoid offset is added to the start tangent line, and the second
+                    // argument is the product of length and radius.
+                    return StartHeight + HorizontalLength * StartGradient * t01 +
+                        MiviVan.IFC4.IfcTransitionCurveSegment2D.RawClothoidY(t01, HorizontalLength * radiusOfCurvature.Value);
                 default:
                     break;
             }
