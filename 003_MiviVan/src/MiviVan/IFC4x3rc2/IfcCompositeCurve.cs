@@ -7,7 +7,7 @@ using System.Linq;
 namespace MiviVan.IFC4x3rc2 {
 	[ApexResource(ClassID.IfcCompositeCurve_4x3rc2)]
 	public class IfcCompositeCurve : IfcBoundedCurve, IIfcCompositeCurve {
-		public const string TypeName = "IFCOMPOSITECURVE";
+		public const string TypeName = "IFCCOMPOSITECURVE";
 		IfcSegment[] segments;
 		[ApexResource(320)]
 		public IfcSegment[] Segments { get { return segments; } }
