@@ -18,8 +18,8 @@ namespace MiviVan.IFC4x3rc2 {
 		public override void AssignAttributes(
 			IfcNode parent, AssignContext context, bool compress) {
 			base.AssignAttributes(parent, context, false);
-			// Attribute 0, defaulting to false when it cannot be read.
-			this.sameSense = IfcNode.GetValue(this, 0, false);
+			// Attribute 1, defaulting to false when it cannot be read.
+			this.sameSense = IfcNode.GetValue(this, 1, false);
 			if (compress) {
 				CompressSubNodes(this);
 			}
