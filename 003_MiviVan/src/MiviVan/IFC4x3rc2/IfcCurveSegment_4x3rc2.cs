@@ -105,6 +105,10 @@ public partial class IfcCurveSegment : IfcSegment
                 IfcPointByDistanceExpression.UToDistance(context, ArcLengthToAbsoluteU(context, startDist.Value) + Math.Abs(lengthParam.Value), parentCurve),
             (IfcNonNegativeLengthMeasure startDist, IfcNonNegativeLengthMeasure lengthDist) =>
                 startDist.Value + lengthDist.Value,
+            (null, IfcParameterValue lengthParam) =>
+                IfcPointByDistanceExpression.UToDistance(context, Math.Abs(lengthParam.Value), parentCurve),
+            (null, IfcNonNegativeLengthMeasure lengthDist) =>
+                lengthDist.Value,
         };
     }
 
@@ -129,6 +133,10 @@ public partial class IfcCurveSegment : IfcSegment
                 ArcLengthToAbsoluteU(context, startDist.Value) + Math.Abs(lengthParam.Value),
             (IfcNonNegativeLengthMeasure startDist, IfcNonNegativeLengthMeasure lengthDist) =>
                 ArcLengthToAbsoluteU(context, startDist.Value + lengthDist.Value),
+            (null, IfcParameterValue lengthParam) =>
+                Math.Abs(lengthParam.Value),
+            (null, IfcNonNegativeLengthMeasure lengthDist) =>
+                ArcLengthToAbsoluteU(context, lengthDist.Value),
         };
     }
 
