@@ -25,8 +25,8 @@ public class IfcInclinedReferenceSweptAreaSolid : IfcDirectrixDistanceSweptAreaS
     public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
     {
         base.AssignAttributes(parent, context, false);
-        // Attribute 3 is optional, so null means the file left it unset.
-        fixedAxisVertical = IfcNode.GetOptionalBool(this, 3);
+        // Attribute 5 is optional, so null means the file left it unset.
+        fixedAxisVertical = IfcNode.GetOptionalBool(this, 5);
         inclinating = IfcNode.GetChild<MiviVan.IFC4.IfcAxisLateralInclination>(this);
         if (compress)
             IfcNode.CompressSubNodes(this);
