@@ -178,8 +178,8 @@ namespace MiviVan.IFC4x3rc3
 
 		internal static double TotalU(List<GradientBlock> blocks)
 		{
-			// This is the largest single block's U size, not a sum over the blocks.
-			return blocks.Max(block => block.HorizURange.Size);
+			// This is the sum of the U sizes over all blocks.
+			return blocks.Sum(block => block.HorizURange.Size);
 		}
 
 		internal static double TotalDist3D(List<GradientBlock> blocks)
