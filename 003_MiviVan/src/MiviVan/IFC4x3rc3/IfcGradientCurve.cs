@@ -169,7 +169,7 @@ namespace MiviVan.IFC4x3rc3
                     else
                     {
                         // split vertBlock at the start of horizBlock
-                        var splitH = new GradientBlock(vertBlock.VertCurveSeg, WideRange1.Empty, false, vertBlock.Dist2DRange) { HorizCurveSeg = vertBlock.HorizCurveSeg };
+                        var splitH = new GradientBlock(vertBlock.VertCurveSeg, WideRange1.Empty, false, new WideRange1(vertBlock.Dist2DRange.Min, horizBlock.Dist2DRange.Min)) { HorizCurveSeg = vertBlock.HorizCurveSeg };
                         vertBlock.HorizURange = WideRange1.Empty;
                         // The remainder of vertBlock starts where horizBlock starts and stays in
                         // the list for the next pass.
