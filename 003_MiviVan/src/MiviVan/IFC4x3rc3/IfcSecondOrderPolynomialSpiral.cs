@@ -46,15 +46,15 @@ namespace MiviVan.IFC4x3rc3
 		// https://reliability.tugraz.at/Inhalt/Publications/Birk_et_al/spirals_for_traffic_routing.pdf
 		protected override Polynomial CurvatureAtArcLengthPoly()
 		{
-			// Missing optional terms become 0. The terms then become coefficients 1/a, sign(b)/b²
+			// Missing optional terms give a zero coefficient. The terms become coefficients 1/a, sign(b)/b²
 			// and 1/c³, so a zero term yields an infinite coefficient.
 			var a = constantTerm ?? 0;
 			var b = linearTerm ?? 0;
 			var c = quadraticTerm;
 
 			return new Polynomial(new double[]
-				{ 1/a,
-				Math.Sign(b) / (b*b),
+				{ constantTerm.HasValue ? 1/a : 0,
+				linearTerm.HasValue ? Math.Sign(b) / (b*b) : 0,
 				1/(c*c*c)
 				});
 		}
