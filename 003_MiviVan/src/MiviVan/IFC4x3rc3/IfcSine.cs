@@ -8,7 +8,7 @@ namespace MiviVan.IFC4x3rc3
     [ApexResource(ClassID.IfcSine_4x3rc3)]
     public class IfcSine : IfcSpiral, IFC4x3rc2.IIfcCurveSegmentCurve
     {
-        new public const string TypeName = "IFCCOSINE";
+        new public const string TypeName = "IFCSINE";
 
         private double sineTerm;
         private double? linearTerm;
