@@ -360,7 +360,7 @@ namespace MiviVan.IFC4x3rc3
     internal double CumulativeCurvatureToDist(RenderContext context, double cumulativeCurvature, double minDist, double maxDist, double cap)
     {
       // Negative targets are solved as positive and mirrored; zero maps straight to the start.
-      if (cumulativeCurvature < 0) return -CumulativeCurvatureToDist(context, -cumulativeCurvature, minDist, maxDist, cap);
+      if (cumulativeCurvature < 0) return -CumulativeCurvatureToDist(context, -cumulativeCurvature, -maxDist, -minDist, cap);
       if (cumulativeCurvature == 0) return 0;
       while (true)
       {
@@ -445,8 +445,8 @@ namespace MiviVan.IFC4x3rc3
 
       // A range crossing zero is split at 0 so each half is integrated over non-negative u.
       if (u.Min < 0)
-        if (u.Max < 0) return -UToArcLength(context, new WideRange1(-u.Max, -u.Min));
-        else return -UToArcLength(context, new WideRange1(0, -u.Min)) + UToArcLength(context, new WideRange1(0, u.Max));
+        if (u.Max < 0) return UToArcLength(context, new WideRange1(-u.Max, -u.Min));
+        else return UToArcLength(context, new WideRange1(0, -u.Min)) + UToArcLength(context, new WideRange1(0, u.Max));
 
       return Apex.DirectX.General.AdaptiveRungeKutta1D(u.Min, u.Max, f, 0.01, RungeKuttaEpsilon);
 
