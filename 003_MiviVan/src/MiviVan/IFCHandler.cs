@@ -186,7 +186,7 @@ namespace MiviVan
 
             // The cache is written only after parsing and solving have finished, so it always
             // holds the resolved and arranged tree.
-            if (!pbmim_exists && !string.IsNullOrEmpty(pbimOverrideFilename))
+            if (!pbmim_exists && !string.IsNullOrEmpty(pbimOverrideFilename) && !ImportAborted)
             {
                  using (var fs = new FileStream(pbimOverrideFilename, FileMode.Create))
                 {
@@ -326,8 +326,10 @@ namespace MiviVan
                 try
                 {
                     char prevChar = ' ';
+                    int charsLeft = readCmd.Length;
                     foreach (char ch in readCmd)
                     {
+                        --charsLeft;
                         if (!stringSeqence)
                         {
                             if (commentSection && prevChar == '*' && ch == '/')
@@ -356,7 +358,7 @@ namespace MiviVan
                                 if (j > 0) restCmd = restCmd.Remove(0, j);
                                 restCmd = new StringBuilder(restCmd.ToString(), restCmd.Length);
                                 commands.Add(restCmd);
-                                bool frac = (readCmd.Length > restCmd.Length + 1);
+                                bool frac = (charsLeft > 0);
                                 restCmd = new StringBuilder(readCmd.Length);
                                 if (!frac) break;
                                 readCmd = readCmd.Substring(restCmd.Length + 1);
@@ -1880,7 +1882,9 @@ namespace MiviVan
                         for (int i = 0; i < arr.Length; ++i)
                         {
                             if (i > 0) line.Append(',');
-                            line.Append(arr[i].ToString("G", dotCulture));
+                            var text = arr[i].ToString("G", dotCulture);
+                            line.Append(text);
+                            if (text.IndexOf('.') == -1 && text.IndexOf("e", StringComparison.CurrentCultureIgnoreCase) == -1) line.Append('.');
                         }
                     }
                     else if (type == typeof(double))
@@ -1889,7 +1893,9 @@ namespace MiviVan
                         for (int i = 0; i < arr.Length; ++i)
                         {
                             if (i > 0) line.Append(',');
-                            line.Append(arr[i].ToString("G", dotCulture));
+                            var text = arr[i].ToString("G", dotCulture);
+                            line.Append(text);
+                            if (text.IndexOf('.') == -1 && text.IndexOf("e", StringComparison.CurrentCultureIgnoreCase) == -1) line.Append('.');
                         }
                     }
                     // a struct we could serialise
