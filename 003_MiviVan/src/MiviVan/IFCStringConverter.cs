@@ -60,7 +60,7 @@ namespace MiviVan
 						// Until a \P\ directive is seen, a \S\ character is shifted up by 128
 						// straight into Latin-1.
 						result += ( usingDecoder )
-                            ? decoder.Decode( chars[ ++i ] )
+                            ? decoder.Decode( ( char )( chars[ ++i ] + 128 ) )
                             : ( ( char )( chars[ ++i ] + 128 ) ).ToString();
 						continue;
 					}
@@ -100,7 +100,7 @@ namespace MiviVan
 							do
 							{
 								byte[] data = GetBytes( chars, 4, ref i );
-								result += Encoding.UTF32.GetString( data );
+								result += new UTF32Encoding( true, false ).GetString( data );
 							} while( chars[ i + 1 ] != '\\' );
 							i += 4;
 						}
