@@ -46,6 +46,8 @@ namespace MiviVan
             NodeMismatch nm = NodeCompare(n1, n2, null, true);
             if (nm == null)
             {
+                if (n1.Nodes != null && n1.Nodes.Length > 0 && n2.Nodes == null)
+                    return new NodeMismatch(n1, n2, null, null, "Nodes");
                 if (n1.Nodes != null)           
                     for (int i = 0; i < n1.Nodes.Length; i++)
                     {
@@ -171,6 +173,7 @@ namespace MiviVan
                 }
             }
 
+            parents.RemoveRange(parents.Count - 2, 2);
             return null;
 
         }
