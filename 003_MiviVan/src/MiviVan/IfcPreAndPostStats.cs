@@ -264,7 +264,14 @@ namespace MiviVan
 			get { return 0 != (statsFlags & (uint)QuantityFlags.FromIfcRepresentation); }
 			set
 			{
-				statsFlags |= (uint)QuantityFlags.FromIfcRepresentation;
+				if (value)
+				{
+					statsFlags |= (uint)QuantityFlags.FromIfcRepresentation;
+				}
+				else
+				{
+					statsFlags &= ~(uint)QuantityFlags.FromIfcRepresentation;
+				}
 			}
 		}
 
@@ -2582,7 +2589,7 @@ Msg.Log( $"{count} named quantities" );
 					options.Time(StatsArea.ForwardSilhouette, true);
 					if (!forwardsMatrix.HasValue)
 					{
-						GenerateFootprintAngleRadiansFromOBB(horizOBB);
+						GenerateFootprintAngleRadiansFromOBB(findOBB());
 						forwardsMatrix = getForwardsMatrix();
 					}
 					SilhouetteContours silhouette = SilhouetteContours.GetSilhouetteFast(context, net_inds, worldVerts, false, forwardsMatrix.Value, null);
