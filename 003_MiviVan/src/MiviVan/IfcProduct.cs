@@ -410,9 +410,9 @@ namespace MiviVan
 			protected virtual void RenderParts(RenderContext context, in WideMatrix43 mainTransform, IfcProductRepresentation prodRep, bool renderSelf)
 			{
 				var kids = DisplayChildren(context).ToArray();
-				// Only null entries among the items are collected here, so RenderNodes receives
+				// Only non-null entries among the items are collected here, so RenderNodes receives
 				// those entries.
-				var items = prodRep?.Representations.SelectMany(rep => rep.Items.Where(item => item == null)).ToArray();
+				var items = prodRep?.Representations.SelectMany(rep => rep.Items.Where(item => item != null)).ToArray();
 
 				// The context is embedded only when more than one thing is drawn: self, items and
 				// children together.
@@ -964,9 +964,8 @@ namespace MiviVan
 
 				if (options.GenerateGrossStats)
 				{
-					// Large geometry is handed to the thread pool, so the statistics can be
-					// assigned after this method returns; geom must not be changed in the
-					// meantime.
+					// Large geometry is handed to the thread pool, and the statistics are
+					// assigned before this method returns.
 					if (IfcPreAndPostStats.PoolTest)
 					{
 						// A copy is needed because an in parameter cannot be captured by a lambda.
@@ -975,7 +974,13 @@ namespace MiviVan
 						if (geom.Count < 100)
 							callback(null);
 						else
-							System.Threading.ThreadPool.QueueUserWorkItem(callback);
+						{
+							using (var done = new System.Threading.ManualResetEventSlim())
+							{
+								System.Threading.ThreadPool.QueueUserWorkItem(state => { try { callback(state); } finally { done.Set(); } });
+								done.Wait();
+							}
+						}
 					}
 					else
 						preAndPostStats = IfcPreAndPostStats.GeneratePreCSGTakeOffStats(this, geom, context, fromRepresentation, o2w, options, statsID);
