@@ -769,7 +769,7 @@ namespace MiviVan
             {
                 // The file is opened with default sharing; it fails if another process holds it
                 // exclusively.
-                using( var inStream = new FileStream( fileName, FileMode.Open ) )
+                using( var inStream = new FileStream( fileName, FileMode.Open, FileAccess.Read ) )
                 {
                     inStream.CopyTo( stream );
                     return true;
