@@ -256,7 +256,7 @@ internal class SilhouetteContours : FlatTriangleSoup {
 
     var c = new Clipper(clipOptions);
 
-    c.AddPath(coplanarTriA, PolyType.ptClip, true);
+    c.AddPath(coplanarTriA, PolyType.ptSubject, true);
     c.AddPath(coplanarTriB, PolyType.ptClip, true);
 
     var intersectionClipperPaths = new Paths();
@@ -498,7 +498,8 @@ internal class SilhouetteContours : FlatTriangleSoup {
 
   public static bool ActionWithTimeOut(Action action, ref Action cancel, string threadName, int timeOutMilliseconds) {
     // Runs the action on a task and waits up to timeOutMilliseconds for it to finish.
-    using(var t = new Task(action)) {
+    var t = new Task(action);
+    {
       t.Start();
 
       if (t.Wait(timeOutMilliseconds))
@@ -511,8 +512,7 @@ internal class SilhouetteContours : FlatTriangleSoup {
         t.Wait();
         return true;
       }
-      // Returns false after requesting cancellation; the task may still be running when the Task
-      // is disposed.
+      // Returns false after requesting cancellation; the task may still be running.
       cancel();
       return false;
     }
