@@ -34,7 +34,7 @@ namespace ZenvoNix
 			{
 				// The main lookup uses the current UI culture, while this message is read with
 				// CurrentCulture.
-				PE2.logDebug(GT("UnexpectedError") + " " + string.Format("{0} '{1}'", RM.GetString("UnknownText", CurrentCulture), TextCode));
+				PE2.logDebug((RM.GetString("UnexpectedError") ?? "UnexpectedError").Replace("~", "\r\n") + " " + string.Format("{0} '{1}'", RM.GetString("UnknownText", CurrentCulture), TextCode));
 				@string = TextCode;
 			}
 			@string = @string.Replace("~", "\r\n");
