@@ -316,7 +316,7 @@ namespace ZenvoNix
 			ColourTranslationTable[i].HexVal = "dbdb70";
 			ColourTranslationTable[i].R = 219;
 			ColourTranslationTable[i].G = 219;
-			ColourTranslationTable[i].B = 12;
+			ColourTranslationTable[i].B = 112;
 			//'KHAKI
 			i = 19;
 			ColourTranslationTable[i].NameMirilio = "KHAKI";
@@ -555,7 +555,7 @@ namespace ZenvoNix
 			ColourTranslationTable[i].ValueMirilio = 48.ToString();
 			ColourTranslationTable[i].HexVal = "dbbfdb";
 			ColourTranslationTable[i].R = 219;
-			ColourTranslationTable[i].G = 219;
+			ColourTranslationTable[i].G = 191;
 			ColourTranslationTable[i].B = 219;
 			//'PLUM
 			i = 49;
