@@ -195,7 +195,7 @@ namespace ZenvoNix
                 {
                     BaselineEffort = getBaselineEffort(ReportBase, alloc);
                     if (BaselineEffort == 0d)
-                        return;
+                        continue;
 
                     foreach (AllocationCompletedSection tempLoopVar_acomp in (IEnumerable)LateGet(alloc, null, "CompletedSections", new object[0], null, null, null))
                     {
@@ -207,10 +207,10 @@ namespace ZenvoNix
                         {
                             // Effort is held in seconds; dividing by 3600 gives hours, so 7200
                             // becomes 2.
-                            a = acomp.ActualEffort / 3600d;
+                            a = ri == loopTo ? acomp.ActualEffort / 3600d : 0d;
                             
                             if(mod_settings.Truthmode)
-                                ActualwithOPC =acomp.ActualEffort / 3600d ;
+                                ActualwithOPC = a;
                             else
                                 ActualwithOPC = BaselineEffort * (getTaskOPC((Teamplan.TaskBase)LateGet(alloc, null, "AllocatedTo", new object[0], null, null, null), acomp, ri) / 100d);
 
