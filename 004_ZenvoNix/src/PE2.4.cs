@@ -81,7 +81,7 @@ namespace ZenvoNix
                             for (int i = 0; i <= num2; i++)
                             {
                                 double AlTotalValue = 0.0;
-                                double Actual = acs2.ActualCost.Amount;
+                                double Actual = i == num2 ? acs2.ActualCost.Amount : 0.0;
                                 // In Truthmode no earned value is added here, and only actual cost
                                 // accumulates.
                                 if (!mod_settings.Truthmode)
@@ -133,8 +133,8 @@ namespace ZenvoNix
             if (endIndx > Information.UBound(m_DateSlices, 1))
             {
                 Teamplan.Calendar Cldr = m_Proj.CurrentDefaultCalendar;
-                // A missing calendar only shows a message. Execution continues and reaches Cldr
-                // below.
+                // A missing calendar only shows a message. Execution continues, and the new slices
+                // are left with no working hours.
                 if (Cldr == null)
                     Microsoft.VisualBasic.Interaction.MsgBox(Langs.GT("NoCalendar"), MsgBoxStyle.OkCancel, Langs.GT("AppTitle"));
                 long upper = Information.UBound(m_DateSlices, 1);
@@ -151,7 +151,8 @@ namespace ZenvoNix
                     LstD = LstD.AddDays(1.0);
                     m_DateSlices[(int)index].Slicedate = LstD;
                     DateTime nextDay = LstD.AddDays(1.0);
-                    m_DateSlices[(int)index].ThisDaysRelativeHrs = Cldr.RelativeTimeBetween(ref LstD, ref nextDay).Hours;
+                    if (Cldr != null)
+                        m_DateSlices[(int)index].ThisDaysRelativeHrs = Cldr.RelativeTimeBetween(ref LstD, ref nextDay).Hours;
                 }
             }
 
