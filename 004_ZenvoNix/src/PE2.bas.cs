@@ -323,7 +323,7 @@ internal sealed partial class PE2
             double factr;
             // Outside truth mode the live figure is scaled by baseline effort over live effort.
             // For example, a baseline of 80 against a live effort of 100 gives 0.8.
-            if (mod_settings.Truthmode == true)
+            if (mod_settings.Truthmode == true || (double)allobj.Effort == 0)
             { factr = 1; }
             else
             { factr = (double)(getBaselineAllocEffort(Rbase, allobj) / allobj.Effort); }
@@ -713,6 +713,9 @@ internal sealed partial class PE2
                     }
                 }
             }
+
+            // the working slice that closed this gap anchors the next one
+            dB = dE;
 
         }
     }
