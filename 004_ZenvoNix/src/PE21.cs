@@ -198,8 +198,10 @@ namespace ZenvoNix
                         double tu;
                         if(mod_settings.Truthmode)
                             tu = tbase.Calendar.RelativeTimeBetween(ref lastdate, ref CurrDate).Hours;
-                        else
+                        else if (tcs.NumProgressRecords() == 1)
                             tu = ReportBase.CalculatedOverallPercentCompleteWeight * (tcs.OverallPercentComplete / 100d);
+                        else
+                            tu = ReportBase.CalculatedOverallPercentCompleteWeight * (tcs.OverallPercentComplete / 100d) * (WorkUnits / tcs.Duration.Hours);
                         lastdate = CurrDate;
                         // The index comes from the progress period's report date, not the progress
                         // date, so earned values land on report-period slices. The Assert checks
@@ -254,18 +256,18 @@ namespace ZenvoNix
                         double d = 0d;
                         double WorkUnits = 0d;
                         // Without a calendar, WorkUnits stays 0. The truth-mode and multi-record
-                        // branches below still dereference Calendar.
+                        // branches below reuse WorkUnits.
                         if(!(tbase.Calendar is null))
                             WorkUnits = tbase.Calendar.RelativeTimeBetween(ref Lastdate, ref CurrDate).Hours;
                         double tu;
                         if (mod_settings.Truthmode)
-                            tu = tbase.Calendar.RelativeTimeBetween(ref Lastdate, ref CurrDate).Hours;
+                            tu = WorkUnits;
                         else
                             if (tcs.NumProgressRecords()==1)
                                 tu = ReportBase.TotalDuration.Hours * (tcs.OverallPercentComplete / 100d);
                             else
                             {
-                                tu = tbase.Calendar.RelativeTimeBetween(ref Lastdate, ref CurrDate).Hours;
+                                tu = WorkUnits;
                                 // With several records, the section percent is split by this
                                 // interval's share of the section duration. For example, 60% ×
                                 // (8/24) = 20%, and 20% of a 40-hour total gives 8 hours.
