@@ -162,6 +162,10 @@ namespace ZenvoNix
 
         public void IncUIProgressjob()
         {
+            if (mod_settings.c_frm_Wizard == null)
+            {
+                return;
+            }
             ProgressBar bar = mod_settings.c_frm_Wizard.PBJob;
             f_informUserCount_job = checked(f_informUserCount_job + 1L);
             if (f_informUserCount_job >= f_informUserThreshold_job)
@@ -376,7 +380,10 @@ namespace ZenvoNix
                 catch (Exception)
                 {
                     // This stops in the debugger when a bulk log write cannot be marshalled.
-                    System.Diagnostics.Debugger.Break();
+                    if (System.Diagnostics.Debugger.IsAttached)
+                    {
+                        System.Diagnostics.Debugger.Break();
+                    }
                 }
             }
             else
