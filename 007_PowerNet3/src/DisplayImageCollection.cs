@@ -97,7 +97,7 @@ namespace PowerNet3
         {
             indx--; // -1 offset for index base value issue
 
-            if(indx > this.Count-1 )
+            if(indx > this.DisplayImages.Count-1 )
                 return UnknownImage;
 
             if (indx < 0)
@@ -449,6 +449,9 @@ namespace PowerNet3
 
             try
             {
+                if (!System.IO.Path.IsPathRooted(Path) || (Path.StartsWith("\\") && !Path.StartsWith("\\\\")))
+                    Path = _filePath + Path.TrimStart('\\');
+
                 Result = Image.FromFile(Path);
             }
             catch (FileNotFoundException)
