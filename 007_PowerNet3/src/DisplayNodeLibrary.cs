@@ -96,6 +96,7 @@ namespace PowerNet3
                 _NodeDescriptionItems.Clear();
                 _NodeDescriptionItems = null;
             }
+            ShapeDefinitions.Clear();
             _NodeDescriptionItems = new List<NodeDescriptionItem>();
 
 
@@ -229,9 +230,8 @@ namespace PowerNet3
 
                     if (_NodeDescriptionItems != null)
                     {
-                        foreach (NetShape Nshape in ShapeDefinitions)
+                        foreach (NodeDescriptionItem Ndi in _NodeDescriptionItems)
                         {
-                            NodeDescriptionItem Ndi = FindNodeDescriptionItemByName(Nshape.ListName);
                             OutFile.WriteLine("[ShapeFile]" + "\t" + Ndi.Name + "\t" + Ndi.Path + "\t" + Ndi.Guid);
                         }
                     }
