@@ -131,16 +131,16 @@ namespace Apex
         }
         public double Distance(in WideVector2 other) => Math.Sqrt(DistanceSquared(other));
         /// <summary>
-        /// If both ends are farther than the segment length, the nearest end is used. Otherwise the
-        /// distance to the infinite line is used. This is an approximation near the ends of the
-        /// segment.
+        /// If the point projects onto the line outside the segment, the nearest end is used.
+        /// Otherwise the distance to the infinite line is used.
         /// </summary>
         public double UnsignedDistanceToSegment(in WideLine2 segment)
         {
             var dStart = DistanceSquared(segment.Start);
             var dEnd = DistanceSquared(segment.End);
             var min = Math.Min(dStart, dEnd);
-            if (min > segment.LengthSquared)
+            var projection = (this - segment.Start).Dot(segment.End - segment.Start);
+            if (projection <= 0 || projection >= segment.LengthSquared)
             {
                 return Math.Sqrt(min);
             }
