@@ -618,11 +618,10 @@ namespace MiviVan.IFC2x3
 
             if (siUnit != null)
             {
-                // The enum value of the prefix is used directly as the power of ten, so the
-                // IfcSIPrefix members must keep values equal to their decimal exponents. For
-                // example, -3 for milli gives 10^-3. No prefix means exponent 0, which gives a
-                // factor of 1.
-                var prefix = siUnit.Prefix != null ? (int)siUnit.Prefix : 0; // size of units
+                // The enum value of the prefix is used directly as the power of ten, for
+                // example -3 for milli gives 10^-3; DECA alone is stored as 0, so its exponent 1
+                // is given here. No prefix means exponent 0, which gives a factor of 1.
+                var prefix = siUnit.Prefix == IfcSIPrefix.DECA ? 1 : siUnit.Prefix != null ? (int)siUnit.Prefix : 0; // size of units
                 scale *= Math.Pow(10, prefix);
             }
 
