@@ -64,9 +64,10 @@ namespace MiviVan.IFC4
 			// No prefix scaling is applied when the unit component is not an SI unit.
 			if (ifcSIUnit != null)
 			{
-				int num2 = ifcSIUnit.Prefix.HasValue ? (int)ifcSIUnit.Prefix.Value : 0;
+				int num2 = ifcSIUnit.Prefix == IfcSIPrefix.DECA ? 1 : ifcSIUnit.Prefix.HasValue ? (int)ifcSIUnit.Prefix.Value : 0;
 				// The prefix enum's numeric value is the exponent, so a prefix stored as -3
-				// multiplies by 0.001. The float cast rounds the power to single precision.
+				// multiplies by 0.001; DECA alone is stored as 0 and stands for exponent 1. The
+				// float cast rounds the power to single precision.
 				num *= (double)(float)10.0.Pow((double)num2);
 			}
 			return num;
