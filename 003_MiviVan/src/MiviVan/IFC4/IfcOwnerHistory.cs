@@ -21,13 +21,13 @@ namespace MiviVan.IFC4 {
 		public IfcApplication OwningApplication{get{return this.GetChild<IfcApplication>(0);}}
 
 		/// <summary>
-		/// Setting null throws, because the setter unwraps value.Value.
+		/// Setting null clears the optional state.
 		/// </summary>
 		[ApexResource(312)]
-		public IfcStateEnum? State{get{return (IfcStateEnum?)this.state;} set{ this.state = (sbyte)value.Value; }}
+		public IfcStateEnum? State{get{return (IfcStateEnum?)this.state;} set{ this.state = (sbyte?)value; }}
 
 		[ApexResource(313)]
-		public IfcChangeActionEnum? ChangeAction{get{return (IfcChangeActionEnum?)this.changeAction;} set{ this.changeAction = (sbyte)value.Value; }}
+		public IfcChangeActionEnum? ChangeAction{get{return (IfcChangeActionEnum?)this.changeAction;} set{ this.changeAction = (sbyte?)value; }}
 
 		[ApexResource(314)]
 		public int LastModifiedDate{ get{ return this.lastModifiedDate; } set{ this.lastModifiedDate = value; } }
