@@ -56,8 +56,8 @@ namespace MiviVan.IFC4x3rc3
     }
 
     /// <summary>
-    /// Missing terms become 0 before inversion, giving infinite coefficients; odd powers keep their
-    /// sign through Math.Sign. For example L = -2 gives -1/4.
+    /// Missing terms give a zero coefficient; odd powers keep their sign through Math.Sign. For
+    /// example L = -2 gives -1/4.
     /// </summary>
     protected override Polynomial CurvatureAtArcLengthPoly()
     {
@@ -66,7 +66,7 @@ namespace MiviVan.IFC4x3rc3
       var Q = quadraticTerm ?? default;
       var C = cubicTerm;
 
-      return new Polynomial(new[] { 1f / K, Math.Sign(L) / L.Pow(2d), 1f / Q.Pow(3d), Math.Sign(C) / C.Pow(4d) });
+      return new Polynomial(new[] { constantTerm.HasValue ? 1f / K : 0, linearTerm.HasValue ? Math.Sign(L) / L.Pow(2d) : 0, quadraticTerm.HasValue ? 1f / Q.Pow(3d) : 0, Math.Sign(C) / C.Pow(4d) });
     }
 
     public void TestSetup(double tick)
