@@ -135,7 +135,7 @@ namespace PowerNet3
             LS.Clear();
             iml_LibraryImages.Images.Clear();
 
-            DisplayImageCollection ImageCollection = new DisplayImageCollection();
+            DisplayImageCollection ImageCollection = WorkingCollection;
             int i=0;
             foreach (DisplayImageCollection.ImageDescription id in Descriptions)
             {
