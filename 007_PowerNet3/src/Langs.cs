@@ -46,9 +46,9 @@ namespace PowerNet3
             string aString = RM.GetString(TextCode);
             if (aString == null)
             {
-                // Calls GT on itself to get the heading text. If "UnexpectedError" is missing too,
-                // the method recurses without end and the stack overflows.
-                Logging.Msg(Logging.MessageType.DEBUG,Langs.GT("UnexpectedError"),string.Format("{0} '{1}'",RM.GetString("UnknownText",Thread.CurrentThread.CurrentCulture),TextCode),"LanguageFunctions.GT(GetText)");
+                // The heading text is read directly: calling GT for it would recurse without end
+                // if "UnexpectedError" were missing too.
+                Logging.Msg(Logging.MessageType.DEBUG,(RM.GetString("UnexpectedError") ?? "UnexpectedError").Replace('~', '\n'),string.Format("{0} '{1}'",RM.GetString("UnknownText",Thread.CurrentThread.CurrentCulture),TextCode),"LanguageFunctions.GT(GetText)");
                 // Falling back to the code keeps the returned value non-null, so the Replace call
                 // below cannot fail.
                 aString = TextCode;
