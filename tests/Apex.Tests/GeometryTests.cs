@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Apex;
 using Apex.BIM;
 using Xunit;
@@ -78,6 +79,21 @@ namespace Apex.Tests
 			Assert.Equal(3.75, Volume(cut), 6);
 		}
 
+		/// <summary>
+		/// The plane y = 1.5 crosses both arms of a U, four times, so the U is tessellated and its
+		/// triangles split; the pieces cover the U once.
+		/// </summary>
+		[Fact]
+		public void SplitPiecesOfAUAddUpToTheWhole()
+		{
+			var outline = new List<WideVector3> { new WideVector3(0, 0, 0), new WideVector3(0, 3, 0), new WideVector3(1, 3, 0), new WideVector3(1, 1, 0), new WideVector3(2, 1, 0), new WideVector3(2, 3, 0), new WideVector3(3, 3, 0), new WideVector3(3, 0, 0) };
+			var u = new Geometry.LoopyFace(outline);
+			var left = new List<FlatGeometry>();
+			var right = new List<FlatGeometry>();
+			u.GenerateSplitsAcrossPlane(new Plane(new WideVector3(0, 1, 0), -1.5, false), left, right, SplitFlags.AreaTests, BSPTree.BspUnits, null, new ApexRenderer.DC(null));
+			Assert.Equal(7, left.Concat(right).Sum(piece => piece.Area), 6);
+		}
+
 		[Fact]
 		public void SplitPartsAddUpToTheWhole()
 		{
@@ -131,6 +147,20 @@ namespace Apex.Tests
 			var line = Plane.PlaneIntersectPlane(new Plane(new WideVector3(1, 0, 0), -1, false), new Plane(new WideVector3(0, 1, 0), -2, false)).Value;
 			Assert.True(line.Start.DistanceSquared(new WideVector3(1, 2, 0)) < 1e-20);
 			Assert.Null(Plane.PlaneIntersectPlane(new Plane(new WideVector3(1, 0, 0), -1, false), new Plane(new WideVector3(1, 0, 0), -2, false)));
+		}
+
+		/// <summary>
+		/// A level measure from a corner to a face at another height leaves the face's triangles at
+		/// their own height for the measures that follow (a multi-point measure reuses them).
+		/// </summary>
+		[Fact]
+		public void LevelMeasureToAFaceLeavesItsHeights()
+		{
+			var face = new List<IGroup<WideVector3>> { new ArrayGroup<WideVector3>(new[] { new WideVector3(1, 2, 0), new WideVector3(3, 2, 0), new WideVector3(1, 2, 2) }) };
+			var findSegment = typeof(DistanceMeasurement).GetMethod("FindSegment", BindingFlags.Static | BindingFlags.NonPublic, null,
+				new[] { typeof(Plan.View), typeof(GizmoPickAction), typeof(WideVector3), typeof(List<IGroup<WideVector3>>), typeof(WideLine3?) }, null);
+			Assert.NotNull(findSegment.Invoke(null, new object[] { null, GizmoPickAction.MeasureHoriz, new WideVector3(0, 0, 1), face, null }));
+			Assert.Equal(new double[] { 2, 2, 2 }, Enumerable.Range(0, 3).Select(i => face[0].pos(i).Y));
 		}
 	}
 }

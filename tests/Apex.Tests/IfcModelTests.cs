@@ -79,6 +79,17 @@ namespace Apex.Tests
 		}
 
 		[Fact]
+		public void ReadFile_KeepsACommandThatFollowsAMultiLineCommandOnItsLastLine()
+		{
+			// The wall's command ends on the next line, where the placement #40 starts after its ';'.
+			var split = Temp("split.ifc");
+			File.WriteAllText(split, File.ReadAllText(Data("small2x3.ifc"))
+				.Replace("#5,'Wall 1',", "#5,\n'Wall 1',").Replace("'W-1');\n#40=", "'W-1'); #40="));
+
+			Assert.Equal(Signature(Read(Data("small2x3.ifc"))), Signature(Read(split)));
+		}
+
+		[Fact]
 		public void IfcFileCompare_MatchesFilesByTheirObjectsGlobalIds()
 		{
 			// The comparison pairs the lines of both files by GlobalId: a file whose wall has another GlobalId differs.
@@ -126,6 +137,24 @@ namespace Apex.Tests
 		}
 
 		[Fact]
+		public void IfcQuery_NestsAClassificationReferenceListedBeforeItsParent()
+		{
+			var classified = Temp("classified4.ifc");
+			File.WriteAllText(classified, File.ReadAllText(Data("small4.ifc")).Replace("#62=",
+				"#90=IFCCLASSIFICATION('Source','1',$,'Uniclass',$,$,$);\n" +
+				"#91=IFCCLASSIFICATIONREFERENCE($,'Ss_25_10','Walls child',#92,$,$);\n" +
+				"#92=IFCCLASSIFICATIONREFERENCE($,'Ss_25','Walls',#90,$,$);\n" +
+				"#93=IFCRELASSOCIATESCLASSIFICATION('1Re1DDDDDDDDDDDDDDDDD4',#5,$,$,(#39),#91);\n#62="));
+			var root = Read(classified);
+
+			var walls = IfcQuery.GetClassifications(root).Single().References.Single();
+			Assert.Equal("Walls", walls.Name);
+			var child = walls.References.Single();
+			Assert.Equal("Walls child", child.Name);
+			Assert.Equal(IfcQuery.GetProducts(root, null, null, null).Single(p => p.Name == "Wall 1").ID, child.Products.Single());
+		}
+
+		[Fact]
 		public void IfcEdit_SetsAPropertyValueAndDeletesANode()
 		{
 			var root = Read(Data("small4.ifc"));
@@ -143,6 +172,116 @@ namespace Apex.Tests
 			Assert.Empty(errors);
 			var names = IfcQuery.GetProducts(root, null, null, null).Select(p => p.Name).OrderBy(n => n);
 			Assert.Equal(new[] { "Building A", "Ground Floor", "Renamed wall", "Site" }, names);
+		}
+
+		/// <summary>An IFC4 placement with an axis but no reference direction takes the default x axis, or y where the axis lies along x.</summary>
+		[Theory]
+		[InlineData("0.,0.,-1.", 1, 0, 0)]
+		[InlineData("1.,0.,0.", 0, 1, 0)]
+		public void ReadFile_PlacesAnAxisOnlyPlacementWithTheDefaultXAxis(string axis, double x, double y, double z)
+		{
+			var file = Temp("axis.ifc");
+			File.WriteAllText(file, "ISO-10303-21;\nHEADER;\nFILE_DESCRIPTION((''),'2;1');\nFILE_NAME('axis.ifc','',(''),(''),'','','');\nFILE_SCHEMA(('IFC4'));\nENDSEC;\nDATA;\n"
+				+ "#1=IFCCARTESIANPOINT((0.,0.,0.));\n#2=IFCDIRECTION((" + axis + "));\n#3=IFCAXIS2PLACEMENT3D(#1,#2,$);\nENDSEC;\nEND-ISO-10303-21;\n");
+			var placement = Entities(Read(file)).OfType<MiviVan.IFC4.IfcAxis2Placement3D>().Single();
+
+			var xDirection = placement.Transform(new RenderContext(null, null)).XDirection;
+
+			Assert.Equal(x, xDirection.X, 9);
+			Assert.Equal(y, xDirection.Y, 9);
+			Assert.Equal(z, xDirection.Z, 9);
+		}
+
+		/// <summary>An IFC4 surface style whose lighting comes before its rendering still colours the item it styles.</summary>
+		[Fact]
+		public void ReadFile_ColoursAStyledItemFromTheShadingAfterTheLighting()
+		{
+			var file = Temp("styled.ifc");
+			File.WriteAllText(file, "ISO-10303-21;\nHEADER;\nFILE_DESCRIPTION((''),'2;1');\nFILE_NAME('styled.ifc','',(''),(''),'','','');\nFILE_SCHEMA(('IFC4'));\nENDSEC;\nDATA;\n"
+				+ "#1=IFCCOLOURRGB($,1.,0.,0.);\n#2=IFCSURFACESTYLELIGHTING(#1,#1,#1,#1);\n#3=IFCSURFACESTYLERENDERING(#1,0.,$,$,$,$,$,$,.FLAT.);\n"
+				+ "#4=IFCSURFACESTYLE('Red',.BOTH.,(#2,#3));\n#5=IFCSTYLEDITEM($,(#4),$);\nENDSEC;\nEND-ISO-10303-21;\n");
+			var styledItem = Entities(Read(file)).OfType<MiviVan.IFC4.IfcStyledItem>().Single();
+
+			Assert.Equal(0xFFFF0000u, styledItem.Diffuse());
+		}
+
+		/// <summary>small4.ifc with <paramref name="lines"/> added at the end of its data section.</summary>
+		static IfcNode ReadSmall4With(params string[] lines)
+		{
+			var file = Temp("extended4.ifc");
+			File.WriteAllText(file, File.ReadAllText(Data("small4.ifc")).Replace("ENDSEC;\nEND-ISO", string.Join("\n", lines) + "\nENDSEC;\nEND-ISO"));
+			return Read(file);
+		}
+
+		[Fact]
+		public void ReadFile_SplitsAnIfc4GridsAxesIntoUAndV()
+		{
+			var root = ReadSmall4With(
+				"#70=IFCCARTESIANPOINT((0.,0.));",
+				"#71=IFCCARTESIANPOINT((10000.,0.));",
+				"#72=IFCCARTESIANPOINT((0.,10000.));",
+				"#73=IFCPOLYLINE((#70,#71));",
+				"#74=IFCPOLYLINE((#70,#72));",
+				"#75=IFCGRIDAXIS('A',#74,.T.);",
+				"#76=IFCGRIDAXIS('B',#74,.T.);",
+				"#77=IFCGRIDAXIS('1',#73,.T.);",
+				"#78=IFCGRID('1aB2cD3eF4gH5iJ6kL7mN8',#5,'Grid',$,$,#40,$,(#75,#76),(#77),$,$);");
+
+			var grid = root.GetIfcNodes<MiviVan.IFC4.IfcGrid>().Single();
+			Assert.Equal(new[] { "A", "B" }, grid.UAxes.Select(a => a.AxisTag));
+			Assert.Equal(new[] { "1" }, grid.VAxes.Select(a => a.AxisTag));
+		}
+
+		[Fact]
+		public void OpenCrossProfiles_BlendWithAndWithoutTags()
+		{
+			var root = ReadSmall4With(
+				"#70=IFCOPENCROSSPROFILEDEF(.CURVE.,'tagged',.T.,(2.,1.),(0.5,0.),('a','b','c'),$);",
+				"#71=IFCOPENCROSSPROFILEDEF(.CURVE.,'untagged',.T.,(2.,1.),(0.,0.),$,$);");
+			var profiles = root.GetIfcNodes<MiviVan.IFC4.IfcOpenCrossProfileDef>();
+			var tagged = profiles.Single(p => p.Tags != null);
+			var untagged = profiles.Single(p => p.Tags == null);
+
+			// horizontal widths: a 2 m wide segment on a slope of 0.5 rises 2 tan 0.5
+			Assert.Equal(2 * Math.Tan(0.5), tagged.GetOpenPoints()[1].Y, 6);
+			var halfway = (MiviVan.IFC4.IfcOpenCrossProfileDef)tagged.LerpWithSimilar(null, untagged, 0.5);
+			Assert.Equal(Math.Tan(0.5), halfway.GetOpenPoints()[1].Y, 6);
+		}
+
+		/// <summary>small4.ifc read as an IFC4X3_RC3 file, with <paramref name="lines"/> added at the end of its data section.</summary>
+		static IfcNode ReadSmall4AsIfc4x3With(params string[] lines)
+		{
+			var file = Temp("extended4x3.ifc");
+			File.WriteAllText(file, File.ReadAllText(Data("small4.ifc")).Replace("FILE_SCHEMA(('IFC4'))", "FILE_SCHEMA(('IFC4X3_RC3'))")
+				.Replace("ENDSEC;\nEND-ISO", string.Join("\n", lines) + "\nENDSEC;\nEND-ISO"));
+			return Read(file);
+		}
+
+		[Fact]
+		public void SecondOrderPolynomialSpiral_WithoutOptionalTermsFollowsItsQuadraticTerm()
+		{
+			var root = ReadSmall4AsIfc4x3With("#70=IFCSECONDORDERPOLYNOMIALSPIRAL(#34,50.,$,$);");
+			var spiral = root.GetIfcNodes<MiviVan.IFC4x3rc3.IfcSecondOrderPolynomialSpiral>().Single();
+
+			// curvature s²/50³ alone turns the tangent by s³/(3 · 50³)
+			var tangent = spiral.ArcLengthToUntransformedTangent(10);
+			Assert.Equal(Math.Sin(1000 / (3 * 125000d)), tangent.Y, 6);
+		}
+
+		[Fact]
+		public void ReadFile_TypesSineAndCosineSpiralsApart()
+		{
+			var root = ReadSmall4AsIfc4x3With("#70=IFCSINE(#34,40.,$,$);", "#71=IFCCOSINE(#34,40.,$);");
+
+			Assert.Equal(70, root.GetIfcNodes<MiviVan.IFC4x3rc3.IfcSine>().Single().IDNumber);
+			Assert.Equal(71, root.GetIfcNodes<MiviVan.IFC4x3rc3.IfcCosine>().Single().IDNumber);
+		}
+
+		[Fact]
+		public void IfcStringConverter_DecodesCodePageAndFourByteCharacters()
+		{
+			Assert.Equal("\u0105", IfcStringConverter.Decode(@"\PB\\S\1"));
+			Assert.Equal("\U0001F600", IfcStringConverter.Decode(@"\X4\0001F600\X0\"));
 		}
 
 		[Fact]

@@ -77,6 +77,27 @@ namespace Apex.Tests
 			});
 		}
 
+		/// <summary>
+		/// Members 10 m long: a channel 200 deep, 100 wide, wall 10, lips 30 (section 4200 mm²), an I 300 deep with a
+		/// 200 wide bottom and a 100 wide top flange, both 20 thick as the top's thickness is left out (8600 mm²), and
+		/// a 100 x 100 bar (10000 mm²) that the others are measured against.
+		/// </summary>
+		[Theory]
+		[InlineData("profiles2x3.ifc")]
+		[InlineData("profiles4.ifc")]
+		public void VolumesOfAChannelAndAnAsymmetricIMember(string file)
+		{
+			ViewJobTests.OnSta(v =>
+			{
+				var volumes = v.GetProductsOfType(new[] { "IfcMember" }, true).Select(member =>
+				{
+					v.GetVolumes(member, out float gross, out float volume);
+					return (double)volume;
+				}).OrderBy(volume => volume).ToArray();
+				Assert.Equal(new[] { 0.42, 0.86, 1 }, volumes.Select(volume => Math.Round(volume / volumes.Last(), 5)));
+			}, file, viewer => viewer.GenerateAllQuantities(true));
+		}
+
 		[Fact]
 		public void PropertiesWindowConvertsLengthUnits()
 		{

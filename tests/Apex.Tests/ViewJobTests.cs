@@ -272,6 +272,26 @@ namespace Apex.Tests
 		}
 
 		/// <summary>
+		/// With Alt and the middle button bound to another camera, a middle drag without Alt still
+		/// orbits.
+		/// </summary>
+		[Fact]
+		public void MiddleDragOrbitsWithAnAltBindingBeside()
+		{
+			OnSta(v =>
+			{
+				v.SetMouseButtonMode(true, "m", "slide vertical", "alt");
+				v.RotateCameraToLookAt(Assert.Single(v.GetProductsOfType(new[] { "IfcWallStandardCase" }, true)));
+				Mouse(v, 0x0F, 0, 0, 0);
+				int x = v.ClientSize.Width / 2, y = v.ClientSize.Height / 2;
+				v.GetCameraAngles(out _, out _, out float yaw);
+				Drag(v, 0x207, 0x10, x, y, x + 100, y);
+				v.GetCameraAngles(out _, out _, out float turned);
+				Assert.InRange(yaw - turned, 1f, 90f);
+			});
+		}
+
+		/// <summary>
 		/// The other perspective cameras, each from its own drag: a left drag looks round (the eye
 		/// stays, the view turns), a right drag slides (the eye moves, the view keeps its direction),
 		/// and a middle click while the left button is held switches to flying, where moving up

@@ -87,6 +87,21 @@ namespace Apex.Tests
 			});
 		}
 
+		/// <summary>
+		/// Each product type and predefined type takes a slot of the colour table; past its
+		/// 512 slots the colours are still looked up.
+		/// </summary>
+		[Fact]
+		public void ManyProductTypesGetAColour()
+		{
+			OnSta(host =>
+			{
+				var colours = host.Viewer.TexAndColourManager;
+				for (int i = 0; i < TextureLookupManager.MaxIfcClasses + 10; i++)
+					colours.GetMaterialARGB(ColourUse.FigureDiffuse, new MiviVan.IfcStub { PredefinedType = i });
+			});
+		}
+
 		[Fact]
 		public void ClippingPlaneIsDefinedActivatedAndDeleted()
 		{
@@ -131,6 +146,31 @@ namespace Apex.Tests
 				var json = System.Text.Encoding.UTF8.GetString(bytes, 20, BitConverter.ToInt32(bytes, 12));
 				Assert.Contains("\"meshes\"", json);
 				Assert.Contains("\"nodes\"", json);
+			});
+		}
+
+		/// <summary>With a second model loaded beside the first, the model asked for by its ID is the one exported.</summary>
+		[Fact]
+		public void SecondModelIsExportedAsGlbByItsId()
+		{
+			OnSta(host =>
+			{
+				var folder = Path.Combine(Path.GetTempPath(), "glb" + Guid.NewGuid().ToString("N"));
+				Directory.CreateDirectory(folder);
+				try
+				{
+					var second = Path.Combine(folder, "boxes2x3.ifc");
+					File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "boxes2x3.ifc"), second);
+					Assert.True(host.Viewer.LoadAdditionalModel(second, "second", ""));
+					string first = Path.Combine(folder, "first.glb"), other = Path.Combine(folder, "second.glb");
+					Assert.True(host.Viewer.SaveAsGLB(first, ""));
+					Assert.True(host.Viewer.SaveAsGLB(other, "second"));
+					Assert.NotEqual(File.ReadAllBytes(first), File.ReadAllBytes(other));
+				}
+				finally
+				{
+					Directory.Delete(folder, true);
+				}
 			});
 		}
 	}

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Xml.Linq;
 using System.Linq;
 using System.Windows.Forms;
@@ -339,6 +341,25 @@ namespace PowerNet3.Tests
             Assert.True(v.Ui(() => log.Visible));
             Assert.NotEqual(0, v.Ui(() => ((ListView)log.Controls.Find("lsv_log", true)[0]).Items.Count));
             v.Ui(() => log.Close());
+        }
+    }
+
+    [Collection("viewer")]
+    public class AnImageNumberPastTheLoadedImagesGivesTheUnknownImageTest : ViewerTest
+    {
+        public AnImageNumberPastTheLoadedImagesGivesTheUnknownImageTest(ViewerFixture fixture) : base(fixture) { }
+
+        /// <summary>A collection of 100 entries loads its first 99 images; number 100 shows the unknown image.</summary>
+        [Fact]
+        public void AnImageNumberPastTheLoadedImagesGivesTheUnknownImage()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "pn3images-" + Guid.NewGuid().ToString("N") + ".dic");
+            File.WriteAllText(file, "[DESCRIPTION]\tHundred\n[GUID]\t" + Guid.NewGuid() + "\n" + string.Concat(Enumerable.Range(1, 100).Select(n => "Image " + n + "\t/nowhere/" + n + ".png\n")));
+            Type collection = typeof(PN3).Assembly.GetType("PowerNet3.DisplayImageCollection");
+            object images = Activator.CreateInstance(collection, true);
+
+            Assert.True(v.Ui(() => (bool)collection.GetMethod("Load", new[] { typeof(string) }).Invoke(images, new object[] { file })));
+            Assert.NotNull(v.Ui(() => collection.GetMethod("GetImageByindex").Invoke(images, new object[] { 100 })));
         }
     }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using OfficeOpenXml;
 using Xunit;
 
@@ -107,6 +108,19 @@ namespace ZenvoNix.Tests
             Assert.Equal(new double?[] { 72, 72, 60, 72, 60, 60 }, Day(book, "Crew", 13));
         }
 
+        /// <summary>An allocation of Crew with no effort, listed first on Dig, leaves Dig's other hours of Crew counted.</summary>
+        [Fact]
+        public void AnAllocationWithoutEffortLeavesTheOtherAllocationsOfTheTaskCounted()
+        {
+            var run = new WizardRun();
+            run.Project.Root.Descendants("Allocation").First(a => (string)a.Attribute("id") == "52").AddBeforeSelf(
+                new XElement("Allocation", new XAttribute("id", "55"), new XAttribute("of", "32"), new XAttribute("effort", "0")));
+
+            ExcelPackage book = Report(run, new RadioButton { Name = "opt_report_Resource" });
+
+            Assert.Equal(new double?[] { 40, 40, 40, null, 44, null }, Day(book, "Crew", 7));
+        }
+
         [Fact]
         public void ByCodeEachCodeGetsItsOwnPageInDays()
         {
@@ -125,6 +139,21 @@ namespace ZenvoNix.Tests
             ExcelPackage book = Report(new WizardRun(), new RadioButton { Name = "Opt_weighted" });
 
             Assert.Equal(new double?[] { 72, 72, 60, 72, 72, 72 }, Day(book, "Unfiltered", 13));
+        }
+
+        /// <summary>Build's progress recorded in two periods (the 12th and the 14th) earns the same half of its weight.</summary>
+        [Fact]
+        public void ByWeightingProgressInTwoRecordsEarnsTheWeightOnce()
+        {
+            var run = new WizardRun();
+            run.Project.Root.Elements("ProgressPeriod").Last().AddAfterSelf(new XElement("ProgressPeriod",
+                new XAttribute("id", "7"), new XAttribute("name", "Mid week 2"), new XAttribute("reportdate", "2025-03-12")));
+            run.Project.Root.Descendants("Task").First(t => (string)t.Attribute("name") == "Build").Element("Progress").AddBeforeSelf(
+                new XElement("Progress", new XAttribute("period", "7")));
+
+            ExcelPackage book = Report(run, new RadioButton { Name = "Opt_weighted" });
+
+            Assert.Equal(60, Day(book, "Unfiltered", 13)[2]);
         }
 
         /// <summary>
