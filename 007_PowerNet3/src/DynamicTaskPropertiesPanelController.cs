@@ -110,7 +110,9 @@ namespace PowerNet3
                     PictureBox ColourBox = SlotControl as PictureBox;
                     // The old image is detached before the new bitmap is made at the box's current
                     // size, so the swatch tracks resizes.
+                    Image OldFill = ColourBox.BackgroundImage;
                     ColourBox.BackgroundImage = null;
+                    if (OldFill != null) OldFill.Dispose();
                     Bitmap FillBMP = new Bitmap(ColourBox.ClientRectangle.Width, ColourBox.ClientRectangle.Height);
                     ColourBox.BackgroundImage = FillBMP;
 
@@ -139,6 +141,7 @@ namespace PowerNet3
                     {
                         g.FillRectangle(DSF.Fill, Boxout);
                     }
+                    g.Dispose();
 
 
 				break;
