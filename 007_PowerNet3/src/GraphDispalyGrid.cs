@@ -26,23 +26,31 @@ namespace PowerNet3
             MaximumYSize = Ysize * 3 + 20;
         }
         /// <summary>
-        /// Only grows; _Xmax and _Ymax are updated before the copy and are then the new array
-        /// lengths, not the last valid index as set by the constructor.
+        /// Only grows; _Xmax and _Ymax are set afterwards to the last valid index of the array,
+        /// as set by the constructor.
         /// </summary>
         private void AutoResizeArray(int X, int Y)
         {
             if (X >= _Xmax )
             {
-                // Grows by 30% plus 10, so a grid with _Xmax 9 becomes 21. One step is taken per
-                // call, so a coordinate far beyond the new bound can still fall outside the array.
-                _Xmax = (int)(_Xmax * 1.3)+10 ;
-                ResizeArrayAddRows(ref _Grid, _Xmax);
+                // Grows by 30% plus 10 per step until the coordinate lies below the last index, as
+                // the drawing loops stop short of XMax, so a grid of 10 rows becomes 23.
+                int newRows = _Grid.GetLength(0);
+                while (X >= newRows - 1)
+                    newRows = (int)(newRows * 1.3)+10 ;
+                if (newRows > _Grid.GetLength(0))
+                    ResizeArrayAddRows(ref _Grid, newRows);
+                _Xmax = newRows - 1;
             }
 
             if (Y >= _Ymax)
             {
-                _Ymax = (int)(_Ymax * 1.3) + 10;
-                ResizeArrayAddColumns(ref _Grid, _Ymax);
+                int newCols = _Grid.GetLength(1);
+                while (Y >= newCols - 1)
+                    newCols = (int)(newCols * 1.3) + 10;
+                if (newCols > _Grid.GetLength(1))
+                    ResizeArrayAddColumns(ref _Grid, newCols);
+                _Ymax = newCols - 1;
             }
         }
         
