@@ -197,7 +197,7 @@ namespace PowerNet3
             
             // GetRange copies the list so the ID-sorted index keeps its order when _LinksData is
             // re-sorted for drawing priority just below.
-            m_LinksByIDIndex = _LinksData.GetRange(0, _LinksData.Count);
+            m_LinksByIDIndex = (_LinksData == null) ? new List<LinkData>() : _LinksData.GetRange(0, _LinksData.Count);
             m_LinksByIDIndex.Sort();
 
             // Must run after the ID index is taken: this re-sorts _LinksData in place, and the ID
@@ -502,6 +502,8 @@ namespace PowerNet3
 
             float ArtificialWidth = SI.WorldPageSize.Width / Sizeratio  ;
             float ArtificialHeight = SI.WorldPageSize.Height / Sizeratio;
+            if (ArtificialWidth < 1.0f) ArtificialWidth = 1.0f;
+            if (ArtificialHeight < 1.0f) ArtificialHeight = 1.0f;
 
             // Adding 2 to each extent leaves spare map cells, so the grid fills slightly less than
             // the bitmap.
@@ -518,8 +520,8 @@ namespace PowerNet3
             float MapShapeWidth = 0.8f * MapUnitWidth;
             float TaskWidth = 0.2f * MapUnitWidth;
             
-            // A world that is very wide relative to its height can truncate to a zero dimension,
-            // and the Bitmap constructor throws in that case.
+            // Both dimensions are kept at one pixel or more above, as the Bitmap constructor
+            // throws on a zero dimension.
             Bitmap ThumbNail = new Bitmap((int)ArtificialWidth, (int)ArtificialHeight);
             // The mini-map size is stored so other parts of the program can map between map pixels
             // and world coordinates.
