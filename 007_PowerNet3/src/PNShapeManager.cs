@@ -162,7 +162,7 @@ namespace PowerNet3
 
         /// <summary>
         /// Shape numbers are 1-based: number 3 maps to ShapeDefinitions[2]. A number below 1 gives
-        /// the first shape. A number above MaxShapeNo is rewritten to 1 on the task's own slot
+        /// the first shape. A number above MaxShapeNo + 1 is rewritten to 1 on the task's own slot
         /// data, so the change persists.
         /// </summary>
         internal NetShape GetShapeForType(TaskBaseData TD)
@@ -179,10 +179,10 @@ namespace PowerNet3
 
                 if (shp.ShapeNumber < 1)
                     return _SelectedSet.ShapeDefinitions[0];
-                // The comparison is against MaxShapeNo, the highest index, not the count. With 5
-                // shapes, number 5 exceeds 4 and is reset to 1, so the last shape cannot be
-                // reached by number.
-                if (shp.ShapeNumber > MaxShapeNo)
+                // MaxShapeNo is the highest index, so the highest 1-based number is one more. With 5
+                // shapes, number 5 maps to index 4 and number 6 is reset to 1, so every shape
+                // can be reached by number.
+                if (shp.ShapeNumber > MaxShapeNo + 1)
                     shp.ShapeNumber = 1;
                 return _SelectedSet.ShapeDefinitions[shp.ShapeNumber - 1];
             }
