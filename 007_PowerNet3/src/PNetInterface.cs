@@ -85,6 +85,7 @@ namespace PowerNet3
         /// </summary>
         public void Clear()
         {
+            Managers.CompactRenderEngine.ScaleChanged -= new PNRenderEngine.ScaleChangeDelegate(DispalyScaleChanged);
             if (_frm_Main != null)
             {
                 if (_form_closed == false)
