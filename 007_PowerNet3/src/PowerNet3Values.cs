@@ -323,8 +323,8 @@ namespace PowerNet3
         }
 
         /// <summary>
-        /// Negative values are stored back as their absolute value, so Value no longer carries the
-        /// sign after formatting. The short form always has no decimals. With 2 places, -1234.5
+        /// Negative values are formatted from their absolute value, and Value keeps its sign
+        /// after formatting. The short form always has no decimals. With 2 places, -1234.5
         /// becomes 1234.50 long and 1235 short (rounded by the format) before the sign and symbol
         /// are added.
         /// </summary>
@@ -336,16 +336,17 @@ namespace PowerNet3
 
             if (Value < 0)
             {
-                Value = Math.Abs(Value);
-                string LDV = string.Format(dformat, Value);
-                string SDV = string.Format("{0:0}", Value);
+                double absValue = Math.Abs(Value);
+                string LDV = string.Format(dformat, absValue);
+                string SDV = string.Format("{0:0}", absValue);
 
                 // For ppPrss the long value is rebuilt with a space in place of the point in the
                 // pattern, so the fraction digits are formatted differently from other styles.
                 if (Neg == Teamplan.ppCurrencyUnitNegativeCurrencyFormat.ppPrss)
                 {
-                    dformat = "{0:0 " + new string('0', DecimalPlaces) + "}";
-                    LDV = string.Format(dformat, Math.Abs(Value));
+                    System.Globalization.NumberFormatInfo nfi = (System.Globalization.NumberFormatInfo)System.Globalization.NumberFormatInfo.CurrentInfo.Clone();
+                    nfi.NumberDecimalSeparator = " ";
+                    LDV = string.Format(nfi, dformat, Math.Abs(Value));
                 }
 
                 ShortDispalyValue = FormatNegativeCost(SDV, Neg);
