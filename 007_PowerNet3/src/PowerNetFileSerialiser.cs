@@ -23,11 +23,12 @@ namespace PowerNet3
         public bool Save(string Path, object ObjToSerialise)
         {
             // Returns false and logs on any failure. FileMode.Create truncates first, so a
-            // serialization error can leave a part-written file. The stream is only closed on
-            // success.
+            // serialization error can leave a part-written file. The stream is closed on
+            // success and on failure.
+            FileStream WFileStream = null;
             try
             {
-                FileStream WFileStream = new FileStream(Path, FileMode.Create);
+                WFileStream = new FileStream(Path, FileMode.Create);
                 XmlSerializer FormatSerialize = new XmlSerializer(ObjToSerialise.GetType());
                 FormatSerialize.Serialize(WFileStream, ObjToSerialise);
                 WFileStream.Flush();
@@ -40,6 +41,11 @@ namespace PowerNet3
             {
                 Logging.Msg(Logging.MessageType.EXCEPTION, Langs.GT("Err_SaveSettings"), ex.Message, "PowerNetFileSerialiser.Save");
                 return false;
+            }
+            finally
+            {
+                if (WFileStream != null)
+                    WFileStream.Dispose();
             }
         }
         /// <summary>
@@ -62,9 +68,10 @@ namespace PowerNet3
         /// <returns></returns>
         public object Load(string PathName, ref bool Sucess, Type typestring)
         {
+            FileStream WFileStream = null;
             try
             {
-                FileStream WFileStream = new FileStream(PathName, FileMode.Open);
+                WFileStream = new FileStream(PathName, FileMode.Open, FileAccess.Read);
                 XmlSerializer FormatSerialize = new XmlSerializer(typestring);
                 object WRtnValue = FormatSerialize.Deserialize(WFileStream);
                 WFileStream.Close();
@@ -78,6 +85,11 @@ namespace PowerNet3
                 Logging.Msg(Logging.MessageType.EXCEPTION, Langs.GT("Err_LoadSettings"), ex.Message, "PowerNetFileSerialiser.Load");
                 Sucess = false;
                 return null;
+            }
+            finally
+            {
+                if (WFileStream != null)
+                    WFileStream.Dispose();
             }
         }
     }
