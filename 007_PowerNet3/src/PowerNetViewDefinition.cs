@@ -66,7 +66,7 @@ namespace PowerNet3
         string _PNV_GUID = string.Empty;
 
         // The resources
-        string _ImageListName = Langs.DocPaths.DefaultImageList;
+        string _ImageListName = "DefaultImageList.dic";
         string _ImageListPath = string.Empty;
         string _imageListGUID = string.Empty;
         string _NodeShapeLibraryFileName = String.Empty;
@@ -116,8 +116,8 @@ namespace PowerNet3
         }
 
         /// <summary>
-        /// Setting the path also sets ImageListName to its file name part, so a path ending in a
-        /// separator gives an empty name.
+        /// Setting the path also sets ImageListName to its file name part; a path ending in a
+        /// separator keeps the current name.
         /// </summary>
         public string ImageListPath
         {
@@ -128,7 +128,8 @@ namespace PowerNet3
             set
             {
                 _ImageListPath = value;
-                _ImageListName = Path.GetFileName(value);
+                string fileName = Path.GetFileName(value);
+                if (!string.IsNullOrEmpty(fileName)) _ImageListName = fileName;
             }
         }
 
