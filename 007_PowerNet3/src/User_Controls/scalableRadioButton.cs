@@ -45,18 +45,25 @@ namespace PowerNet3.User_Controls
                 var VCO = (H - height) / 2;
                 CheckArea = new Rectangle(this.Margin.Left, VCO, height, height);
             }
+            base.OnResize(e);
         }
         protected override void OnPaint(PaintEventArgs e)
         {
             try
             {
                 Graphics g = e.Graphics;
-                // Brushes are built on first paint only and reused afterwards.
-                if (BGBrush == null)
+                // Brushes are built on first paint and rebuilt when the colours change.
+                if (BGBrush == null || ((SolidBrush)BGBrush).Color != this.BackColor)
+                {
+                    if (BGBrush != null) BGBrush.Dispose();
                     BGBrush = new SolidBrush(this.BackColor);
+                }
                 g.FillRectangle(BGBrush, e.ClipRectangle);
-                if (FGBrush == null)
+                if (FGBrush == null || ((SolidBrush)FGBrush).Color != this.ForeColor)
+                {
+                    if (FGBrush != null) FGBrush.Dispose();
                     FGBrush = new SolidBrush(this.ForeColor);
+                }
                 ButtonState state = ButtonState.Flat;
                 if (this.Checked) state |= ButtonState.Checked;
                 if (!this.Enabled) state |= ButtonState.Inactive;
@@ -65,7 +72,7 @@ namespace PowerNet3.User_Controls
                 if (this.Enabled) brush2draw = FGBrush;
                 else brush2draw = SystemBrushes.GrayText;
                 // Grey text marks the disabled state alongside the inactive circle.
-                g.DrawString(this.Text, this.Font, brush2draw, new Point(CheckArea.Width - CheckArea.Left + LSize.Width, VerticalCenterOffsetText));
+                g.DrawString(this.Text, this.Font, brush2draw, new Point(CheckArea.Right + LSize.Width, VerticalCenterOffsetText));
             }
             catch (Exception)
             {
