@@ -476,6 +476,7 @@ namespace PowerNet3
             if (Sel >= lst_ChoosenProperties.Items.Count) return;
 
             UncommitedDefinitions.RemoveAt(Sel);
+            for (int i = 0; i < UncommitedDefinitions.Count; i++) UncommitedDefinitions[i].Rank = i;
             ShowNoItemSelected();
             ResetChoosenPropertiesDatabinding();
             
@@ -636,10 +637,11 @@ namespace PowerNet3
         private void SetAllowedOptionValues(ProjectValueDefinition PVD)
         {
             if (PVD == null) return;
-            // The option combos are rebuilt only when the field type changes. Two entries of the
+            // The option combos are rebuilt only when the field type changes or the panel was
+            // cleared. Two entries of the
             // same type in a row reuse the existing lists, and SetStoredParametervalues then loads
             // each entry's own values.
-            if (CurrentOptionType == PVD.Moniker) return;
+            if (CurrentOptionType == PVD.Moniker && pnl_parameterProperties.Enabled) return;
 
             CurrentOptionType = PVD.Moniker;
 
