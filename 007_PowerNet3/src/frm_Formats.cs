@@ -309,6 +309,8 @@ namespace PowerNet3
             CurViewDef.GroupFontStyle = restore_GroupFontStyle;
             CurViewDef.GroupFontColour = restore_GroupFontColor;
             CurViewDef.CriticalLinkColour = restore_CriticalLinkColour;
+            CurViewDef.CriticalNearLinkColour = restore_NearCritcalLinkColourIndicator;
+            CurViewDef.GroupBannerColour = restore_GroundBannerColour;
             CurViewDef.DefaultLinkColour = restore_DefaultLinkColour;
             CurViewDef.BackGroundColour = restore_BackGroundColour;
             ViewManager.ViewDateFormat = restore_DateFormat;
@@ -335,7 +337,7 @@ namespace PowerNet3
         private void lbl_CriticalLinkColourIndicator_Click(object sender, EventArgs e)
         {
             colorDialog1.Color = Color.Black;
-            colorDialog1.ShowDialog();
+            if (colorDialog1.ShowDialog() != DialogResult.OK) return;
             lbl_CriticalLinkColourIndicator.BackColor = colorDialog1.Color;
             CurViewDef.CriticalLinkColour = colorDialog1.Color;
 
@@ -347,7 +349,7 @@ namespace PowerNet3
         private void lbl_LinkcolourIndicator_Click(object sender, EventArgs e)
         {
             colorDialog1.Color = Color.Black;
-            colorDialog1.ShowDialog();
+            if (colorDialog1.ShowDialog() != DialogResult.OK) return;
             lbl_LinkcolourIndicator.BackColor = colorDialog1.Color;
             CurViewDef.DefaultLinkColour = colorDialog1.Color;
             InterfaceManager.ForceRedaw();
@@ -359,7 +361,7 @@ namespace PowerNet3
         {
 
             colorDialog1.Color = Color.WhiteSmoke;
-            colorDialog1.ShowDialog();
+            if (colorDialog1.ShowDialog() != DialogResult.OK) return;
             lbl_BGColourIndicator.BackColor = colorDialog1.Color;
             CurViewDef.BackGroundColour = colorDialog1.Color;
             InterfaceManager.ForceRedaw();
@@ -370,7 +372,7 @@ namespace PowerNet3
         private void lbl_NearCritcalLinkColourIndicator_Click(object sender, EventArgs e)
         {
             colorDialog1.Color = Color.Black;
-            colorDialog1.ShowDialog();
+            if (colorDialog1.ShowDialog() != DialogResult.OK) return;
             lbl_NearCritcalLinkColourIndicator.BackColor = colorDialog1.Color;
             CurViewDef.CriticalNearLinkColour = colorDialog1.Color;
             InterfaceManager.ForceRedaw();
@@ -381,7 +383,7 @@ namespace PowerNet3
         private void lbl_HeadingColourIndicator_Click(object sender, EventArgs e)
         {
             colorDialog1.Color = Color.Black;
-            colorDialog1.ShowDialog();
+            if (colorDialog1.ShowDialog() != DialogResult.OK) return;
             lbl_HeadingColourIndicator.BackColor = colorDialog1.Color;
             CurViewDef.GroupBannerColour = colorDialog1.Color;
             InterfaceManager.ForceRedaw();
