@@ -88,7 +88,7 @@ namespace PowerNet3
             if (WorkingCollection == null) return false;
 
             if (WorkingCollection.DisplayImageList == null) WorkingCollection.DisplayImageList = new List<DisplayImageCollection.ImageDescription>();
-            ResizeImageList(WorkingCollection.ImageWidth, WorkingCollection.ImageHeight, false);
+            ResizeImageList(WorkingCollection.ImageHeight, WorkingCollection.ImageWidth, false);
 
             if (WorkingCollection.ImageHeight != WorkingCollection.ImageWidth)
             {
