@@ -2134,8 +2134,8 @@ namespace PowerNet3
                     if (ptLast.X < ptOriginal.X | ptLast.Y < ptOriginal.Y)
                     {
                         Point tmpp = ptLast;
-                        ptLast = ptOriginal;
-                        ptOriginal = tmpp;
+                        ptLast = new Point(Math.Max(tmpp.X, ptOriginal.X), Math.Max(tmpp.Y, ptOriginal.Y));
+                        ptOriginal = new Point(Math.Min(tmpp.X, ptOriginal.X), Math.Min(tmpp.Y, ptOriginal.Y));
                     }
 
                     // A drag under 30 pixels in either direction, or covering less than 500 square
