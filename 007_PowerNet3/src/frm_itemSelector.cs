@@ -278,13 +278,13 @@ namespace PowerNet3
             // holds that name's type code.
             string[] sa = UDFLst.Split(',');
             ListViewItem lvi;
+            // With fewer than two entries, for example an empty list split into one empty
+            // string, the method returns before any row is added. Without this
+            // check, sa[i + 1] would be read past the end.
+            if (sa.GetUpperBound(0) < 1) return;
             for (int i = 0; i <= sa.GetUpperBound(0); i += 2)
             {
                 lvi = lsv.Items.Add(sa[i]);                 // add the udf-name 
-                // With fewer than two entries, for example an empty list split into one empty
-                // string, the name is added without sub-items and the method returns. Without this
-                // check, sa[i + 1] would be read past the end.
-                if (sa.GetUpperBound(0) < 1) return;
                 // Inside this loop a later duplicate name replaces an earlier match.
                 if (sa[i] == Default) { DefIndex = lsv.Items.Count - 1; }
 
