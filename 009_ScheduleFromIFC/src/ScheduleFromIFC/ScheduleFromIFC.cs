@@ -188,22 +188,22 @@ namespace ScheduleFromIFC
                     // Empty Help, Filename, URL and MailTo values mean "leave as is", so an update
                     // never clears those attributes; Description, Type and IconId are always
                     // compared and overwritten.
-                    if (helpItem.Help !=string.Empty && hlp.Attributes["Help"].Value !=  helpItem.Help)
+                    if (helpItem.Help !=string.Empty && hlp.GetAttribute("Help") !=  helpItem.Help)
                     {
                         hlp.SetAttribute("Help", helpItem.Help);
                         Changed = true;
                     }
-                    if (helpItem.Filename != string.Empty && hlp.Attributes["Filename"].Value != helpItem.Filename)
+                    if (helpItem.Filename != string.Empty && hlp.GetAttribute("Filename") != helpItem.Filename)
                     {
                         hlp.SetAttribute("Filename", helpItem.Filename);
                         Changed = true;
                     }
-                    if (helpItem.URL != string.Empty && hlp.Attributes["Url"].Value != helpItem.URL)
+                    if (helpItem.URL != string.Empty && hlp.GetAttribute("Url") != helpItem.URL)
                     {
                         hlp.SetAttribute("Url", helpItem.URL);
                         Changed = true;
                     }
-                    if (helpItem.MailTo != string.Empty && hlp.Attributes["MailTo"].Value != helpItem.MailTo)
+                    if (helpItem.MailTo != string.Empty && hlp.GetAttribute("MailTo") != helpItem.MailTo)
                     {
                         hlp.SetAttribute("MailTo", helpItem.MailTo);
                         Changed = true;
