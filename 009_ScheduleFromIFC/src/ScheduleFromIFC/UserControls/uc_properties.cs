@@ -280,9 +280,8 @@ namespace ScheduleFromIFC.UserControls
 
         /// <summary>
         /// Builds the list of names to display. MaxScore is an exclusive upper bound on
-        /// PrimaryScore. With no search text every name is copied first, and then only names
-        /// scoring below MaxScore are added as well. With MaxScore -1 that second pass adds only
-        /// names scoring below -1.
+        /// PrimaryScore. With no search text every name is copied once and MaxScore is not
+        /// applied.
         /// </summary>
         private List<string> FilterAndCopyProperties(List<RankedName> SourceList, int MaxScore, string SearchText)
         {
@@ -295,6 +294,7 @@ namespace ScheduleFromIFC.UserControls
                 {
                     TargetList.Add(rn.Name);
                 }
+                return TargetList;
             }
             else
             {
