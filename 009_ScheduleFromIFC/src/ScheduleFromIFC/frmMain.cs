@@ -55,9 +55,10 @@ namespace ScheduleFromIFC
             if (Convert.ToInt32(VersionChunks[0]) < 16) return false;
             //but no need to go further here, if we are in version 17, that's OK
             if (Convert.ToInt32(VersionChunks[0]) > 16) return true;
-            // Only reached for major version 16; the third part must be at least 2 and the fourth
-            // at least 114.
+            // Only reached for major version 16; the third part must be at least 2, and when it is
+            // exactly 2 the fourth must be at least 114.
             if (Convert.ToInt32(VersionChunks[2]) < 2) return false;
+            if (Convert.ToInt32(VersionChunks[2]) > 2) return true;
             if (Convert.ToInt32(VersionChunks[3]) < 114) return false;
             return true;
         }
