@@ -15,8 +15,8 @@ internal partial class Module1
         task.Wait();
         string result = task.Result;
         if (string.IsNullOrEmpty(result))
-            result = responseMessage.ReasonPhrase;
-        // If the body is empty and ReasonPhrase is null, Trim throws here; quotes are stripped
+            result = responseMessage.ReasonPhrase ?? string.Empty;
+        // If the body is empty and ReasonPhrase is null, the text is empty; quotes are stripped
         // because a JSON string body arrives wrapped in them.
         return result.Trim('"');
     }
