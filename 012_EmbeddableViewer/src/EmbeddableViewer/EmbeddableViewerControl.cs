@@ -3182,7 +3182,8 @@ namespace EmbeddableViewer {
         // We've chosen to set the security as "per interface" of the ActiveX control. 
         // It may be valuable to override this and make it "per instance" in the future. 
         public int GetInterfaceSafetyOptions(ref Guid riid, out int pdwSupportedOptions, out int pdwEnabledOptions) { 
-            pdwSupportedOptions = pdwEnabledOptions = INTERFACESAFE_FOR_UNTRUSTED_CALLER | INTERFACESAFE_FOR_UNTRUSTED_DATA;
+            pdwSupportedOptions = 0;
+            pdwEnabledOptions = 0;
             return S_OK;
         }
 
@@ -3193,11 +3194,14 @@ namespace EmbeddableViewer {
         // It may be valuable to override this and make it "per instance" in the future. 
         public int SetInterfaceSafetyOptions(ref Guid riid, int dwOptionSetMask, int dwEnabledOptions)
         {
+            if((dwOptionSetMask & dwEnabledOptions & (INTERFACESAFE_FOR_UNTRUSTED_CALLER | INTERFACESAFE_FOR_UNTRUSTED_DATA)) != 0)
+                return E_FAIL;
             return S_OK;
         }
         const int INTERFACESAFE_FOR_UNTRUSTED_CALLER = 0x00000001;// Caller of interface may be untrusted
         const int INTERFACESAFE_FOR_UNTRUSTED_DATA = 0x00000002; // Data passed into interface may be untrusted
         private const int S_OK = 0x00000000;
+        private const int E_FAIL = unchecked((int)0x80004005);
         #endregion
 
         public override string ToString() {
