@@ -90,6 +90,8 @@ namespace PowerNet3
         private void ClalculateDirectLinkPaths()
         {
             _DrawingArea = RendEng.ViewData.WorldPageSize;
+            if (_LinksData == null)
+                return;
 
             int foundIX = -1;
             TaskBaseData FromTask = null;
