@@ -102,7 +102,7 @@ namespace PowerNet3.User_Controls
                 if (this.Enabled) brush2draw = FGBrush;
                 else brush2draw = SystemBrushes.GrayText;
                 // Text starts after the box plus one "l" width of spacing.
-                g.DrawString(this.Text, this.Font, brush2draw, new Point(CheckSize.Width - CheckSize.Left + LSize.Width, VerticalCenterOffsetText));
+                g.DrawString(this.Text, this.Font, brush2draw, new Point(CheckSize.Right + LSize.Width, VerticalCenterOffsetText));
 
                 if (LinkStlye > 0)
                     ShowUnderlineLinkStyle(LinkStlye, g);
@@ -138,7 +138,7 @@ namespace PowerNet3.User_Controls
             if (Managers.ViewManager == null) return;
             var UnderineBW = 2;
             // Link underline starts under the text, not under the box, unlike the category line.
-            var xy1 = new Point(CheckSize.Width - CheckSize.Left + LSize.Width, this.Height - UnderineBW);
+            var xy1 = new Point(CheckSize.Right + LSize.Width, this.Height - UnderineBW);
             var xy2 = new Point(this.Width, this.Height - UnderineBW);
             if (LinkTypeline == null)
                 LinkTypeline = new Pen(SystemBrushes.GrayText, Managers.ViewManager.IconsizeValue / 16);
