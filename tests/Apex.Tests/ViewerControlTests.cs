@@ -133,6 +133,20 @@ namespace Apex.Tests
 			});
 		}
 
+		/// <summary>A container asking whether the control may be scripted or fed untrusted data is told no.</summary>
+		[Fact]
+		public void ControlIsNotSafeForScriptingOrUntrustedData()
+		{
+			OnSta(host =>
+			{
+				IObjectSafety safety = host.Viewer;
+				var dispatch = new Guid("00020400-0000-0000-C000-000000000046");
+				Assert.Equal(0, safety.GetInterfaceSafetyOptions(ref dispatch, out int supported, out int enabled));
+				Assert.Equal(0, supported | enabled);
+				Assert.NotEqual(0, safety.SetInterfaceSafetyOptions(ref dispatch, 3, 3));
+			});
+		}
+
 		[Fact]
 		public void ModelIsExportedAsGlb()
 		{

@@ -42,6 +42,14 @@ public class RestAndBlobTests
     }
 
     [Fact]
+    public void A_failed_call_with_an_empty_body_and_no_reason_phrase_gives_an_empty_error_text()
+    {
+        var response = new HttpResponseMessage((HttpStatusCode)599) { Content = new StringContent("") };
+        Assert.Null(response.ReasonPhrase);
+        Assert.Equal("", Module1.GetResponseMessageText(response));
+    }
+
+    [Fact]
     public void Each_blob_kind_goes_up_and_comes_back_and_a_big_one_in_several_blocks()
     {
         int port = FreePort();

@@ -52,6 +52,22 @@ namespace PowerNet3.Tests
         }
     }
 
+    public class ANodeFarPastTheFirstGridGuessIsPlacedTest
+    {
+        /// <summary>
+        /// A chain that merges late can put a node more than one growth step (10 columns to 21) past the grid the
+        /// layout first sized; the drawing loops stop short of XMax, so the node's column must lie below it.
+        /// </summary>
+        [Fact]
+        public void ANodeFarPastTheFirstGridGuessIsPlaced()
+        {
+            GraphDispalyGrid grid = new GraphDispalyGrid(10, 10);
+            grid.SetItem(22, 2, 7);
+            Assert.Equal(7, grid.GetItem(22, 2));
+            Assert.True(grid.XMax > 22);
+        }
+    }
+
     [Collection("viewer")]
     public class RefreshReadsTheProjectAgainTest : ViewerTest
     {
@@ -136,6 +152,41 @@ namespace PowerNet3.Tests
                 v.Find<CheckBox>("chk_showCompactView").Checked = false;
                 Managers.InterfaceManager.SelectedTask = null;
             });
+        }
+    }
+
+    [Collection("viewer")]
+    public class ZoomsToTheBoxDraggedOnTheDrawingTest : ViewerTest
+    {
+        public ZoomsToTheBoxDraggedOnTheDrawingTest(ViewerFixture fixture) : base(fixture) { }
+
+        /// <summary>
+        /// Drags a zoom box from one corner to the other, unzoomed and unscrolled, and gives the scale and scroll
+        /// it leaves; the view is put back afterwards.
+        /// </summary>
+        int[] Zoom(System.Drawing.Point from, System.Drawing.Point to) => v.Ui(() =>
+        {
+            PNRenderEngine engine = Managers.RenderEngine;
+            ScrollBar h = v.Find<HScrollBar>("hScrollBar1"), vert = v.Find<VScrollBar>("vScrollBar1");
+            int scale = engine.ScaleIndex;
+            engine.HorizontalScroll = h.Value = h.Minimum;
+            engine.VerticalScroll = vert.Value = vert.Minimum;
+            foreach (var step in new[] { ("PB_DrawingArea_MouseDown", from), ("PB_DrawingArea_MouseMove", to), ("PB_DrawingArea_MouseUp", to) })
+                typeof(frm_Main).GetMethod(step.Item1, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(v.Main, new object[] { v.Find<Control>("PB_DrawingArea"), new MouseEventArgs(MouseButtons.Left, 1, step.Item2.X, step.Item2.Y, 0) });
+            int[] result = { engine.ScaleIndex, h.Value, vert.Value };
+            engine.ScaleIndex = scale;
+            engine.HorizontalScroll = h.Value = h.Minimum;
+            engine.VerticalScroll = vert.Value = vert.Minimum;
+            return result;
+        });
+
+        [Fact]
+        public void ABoxDraggedFromUpperRightToLowerLeftZoomsAsFromUpperLeft()
+        {
+            int[] downRight = Zoom(new System.Drawing.Point(100, 60), new System.Drawing.Point(400, 260));
+            Assert.NotEqual(v.Ui(() => Managers.RenderEngine.ScaleIndex), downRight[0]);
+            Assert.Equal(downRight, Zoom(new System.Drawing.Point(400, 60), new System.Drawing.Point(100, 260)));
         }
     }
 
@@ -265,6 +316,56 @@ namespace PowerNet3.Tests
             Assert.Equal(8, v.Ui(() => new ViewHandler().GetCurrentViewDefinition().FontSize));
             v.Ui(() => VH.SaveViewSettings());
         }
+
+        /// <summary>Colours picked while the dialog is open go back to their old values on Cancel.</summary>
+        [Fact]
+        public void CancelPutsBackTheBannerAndNearCriticalLinkColours()
+        {
+            PowerNetViewDefinition view = v.Ui(() => VH.GetCurrentViewDefinition());
+            string banner = view.GroupBannerColourName;
+            System.Drawing.Color nearCritical = view.CriticalNearLinkColour;
+            v.WithDialog<frm_Formats>(() => v.Click("toolStripUpper", "tsb_Font"), formats =>
+            {
+                view.GroupBannerColourName = "Black";
+                view.CriticalNearLinkColour = System.Drawing.Color.Black;
+                ((Button)formats.Controls.Find("btn_Cancel", true)[0]).PerformClick();
+            });
+            Assert.Equal(banner, view.GroupBannerColourName);
+            Assert.Equal(nearCritical, view.CriticalNearLinkColour);
+        }
+
+        /// <summary>The default view names its image list by folder and name; saved and read back, it still finds the list.</summary>
+        [Fact]
+        public void TheDefaultImageListIsKeptInTheSavedView()
+        {
+            string collection = v.Ui(() =>
+            {
+                ViewHandler saved = new ViewHandler();
+                saved.ResetViewHandler();
+                return ViewerFixture.Get<string>(ViewerFixture.Get<object>(saved, "CurrentViewImageCollection"), "CollectionName");
+            });
+            v.Ui(() => VH.SaveViewSettings());
+            Assert.Equal("Default Images", collection);
+        }
+    }
+
+    [Collection("viewer")]
+    public class ADamagedSettingsFileCanBeSavedOverTest : ViewerTest
+    {
+        public ADamagedSettingsFileCanBeSavedOverTest(ViewerFixture fixture) : base(fixture) { }
+
+        [Fact]
+        public void ADamagedSettingsFileCanBeSavedOver()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "pn3view-" + Guid.NewGuid().ToString("N") + ".PNV");
+            File.WriteAllText(file, "<PowerNetViewDefinition><FontSize>");
+            bool loaded = true;
+            PowerNetFileSerialiser serialiser = new PowerNetFileSerialiser();
+            Assert.Null(v.Ui(() => serialiser.Load(file, ref loaded, typeof(PowerNetViewDefinition))));
+            Assert.False(loaded);
+            Assert.True(v.Ui(() => serialiser.Save(file, new PowerNetViewDefinition(true))));
+            Assert.NotNull(v.Ui(() => serialiser.Load(file, ref loaded, typeof(PowerNetViewDefinition))));
+        }
     }
 
     [Collection("viewer")]
@@ -289,6 +390,29 @@ namespace PowerNet3.Tests
             }, closes: false);
             dialog = opened;
             return applied;
+        }
+
+        /// <summary>The first two values are removed and the last one moved up: the rest keep their order but for that move.</summary>
+        [Fact]
+        public void KeepsTheOrderOfTheTaskValuesAfterRemovingSome()
+        {
+            List<object> expected = null, shown = null;
+            v.WithDialog<frmTaskProperties>(() => v.Click("toolStripUpper", "tsb_ChooseTaskProperties"), d =>
+            {
+                ListBox values = (ListBox)d.Controls.Find("lst_ChoosenProperties", true)[0];
+                expected = values.Items.Cast<object>().Skip(2).ToList();
+                expected.Reverse(expected.Count - 2, 2);
+                for (int i = 0; i < 2; i++)
+                {
+                    values.SelectedIndex = 0;
+                    ((Button)d.Controls.Find("btn_PropertOrder_Remove", true)[0]).PerformClick();
+                }
+                values.SelectedIndex = values.Items.Count - 1;
+                ((Button)d.Controls.Find("btn_PropertOrder_UP", true)[0]).PerformClick();
+                shown = values.Items.Cast<object>().ToList();
+                ((Button)d.Controls.Find("Btn_Close", true)[0]).PerformClick();
+            });
+            Assert.Equal(expected, shown);
         }
 
         [Fact]
@@ -320,6 +444,28 @@ namespace PowerNet3.Tests
             Assert.True(applied.WaitOne(30000));
             Assert.Contains(VH.GetTaskDataByMirilioID(41).DataSlots, s => (s as TaskPropertyQueryResult_Cost)?.ValSymPair.Value == 3000);
         }
+
+        /// <summary>The project has task user fields but no milestone ones; the picker offers the task fields only.</summary>
+        [Fact]
+        public void OffersOnlyTheProjectsUserFieldsForTheNodeCells()
+        {
+            System.Threading.WaitHandle closed = AddTaskValue("User defined field", out frmTaskProperties dialog);
+            v.Ui(() =>
+            {
+                ComboBox sources = (ComboBox)dialog.Controls.Find("cbo_Source", true)[0];
+                sources.SelectedItem = sources.Items.Cast<object>().First(i => ViewerFixture.Get<string>(i, "Text") == "Task");
+                typeof(frmTaskProperties).GetMethod("cbo_Source_SelectionChangeCommitted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(dialog, new object[] { sources, System.EventArgs.Empty });
+            });
+            string[] offered = null;
+            v.WithDialog<frm_itemSelector>(() => ((Button)dialog.Controls.Find("btn_SelectSpecificParamater", true)[0]).PerformClick(), picker =>
+            {
+                offered = ((ListView)picker.Controls.Find("lsv_UDF", true)[0]).Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                ((Button)picker.Controls.Find("btn_cancel", true)[0]).PerformClick();
+            });
+            v.Ui(() => ((Button)dialog.Controls.Find("Btn_Close", true)[0]).PerformClick());
+            Assert.True(closed.WaitOne(30000));
+            Assert.Equal(new[] { "Crew size" }, offered);
+        }
     }
 
     [Collection("viewer")]
@@ -341,6 +487,32 @@ namespace PowerNet3.Tests
             Assert.True(v.Ui(() => log.Visible));
             Assert.NotEqual(0, v.Ui(() => ((ListView)log.Controls.Find("lsv_log", true)[0]).Items.Count));
             v.Ui(() => log.Close());
+        }
+    }
+
+    [Collection("viewer")]
+    public class ChangingShapesAfterARefreshThatFoundNoTasksTest : ViewerTest
+    {
+        public ChangingShapesAfterARefreshThatFoundNoTasksTest(ViewerFixture fixture) : base(fixture) { }
+
+        [Fact]
+        public void ChangingShapesAfterARefreshThatFoundNoTasks()
+        {
+            List<XElement> tasks = v.Project.Root.Descendants().Where(x => x.Name == "Task" || x.Name == "Milestone").ToList();
+            XName[] names = tasks.Select(x => x.Name).ToArray();
+            try
+            {
+                tasks.ForEach(x => x.Name = "Hidden");
+                v.Click("toolStripLower", "tsb_Data");
+                v.WithDialog<Frm_ShapeList>(() => v.Click("toolStripUpper", "tsbtn_shapeManager"), shapes =>
+                    typeof(Frm_ShapeList).GetMethod("btn_Ok_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(shapes, new object[] { null, System.EventArgs.Empty }));
+            }
+            finally
+            {
+                for (int i = 0; i < tasks.Count; i++) tasks[i].Name = names[i];
+                v.Click("toolStripLower", "tsb_Data");
+            }
+            Assert.Equal("Site works - Foundations", VH.GetTaskDataByMirilioID(42).BarAndTaskName);
         }
     }
 

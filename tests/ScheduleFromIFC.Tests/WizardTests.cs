@@ -101,6 +101,21 @@ namespace ScheduleFromIFC.Tests
         }
 
         [Fact]
+        public void ClearingTheSearchListsEachPropertyOnce()
+        {
+            SelectBothModels();
+            uc_properties page = new uc_properties();
+            page.OnLoad();
+            ListBox available = Get<ListBox>(page, "lsb_properties");
+            List<string> all = available.Items.Cast<string>().ToList();
+
+            Get<TextBox>(page, "txt_search").Text = "Storey";
+            Click(page, "btn_clearSearch_Click");
+
+            Assert.Equal(all, available.Items.Cast<string>());
+        }
+
+        [Fact]
         public void MovingASummaryUpPutsItsKeysFirst()
         {
             SelectBothModels();
@@ -189,7 +204,8 @@ namespace ScheduleFromIFC.Tests
         class OlderSuite : Teamplan.Application
         {
             public Teamplan.Application Real;
-            public string Version => "16.0.2.113";
+            public string Ver = "16.0.2.113";
+            public string Version => Ver;
             public string Fullname => Real.Fullname;
             public Teamplan.Project ActiveProject => Real.ActiveProject;
             public dynamic ActiveModel => Real.ActiveModel;
@@ -209,6 +225,20 @@ namespace ScheduleFromIFC.Tests
 
             Assert.Null(Shared.tpPrj);
             Assert.Contains(Get<ListView>(form, "lsv_log").Items.Cast<ListViewItem>(), i => i.SubItems[2].Text == " 16.02.114");
+        }
+
+        [Fact]
+        public void ANewerSuiteWithALowerBuildNumberGetsTheProject()
+        {
+            Shared.tpAPP = new OlderSuite { Real = app, Ver = "16.0.3.12" };
+            Shared.tpPrj = null;
+            frmMain form = new frmMain();
+
+            form.Show();
+            form.Close();
+            Shared.LG.SetupLogging(new Logging.LogSettings());
+
+            Assert.Same(app.ActiveProject, Shared.tpPrj);
         }
     }
 }
