@@ -42,7 +42,7 @@ namespace PowerNet3
         private string _Borders = "Borders\\";
         private string _ProjectData = "Project Data\\";
         private string _DefaultView = "Startup View.PNV";
-        private string _DefaultImageList = "Default Image List.dic";
+        private string _DefaultImageList = "DefaultImageList.dic";
 
         /// <summary>
         /// This is the data version stamp for the installed files. Raising it makes every user copy

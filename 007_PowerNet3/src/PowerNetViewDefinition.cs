@@ -66,7 +66,7 @@ namespace PowerNet3
         string _PNV_GUID = string.Empty;
 
         // The resources
-        string _ImageListName = "DefaultImageList.dic";
+        string _ImageListName = Langs.DocPaths.DefaultImageList;
         string _ImageListPath = string.Empty;
         string _imageListGUID = string.Empty;
         string _NodeShapeLibraryFileName = String.Empty;
