@@ -26,23 +26,23 @@ internal partial class Module1
 		// LoadFile loads from this exact path. A missing or invalid file throws here, and the
 		// exception reaches the caller.
 		Type[] exportedTypes = Assembly.LoadFile(dllname).GetExportedTypes();
-		Type typeFromHandle = typeof(IGarbelioAPPAddIn);
-		for (int num = 0; num < exportedTypes.Length; num++)
+		Type addInInterface = typeof(IGarbelioAPPAddIn);
+		for (int i = 0; i < exportedTypes.Length; i++)
 		{
 			// The first exported type assignable to the add-in interface wins, in the order
 			// GetExportedTypes returns them. Any later matches are ignored.
-			if (typeFromHandle.IsAssignableFrom(exportedTypes[num]))
+			if (addInInterface.IsAssignableFrom(exportedTypes[i]))
 			{
 				// The type needs a public parameterless constructor, or CreateInstance throws.
-				IGarbelioAPPAddIn iGarbelioAPPAddIn = (IGarbelioAPPAddIn)Activator.CreateInstance(exportedTypes[num]);
+				IGarbelioAPPAddIn addIn = (IGarbelioAPPAddIn)Activator.CreateInstance(exportedTypes[i]);
 				IntPtr intPtr = new IntPtr(app_ptr);
 				// The host's IUnknown is wrapped in a runtime callable wrapper, so the add-in
 				// receives an ordinary managed object.
-				object objectForIUnknown = global::System.Runtime.InteropServices.Marshal.GetObjectForIUnknown(intPtr);
+				object application = global::System.Runtime.InteropServices.Marshal.GetObjectForIUnknown(intPtr);
 				// The add-in is started before it is returned, so the caller only ever gets a
 				// started add-in. If ApplicationStart throws, nothing is returned.
-				iGarbelioAPPAddIn.ApplicationStart(objectForIUnknown);
-				return iGarbelioAPPAddIn;
+				addIn.ApplicationStart(application);
+				return addIn;
 			}
 		}
 		// A library with no matching exported type gives null, not an exception.
@@ -52,12 +52,12 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool ContainsIgnoreCase(string[] strArray, string searchString)
 	{
-		for (int num = 0; num < strArray.Length; num++)
+		for (int i = 0; i < strArray.Length; i++)
 		{
 			// This is a substring test, not an equality test. With "cppinterface.dll" as the
 			// entry, a file named "mycppinterface.dll" also matches. ToLower uses the current
 			// culture, and a null entry would throw.
-			if (strArray[num].ToLower().Contains(searchString.ToLower()))
+			if (strArray[i].ToLower().Contains(searchString.ToLower()))
 			{
 				return true;
 			}
@@ -88,12 +88,12 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsExcludedDll(string path)
 	{
-		string text = Path.GetFileName(path);
-		string[] strArray = new string[1] { "cppinterface.dll" };
+		string fileName = Path.GetFileName(path);
+		string[] excludedNames = new string[1] { "cppinterface.dll" };
 		int result;
 		// A library is excluded when its file name contains the interop library's name or when any
 		// enclosing folder matches. The folder walk runs only if the name test fails.
-		if (!ContainsIgnoreCase(strArray, text) && !IsInBidConSyncFolder(path))
+		if (!ContainsIgnoreCase(excludedNames, fileName) && !IsInBidConSyncFolder(path))
 		{
 			result = 0;
 		}
