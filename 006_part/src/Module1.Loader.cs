@@ -35,10 +35,9 @@ internal partial class Module1
 			{
 				// The type needs a public parameterless constructor, or CreateInstance throws.
 				IGarbelioAPPAddIn addIn = (IGarbelioAPPAddIn)Activator.CreateInstance(exportedTypes[i]);
-				IntPtr intPtr = new IntPtr(app_ptr);
 				// The host's IUnknown is wrapped in a runtime callable wrapper, so the add-in
 				// receives an ordinary managed object.
-				object application = global::System.Runtime.InteropServices.Marshal.GetObjectForIUnknown(intPtr);
+				object application = global::System.Runtime.InteropServices.Marshal.GetObjectForIUnknown(new IntPtr(app_ptr));
 				// The add-in is started before it is returned, so the caller only ever gets a
 				// started add-in. If ApplicationStart throws, nothing is returned.
 				addIn.ApplicationStart(application);
@@ -101,6 +100,6 @@ internal partial class Module1
 		{
 			result = 1;
 		}
-		return (byte)result != 0;
+		return result != 0;
 	}
 }
