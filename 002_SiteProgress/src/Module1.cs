@@ -201,7 +201,7 @@ internal partial class Module1
 	/// </summary>
 	internal static HttpStatusCodeEnum HttpConvert(HttpStatusCode status_code)
 	{
-		return (HttpStatusCodeEnum)Convert.ToInt32((object)status_code);
+		return (HttpStatusCodeEnum)Convert.ToInt32(status_code);
 	}
 
 	/// <summary>
@@ -211,7 +211,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool Connected()
 	{
-		return ((GetConnectionState() == SiteProgressConnectionState.CONNECTED_SITEPROGRESS) ? true : false) != false;
+		return GetConnectionState() == SiteProgressConnectionState.CONNECTED_SITEPROGRESS;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -305,8 +305,7 @@ internal partial class Module1
 		header.MirilioID = true;
 		// The company id comes from the Portal session, so it is only meaningful once that session
 		// is signed in.
-		int companyId = Portal.CompanyID;
-		header.CompanyID = companyId.ToString();
+		header.CompanyID = Portal.CompanyID.ToString();
 		header.ServerID = "http://admin-service.example/ASPAdminService.svc/ASPAdminService.svc";
 		header.DivisionId = "";
 		header.DeviceID = "";
