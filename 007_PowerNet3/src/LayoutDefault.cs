@@ -113,11 +113,11 @@ namespace PowerNet3
                 // comparer uses, which is presumably by MirilioId.
                 foundIX = _TasksData.BinarySearch(TempD);
                 if (foundIX > -1)
-                    FromTask = (TaskBaseData)_TasksData[foundIX];
+                    FromTask = _TasksData[foundIX];
                 TempD.MirilioId = Clink.ToTaskID;
                 foundIX = _TasksData.BinarySearch(TempD);
                 if (foundIX > -1)
-                    ToTask = (TaskBaseData)_TasksData[foundIX];
+                    ToTask = _TasksData[foundIX];
 
                 // If neither end is found, the link gets no commands and its MaxExtents is left
                 // unchanged.
@@ -219,11 +219,11 @@ namespace PowerNet3
                 TempD.MirilioId = Clink.FromTaskID;
                 foundIX = _TasksData.BinarySearch(TempD);
                 if (foundIX > -1)
-                    FromTask = (TaskBaseData)_TasksData[foundIX];
+                    FromTask = _TasksData[foundIX];
                 TempD.MirilioId = Clink.ToTaskID;
                 foundIX = _TasksData.BinarySearch(TempD);
                 if (foundIX > -1)
-                    ToTask = (TaskBaseData)_TasksData[foundIX];
+                    ToTask = _TasksData[foundIX];
 
                 if (FromTask == null & ToTask == null)
                 {

@@ -2400,17 +2400,17 @@ namespace PowerNet3
                 switch (TextCntrl.GetType().Name)
                 {
                     case "CheckBox":
-                        CheckBox tCB = (CheckBox)(object)TextCntrl;
+                        CheckBox tCB = (CheckBox)TextCntrl;
                         cntrlFont = tCB.Font;
 
                         break;
                     case "Label":
-                        Label tLbl = (Label)(object)TextCntrl;
+                        Label tLbl = (Label)TextCntrl;
                         cntrlFont = tLbl.Font;
 
                         break;
                     case "TextBox":
-                        TextBox ttb = (TextBox)(object)TextCntrl;
+                        TextBox ttb = (TextBox)TextCntrl;
                         cntrlFont = ttb.Font;
                         break;
                     default:

@@ -226,7 +226,7 @@ namespace PowerNet3
             btn_ok.Enabled = false;
             if (Proj == null)
             {
-                lbl_tagLine.Text = (string)(Langs.GT("NotconnectedCantShowUDF"));
+                lbl_tagLine.Text = Langs.GT("NotconnectedCantShowUDF");
                 lbl_tagLine.ForeColor = System.Drawing.Color.Red;
             }
             else
@@ -242,14 +242,14 @@ namespace PowerNet3
                 if (BarOnly)
                 {
                     s = Proj.ListOfUDFsAsCommaSeparatedString(ppObjectType.ppBar);
-                    AddUDFStoList(lsv, (string)Langs.GT("ppObjectTypeppBar"), s, Default, ref Defindex, 7);
+                    AddUDFStoList(lsv, Langs.GT("ppObjectTypeppBar"), s, Default, ref Defindex, 7);
                 }
                 else
                 {
                     s = Proj.ListOfUDFsAsCommaSeparatedString(ppObjectType.ppTask);
-                    AddUDFStoList(lsv, (string)Langs.GT("ppObjectTypeppTask"), s, Default, ref Defindex, 21);
+                    AddUDFStoList(lsv, Langs.GT("ppObjectTypeppTask"), s, Default, ref Defindex, 21);
                     s = Proj.ListOfUDFsAsCommaSeparatedString(ppObjectType.ppMilestone);
-                    AddUDFStoList(lsv, (string)Langs.GT("ppObjectTypeppMilestone"), s, Default, ref Defindex, 22);
+                    AddUDFStoList(lsv, Langs.GT("ppObjectTypeppMilestone"), s, Default, ref Defindex, 22);
                 }
                 // The order of precedence is: the default that was found, then the default shown
                 // as not in the project, then the first row. When the default is missing, no row
@@ -261,7 +261,7 @@ namespace PowerNet3
                 }
                 else if (Default.Length > 0)
                 {
-                    lbl_tagLine.Text = string.Format((string)(Langs.GT("ItemNotInProject")),Default);
+                    lbl_tagLine.Text = string.Format(Langs.GT("ItemNotInProject"),Default);
                     lbl_tagLine.ForeColor = System.Drawing.Color.Blue;
                 }
                 else if (lsv.Items.Count > 0)
@@ -325,7 +325,7 @@ namespace PowerNet3
             btn_ok.Enabled = false;
             if (Proj == null)
             {
-                lbl_tagLine.Text = (string)(Langs.GT("NotconnectedCantShowCosts"));
+                lbl_tagLine.Text = Langs.GT("NotconnectedCantShowCosts");
                 lbl_tagLine.ForeColor = System.Drawing.Color.Red;
             }
             else
@@ -347,7 +347,7 @@ namespace PowerNet3
                     // A default equal to the root caption is not reported as missing.
                     if (Default.Length > 0 && Default != Langs.GT("CostCentresRootNode"))
                     {
-                        lbl_tagLine.Text = string.Format((string)(Langs.GT("ItemNotInProject")),Default);
+                        lbl_tagLine.Text = string.Format(Langs.GT("ItemNotInProject"),Default);
                         lbl_tagLine.ForeColor = System.Drawing.Color.Blue;
                     }
                 }
@@ -375,7 +375,7 @@ namespace PowerNet3
             {
                 if (Proj == null)
                 {
-                    lbl_tagLine.Text = (string)(Langs.GT("NotconnectedCantShowCodes"));
+                    lbl_tagLine.Text = Langs.GT("NotconnectedCantShowCodes");
                     lbl_tagLine.ForeColor = System.Drawing.Color.Red;
                 }
                 else
