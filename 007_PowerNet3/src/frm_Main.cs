@@ -203,9 +203,9 @@ namespace PowerNet3
             _REV = _renderEngine.ViewData;
             // Zoom index runs 0 to 50 with 25 as the starting point; ResetViewControls returns to
             // the same 25.
-            hScrollBarZoom.Minimum = 0;
-            hScrollBarZoom.Maximum = 50;
-            hScrollBarZoom.Value = 25;
+            hScrollBarZoom.Minimum = PNRenderEngine.MinScaleIndx;
+            hScrollBarZoom.Maximum = PNRenderEngine.MaxScaleIndx;
+            hScrollBarZoom.Value = PNRenderEngine.EqualityScaleIndx;
         }
 
         #endregion
@@ -1640,10 +1640,10 @@ namespace PowerNet3
             {
                 hScrollBar1.Value = hScrollBar1.Minimum;
                 vScrollBar1.Value = vScrollBar1.Minimum;
-                hScrollBarZoom.Value = 25;
+                hScrollBarZoom.Value = PNRenderEngine.EqualityScaleIndx;
                 _REV.HorScroll = hScrollBar1.Minimum;
                 _REV.VertScroll = vScrollBar1.Minimum;
-                _renderEngine.ScaleIndex = 25;
+                _renderEngine.ScaleIndex = PNRenderEngine.EqualityScaleIndx;
             }
         }
 

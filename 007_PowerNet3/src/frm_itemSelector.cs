@@ -242,14 +242,14 @@ namespace PowerNet3
                 if (BarOnly)
                 {
                     s = Proj.ListOfUDFsAsCommaSeparatedString(ppObjectType.ppBar);
-                    AddUDFStoList(lsv, Langs.GT("ppObjectTypeppBar"), s, Default, ref Defindex, 7);
+                    AddUDFStoList(lsv, Langs.GT("ppObjectTypeppBar"), s, Default, ref Defindex, (int)ppObjectType.ppBar);
                 }
                 else
                 {
                     s = Proj.ListOfUDFsAsCommaSeparatedString(ppObjectType.ppTask);
-                    AddUDFStoList(lsv, Langs.GT("ppObjectTypeppTask"), s, Default, ref Defindex, 21);
+                    AddUDFStoList(lsv, Langs.GT("ppObjectTypeppTask"), s, Default, ref Defindex, (int)ppObjectType.ppTask);
                     s = Proj.ListOfUDFsAsCommaSeparatedString(ppObjectType.ppMilestone);
-                    AddUDFStoList(lsv, Langs.GT("ppObjectTypeppMilestone"), s, Default, ref Defindex, 22);
+                    AddUDFStoList(lsv, Langs.GT("ppObjectTypeppMilestone"), s, Default, ref Defindex, (int)ppObjectType.ppMilestone);
                 }
                 // The order of precedence is: the default that was found, then the default shown
                 // as not in the project, then the first row. When the default is missing, no row
