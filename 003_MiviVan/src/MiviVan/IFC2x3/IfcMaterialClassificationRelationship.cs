@@ -39,8 +39,8 @@ namespace MiviVan.IFC2x3
 
 			// The last node is the classified material, so only the nodes before it are treated as
 			// classification selects. For 4 nodes, indices 0 to 2 are assigned.
-			int num = Nodes.Length - 1;
-			for (int i = 0; i < num; i++)
+			int selectCount = Nodes.Length - 1;
+			for (int i = 0; i < selectCount; i++)
 			{
 				IfcSelect.AssignAttributes<IfcClassificationNotationSelect>(this, i, context, compress);
 			}

@@ -43,13 +43,13 @@ namespace MiviVan.IFC4
 
         internal virtual string CSGResult()
         {
-            IfcNode value = FirstOperand.Value;
-            IfcNode node2 = SecondOperand.Value;
+            IfcNode first = FirstOperand.Value;
+            IfcNode second = SecondOperand.Value;
             // Any operand that is not a solid model, half-space or primitive is treated as a
             // nested boolean result and recursed into, so another operand type would fail on the
             // cast.
-            string str = ((!(value is IfcSolidModel) && !(value is IfcHalfSpaceSolid)) && !(value is IfcCsgPrimitive3D)) ? (value as IfcBooleanResult).CSGResult() : value.ToString();
-            return string.Format("{0}({1} and {2})", Operator, str, (node2 is IfcSolidModel) || (node2 is IfcHalfSpaceSolid) || (node2 is IfcCsgPrimitive3D) ? node2.ToString() : (node2 as IfcBooleanResult).CSGResult());
+            string firstText = ((!(first is IfcSolidModel) && !(first is IfcHalfSpaceSolid)) && !(first is IfcCsgPrimitive3D)) ? (first as IfcBooleanResult).CSGResult() : first.ToString();
+            return string.Format("{0}({1} and {2})", Operator, firstText, (second is IfcSolidModel) || (second is IfcHalfSpaceSolid) || (second is IfcCsgPrimitive3D) ? second.ToString() : (second as IfcBooleanResult).CSGResult());
         }
 
         public override Geometry BuildFaceList(uint representationDiffuse, double scaleGuideline, RenderContext context)
@@ -58,7 +58,7 @@ namespace MiviVan.IFC4
             Geometry geometry;
             // The tree is rebuilt up to five times while it reports leaks; each attempt draws from
             // the shared random source, so later attempts can partition differently.
-            for (int num = 0; num < 5; num++)
+            for (int attempt = 0; attempt < 5; attempt++)
             {
                 tree = this.BuildBSP(representationDiffuse, scaleGuideline, context);
                 if (tree == null || !tree.IsLeaky())
@@ -78,11 +78,11 @@ namespace MiviVan.IFC4
             {
                 tree.ColourSubtree(DiffuseOr(representationDiffuse));
                 geometry = new Geometry(tree.FacesInAllNodes());
-                foreach (FlatGeometry geometry2 in geometry)
+                foreach (FlatGeometry faceGroup in geometry)
                 {
                     // Closes each face group's smoothing so normals are not blended across the
                     // combined result.
-                    geometry2.EndSmoothingGroup();
+                    faceGroup.EndSmoothingGroup();
                 }
             }
             return geometry;
@@ -90,52 +90,52 @@ namespace MiviVan.IFC4
 
         BSPTree BuildBSP(uint representationDiffuse, double scaleGuideline, RenderContext context)
         {
-            BSPTree tree;
-            BSPTree tree3;
-            IfcGeometricRepresentationItem value = FirstOperand.Value as IfcGeometricRepresentationItem;
-            IfcBooleanResult result = value as IfcBooleanResult;
-            if (result != null)
+            BSPTree secondTree;
+            BSPTree firstTree;
+            IfcGeometricRepresentationItem firstItem = FirstOperand.Value as IfcGeometricRepresentationItem;
+            IfcBooleanResult firstResult = firstItem as IfcBooleanResult;
+            if (firstResult != null)
             {
-                tree3 = result.BuildBSP(representationDiffuse, scaleGuideline, context);
+                firstTree = firstResult.BuildBSP(representationDiffuse, scaleGuideline, context);
             }
             else
             {
-                Geometry geometry2 = value.BuildFaceList(representationDiffuse, scaleGuideline, context);
-                if (geometry2 == null)
+                Geometry firstGeometry = firstItem.BuildFaceList(representationDiffuse, scaleGuideline, context);
+                if (firstGeometry == null)
                 {
                     return null;
                 }
-                tree3 = new BSPTree(geometry2, context.BSPRandom, context.DDC.dc);
+                firstTree = new BSPTree(firstGeometry, context.BSPRandom, context.DDC.dc);
             }
             // Any operator other than the zero value with an empty first operand gives nothing, so
             // the whole result is dropped; for the zero value the empty first tree is kept and
             // combined.
-            if ((op != 0) && ((tree3 == null) || !tree3.FacesInAllNodes().Any<FlatGeometry>()))
+            if ((op != 0) && ((firstTree == null) || !firstTree.FacesInAllNodes().Any<FlatGeometry>()))
             {
                 return null;
             }
-            IfcGeometricRepresentationItem item2 = SecondOperand.Value as IfcGeometricRepresentationItem;
-            IfcBooleanResult result2 = item2 as IfcBooleanResult;
-            if (result2 != null)
+            IfcGeometricRepresentationItem secondItem = SecondOperand.Value as IfcGeometricRepresentationItem;
+            IfcBooleanResult secondResult = secondItem as IfcBooleanResult;
+            if (secondResult != null)
             {
-                tree = result2.BuildBSP(representationDiffuse, scaleGuideline, context);
+                secondTree = secondResult.BuildBSP(representationDiffuse, scaleGuideline, context);
             }
             else
             {
-                Geometry geometry3 = item2.BuildFaceList(representationDiffuse, scaleGuideline, context);
-                if (geometry3 == null)
+                Geometry secondGeometry = secondItem.BuildFaceList(representationDiffuse, scaleGuideline, context);
+                if (secondGeometry == null)
                 {
                     // Second operand producing no geometry leaves the first operand unchanged,
                     // whatever the operator.
-                    return tree3;
+                    return firstTree;
                 }
-                tree = new BSPTree(geometry3, context.BSPRandom, context.DDC.dc);
+                secondTree = new BSPTree(secondGeometry, context.BSPRandom, context.DDC.dc);
             }
-            if (tree3 == null)
+            if (firstTree == null)
             {
-                return tree;
+                return secondTree;
             }
-            return AOpB(result, tree3, (IfcBooleanOperator)op, result2, tree, context.BSPRandom, context);
+            return AOpB(firstResult, firstTree, (IfcBooleanOperator)op, secondResult, secondTree, context.BSPRandom, context);
         }
 
         /// <summary>

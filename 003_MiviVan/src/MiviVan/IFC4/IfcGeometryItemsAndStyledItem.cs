@@ -49,9 +49,9 @@ namespace MiviVan.IFC4
     {
       IfcDefinedType[][] coordList = this.CoordList;
       // A null coordinate list gives an empty array rather than an exception.
-      int num = coordList != null ? coordList.Length : 0;
-      WideVector3[] wideVector3Array = new WideVector3[num];
-      for( int index = 0; index < num; ++index )
+      int count = coordList != null ? coordList.Length : 0;
+      WideVector3[] wideVector3Array = new WideVector3[count];
+      for( int index = 0; index < count; ++index )
         wideVector3Array[index] = new WideVector3( coordList[index] );
       return wideVector3Array;
     }
@@ -534,7 +534,7 @@ namespace MiviVan.IFC4
           // Only the first surface style element is used. If it is not shading, or is shading
           // without rendering, the result stays at 1.
           IfcSurfaceStyleShading surfaceStyleShading = surfaceStyle.Styles.Select( shading => shading.Value ).FirstOrDefault() as IfcSurfaceStyleShading;
-          double num = 1.0;
+          double opacity = 1.0;
           IfcSurfaceStyleRendering surfaceStyleRendering = surfaceStyleShading as IfcSurfaceStyleRendering;
           if (surfaceStyleRendering != null)
           {
@@ -542,14 +542,14 @@ namespace MiviVan.IFC4
             {
               // Opacity is 1 minus transparency, clamped to [0, 1]. Example: transparency 0.25
               // gives 0.75.
-              num -= surfaceStyleRendering.Transparency.Value;
+              opacity -= surfaceStyleRendering.Transparency.Value;
             }
-            if( num < 0.0 )
-              num = 0.0;
-            if( num > 1.0 )
-              num = 1.0;
+            if( opacity < 0.0 )
+              opacity = 0.0;
+            if( opacity > 1.0 )
+              opacity = 1.0;
           }
-          return num;
+          return opacity;
         }
         return 1;
       }
@@ -572,14 +572,14 @@ namespace MiviVan.IFC4
         }
         IfcSurfaceStyle surfaceStyle = (IfcSurfaceStyle) null;
         IfcPresentationStyleAssignment styleAssignment;
-        IfcSurfaceStyle style1;
+        IfcSurfaceStyle directSurfaceStyle;
         if ((styleAssignment = styleItem.Value as IfcPresentationStyleAssignment) != null)
         {
           surfaceStyle = styleAssignment.Styles.Select(psaStyle => psaStyle.Value).OfType<IfcSurfaceStyle>()
             .FirstOrDefault<IfcSurfaceStyle>();
         }
-        else if ((style1 = styleItem.Value as IfcSurfaceStyle) != null)
-          surfaceStyle = style1;
+        else if ((directSurfaceStyle = styleItem.Value as IfcSurfaceStyle) != null)
+          surfaceStyle = directSurfaceStyle;
         this.diffuse = DiffuseFromSurfaceStyle(surfaceStyle);
       }
       return this.diffuse;
@@ -595,13 +595,13 @@ namespace MiviVan.IFC4
       if( styleShading == null )
         return new uint?();
       double opacity = 1.0;
-      IfcSurfaceStyleRendering surfaceStyleRendering1 = styleShading as IfcSurfaceStyleRendering;
-      if (surfaceStyleRendering1 != null)
+      IfcSurfaceStyleRendering surfaceStyleRendering = styleShading as IfcSurfaceStyleRendering;
+      if (surfaceStyleRendering != null)
       {
         // Alpha is 1 minus transparency. Example: transparency 0.2 gives alpha (int)(0.8 * 255) =
         // 204, and colour channels are scaled by 255 and truncated the same way.
-        if(surfaceStyleRendering1.Transparency.HasValue)
-          opacity -= surfaceStyleRendering1.Transparency.Value;
+        if(surfaceStyleRendering.Transparency.HasValue)
+          opacity -= surfaceStyleRendering.Transparency.Value;
         double num = opacity.Clamp01();
       }
       IfcColourRgb surfaceColour = styleShading.SurfaceColour;

@@ -35,7 +35,7 @@ namespace MiviVan.IFC4
 		/// </summary>
 		public double CalculateScale()
 		{
-			double num;
+			double scale;
 			IfcSIUnit ifcSIUnit;
 			if (this is IfcConversionBasedUnit ifcConversionBasedUnit)
 			{
@@ -44,33 +44,33 @@ namespace MiviVan.IFC4
 				IfcNode value = conversionFactor.ValueComponent.Value;
 				if (value is IfcReal)
 				{
-					num = (value as IfcReal).Value;
+					scale = (value as IfcReal).Value;
 				}
 				else
 				{
 					// A value component that is neither real nor integer leaves the factor at 1.
-					num = 1.0;
+					scale = 1.0;
 					if (value is IfcInteger)
 					{
-						num = (value as IfcInteger).Value;
+						scale = (value as IfcInteger).Value;
 					}
 				}
 			}
 			else
 			{
 				ifcSIUnit = (this as IfcSIUnit);
-				num = 1.0;
+				scale = 1.0;
 			}
 			// No prefix scaling is applied when the unit component is not an SI unit.
 			if (ifcSIUnit != null)
 			{
-				int num2 = ifcSIUnit.Prefix == IfcSIPrefix.DECA ? 1 : ifcSIUnit.Prefix.HasValue ? (int)ifcSIUnit.Prefix.Value : 0;
+				int prefixExponent = ifcSIUnit.Prefix == IfcSIPrefix.DECA ? 1 : ifcSIUnit.Prefix.HasValue ? (int)ifcSIUnit.Prefix.Value : 0;
 				// The prefix enum's numeric value is the exponent, so a prefix stored as -3
 				// multiplies by 0.001; DECA alone is stored as 0 and stands for exponent 1. The
 				// float cast rounds the power to single precision.
-				num *= (double)(float)10.0.Pow((double)num2);
+				scale *= (double)(float)10.0.Pow((double)prefixExponent);
 			}
-			return num;
+			return scale;
 		}
 
 		public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
