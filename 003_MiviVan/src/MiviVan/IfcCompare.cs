@@ -83,7 +83,7 @@ namespace MiviVan
 
             // The schema is read from n1 alone, so both nodes are compared on the property set of
             // n1's schema; the type check above makes the two types equal.
-            IfcFileSchema.gs s = ((object)n1 as IfcNode).Schema;
+            IfcFileSchema.gs s = (n1 as IfcNode).Schema;
 
             PropertyInfo[] props = IfcNode.GetEntityProperties(n1.GetType(), s);
             foreach (PropertyInfo prop in props)
@@ -143,7 +143,7 @@ namespace MiviVan
                             object o1_i = ((Array)o1).GetValue(i),
                                     o2_i = ((Array)o2).GetValue(i);
 
-                            if ((object)n1 is IfcNode && !o1_i.Equals(o2_i))
+                            if (n1 is IfcNode && !o1_i.Equals(o2_i))
                                 return new NodeMismatch(n1, n2, o1_i, o2_i, "Property: " + prop.Name);
 
                         }
@@ -159,7 +159,7 @@ namespace MiviVan
                         if (d1_cl != d2_cl)
                             return new NodeMismatch(n1, n2, d1_cl, d2_cl, "Float Property: " + prop.Name);
                     }
-                    else if ((object)n1 is IfcNode)
+                    else if (n1 is IfcNode)
                     {
                         if (!o1.Equals(o2))
                             return new NodeMismatch(n1, n2, o1, o2, "Property: " + prop.Name);

@@ -498,7 +498,7 @@ namespace MiviVan
                         UpdateResults(TestType.HasDuplicateIDs, root.EncodedGlobalId, rootIDDictionary[root.GlobalId].GetType().Name, result);
                     }
                     else
-                        rootIDDictionary.Add(root.GlobalId, (IfcNode)(object)root);
+                        rootIDDictionary.Add(root.GlobalId, (IfcNode)root);
                 }
 
                 UpdateProgress();

@@ -3073,7 +3073,7 @@ namespace MiviVan.Api
         {
             var propertyInfo = node.IFCPropertyFromType(propertyName, flags);
             if (propertyInfo != null)
-                return propertyInfo.GetValue((object)node, null);
+                return propertyInfo.GetValue(node, null);
 
             return null;
         }

@@ -570,7 +570,7 @@ namespace MiviVan.IFC4
           this.diffuse = new uint?();
           return this.diffuse;
         }
-        IfcSurfaceStyle surfaceStyle = (IfcSurfaceStyle) null;
+        IfcSurfaceStyle surfaceStyle = null;
         IfcPresentationStyleAssignment styleAssignment;
         IfcSurfaceStyle directSurfaceStyle;
         if ((styleAssignment = styleItem.Value as IfcPresentationStyleAssignment) != null)

@@ -17,7 +17,7 @@ namespace MiviVan.IFC4
 		{
 			get
 			{
-				return (IfcValue)IfcNode.GetChild<IfcValue>(this);
+				return IfcNode.GetChild<IfcValue>(this);
 			}
 		}
 
@@ -26,7 +26,7 @@ namespace MiviVan.IFC4
 		{
 			get
 			{
-				return (IfcUnit)IfcNode.GetChild<IfcUnit>(this);
+				return IfcNode.GetChild<IfcUnit>(this);
 			}
 		}
 

@@ -11,7 +11,7 @@ namespace MiviVan.IFC4
 		{
 			get
 			{
-				return (IfcDimensionalExponents)IfcNode.GetChild<IfcDimensionalExponents>(this);
+				return IfcNode.GetChild<IfcDimensionalExponents>(this);
 			}
 		}
 

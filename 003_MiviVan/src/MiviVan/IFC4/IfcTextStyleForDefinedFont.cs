@@ -17,7 +17,7 @@ namespace MiviVan.IFC4
 		{
 			get
 			{
-				return (IfcColour)IfcNode.GetChild<IfcColour>(this);
+				return IfcNode.GetChild<IfcColour>(this);
 			}
 		}
 
@@ -26,7 +26,7 @@ namespace MiviVan.IFC4
 		{
 			get
 			{
-				return (IfcColour)IfcNode.GetOptionalChild<IfcColour>(this);
+				return IfcNode.GetOptionalChild<IfcColour>(this);
 			}
 		}
 
