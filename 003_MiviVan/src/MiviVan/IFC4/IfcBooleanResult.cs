@@ -107,10 +107,10 @@ namespace MiviVan.IFC4
                 }
                 firstTree = new BSPTree(firstGeometry, context.BSPRandom, context.DDC.dc);
             }
-            // Any operator other than the zero value with an empty first operand gives nothing, so
-            // the whole result is dropped; for the zero value the empty first tree is kept and
+            // Any operator other than UNION with an empty first operand gives nothing, so
+            // the whole result is dropped; for UNION the empty first tree is kept and
             // combined.
-            if ((op != 0) && ((firstTree == null) || !firstTree.FacesInAllNodes().Any<FlatGeometry>()))
+            if (((IfcBooleanOperator)op != IfcBooleanOperator.UNION) && ((firstTree == null) || !firstTree.FacesInAllNodes().Any<FlatGeometry>()))
             {
                 return null;
             }
