@@ -379,8 +379,8 @@ namespace MiviVan
 
 			foreach ( var node in Nodes )
 			{
-				var btalk = ( IfcStub )node;
-				btalk.GetObjectBoundingBoxHierarchic( dc, ref bboxMainProductObjectSpace, mainProductW2O );
+				var childStub = ( IfcStub )node;
+				childStub.GetObjectBoundingBoxHierarchic( dc, ref bboxMainProductObjectSpace, mainProductW2O );
 			}
 		}
 
@@ -404,14 +404,14 @@ namespace MiviVan
 		{
 			foreach ( var node in Nodes )
 			{
-				var btalk = ( IfcStub )node;
+				var childStub = ( IfcStub )node;
 
 				var bboxDescendantWorld = Range3.Empty;
-				btalk.GetWorldBoundingBoxHierarchic( dc, ref bboxDescendantWorld );
+				childStub.GetWorldBoundingBoxHierarchic( dc, ref bboxDescendantWorld );
 
 				// A child's bounds are left out if empty or if the child is a negative space, and
 				// this includes everything below it.
-				if ( bboxDescendantWorld.Dimension > 0 && !btalk.IsNegativeSpace )
+				if ( bboxDescendantWorld.Dimension > 0 && !childStub.IsNegativeSpace )
 					bboxWorldSoFar.Include( in bboxDescendantWorld );
 			}
 
@@ -428,12 +428,12 @@ namespace MiviVan
 		{
 			foreach ( var node in Nodes )
 			{
-				var btalk = ( IfcStub )node;
+				var childStub = ( IfcStub )node;
 
 				var bboxDescendantModel = Range3.Empty;
-				btalk.GetModelBoundingBoxHierarchic( dc, ref bboxDescendantModel );
+				childStub.GetModelBoundingBoxHierarchic( dc, ref bboxDescendantModel );
 
-				if ( bboxDescendantModel.Dimension > 0 && !btalk.IsNegativeSpace )
+				if ( bboxDescendantModel.Dimension > 0 && !childStub.IsNegativeSpace )
 					bboxModelSoFar.Include( in bboxDescendantModel );
 			}
 
@@ -809,14 +809,14 @@ namespace MiviVan
 
 				foreach ( var node in Nodes )
 				{
-					var btalk = ( IfcStub )node;
+					var childStub = ( IfcStub )node;
 
 					// Meshed negative spaces are skipped. A null child volume turns the running
 					// total to null, because lifted float addition is null if either side is.
-					if ( btalk.MeshyNode && btalk.IsNegativeSpace )
+					if ( childStub.MeshyNode && childStub.IsNegativeSpace )
 						continue;
 
-					btalk.SumVolumeStats( dc, out float? volumeNetChild, out float? volumeGrossChild, options );
+					childStub.SumVolumeStats( dc, out float? volumeNetChild, out float? volumeGrossChild, options );
 					volumeNet	= volumeNet		+ volumeNetChild;
 					volumeGross	= volumeGross	+ volumeGrossChild;
 				}
@@ -1419,9 +1419,9 @@ namespace MiviVan
 			if ( IsAggregate )
 				foreach ( var node in Nodes )
 				{
-					var btalk = ( IfcStub )node;
+					var childStub = ( IfcStub )node;
 
-					btalk.SetHidden( wantHidden, dLists );
+					childStub.SetHidden( wantHidden, dLists );
 				}
 
 			if ( IsHidden == wantHidden )
@@ -1461,9 +1461,9 @@ namespace MiviVan
 			if ( IsAggregate )
 				foreach ( var node in Nodes )
 				{
-					var btalk = ( IfcStub )node;
+					var childStub = ( IfcStub )node;
 
-					btalk.SetTransparent( wantTransparent, dLists );
+					childStub.SetTransparent( wantTransparent, dLists );
 				}
 
 			if ( IsTransparent == wantTransparent )
@@ -2321,8 +2321,8 @@ namespace MiviVan
 			if ( recurse )
 				foreach ( var node in Nodes )
 				{
-					var talk = ( IfcStub )node;
-					talk.SetHittable( hittable, dc, recurse );
+					var childStub = ( IfcStub )node;
+					childStub.SetHittable( hittable, dc, recurse );
 				}
 
 		}
