@@ -2545,8 +2545,7 @@ Msg.Log( $"{count} named quantities" );
 				static WideVector2 toXZ(WideVector3 v) => v.XZ;
 				GetOBBFn getForwardsOBB = () =>
 				{
-					var t = RotatingCalipers.BestRectangleFor(fwVerts.Select(toXZ).ToList());
-					return t;
+					return RotatingCalipers.BestRectangleFor(fwVerts.Select(toXZ).ToList());
 				};
 				ForwardOBBLengths = ChooseBoundingBoxLengths(fwVerts, getForwardsOBB);
 				options.Time(StatsArea.BoundingBox, false);

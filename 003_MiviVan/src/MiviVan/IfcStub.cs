@@ -340,8 +340,7 @@ namespace MiviVan
 		{
 			var t = ObjectToWorldTransform;
 			var localSphere = GetObjectSpaceSphere( dc );
-			var ret = t.TransformCoord( in localSphere.Centre );
-			return ret;
+			return t.TransformCoord( in localSphere.Centre );
 		}
 
 		public Range3 GetObjectBoundingBox( IDC dc )

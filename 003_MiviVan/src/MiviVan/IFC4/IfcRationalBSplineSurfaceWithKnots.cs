@@ -184,8 +184,7 @@ namespace MiviVan.IFC4
             var surface = context.GSharkSurface;
             var uv = PointToUV(point, sampleContext);
             var p4 = surface.EvaluateAt(uv.X, uv.Y, GShark.Enumerations.EvaluateSurfaceDirection.Normal);
-            var result = new WideVector3(p4.X, p4.Y, p4.Z);
-            return result;
+            return new WideVector3(p4.X, p4.Y, p4.Z);
         }
 
         /// <summary>

@@ -37,8 +37,7 @@ namespace MiviVan.IFC4
 
         public override Geometry BuildFaceList(uint representationDiffuse, double scaleGuideline, RenderContext context)
         {
-            var cpr = Position;
-            var transform = cpr.Transform(context);
+            var transform = Position.Transform(context);
 
             // The shape itself is produced by the shared overload that takes an explicit
             // transform.

@@ -37,8 +37,7 @@ namespace MiviVan.IFC4
 
         public override Geometry BuildFaceList(uint representationDiffuse, double scaleGuideline, RenderContext context)
         {
-            var cpr = Position;
-            var transform = cpr.Transform(context);
+            var transform = Position.Transform(context);
 
             // The tessellation is delegated to the overload that takes the transform and
             // dimensions.

@@ -102,8 +102,7 @@ namespace MiviVan.IFC4x3rc2
             // t01 is measured from the segment's own StartDistAlong and then clamped.
             var t01 = (distance - seg.StartDistAlong) / seg.HorizontalLength;
             t01 = t01.Clamp01();
-            var res = seg.GetYAtT01(context, t01);
-            return res;
+            return seg.GetYAtT01(context, t01);
         }
 
     }

@@ -139,8 +139,7 @@ namespace MiviVan.IFC4x3rc3
 			// Before CacheTransform has run, points come back in local coordinates.
 			if (transform == null)
 				return posOld;
-			var res = transform.Value.TransformCoord(posOld);
-			return res;
+			return transform.Value.TransformCoord(posOld);
 		}
 
 		internal override WideVector3 UToPoint(RenderContext context, double t)

@@ -342,8 +342,7 @@ namespace MiviVan.IFC4x3rc3
     public WideVector3 PosAtS(RenderContext context, double s)
     {
       var p = DistToRawPos(context, s);
-      var t = TransformPoint(context, p.XY0);
-      return t;
+      return TransformPoint(context, p.XY0);
     }
 
     internal override WideVector3 UToPoint(RenderContext context, double u)
