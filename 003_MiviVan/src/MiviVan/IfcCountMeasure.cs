@@ -15,7 +15,7 @@ namespace MiviVan {
             base.Serialize(ar); //Serialize the base class
             // Archives before version 11 stored this measure as an int, so it is read through an
             // int and widened; newer ones store the value directly.
-            if(ar.Version < 11) //Check for compatibility
+            if(ar.Version < ApexVersion.V11) //Check for compatibility
             {
                 int value_int = 0;
                 ar.Serialize(ref value_int);

@@ -66,7 +66,7 @@ namespace MiviVan
 			base.Serialize(ar);
 			// Archives before version 10 stored the value as a float, so old files load with
 			// single precision widened to double.
-			if (ar.Version >= 10)
+			if (ar.Version >= ApexVersion.V10)
 				ar.Serialize(ref value);
 			else
 			{

@@ -167,7 +167,7 @@ namespace MiviVan
 
 			// The colour override is only read for archive version 7 or later. Older files keep
 			// the defaults set in InitCommon.
-			if ( ar.Version >= 7 )
+			if ( ar.Version >= ApexVersion.V7 )
 				ar.Serialize( ref colourAndAlphaOverride );
 
 			base.Serialize( ar );

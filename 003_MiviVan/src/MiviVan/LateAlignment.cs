@@ -40,7 +40,7 @@ namespace MiviVan
 			o2w.Serialize(ar);
 			ar.Serialize(ref points);
 			// Archives before version 35 have no solar position, so it is reset to default.
-			if (ar.Version >= 35)
+			if (ar.Version >= ApexVersion.V35)
 				projectExampleSolarPos.Serialize(ar);
 			else
 				projectExampleSolarPos = default;

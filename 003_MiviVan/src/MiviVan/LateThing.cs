@@ -33,7 +33,7 @@ namespace MiviVan
 			// so older archives never hold them.
 			ar.SerializeCount(ref version);
 			ar.Serialize(ref id);
-			if (ar.Version >= 35)
+			if (ar.Version >= ApexVersion.V35)
 				base.Serialize(ar);
 		}
 

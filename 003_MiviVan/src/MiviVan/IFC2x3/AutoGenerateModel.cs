@@ -765,7 +765,7 @@ namespace MiviVan.IFC2x3
       ar.SerializeExFloat(ref scale);
       // Axes are stored only from archive version 55 on. Loading an older archive leaves both axes
       // null.
-      if (ar.Version >= 55) {
+      if (ar.Version >= ApexVersion.V55) {
         ar.Serialize(ref axis1);
         ar.Serialize(ref axis2);
       }

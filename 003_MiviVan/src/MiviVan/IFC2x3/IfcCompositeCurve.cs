@@ -54,7 +54,7 @@ namespace MiviVan.IFC2x3 {
 			base.Serialize(ar);
 			// Archives older than version 11 carry no flag, so it keeps its loaded or default
 			// value.
-			if (ar.Version >= 11) {
+			if (ar.Version >= Apex.ApexVersion.V11) {
 				ar.Serialize(ref selfIntersect);
 			}
 		}

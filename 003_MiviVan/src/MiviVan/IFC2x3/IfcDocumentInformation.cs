@@ -264,7 +264,7 @@ namespace MiviVan.IFC2x3
             // The owner count is written only for archive version 11 or later. For an older
             // archive this step is skipped, the count keeps whatever value it already held, and
             // Editors skips that many children.
-            if (ar.Version >= 11)
+            if (ar.Version >= ApexVersion.V11)
                 ar.Serialize(ref this.documentOwner);
         }
 

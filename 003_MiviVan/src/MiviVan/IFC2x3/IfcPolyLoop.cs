@@ -41,7 +41,7 @@ namespace MiviVan.IFC2x3
 		{
 			base.Serialize(ar);
 			// Archives older than version 10 held a point array; it is read and discarded.
-			if (ar.Version < 10)
+			if (ar.Version < ApexVersion.V10)
 			{
 				WideVector3[] thisPoints = null;
 				ar.Serialize(ref thisPoints);

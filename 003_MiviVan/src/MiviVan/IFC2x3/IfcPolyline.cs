@@ -74,13 +74,13 @@ namespace MiviVan.IFC2x3
 			base.Serialize(ar);
 			// Archives older than version 10 stored a point array; it is read here and discarded
 			// because the points now come from child nodes.
-			if (ar.Version < 10)
+			if (ar.Version < ApexVersion.V10)
 			{
 				WideVector3[] thisPoints = null;
 				ar.Serialize(ref thisPoints);
 			}
 			// From version 7 onwards an extra byte follows, and it is read and discarded.
-			if (ar.Version >= 7)
+			if (ar.Version >= ApexVersion.V7)
 			{
 				byte inserted = 0;
 				ar.Serialize(ref inserted);

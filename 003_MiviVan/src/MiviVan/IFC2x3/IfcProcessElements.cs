@@ -126,7 +126,7 @@ namespace MiviVan.IFC2x3
             base.Serialize(ar);
             // From archive version 11 on, the list is stored whole; older archives hold one string
             // in that slot.
-            if (ar.Version >= 11)
+            if (ar.Version >= ApexVersion.V11)
                 ar.Serialize(ref punchList);
             else
             {

@@ -74,7 +74,7 @@ namespace MiviVan.IFC2x3
 
             // Archives older than version 11 lack the split counts, so both stay 0 there, and all
             // values then read as defined values.
-            if (ar.Version >= 11)
+            if (ar.Version >= ApexVersion.V11)
             {
                 ar.Serialize(ref definingValuesCount);
                 ar.Serialize(ref definingUnit);

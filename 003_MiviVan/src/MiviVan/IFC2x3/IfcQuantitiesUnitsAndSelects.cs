@@ -311,7 +311,7 @@ namespace MiviVan.IFC2x3
             // The exponent was added to the archive at version 7. Older archives do not contain
             // it, so reading one leaves the field at its default of 0 rather than the -1 used for
             // a missing parsed value.
-            if (ar.Version >= 7)
+            if (ar.Version >= ApexVersion.V7)
             {
                 ar.Serialize(ref exponent);
             }

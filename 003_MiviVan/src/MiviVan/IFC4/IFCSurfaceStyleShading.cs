@@ -23,7 +23,7 @@ namespace MiviVan.IFC4
             base.Serialize(ar);
             // Archives older than version 35 do not store transparency, and it stays null when
             // loading them.
-            if (ar.Version >= 35)
+            if (ar.Version >= ApexVersion.V35)
                 ar.SerializeExFloat(ref transparency);
 		}
 

@@ -40,7 +40,7 @@ namespace MiviVan.IFC4
             base.Serialize(ar);
             // Archives before version 11 stored placeholder values here, read and discarded,
             // leaving knots unset.
-            if (ar.Version >= 11)
+            if (ar.Version >= ApexVersion.V11)
             {
                 ar.Serialize(ref knotMultiplicities);
                 ar.SerializeUpgradedFloatArray(ref knots);

@@ -74,7 +74,7 @@ namespace MiviVan.IFC4
         {
             base.Serialize(ar);
             ar.Serialize(ref this.rasterFormat);
-            if (ar.Version >= 35)
+            if (ar.Version >= ApexVersion.V35)
             {
                 ar.Serialize(ref this.rasterCode);
                 return;

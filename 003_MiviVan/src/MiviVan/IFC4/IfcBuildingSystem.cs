@@ -71,7 +71,7 @@ namespace MiviVan.IFC4
 			// Archives below version 35 have no long name after the predefined type. Reading it
 			// there would consume bytes of the next object, so the field stays null for such
 			// archives.
-			if (ar.Version >= 35)
+			if (ar.Version >= ApexVersion.V35)
 				ar.Serialize(ref longName);
 		}
 	}

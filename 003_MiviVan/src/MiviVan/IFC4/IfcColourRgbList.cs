@@ -43,7 +43,7 @@ namespace MiviVan.IFC4
 			base.Serialize(ar);
 			// Before version 35 the colours were stored as one flat array of RGB triples; any
 			// leftover values past the last full triple are dropped.
-			if (ar.Version >= 35)
+			if (ar.Version >= ApexVersion.V35)
 				ar.Serialize(ref colourList);
 			else {
 				var flat = new double[0];

@@ -31,7 +31,7 @@ namespace MiviVan.IFC4
 			// Archives older than version 11 hold only a count; it is read into a local and
 			// discarded, so offsetValues is not filled from them.
 			int legacyCount = 0;
-			if (ar.Version >= 11)
+			if (ar.Version >= ApexVersion.V11)
 			{
 				ar.SerializeUpgradedFloatArray(ref offsetValues);
 			}

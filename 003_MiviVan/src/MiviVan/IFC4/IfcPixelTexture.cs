@@ -117,7 +117,7 @@ namespace MiviVan.IFC4
             ar.Serialize(ref this.colourComponents);
             // From archive version 35 pixels are written as structs. Older archives hold hex
             // strings, which are converted on load.
-            if (ar.Version >= 35)
+            if (ar.Version >= ApexVersion.V35)
             {
                 ar.Serialize(ref pixel);
                 return;

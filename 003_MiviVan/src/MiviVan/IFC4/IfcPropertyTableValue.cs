@@ -83,7 +83,7 @@ namespace MiviVan.IFC4
 
 			// Archives older than version 11 hold no split counts, so both stay 0 and every value
 			// reads as a defined value.
-			if (ar.Version >= 11)
+			if (ar.Version >= ApexVersion.V11)
 			{
 				ar.Serialize(ref definingValues);
 				ar.Serialize(ref definingUnit);

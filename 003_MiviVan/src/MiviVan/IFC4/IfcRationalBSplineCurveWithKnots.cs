@@ -32,7 +32,7 @@ namespace MiviVan.IFC4
             float dummy = 0;
             // Archives before version 11 held a single float placeholder in place of weights; it
             // is read and thrown away.
-            if (ar.Version >= 11)
+            if (ar.Version >= ApexVersion.V11)
             {
                 ar.SerializeUpgradedFloatArray(ref weightsData);
             }

@@ -48,7 +48,7 @@ namespace MiviVan.IFC4
 
             // old Apex1 structure
 
-            if (ar.Version >= 11)
+            if (ar.Version >= ApexVersion.V11)
             {
                 double[] weightsData = null;
                 ar.SerializeUpgradedFloatArray(ref weightsData);

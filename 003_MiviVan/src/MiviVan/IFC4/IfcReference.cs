@@ -66,7 +66,7 @@ namespace MiviVan.IFC4
             ar.Serialize(ref this.listPositions);
             // Archives before version 11 carry the inner-reference string. Newer ones omit it, so
             // the read and write order depend on the version.
-            if (ar.Version < 11) ar.Serialize(ref this.innerReference);
+            if (ar.Version < ApexVersion.V11) ar.Serialize(ref this.innerReference);
         }
     }
 }

@@ -41,7 +41,7 @@ namespace MiviVan.IFC4
 			// Archives of version 11 and later store the priorities as doubles. Older archives
 			// stored two int arrays, which are read into a scratch array and thrown away, so the
 			// priority fields stay unset on those loads.
-			if(ar.Version >= 11) {
+			if(ar.Version >= ApexVersion.V11) {
 				ar.SerializeUpgradedFloatArray(ref relatingPriorities);
 				ar.SerializeUpgradedFloatArray(ref relatedPriorities);
 			}

@@ -72,7 +72,7 @@ namespace MiviVan.IFC4
 			ar.Serialize(ref this.prefix);
 			// Archives below version 7 hold no name byte, so the name stays at its default for
 			// them.
-			if (ar.Version >= 7)
+			if (ar.Version >= ApexVersion.V7)
 			{
 				ar.Serialize(ref this.name);
 			}

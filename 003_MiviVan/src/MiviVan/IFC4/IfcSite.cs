@@ -95,7 +95,7 @@ namespace MiviVan.IFC4
 			// Archives from version 11 onwards carry the coordinate lists. Older archives hold a
 			// single int slot for each list, so one int is read for each, and the lists keep
 			// whatever value they had before.
-			if (ar.Version >= 11)
+			if (ar.Version >= ApexVersion.V11)
 			{
 				ar.Serialize(ref refLatitude);
 				ar.Serialize(ref refLongitude);

@@ -178,7 +178,7 @@ namespace MiviVan.IFC4
 		public override void Serialize(Archive ar)
 		{
 			base.Serialize(ar);
-			if (ar.Version < 35)
+			if (ar.Version < ApexVersion.V35)
 			{
 				ar.SerializeExFloat(ref transparency);
 			}

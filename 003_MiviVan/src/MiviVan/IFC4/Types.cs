@@ -812,7 +812,7 @@ namespace MiviVan.IFC4
                 ar.Serialize( ref opacity );// new in version 45
             else if( ar.Version >= 45 )
                 ar.Serialize( ref opacity );
-            else if( ar.Version >= 35 )
+            else if( ar.Version >= ApexVersion.V35 )
             {
                 // Archives from versions 35 to 44 hold a plain double, so a loaded value is never
                 // null there. Before version 35 nothing is read, and opacity keeps the value
