@@ -4,7 +4,7 @@ namespace ZenvoNix
 {
 	internal partial class frm_Wizard
 	{
-		// Backing fields of the WithEvents control properties in frm_Wizard.2.Designer.cs, .4.cs and .5.cs.
+		// Backing fields of the WithEvents control properties in frm_Wizard.Controls.Pages.cs, .Controls.BaselinesFiltersAndProgress.cs and .Controls.Columns.cs.
 		private TabControl _MPageCntrl;
 		private TabPage _pgeOptions;
 		private TabPage _pgeIntro;
