@@ -74,14 +74,13 @@ namespace ZenvoNix
                         // for each completed section and supplies the planned value that gets
                         // scaled below.
                         object baselineAllocation = RuntimeHelpers.GetObjectValue(GetBaselineAllocation(ReportBase, ref current));
-                        AllocationCompletedSection acs2 = (AllocationCompletedSection)acs;
                         checked
                         {
-                            int num2 = acs2.NumProgressRecords() - 1;
+                            int num2 = acs.NumProgressRecords() - 1;
                             for (int i = 0; i <= num2; i++)
                             {
                                 double AlTotalValue = 0.0;
-                                double Actual = i == num2 ? acs2.ActualCost.Amount : 0.0;
+                                double Actual = i == num2 ? acs.ActualCost.Amount : 0.0;
                                 // In Truthmode no earned value is added here, and only actual cost
                                 // accumulates.
                                 if (!mod_settings.Truthmode)
@@ -89,10 +88,10 @@ namespace ZenvoNix
                                     // Earned value is the baseline allocation amount times the
                                     // task's percent complete for this record divided by 100. For
                                     // example, 2000 at 25 gives 500.
-                                    AlTotalValue = Conversions.ToDouble(Operators.MultiplyObject(NewLateBinding.LateGet(NewLateBinding.LateGet(baselineAllocation, null, "Value", new object[0], null, null, null), null, "amount", new object[0], null, null, null), getTaskOPC(tbase, acs2, i) / 100.0));
+                                    AlTotalValue = Conversions.ToDouble(Operators.MultiplyObject(NewLateBinding.LateGet(NewLateBinding.LateGet(baselineAllocation, null, "Value", new object[0], null, null, null), null, "amount", new object[0], null, null, null), getTaskOPC(tbase, acs, i) / 100.0));
                                 }
 
-                                ProgressPeriod pp = (ProgressPeriod)acs2.GetProgressPeriod(i);
+                                ProgressPeriod pp = (ProgressPeriod)acs.GetProgressPeriod(i);
 
                                 // The record's report date picks the slice from which the values
                                 // begin to accumulate.

@@ -273,8 +273,8 @@ namespace ZenvoNix
                 // Series indexes are 1-based and follow the order the ranges were unioned, so
                 // SerieColour[i] and LineStyle[i] must be filled in the same column order as the
                 // If blocks above; slot 0 of both arrays is never used.
-                NewLateBinding.LateSetComplex(NewLateBinding.LateGet(lchart.SeriesCollection((object) i), null, "Border", new object[0], null, null, null), null, "Color", new object[] { ColorTranslator.ToOle(SerieColour[(int) i])}, null, null, false, true);
-                NewLateBinding.LateSetComplex(NewLateBinding.LateGet(lchart.SeriesCollection((object) i), null, "Border", new object[0], null, null, null), null, "lineStyle", new object[] { LineStyle[(int) i]}, null, null, false, true);
+                NewLateBinding.LateSetComplex(NewLateBinding.LateGet(lchart.SeriesCollection(i), null, "Border", new object[0], null, null, null), null, "Color", new object[] { ColorTranslator.ToOle(SerieColour[(int) i])}, null, null, false, true);
+                NewLateBinding.LateSetComplex(NewLateBinding.LateGet(lchart.SeriesCollection(i), null, "Border", new object[0], null, null, null), null, "lineStyle", new object[] { LineStyle[(int) i]}, null, null, false, true);
             }
             
         }

@@ -180,7 +180,7 @@ namespace ZenvoNix
                 
                 // CompletedSections is fetched by late binding, so a missing member fails at run
                 // time rather than at compile time.
-                foreach (TaskCompletedSection tcs in (IEnumerable)NewLateBinding.LateGet((object)tbase, null, "CompletedSections", new object[0], null, null, null))
+                foreach (TaskCompletedSection tcs in (IEnumerable)NewLateBinding.LateGet(tbase, null, "CompletedSections", new object[0], null, null, null))
                 {
                     DateTime lastdate = tcs.Start;
                     long ilindx = DateAndTime.DateDiff(DateInterval.Day, FirstDate, tcs.End, FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1);

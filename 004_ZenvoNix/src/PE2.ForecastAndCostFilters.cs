@@ -314,7 +314,7 @@ namespace ZenvoNix
                 else                      // only where not a cost alloc
                 {
                     // there can be multiple rates and hence multiple cost centres
-                    if (Conversions.ToBoolean((object)(Conversions.ToBoolean(Operators.CompareObjectEqual(iType, ppObjectType.ppPermanentDemandAllocation, false)) | Conversions.ToBoolean(Operators.CompareObjectEqual(iType, ppObjectType.ppPermanentScheduledAllocation, false)))))
+                    if (Conversions.ToBoolean(Conversions.ToBoolean(Operators.CompareObjectEqual(iType, ppObjectType.ppPermanentDemandAllocation, false)) | Conversions.ToBoolean(Operators.CompareObjectEqual(iType, ppObjectType.ppPermanentScheduledAllocation, false))))
                     {
                         if (mod_settings.IncludeResourceCosts)
                         {
@@ -352,7 +352,7 @@ namespace ZenvoNix
 
                 if (Conversions.ToBoolean(!(Conversions.ToBoolean(Operators.CompareObjectEqual(iType, ppObjectType.ppCostAllocation, false)))))
                 {
-                    if (Conversions.ToBoolean((object)(Conversions.ToBoolean(Operators.CompareObjectEqual(iType, ppObjectType.ppPermanentDemandAllocation, false)) | Conversions.ToBoolean(Operators.CompareObjectEqual(iType, ppObjectType.ppPermanentScheduledAllocation, false)))))
+                    if (Conversions.ToBoolean(Conversions.ToBoolean(Operators.CompareObjectEqual(iType, ppObjectType.ppPermanentDemandAllocation, false)) | Conversions.ToBoolean(Operators.CompareObjectEqual(iType, ppObjectType.ppPermanentScheduledAllocation, false))))
                     {
                         // The shared set is cleared so that centres from an earlier allocation are
                         // not counted.

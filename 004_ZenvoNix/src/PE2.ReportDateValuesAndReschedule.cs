@@ -469,7 +469,7 @@ namespace ZenvoNix
                 switch (mod_settings.SelectedReportScope)
                 {
                     case mod_settings.ReportScope.cAllOpen:
-                        m_Proj.RescheduleBars(IDsToBarArray(m_rescheduleChartIds), (object)true);
+                        m_Proj.RescheduleBars(IDsToBarArray(m_rescheduleChartIds), true);
                         break;
 
                     case mod_settings.ReportScope.cBranch:
@@ -484,11 +484,11 @@ namespace ZenvoNix
                         break;
 
                     case mod_settings.ReportScope.cProject:
-                        m_Proj.RescheduleBars(IDsToBarArray(m_rescheduleChartIds), (object)true);
+                        m_Proj.RescheduleBars(IDsToBarArray(m_rescheduleChartIds), true);
                         break;
 
                     case mod_settings.ReportScope.cView:
-                        m_Proj.RescheduleBars(GetAllBarsInView(m_Proj), (object)true);
+                        m_Proj.RescheduleBars(GetAllBarsInView(m_Proj), true);
                         break;
 
                 }
@@ -521,10 +521,10 @@ namespace ZenvoNix
             // The array is sized to the full ID list, but IDs of zero or less are skipped. The
             // tail past the last kept ID therefore stays null and is passed on to RescheduleBars
             // untouched.
-            Teamplan.Bar[] barList = new Teamplan.Bar[checked(Information.UBound((Array)IDs, 1) + 1)];
+            Teamplan.Bar[] barList = new Teamplan.Bar[checked(Information.UBound(IDs, 1) + 1)];
 
             int index1 = -1;
-            int num1 = Information.UBound((Array)IDs, 1);
+            int num1 = Information.UBound(IDs, 1);
             int index2 = 0;
             while (index2 <= num1)
             {
@@ -543,9 +543,9 @@ namespace ZenvoNix
 
         private static Teamplan.Bar[] ExpandedIDsToBarArray(int[] IDs)
         {
-            Teamplan.Bar[] barList = new Teamplan.Bar[checked(Information.UBound((Array)IDs, 1) + 1)];
+            Teamplan.Bar[] barList = new Teamplan.Bar[checked(Information.UBound(IDs, 1) + 1)];
 
-            int num1 = Information.UBound((Array)IDs, 1);
+            int num1 = Information.UBound(IDs, 1);
             int index2 = 0;
             while (index2 <= num1)
             {
@@ -575,17 +575,17 @@ namespace ZenvoNix
             int index2 = 0;
             while (index2 <= num1)
             {
-                if (Operators.ConditionalCompareObjectGreater(NewLateBinding.LateIndexGet(barList, new object[1] { index2 }, (string[])null), (object)0, false))
+                if (Operators.ConditionalCompareObjectGreater(NewLateBinding.LateIndexGet(barList, new object[1] { index2 }, null), 0, false))
                 {
                     index1 = checked(index1 + 1);
-                    blah2[index1] = (Teamplan.Bar)TpProj.ObjectFromID(Conversions.ToInteger(NewLateBinding.LateIndexGet(barList, new object[1] { index2 }, (string[])null)));
+                    blah2[index1] = (Teamplan.Bar)TpProj.ObjectFromID(Conversions.ToInteger(NewLateBinding.LateIndexGet(barList, new object[1] { index2 }, null)));
                 }
                 checked { ++index2; }
             }
             // Trims the array only when more than one bar was kept. With exactly one bar, the
             // array keeps its full length and its unused tail stays null.
             if (index1 > 0)
-                blah2 = (Teamplan.Bar[])Utils.CopyArray((Array)blah2, (Array)new Teamplan.Bar[checked(index1 + 1)]);
+                blah2 = (Teamplan.Bar[])Utils.CopyArray(blah2, new Teamplan.Bar[checked(index1 + 1)]);
 
 
             return blah2;
@@ -611,7 +611,7 @@ namespace ZenvoNix
                 {
                     foreach (var blothBlaugh in TpProj.Views)
                     {
-                        if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(blothBlaugh, (Type)null, "type", new object[0], (string[])null, (Type[])null, (bool[])null), (object)Teamplan.ppViewType.ppViewBarChart, false))
+                        if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(blothBlaugh, null, "type", new object[0], null, null, null), Teamplan.ppViewType.ppViewBarChart, false))
                         {
                             barChartView = (Teamplan.BarChartView)blothBlaugh;
                             break;
@@ -634,7 +634,7 @@ namespace ZenvoNix
             // We don't want any duplicates in the BarVirtualArray or Reschedule returns an error.
             List<int> UniqueCollection = new List<int>();
 
-            Teamplan.Bar[] blarList = new Teamplan.Bar[checked(Information.UBound((Array)m_taskList, 1) + 1)];
+            Teamplan.Bar[] blarList = new Teamplan.Bar[checked(Information.UBound(m_taskList, 1) + 1)];
             Teamplan.Bar bar;
             int index2 = 0;
 
@@ -653,7 +653,7 @@ namespace ZenvoNix
             }
 
             // Resize the array.
-            blarList = (Teamplan.Bar[])Utils.CopyArray((Array)blarList, (Array)new Teamplan.Bar[checked(index2 - 1 + 1)]);
+            blarList = (Teamplan.Bar[])Utils.CopyArray(blarList, new Teamplan.Bar[checked(index2 - 1 + 1)]);
 
 
             return blarList;

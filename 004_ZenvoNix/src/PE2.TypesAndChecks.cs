@@ -69,7 +69,7 @@ internal sealed partial class PE2
 		}
 		else
 		{
-			Interaction.MsgBox((object)Langs.GT("BarChartRequired"), MsgBoxStyle.Critical, Langs.GT("SetupError"));
+			Interaction.MsgBox(Langs.GT("BarChartRequired"), MsgBoxStyle.Critical, Langs.GT("SetupError"));
 				hasCorrectViews = false;
 				PE2.Terminate("");
 			}

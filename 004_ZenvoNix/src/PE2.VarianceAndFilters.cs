@@ -305,7 +305,7 @@ namespace ZenvoNix
             {
                 if (mod_settings.Y_Axis_As_Percentage)
                 {
-                    NewLateBinding.LateSetComplex(NewLateBinding.LateGet(NewLateBinding.LateGet(xlChart.Axes((object)Excel.XlAxisType.xlValue, Excel.XlAxisGroup.xlPrimary), null, "AxisTitle", Array.Empty<object>(), null, null, null), null, "Characters", Array.Empty<object>(), null, null, null), null, "Text", new object[] { Langs.GT("Percent") }, null, null, false, true);
+                    NewLateBinding.LateSetComplex(NewLateBinding.LateGet(NewLateBinding.LateGet(xlChart.Axes(Excel.XlAxisType.xlValue, Excel.XlAxisGroup.xlPrimary), null, "AxisTitle", Array.Empty<object>(), null, null, null), null, "Characters", Array.Empty<object>(), null, null, null), null, "Text", new object[] { Langs.GT("Percent") }, null, null, false, true);
                 }
                 else
                 {
@@ -316,13 +316,13 @@ namespace ZenvoNix
                     {
                         case mod_settings.ReportType.ByResource:
                             {
-                                NewLateBinding.LateSetComplex(NewLateBinding.LateGet(NewLateBinding.LateGet(xlChart.Axes((object)Excel.XlAxisType.xlValue, Excel.XlAxisGroup.xlPrimary), null, "AxisTitle", Array.Empty<object>(), null, null, null), null, "Characters", Array.Empty<object>(), null, null, null), null, "Text", new object[] { Langs.GT("ResourceEffort") }, null, null, false, true);
+                                NewLateBinding.LateSetComplex(NewLateBinding.LateGet(NewLateBinding.LateGet(xlChart.Axes(Excel.XlAxisType.xlValue, Excel.XlAxisGroup.xlPrimary), null, "AxisTitle", Array.Empty<object>(), null, null, null), null, "Characters", Array.Empty<object>(), null, null, null), null, "Text", new object[] { Langs.GT("ResourceEffort") }, null, null, false, true);
                                 break;
                             }
 
                         case mod_settings.ReportType.ByCostCenter:
                             {
-                                NewLateBinding.LateSetComplex(NewLateBinding.LateGet(NewLateBinding.LateGet(xlChart.Axes((object)Excel.XlAxisType.xlValue, Excel.XlAxisGroup.xlPrimary), null, "AxisTitle", Array.Empty<object>(), null, null, null), null, "Characters", Array.Empty<object>(), null, null, null), null, "Text", new object[] { Langs.GT("Cost") }, null, null, false, true);
+                                NewLateBinding.LateSetComplex(NewLateBinding.LateGet(NewLateBinding.LateGet(xlChart.Axes(Excel.XlAxisType.xlValue, Excel.XlAxisGroup.xlPrimary), null, "AxisTitle", Array.Empty<object>(), null, null, null), null, "Characters", Array.Empty<object>(), null, null, null), null, "Text", new object[] { Langs.GT("Cost") }, null, null, false, true);
                                 break;
                             }
 
@@ -330,11 +330,11 @@ namespace ZenvoNix
                             {
                                 if (!mod_settings.ShowOPCW_AsDays)
                                 {
-                                    NewLateBinding.LateSetComplex(NewLateBinding.LateGet(NewLateBinding.LateGet(xlChart.Axes((object)Excel.XlAxisType.xlValue, Excel.XlAxisGroup.xlPrimary), null, "AxisTitle", Array.Empty<object>(), null, null, null), null, "Characters", Array.Empty<object>(), null, null, null), null, "Text", new object[] { Langs.GT("OPCW") }, null, null, false, true);
+                                    NewLateBinding.LateSetComplex(NewLateBinding.LateGet(NewLateBinding.LateGet(xlChart.Axes(Excel.XlAxisType.xlValue, Excel.XlAxisGroup.xlPrimary), null, "AxisTitle", Array.Empty<object>(), null, null, null), null, "Characters", Array.Empty<object>(), null, null, null), null, "Text", new object[] { Langs.GT("OPCW") }, null, null, false, true);
                                 }
                                 else
                                 {
-                                    NewLateBinding.LateSetComplex(NewLateBinding.LateGet(NewLateBinding.LateGet(xlChart.Axes((object)Excel.XlAxisType.xlValue, Excel.XlAxisGroup.xlPrimary), null, "AxisTitle", Array.Empty<object>(), null, null, null), null, "Characters", Array.Empty<object>(), null, null, null), null, "Text", new object[] { Langs.GT("DaysDurationO") }, null, null, false, true);
+                                    NewLateBinding.LateSetComplex(NewLateBinding.LateGet(NewLateBinding.LateGet(xlChart.Axes(Excel.XlAxisType.xlValue, Excel.XlAxisGroup.xlPrimary), null, "AxisTitle", Array.Empty<object>(), null, null, null), null, "Characters", Array.Empty<object>(), null, null, null), null, "Text", new object[] { Langs.GT("DaysDurationO") }, null, null, false, true);
                                 }
 
                                 break;
@@ -342,7 +342,7 @@ namespace ZenvoNix
 
                         default:
                             {
-                                NewLateBinding.LateSetComplex(NewLateBinding.LateGet(NewLateBinding.LateGet(xlChart.Axes((object)Excel.XlAxisType.xlValue, Excel.XlAxisGroup.xlPrimary), null, "AxisTitle", Array.Empty<object>(), null, null, null), null, "Characters", Array.Empty<object>(), null, null, null), null, "Text", new object[] { Langs.GT("DaysDuration") }, null, null, false, true);
+                                NewLateBinding.LateSetComplex(NewLateBinding.LateGet(NewLateBinding.LateGet(xlChart.Axes(Excel.XlAxisType.xlValue, Excel.XlAxisGroup.xlPrimary), null, "AxisTitle", Array.Empty<object>(), null, null, null), null, "Characters", Array.Empty<object>(), null, null, null), null, "Text", new object[] { Langs.GT("DaysDuration") }, null, null, false, true);
                                 break;
                             }
                     } // switch
@@ -567,7 +567,7 @@ namespace ZenvoNix
                         {
                             // UBound is stored as the count, so a list with one real id at index 0
                             // gives 0 and disables the subobject search in the filter checks.
-                            m_InnerFilter.subobjectsCount = Information.UBound((Array)m_FilterList_Cost, 1);
+                            m_InnerFilter.subobjectsCount = Information.UBound(m_FilterList_Cost, 1);
                             m_InnerFilter.subobjects = JoinLongArray(ref m_FilterList_Cost, ",");
                         }
                         else
@@ -602,7 +602,7 @@ namespace ZenvoNix
 
                         if (mod_settings.resourcesAsSum)
                         {
-                            m_InnerFilter.subobjectsCount = Information.UBound((Array)m_FilterList_Res, 1);
+                            m_InnerFilter.subobjectsCount = Information.UBound(m_FilterList_Res, 1);
                             m_InnerFilter.subobjects = JoinLongArray(ref m_FilterList_Res, ",");
                         }
                         else
@@ -628,7 +628,7 @@ namespace ZenvoNix
         {
             string strHolder = "";
 
-            for (int i = Information.LBound((Array)larr, 1); i <= Information.UBound((Array)larr, 1); i++)
+            for (int i = Information.LBound(larr, 1); i <= Information.UBound(larr, 1); i++)
             {
                 if (!(larr[i] == -45L | larr[i] == -99L))
                 {

@@ -724,8 +724,8 @@ namespace ZenvoNix
 				object[] x = (object[])m_Proj.ExecuteTQL(query, Teamplan.ppTqlQueryOption.ppNoExpansion, Teamplan.ppExecLocale.ppExecuteOnServer);
 				// UBound of an empty result is -1; a chart with no matching tasks is logged as a
 				// warning and the query step reports failure.
-				if (Information.UBound((Array)x) > -1)
-					m_taskList = new int[Information.UBound((Array)x) + 1];
+				if (Information.UBound(x) > -1)
+					m_taskList = new int[Information.UBound(x) + 1];
 				else
 				{
 					LogWarning(Langs.GT("NoDataforChart") + m_chartTitle);
@@ -733,7 +733,7 @@ namespace ZenvoNix
 					return BuildQuery;
 				}
 
-				for (long i = 0L; i <= (long)Information.UBound((Array)x); i++)
+				for (long i = 0L; i <= (long)Information.UBound(x); i++)
 					m_taskList[(int)i] = Conversions.ToInteger(x[(int)i]);
 				// Replaces the result array with a one-slot array once its ids are copied into
 				// m_taskList.
@@ -741,8 +741,8 @@ namespace ZenvoNix
 
 				logDebug("Query = " + query);
 				// This logs the upper bound, which is one less than the number of tasks found.
-				logDebug("Query items count = " + Conversions.ToString(Information.UBound((Array)m_taskList)));
-				if (Information.UBound((Array)m_taskList) > -1)
+				logDebug("Query items count = " + Conversions.ToString(Information.UBound(m_taskList)));
+				if (Information.UBound(m_taskList) > -1)
 					BuildQuery = true;
 				else
 					BuildQuery = false;

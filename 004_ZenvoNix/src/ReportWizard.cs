@@ -39,7 +39,7 @@ public partial class ReportWizard : ILaunchPE2, IGarbelioAPPAddIn
 			{
 				PE2.m_Proj = MirilioProject;
 				// The major version is the text before the first dot of the host's Version string.
-				mod_settings.TeamplanVersion = (short)FindAPPVersion((Teamplan.Application)PE2.m_Proj.Application);
+				mod_settings.TeamplanVersion = (short)FindAPPVersion(PE2.m_Proj.Application);
 				mod_settings.c_frm_Wizard = new frm_Wizard();
 				PE2.ClearLogRecords();
 				mod_settings.c_frm_Wizard.ShowDialog();
