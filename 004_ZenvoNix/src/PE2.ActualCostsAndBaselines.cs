@@ -33,12 +33,11 @@ namespace ZenvoNix
             // filled in.
             if (FirstIndex > m_CT.dateSlice_EndIndex)
                 ExtendRangeEnd((long)FirstIndex);
-            long num = FirstIndex;
             long num2 = m_CT.dateSlice_EndIndex;
             // Every slice from the task's start to the current end of the range receives the same
             // addition, so each slice holds a running total. When FirstIndex is past LastIndex,
             // Earned stays 0 and only actual cost is added.
-            for (long index = num; index <= num2; index = unchecked(index + 1L))
+            for (long index = FirstIndex; index <= num2; index = unchecked(index + 1L))
             {
                 // Earned is the report baseline cost times the actual percent complete at that
                 // slice's date, recomputed for each day while the task's start falls on or before
@@ -141,9 +140,7 @@ namespace ZenvoNix
                 // The existing slices are kept. The array is resized to endIndx + 1 entries so
                 // that endIndx is a valid index.
                 m_DateSlices = (DateSlice[])Utils.CopyArray(m_DateSlices, new DateSlice[checked((int)endIndx + 1)]);
-                long num = unchecked(upper + 1L);
-                long num2 = endIndx;
-                for (long index = num; index <= num2; index = unchecked(index + 1L))
+                for (long index = unchecked(upper + 1L); index <= endIndx; index = unchecked(index + 1L))
                 {
                     // New slices follow the last existing date one day at a time, and each records
                     // the calendar working hours between its date and the next day.
@@ -158,9 +155,7 @@ namespace ZenvoNix
             // The copy starts at the old dateSlice_EndIndex and reads from it on every pass, so
             // each extended slice copies the old end slice. The end index is updated only
             // afterwards.
-            long num3 = m_CT.dateSlice_EndIndex;
-            long num4 = endIndx;
-            for (long index = num3; index <= num4; index = unchecked(index + 1L))
+            for (long index = m_CT.dateSlice_EndIndex; index <= endIndx; index = unchecked(index + 1L))
             {
                 m_DateSlices[(int)index].PlannedUnitsALAP = m_DateSlices[(int)m_CT.dateSlice_EndIndex].PlannedUnitsALAP;
                 m_DateSlices[(int)index].PlannedUnitsASAP = m_DateSlices[(int)m_CT.dateSlice_EndIndex].PlannedUnitsASAP;
@@ -298,9 +293,7 @@ namespace ZenvoNix
                             fromI = 0;
                         checked
                         {
-                            int v = (int)ToI;
-                            int toI = fromI;
-                            for (int i = v; i <= toI; i++)
+                            for (int i = (int)ToI; i <= fromI; i++)
                                 MGaps.Add(i, Conversions.ToString(true));
                         }
                     }
@@ -329,9 +322,7 @@ namespace ZenvoNix
                         fromI2 = 0;
                     checked
                     {
-                        int v2 = (int)ToI2;
-                        int toI2 = fromI2;
-                        for (int i = v2; i <= toI2; i++)
+                        for (int i = (int)ToI2; i <= fromI2; i++)
                             MGaps.Add(i, Conversions.ToString(true));
                     }
                 }

@@ -33,9 +33,7 @@ namespace ZenvoNix
                     // and filters its descendants.
                     if (Information.UBound((Array)projectIdLst, 1) > 0)
                     {
-                        string result1 = "Taskbase.project in (";
-                        object arg1 = NewLateBinding.LateGet(null, typeof(Strings), "Join", new object[] { projectIdLst, "," }, null, null, null);
-                        GetQueryChartList = result1 + Conversions.ToString(arg1) + ")";
+                        GetQueryChartList = "Taskbase.project in (" + Conversions.ToString(NewLateBinding.LateGet(null, typeof(Strings), "Join", new object[] { projectIdLst, "," }, null, null, null)) + ")";
                         // Every project id is kept as a reschedule target.
                         m_rescheduleChartIds = new int[Convert.ToInt32(Information.UBound((Array)projectIdLst, 1) + 1)];
                         int _a1 = Information.UBound((Array)projectIdLst, 1);

@@ -332,9 +332,8 @@ namespace ZenvoNix
                 switch (mod_settings.ReportingBaseline)
                 {
                     case mod_settings.ReportAgainst.asap:
-                        long num2 = m_CT.PlannedUnitsASAP_StartIndex;
                         long num3 = m_CT.PlannedUnitsASAP_EndIndex;
-                        indx = num2;
+                        indx = m_CT.PlannedUnitsASAP_StartIndex;
                         while (indx <= num3)
                         {
                             if (m_DateSlices[(int)indx].PlannedUnitsASAP >= val)
@@ -346,9 +345,8 @@ namespace ZenvoNix
                         }
                         break;
                     case mod_settings.ReportAgainst.alap:
-                        long num4 = m_CT.PlannedUnitsALAP_StartIndex;
                         long num5 = m_CT.PlannedUnitsALAP_EndIndex;
-                        indx = num4;
+                        indx = m_CT.PlannedUnitsALAP_StartIndex;
                         while (indx <= num5)
                         {
                             if (m_DateSlices[(int)indx].PlannedUnitsALAP >= val)
@@ -360,9 +358,8 @@ namespace ZenvoNix
                         }
                         break;
                     case mod_settings.ReportAgainst.neither:
-                        long num6 = m_CT.LiveUnits_StartIndex;
                         long num7 = m_CT.LiveUnits_EndIndx;
-                        indx = num6;
+                        indx = m_CT.LiveUnits_StartIndex;
                         while (indx <= num7)
                         {
                             if (m_DateSlices[(int)indx].LiveUnits >= val)
@@ -505,8 +502,7 @@ namespace ZenvoNix
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception exception = ex;
-                logError(exception.Message + ".In Reschedule");
+                logError(ex.Message + ".In Reschedule");
                 ProjectData.ClearProjectError();
                 return false;
             }
@@ -676,8 +672,7 @@ namespace ZenvoNix
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception exception = ex;
-                logError(exception.Message);
+                logError(ex.Message);
                 ProjectData.ClearProjectError();
                 return false;
             }

@@ -46,11 +46,10 @@ public partial class ReportWizard : ILaunchPE2, IGarbelioAPPAddIn
 				suffix = "OK";
 			}
 		}
-		catch (Exception exception1)
+		catch (Exception ex)
 		{
-			ProjectData.SetProjectError(exception1);
-			Exception error = exception1;
-			suffix = error.Message;
+			ProjectData.SetProjectError(ex);
+			suffix = ex.Message;
 			ProjectData.ClearProjectError();
 		}
 		finally

@@ -28,9 +28,8 @@ namespace ZenvoNix
 		private void chk_byCodelibrary_CheckedChanged(object sender, EventArgs e)
 		{
 			mod_settings.FilterByCodeLib = this.chk_byCodelibrary.Checked;
-			bool filterByCodeLib = mod_settings.FilterByCodeLib;
 			TreeView treeView = this.trvCodes;
-			this.SetTreeviewEnabledState(filterByCodeLib, ref treeView);
+			this.SetTreeviewEnabledState(mod_settings.FilterByCodeLib, ref treeView);
 			this.trvCodes = treeView;
 			this.SetNavigationButtonEnabledStates(this.f_CurPage);
 		}
@@ -131,8 +130,7 @@ namespace ZenvoNix
 				Process.Start(Langs.GT("helpURL_OptionsPage"));
 				return;
 			}
-			frm_Wizard.PageNames pageNames = this.f_CurPage;
-			if (pageNames == frm_Wizard.PageNames.Intro)
+			if (this.f_CurPage == frm_Wizard.PageNames.Intro)
 			{
 				Process.Start(Langs.GT("helpURL_IntroPage"));
 				return;
@@ -155,8 +153,7 @@ namespace ZenvoNix
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
-				Interaction.MsgBox(Langs.GT("ExcelTestFailed") + "\r" + ex2.Message, MsgBoxStyle.Critical, Langs.GT("TestFailed"));
+				Interaction.MsgBox(Langs.GT("ExcelTestFailed") + "\r" + ex.Message, MsgBoxStyle.Critical, Langs.GT("TestFailed"));
 				ProjectData.ClearProjectError();
 			}
 			finally

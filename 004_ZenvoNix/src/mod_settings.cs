@@ -762,7 +762,6 @@ namespace ZenvoNix
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception e = ex;
                 Interaction.MsgBox("Error Reading user settings");
                 result = false;
                 ProjectData.ClearProjectError();
@@ -820,7 +819,6 @@ namespace ZenvoNix
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception e = ex;
                 Interaction.MsgBox("Error Reading user settings");
                 result = false;
                 ProjectData.ClearProjectError();
