@@ -33,11 +33,11 @@ namespace ZenvoNix
             // filled in.
             if (FirstIndex > m_CT.dateSlice_EndIndex)
                 ExtendRangeEnd((long)FirstIndex);
-            long num2 = m_CT.dateSlice_EndIndex;
+            long lastSlice = m_CT.dateSlice_EndIndex;
             // Every slice from the task's start to the current end of the range receives the same
             // addition, so each slice holds a running total. When FirstIndex is past LastIndex,
             // Earned stays 0 and only actual cost is added.
-            for (long index = FirstIndex; index <= num2; index = unchecked(index + 1L))
+            for (long index = FirstIndex; index <= lastSlice; index = unchecked(index + 1L))
             {
                 // Earned is the report baseline cost times the actual percent complete at that
                 // slice's date, recomputed for each day while the task's start falls on or before
@@ -75,11 +75,11 @@ namespace ZenvoNix
                         object baselineAllocation = RuntimeHelpers.GetObjectValue(GetBaselineAllocation(ReportBase, ref current));
                         checked
                         {
-                            int num2 = acs.NumProgressRecords() - 1;
-                            for (int i = 0; i <= num2; i++)
+                            int lastRecord = acs.NumProgressRecords() - 1;
+                            for (int i = 0; i <= lastRecord; i++)
                             {
                                 double AlTotalValue = 0.0;
-                                double Actual = i == num2 ? acs.ActualCost.Amount : 0.0;
+                                double Actual = i == lastRecord ? acs.ActualCost.Amount : 0.0;
                                 // In Truthmode no earned value is added here, and only actual cost
                                 // accumulates.
                                 if (!mod_settings.Truthmode)
@@ -104,10 +104,10 @@ namespace ZenvoNix
                                 if (OpIndx > m_CT.dateSlice_EndIndex)
                                     ExtendRangeEnd(OpIndx);
 
-                                long num4 = m_CT.dateSlice_EndIndex;
+                                long lastSlice = m_CT.dateSlice_EndIndex;
                                 // Values are added to every slice from the report date to the end
                                 // of the range, so later days carry all earlier progress records.
-                                for (long index = OpIndx; index <= num4; index = unchecked(index + 1L))
+                                for (long index = OpIndx; index <= lastSlice; index = unchecked(index + 1L))
                                 {
                                     m_DateSlices[(int)index].EarnedUnits = unchecked(m_DateSlices[(int)index].EarnedUnits + AlTotalValue);
                                     if (!mod_settings.UseAlterenateActuals)
@@ -259,19 +259,19 @@ namespace ZenvoNix
                 long item = 1L;
                 while (item <= ucount)
                 {
-                    object[] arguments = new object[]
+                    object[] itemArgs = new object[]
                     {
                     item
                     };
-                    bool[] callType = new bool[1]
+                    bool[] itemCopyBack = new bool[1]
                     {
                     true
                     };
-                    object clonedArguments = RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(completed, null, "Item", arguments, null, null, callType));
-                    if (callType[0])
-                        item = unchecked((long)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(arguments[0]), typeof(long)));
+                    object thisSection = RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(completed, null, "Item", itemArgs, null, null, itemCopyBack));
+                    if (itemCopyBack[0])
+                        item = unchecked((long)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(itemArgs[0]), typeof(long)));
                     // A gap exists only when a section ends before the next one starts.
-                    if (Operators.ConditionalCompareObjectLess(NewLateBinding.LateGet(clonedArguments, null, "End", new object[0], null, null, null), NewLateBinding.LateGet(NewLateBinding.LateGet(completed, null, "Item", new object[1]
+                    if (Operators.ConditionalCompareObjectLess(NewLateBinding.LateGet(thisSection, null, "End", new object[0], null, null, null), NewLateBinding.LateGet(NewLateBinding.LateGet(completed, null, "Item", new object[1]
                     {
                     unchecked(item + 1L)
                     }, null, null, null), null, "Start", new object[0], null, null, null), false))
@@ -279,50 +279,50 @@ namespace ZenvoNix
                         // A gap runs from the day after the section ends to the day before the
                         // next section starts. For example, an end at index 4 and a next start at
                         // index 8 mark days 5 to 7.
-                        long ToI = Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, Conversions.ToDate(NewLateBinding.LateGet(clonedArguments, null, "End", new object[0], null, null, null)), FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1) + 1L;
-                        if (ToI < 0L)
-                            ToI = 0L;
-                        int fromI = Conversions.ToInteger(Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, Conversions.ToDate(NewLateBinding.LateGet(NewLateBinding.LateGet(NewLateBinding.LateGet(completed, null, "Item", new object[1]
+                        long gapStart = Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, Conversions.ToDate(NewLateBinding.LateGet(thisSection, null, "End", new object[0], null, null, null)), FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1) + 1L;
+                        if (gapStart < 0L)
+                            gapStart = 0L;
+                        int gapEnd = Conversions.ToInteger(Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, Conversions.ToDate(NewLateBinding.LateGet(NewLateBinding.LateGet(NewLateBinding.LateGet(completed, null, "Item", new object[1]
                         {
                         unchecked(item + 1L)
                     }, null, null, null), null, "Start", new object[0], null, null, null), null, "AddDays", new object[1]
                         {
                         -1
                     }, null, null, null)), FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1));
-                        if (fromI < 0)
-                            fromI = 0;
+                        if (gapEnd < 0)
+                            gapEnd = 0;
                         checked
                         {
-                            for (int i = (int)ToI; i <= fromI; i++)
+                            for (int i = (int)gapStart; i <= gapEnd; i++)
                                 MGaps.Add(i, Conversions.ToString(true));
                         }
                     }
                     item = unchecked(item + 1L);
                 }
-                object[] arguments2 = new object[]
+                object[] lastItemArgs = new object[]
                 {
                 item
                 };
-                bool[] callType2 = new bool[1]
+                bool[] lastItemCopyBack = new bool[1]
                 {
                 true
                 };
-                object clonedArguments2 = RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(completed, null, "Item", arguments2, null, null, callType2));
-                if (callType2[0])
-                    item = unchecked((long)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(arguments2[0]), typeof(long)));
+                object lastSection = RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(completed, null, "Item", lastItemArgs, null, null, lastItemCopyBack));
+                if (lastItemCopyBack[0])
+                    item = unchecked((long)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(lastItemArgs[0]), typeof(long)));
                 // The final gap exists only when the task resumes more than one day after the last
                 // completed section ends.
-                if (Operators.ConditionalCompareObjectLess(Microsoft.VisualBasic.DateAndTime.DateAdd(DateInterval.Day, 1.0, Conversions.ToDate(NewLateBinding.LateGet(clonedArguments2, null, "End", new object[0], null, null, null))), NewLateBinding.LateGet(ctask, null, "Resume", new object[0], null, null, null), false))
+                if (Operators.ConditionalCompareObjectLess(Microsoft.VisualBasic.DateAndTime.DateAdd(DateInterval.Day, 1.0, Conversions.ToDate(NewLateBinding.LateGet(lastSection, null, "End", new object[0], null, null, null))), NewLateBinding.LateGet(ctask, null, "Resume", new object[0], null, null, null), false))
                 {
-                    long ToI2 = Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, Conversions.ToDate(NewLateBinding.LateGet(clonedArguments2, null, "End", new object[0], null, null, null)), FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1) + 1L;
-                    if (ToI2 < 0L)
-                        ToI2 = 0L;
-                    int fromI2 = Conversions.ToInteger(Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, ctask.StartOrResume.AddDays(-1.0), FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1));
-                    if (fromI2 < 0)
-                        fromI2 = 0;
+                    long lastGapStart = Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, Conversions.ToDate(NewLateBinding.LateGet(lastSection, null, "End", new object[0], null, null, null)), FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1) + 1L;
+                    if (lastGapStart < 0L)
+                        lastGapStart = 0L;
+                    int lastGapEnd = Conversions.ToInteger(Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, ctask.StartOrResume.AddDays(-1.0), FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1));
+                    if (lastGapEnd < 0)
+                        lastGapEnd = 0;
                     checked
                     {
-                        for (int i = (int)ToI2; i <= fromI2; i++)
+                        for (int i = (int)lastGapStart; i <= lastGapEnd; i++)
                             MGaps.Add(i, Conversions.ToString(true));
                     }
                 }
@@ -339,35 +339,35 @@ namespace ZenvoNix
             int bslnId = Conversions.ToInteger(mod_settings.bsln_ASAP_ID);
             if (tbaseASAP.ObjectType != ppObjectType.ppMilestone && tbaseASAP.Duration.type != ppRelativeTimeRtimeType.ppElapsed)
             {
-                long num = Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, tbaseASAP.Start, FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1);
-                if (num < 0L)
-                    num = 0L;
-                if (num < m_CT.PlannedUnitsASAP_StartIndex)
-                    m_CT.PlannedUnitsASAP_StartIndex = num;
-                if (num < m_CT.dateSlice_StartIndex)
-                    m_CT.dateSlice_StartIndex = num;
-                long num2 = Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, tbaseASAP.End, FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1);
-                if (num2 < 0L)
-                    num2 = 0L;
-                if (num2 > m_CT.dateSlice_EndIndex)
-                    ExtendRangeEnd(num2);
-                if (num2 > m_CT.PlannedUnitsASAP_EndIndex)
-                    m_CT.PlannedUnitsASAP_EndIndex = num2;
-                long num3 = num;
-                while (num3 <= m_CT.dateSlice_EndIndex)
+                long startIndx = Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, tbaseASAP.Start, FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1);
+                if (startIndx < 0L)
+                    startIndx = 0L;
+                if (startIndx < m_CT.PlannedUnitsASAP_StartIndex)
+                    m_CT.PlannedUnitsASAP_StartIndex = startIndx;
+                if (startIndx < m_CT.dateSlice_StartIndex)
+                    m_CT.dateSlice_StartIndex = startIndx;
+                long endIndx = Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, tbaseASAP.End, FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1);
+                if (endIndx < 0L)
+                    endIndx = 0L;
+                if (endIndx > m_CT.dateSlice_EndIndex)
+                    ExtendRangeEnd(endIndx);
+                if (endIndx > m_CT.PlannedUnitsASAP_EndIndex)
+                    m_CT.PlannedUnitsASAP_EndIndex = endIndx;
+                long indx = startIndx;
+                while (indx <= m_CT.dateSlice_EndIndex)
                 {
-                    ref var reference = ref m_DateSlices[(int)num3];
+                    ref var reference = ref m_DateSlices[(int)indx];
                     // The planned percentage is measured at the start of the next day, so each
                     // slice includes all of its own day. Past the last slice, the end date plus
                     // one day is used.
-                    DateTime date = num3 >= m_CT.dateSlice_EndIndex ? m_DateSlices[(int)m_CT.dateSlice_EndIndex].Slicedate.AddDays(1.0) : m_DateSlices[(int)(num3 + 1L)].Slicedate;
+                    DateTime date = indx >= m_CT.dateSlice_EndIndex ? m_DateSlices[(int)m_CT.dateSlice_EndIndex].Slicedate.AddDays(1.0) : m_DateSlices[(int)(indx + 1L)].Slicedate;
                     float PCCM = (float)OrigTask.GetPlannedPercentCompleteM(bslnId, ref date, ppMopp.ppMoppOverall);
-                    double num4 = tbaseASAP.CalculatedOverallPercentCompleteWeight * (PCCM / 100f);
+                    double plannedUnits = tbaseASAP.CalculatedOverallPercentCompleteWeight * (PCCM / 100f);
                     // Rounding to 4 decimals limits float noise in the running totals. For
                     // example, weight 0.5 at 33.3% gives 0.1665.
-                    num4 = Math.Round(num4, 4);
-                    reference.PlannedUnitsASAP = reference.PlannedUnitsASAP + num4;
-                    num3++;
+                    plannedUnits = Math.Round(plannedUnits, 4);
+                    reference.PlannedUnitsASAP = reference.PlannedUnitsASAP + plannedUnits;
+                    indx++;
                 }
             }
         }
@@ -381,30 +381,30 @@ namespace ZenvoNix
             int bslnId = Conversions.ToInteger(mod_settings.bsln_ALAP_ID);
             if (tbaseAlAP.ObjectType != ppObjectType.ppMilestone && tbaseAlAP.Duration.type != ppRelativeTimeRtimeType.ppElapsed)
             {
-                long num = Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, tbaseAlAP.Start, FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1);
-                if (num < 0L)
-                    num = 0L;
-                if (num < m_CT.PlannedUnitsALAP_StartIndex)
-                    m_CT.PlannedUnitsALAP_StartIndex = num;
-                if (num < m_CT.dateSlice_StartIndex)
-                    m_CT.dateSlice_StartIndex = num;
-                long num2 = Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, tbaseAlAP.End, FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1);
-                if (num2 < 0L)
-                    num2 = 0L;
-                if (num2 > m_CT.dateSlice_EndIndex)
-                    ExtendRangeEnd(num2);
-                if (num2 > m_CT.PlannedUnitsALAP_EndIndex)
-                    m_CT.PlannedUnitsALAP_EndIndex = num2;
-                long num3 = num;
-                while (num3 <= m_CT.dateSlice_EndIndex)
+                long startIndx = Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, tbaseAlAP.Start, FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1);
+                if (startIndx < 0L)
+                    startIndx = 0L;
+                if (startIndx < m_CT.PlannedUnitsALAP_StartIndex)
+                    m_CT.PlannedUnitsALAP_StartIndex = startIndx;
+                if (startIndx < m_CT.dateSlice_StartIndex)
+                    m_CT.dateSlice_StartIndex = startIndx;
+                long endIndx = Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, tbaseAlAP.End, FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1);
+                if (endIndx < 0L)
+                    endIndx = 0L;
+                if (endIndx > m_CT.dateSlice_EndIndex)
+                    ExtendRangeEnd(endIndx);
+                if (endIndx > m_CT.PlannedUnitsALAP_EndIndex)
+                    m_CT.PlannedUnitsALAP_EndIndex = endIndx;
+                long indx = startIndx;
+                while (indx <= m_CT.dateSlice_EndIndex)
                 {
-                    ref var reference = ref m_DateSlices[(int)num3];
-                    DateTime date = num3 >= m_CT.dateSlice_EndIndex ? m_DateSlices[(int)m_CT.dateSlice_EndIndex].Slicedate.AddDays(1.0) : m_DateSlices[(int)(num3 + 1L)].Slicedate;
+                    ref var reference = ref m_DateSlices[(int)indx];
+                    DateTime date = indx >= m_CT.dateSlice_EndIndex ? m_DateSlices[(int)m_CT.dateSlice_EndIndex].Slicedate.AddDays(1.0) : m_DateSlices[(int)(indx + 1L)].Slicedate;
                     float PCCM = (float)OrigTask.GetPlannedPercentCompleteM(bslnId, ref date, ppMopp.ppMoppOverall);
-                    double num4 = tbaseAlAP.CalculatedOverallPercentCompleteWeight * (PCCM / 100f);
-                    num4 = Math.Round(num4, 4);
-                    reference.PlannedUnitsALAP = reference.PlannedUnitsALAP + num4;
-                    num3++;
+                    double plannedUnits = tbaseAlAP.CalculatedOverallPercentCompleteWeight * (PCCM / 100f);
+                    plannedUnits = Math.Round(plannedUnits, 4);
+                    reference.PlannedUnitsALAP = reference.PlannedUnitsALAP + plannedUnits;
+                    indx++;
                 }
             }
         }
@@ -420,50 +420,50 @@ namespace ZenvoNix
             {
                 // The gap list is rebuilt for this task and must exist before the loop checks it.
                 BulidGapList(tbaseASAP);
-                long num = Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, tbaseASAP.Start, FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1);
-                if (num < 0L)
-                    num = 0L;
-                if (num < m_CT.PlannedUnitsASAP_StartIndex)
-                    m_CT.PlannedUnitsASAP_StartIndex = num;
-                if (num < m_CT.dateSlice_StartIndex)
-                    m_CT.dateSlice_StartIndex = num;
-                long num2 = Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, tbaseASAP.End, FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1);
-                if (num2 < 0L)
-                    num2 = 0L;
-                if (num2 > m_CT.dateSlice_EndIndex)
-                    ExtendRangeEnd(num2);
-                if (num2 > m_CT.PlannedUnitsASAP_EndIndex)
-                    m_CT.PlannedUnitsASAP_EndIndex = num2;
-                double num3 = 0.0;
-                long num4 = num;
-                double num5 = 0.0;
-                while (num4 <= m_CT.dateSlice_EndIndex)
+                long startIndx = Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, tbaseASAP.Start, FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1);
+                if (startIndx < 0L)
+                    startIndx = 0L;
+                if (startIndx < m_CT.PlannedUnitsASAP_StartIndex)
+                    m_CT.PlannedUnitsASAP_StartIndex = startIndx;
+                if (startIndx < m_CT.dateSlice_StartIndex)
+                    m_CT.dateSlice_StartIndex = startIndx;
+                long endIndx = Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, tbaseASAP.End, FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1);
+                if (endIndx < 0L)
+                    endIndx = 0L;
+                if (endIndx > m_CT.dateSlice_EndIndex)
+                    ExtendRangeEnd(endIndx);
+                if (endIndx > m_CT.PlannedUnitsASAP_EndIndex)
+                    m_CT.PlannedUnitsASAP_EndIndex = endIndx;
+                double plannedHours = 0.0;
+                long indx = startIndx;
+                double gapHours = 0.0;
+                while (indx <= m_CT.dateSlice_EndIndex)
                 {
-                    ref var reference = ref m_DateSlices[(int)num4];
+                    ref var reference = ref m_DateSlices[(int)indx];
                     if (DateTime.Compare(reference.Slicedate, tbaseASAP.End) <= 0)
                     {
-                        if (!MGaps.ContainsKey((int)num4))
+                        if (!MGaps.ContainsKey((int)indx))
                         {
                             var cldr = tbaseASAP.Calendar;
                             DateTime from = tbaseASAP.Start;
                             DateTime to = reference.Slicedate.AddDays(1);
                             // Hours are counted to the end of the slice's day on the task
                             // calendar.
-                            num3 = cldr.RelativeTimeBetween(ref from, ref to).Hours;
+                            plannedHours = cldr.RelativeTimeBetween(ref from, ref to).Hours;
 
                             // Hours of gap days seen so far are taken off. Gap days keep the
-                            // previous value, and their slice hours build up in num5.
-                            num3 -= num5;
+                            // previous value, and their slice hours build up in gapHours.
+                            plannedHours -= gapHours;
                         }
                         else
                         {
-                            num5 += reference.ThisDaysRelativeHrs;
+                            gapHours += reference.ThisDaysRelativeHrs;
                         }
                     }
-                    // After the task's end date, num3 keeps its last value, so later slices carry
+                    // After the task's end date, plannedHours keeps its last value, so later slices carry
                     // the full total.
-                    reference.PlannedUnitsASAP = reference.PlannedUnitsASAP + num3;
-                    num4++;
+                    reference.PlannedUnitsASAP = reference.PlannedUnitsASAP + plannedHours;
+                    indx++;
                 }
             }
         }
@@ -482,20 +482,20 @@ namespace ZenvoNix
             }
             else
             {
-                long num = Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, tbase.Start, FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1);
-                if (num < 0L)
-                    num = 0L;
-                if (num < m_CT.LiveUnits_StartIndex)
-                    m_CT.LiveUnits_StartIndex = num;
-                if (num < m_CT.dateSlice_StartIndex)
-                    m_CT.dateSlice_StartIndex = num;
-                long num2 = Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, tbase.End, FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1);
-                if (num2 < 0L)
-                    num2 = 0L;
-                if (num2 > m_CT.dateSlice_EndIndex)
-                    ExtendRangeEnd(num2);
-                if (num2 > m_CT.LiveUnits_EndIndx)
-                    m_CT.LiveUnits_EndIndx = num2;
+                long startIndx = Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, tbase.Start, FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1);
+                if (startIndx < 0L)
+                    startIndx = 0L;
+                if (startIndx < m_CT.LiveUnits_StartIndex)
+                    m_CT.LiveUnits_StartIndex = startIndx;
+                if (startIndx < m_CT.dateSlice_StartIndex)
+                    m_CT.dateSlice_StartIndex = startIndx;
+                long endIndx = Microsoft.VisualBasic.DateAndTime.DateDiff(DateInterval.Day, m_DateSlices[0].Slicedate, tbase.End, FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1);
+                if (endIndx < 0L)
+                    endIndx = 0L;
+                if (endIndx > m_CT.dateSlice_EndIndex)
+                    ExtendRangeEnd(endIndx);
+                if (endIndx > m_CT.LiveUnits_EndIndx)
+                    m_CT.LiveUnits_EndIndx = endIndx;
                 long dateSlice_EndIndex = m_CT.dateSlice_EndIndex;
                 double TR;
                 // Outside Truthmode, live hours are scaled by the ratio of report baseline
@@ -508,10 +508,10 @@ namespace ZenvoNix
                     TR = Rbase.TotalDuration.Hours / TBTtd;
                 }
                 double LiveValue = 0.0;
-                long num4 = num;
-                while (num4 <= dateSlice_EndIndex)
+                long indx = startIndx;
+                while (indx <= dateSlice_EndIndex)
                 {
-                    ref var reference = ref m_DateSlices[(int)num4];
+                    ref var reference = ref m_DateSlices[(int)indx];
                     if (DateTime.Compare(reference.Slicedate, tbase.End) <= 0)
                     {
                         // The planned-actual duration is taken at the end of the slice's day.
@@ -520,7 +520,7 @@ namespace ZenvoNix
                         LiveValue *= TR;
                     }
                     reference.LiveUnits = reference.LiveUnits + LiveValue;
-                    num4++;
+                    indx++;
                 }
             }
         }

@@ -111,7 +111,7 @@ namespace ZenvoNix
                     // Application.Union joins the running range with the new column. The copy-back
                     // flags let the late-bound call write ByRef arguments back, but the result
                     // that matters is the returned union, which replaces range below.
-                    object ObjectTemp = NewLateBinding.LateGet(m_xlapp, null, "Union", unionArgs, null, null, unionCopyBack);
+                    object unionRange = NewLateBinding.LateGet(m_xlapp, null, "Union", unionArgs, null, null, unionCopyBack);
                     if (unionCopyBack[0])
                     {
                         range = (Range)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(unionArgs[0]), typeof(Range));
@@ -122,7 +122,7 @@ namespace ZenvoNix
                     }
                     // The returned union is kept as the new running range; the copied-back
                     // arguments are overwritten here.
-                    range = (Range)RuntimeHelpers.GetObjectValue(ObjectTemp);
+                    range = (Range)RuntimeHelpers.GetObjectValue(unionRange);
                 }
                 Offset++;
                 SerieColour[Offset] = MySettingsProperty.Settings.ColourLive;
@@ -135,7 +135,7 @@ namespace ZenvoNix
                 {
                     object[] unionArgs = new object[] { range, range3 };
                     bool[] unionCopyBack = new bool[] { true, true };
-                    object ObjectTemp2 = NewLateBinding.LateGet(m_xlapp, null, "Union", unionArgs, null, null, unionCopyBack);
+                    object unionRange = NewLateBinding.LateGet(m_xlapp, null, "Union", unionArgs, null, null, unionCopyBack);
                     if (unionCopyBack[0])
                     {
                         range = (Range)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(unionArgs[0]), typeof(Range));
@@ -144,7 +144,7 @@ namespace ZenvoNix
                     {
                         range3 = (Range)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(unionArgs[1]), typeof(Range));
                     }
-                    range = (Range)RuntimeHelpers.GetObjectValue(ObjectTemp2);
+                    range = (Range)RuntimeHelpers.GetObjectValue(unionRange);
                 }
                 Offset++;
                 SerieColour[Offset] = MySettingsProperty.Settings.ColourASAP;
@@ -157,7 +157,7 @@ namespace ZenvoNix
                 {
                     object[] unionArgs = new object[] { range, range4 };
                     bool[] unionCopyBack = new bool[] { true, true };
-                    object ObjectTemp3 = NewLateBinding.LateGet(m_xlapp, null, "Union", unionArgs, null, null, unionCopyBack);
+                    object unionRange = NewLateBinding.LateGet(m_xlapp, null, "Union", unionArgs, null, null, unionCopyBack);
                     if (unionCopyBack[0])
                     {
                         range = (Range)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(unionArgs[0]), typeof(Range));
@@ -166,7 +166,7 @@ namespace ZenvoNix
                     {
                         range4 = (Range)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(unionArgs[1]), typeof(Range));
                     }
-                    range = (Range)RuntimeHelpers.GetObjectValue(ObjectTemp3);
+                    range = (Range)RuntimeHelpers.GetObjectValue(unionRange);
                 }
                 Offset++;
                 SerieColour[Offset] = MySettingsProperty.Settings.ColourALAP;
@@ -179,7 +179,7 @@ namespace ZenvoNix
                 {
                     object[] unionArgs = new object[] { range, range5 };
                     bool[] unionCopyBack = new bool[] { true, true };
-                    object ObjectTemp4 = NewLateBinding.LateGet(m_xlapp, null, "Union", unionArgs, null, null, unionCopyBack);
+                    object unionRange = NewLateBinding.LateGet(m_xlapp, null, "Union", unionArgs, null, null, unionCopyBack);
                     if (unionCopyBack[0])
                     {
                         range = (Range)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(unionArgs[0]), typeof(Range));
@@ -188,7 +188,7 @@ namespace ZenvoNix
                     {
                         range5 = (Range)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(unionArgs[1]), typeof(Range));
                     }
-                    range = (Range)RuntimeHelpers.GetObjectValue(ObjectTemp4);
+                    range = (Range)RuntimeHelpers.GetObjectValue(unionRange);
                 }
                 Offset++;
                 SerieColour[Offset] = MySettingsProperty.Settings.ColourEarned;
@@ -203,7 +203,7 @@ namespace ZenvoNix
                 {
                     object[] unionArgs = new object[] { range, range6 };
                     bool[] unionCopyBack = new bool[] { true, true };
-                    object ObjectTemp5 = NewLateBinding.LateGet(m_xlapp, null, "Union", unionArgs, null, null, unionCopyBack);
+                    object unionRange = NewLateBinding.LateGet(m_xlapp, null, "Union", unionArgs, null, null, unionCopyBack);
                     if (unionCopyBack[0])
                     {
                         range = (Range)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(unionArgs[0]), typeof(Range));
@@ -212,7 +212,7 @@ namespace ZenvoNix
                     {
                         range6 = (Range)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(unionArgs[1]), typeof(Range));
                     }
-                    range = (Range)RuntimeHelpers.GetObjectValue(ObjectTemp5);
+                    range = (Range)RuntimeHelpers.GetObjectValue(unionRange);
                 }
                 Offset++;
                 SerieColour[Offset] = MySettingsProperty.Settings.ColourEarnedForecast;
@@ -225,7 +225,7 @@ namespace ZenvoNix
                 {
                     object[] unionArgs = new object[] { range, range7 };
                     bool[] unionCopyBack = new bool[] { true, true };
-                    object ObjectTemp6 = NewLateBinding.LateGet(m_xlapp, null, "Union", unionArgs, null, null, unionCopyBack);
+                    object unionRange = NewLateBinding.LateGet(m_xlapp, null, "Union", unionArgs, null, null, unionCopyBack);
                     if (unionCopyBack[0])
                     {
                         range = (Range)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(unionArgs[0]), typeof(Range));
@@ -234,7 +234,7 @@ namespace ZenvoNix
                     {
                         range7 = (Range)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(unionArgs[1]), typeof(Range));
                     }
-                    range = (Range)RuntimeHelpers.GetObjectValue(ObjectTemp6);
+                    range = (Range)RuntimeHelpers.GetObjectValue(unionRange);
                 }
                 Offset++;
                 SerieColour[Offset] = MySettingsProperty.Settings.ColourActual;
@@ -247,7 +247,7 @@ namespace ZenvoNix
                 {
                     object[] unionArgs = new object[] { range, range8 };
                     bool[] unionCopyBack = new bool[] { true, true };
-                    object ObjectTemp7 = NewLateBinding.LateGet(m_xlapp, null, "Union", unionArgs, null, null, unionCopyBack);
+                    object unionRange = NewLateBinding.LateGet(m_xlapp, null, "Union", unionArgs, null, null, unionCopyBack);
                     if (unionCopyBack[0])
                     {
                         range = (Range)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(unionArgs[0]), typeof(Range));
@@ -256,7 +256,7 @@ namespace ZenvoNix
                     {
                         range8 = (Range)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(unionArgs[1]), typeof(Range));
                     }
-                    range = (Range)RuntimeHelpers.GetObjectValue(ObjectTemp7);
+                    range = (Range)RuntimeHelpers.GetObjectValue(unionRange);
                 }
                 Offset++;
                 SerieColour[Offset] = MySettingsProperty.Settings.ColourActualForecast;

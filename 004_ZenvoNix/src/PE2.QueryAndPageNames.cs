@@ -36,8 +36,8 @@ namespace ZenvoNix
                         GetQueryChartList = "Taskbase.project in (" + Conversions.ToString(NewLateBinding.LateGet(null, typeof(Strings), "Join", new object[] { projectIdLst, "," }, null, null, null)) + ")";
                         // Every project id is kept as a reschedule target.
                         m_rescheduleChartIds = new int[Convert.ToInt32(Information.UBound((Array)projectIdLst, 1) + 1)];
-                        int _a1 = Information.UBound((Array)projectIdLst, 1);
-                        for (int n = 0; n <= _a1; n++)
+                        int lastProject = Information.UBound((Array)projectIdLst, 1);
+                        for (int n = 0; n <= lastProject; n++)
                             m_rescheduleChartIds[n] = Conversions.ToInteger(NewLateBinding.LateIndexGet(projectIdLst, new object[] { n }, null));
                     }
                     else
@@ -63,8 +63,8 @@ namespace ZenvoNix
                         return "";
                     }
                     var taskIdStrList = new string[Information.UBound((Array)projectIdLst, 1) + 1];
-                    int _a1 = Information.UBound(taskIdStrList, 1);
-                    for (int x = Information.LBound(taskIdStrList, 1); x <= _a1; x++)
+                    int lastTask = Information.UBound(taskIdStrList, 1);
+                    for (int x = Information.LBound(taskIdStrList, 1); x <= lastTask; x++)
                         taskIdStrList[x] = Conversions.ToString(NewLateBinding.LateIndexGet(projectIdLst, new object[] { x }, null));
                     GetQueryChartList = "TASKBASE.id in (" + Strings.Join(taskIdStrList, ",") + ")";
                     m_rescheduleChartIds = new int[1];
@@ -507,8 +507,8 @@ namespace ZenvoNix
             string topChartPath = topChart.ChartPath;
             int chartPathLength = Strings.Len(topChartPath);
             ids[ctr] = Conversions.ToString(topChart.ID);
-            int _a2 = Information.UBound((Array)ExpIdLst, 1);
-            for (int i = Information.LBound((Array)ExpIdLst, 1); i <= _a2; i++)
+            int lastId = Information.UBound((Array)ExpIdLst, 1);
+            for (int i = Information.LBound((Array)ExpIdLst, 1); i <= lastId; i++)
             {
                 xtask = (ExpandedTask)m_Proj.ObjectFromID(Conversions.ToInteger(NewLateBinding.LateIndexGet(ExpIdLst, new object[] { i }, null)));
                 string tskchartPath = xtask.ChartPath;
@@ -645,8 +645,8 @@ namespace ZenvoNix
         private static string ToCommaList(long[] idList)
         {
             string comList = "";
-            int _a1 = idList.GetUpperBound(0);
-            for (int x = idList.GetLowerBound(0); x <= _a1; x++)
+            int lastId = idList.GetUpperBound(0);
+            for (int x = idList.GetLowerBound(0); x <= lastId; x++)
             {
                 comList = comList + Strings.Format(idList[x], "0") + ",";
             }
@@ -746,8 +746,8 @@ namespace ZenvoNix
             {
                 { // find the first occurence of value equal or higher
                     var withBlock = m_DateSlices;
-                    int _a1 = Convert.ToInt32(m_CT.LiveUnits_EndIndx);
-                    for (statusindx = 0; statusindx <= _a1; statusindx++)
+                    int lastLive = Convert.ToInt32(m_CT.LiveUnits_EndIndx);
+                    for (statusindx = 0; statusindx <= lastLive; statusindx++)
                     {
                         // This finds the first day on the planned curve whose cumulative value has
                         // already been earned. The forecast goes on along the plan from that
@@ -796,10 +796,10 @@ namespace ZenvoNix
             {
                 if (Earned != 0d)
                 {
-                    long _a2 = m_CT.EarnedForecast_StartIndex;
+                    long forecastStart = m_CT.EarnedForecast_StartIndex;
                     // This fills the gap between the last earned day and the forecast start with
                     // the last earned value, so the plotted forecast line has no hole.
-                    for (long i = m_CT.Earned_EndIndex; i <= _a2; i++)
+                    for (long i = m_CT.Earned_EndIndex; i <= forecastStart; i++)
                         m_DateSlices[Convert.ToInt32(i)].EarnedForecastUnits = Earned;
                 }
 
@@ -873,10 +873,10 @@ namespace ZenvoNix
             mod_settings.c_frm_Wizard.UI30Job(m_CT.LiveUnits_EndIndx - m_CT.LiveUnits_StartIndex);
             mod_settings.c_frm_Wizard.WriteStatusText(Langs.GT("CalculatingForecastValues"));
             {
-                long _a1 = m_CT.LiveUnits_EndIndx;
+                long lastLive = m_CT.LiveUnits_EndIndx;
                 // From the last earned day to the end of the live period, the forecast is simply
                 // the planned cumulative value for the same day.
-                for (long i = m_CT.Earned_EndIndex; i <= _a1; i++)
+                for (long i = m_CT.Earned_EndIndex; i <= lastLive; i++)
                 {
 
                     m_DateSlices[Convert.ToInt32(i)].EarnedForecastUnits = m_DateSlices[Convert.ToInt32(i)].LiveUnits;

@@ -204,14 +204,14 @@ namespace ZenvoNix
 
         private static double GetEarnedValueatReportDate(long Rindx)
         {
-            double num1;
+            double earnedValue;
             // Unlike the percentage variant, both ends of the earned range count as valid here.
             if (m_CT.Earned_EndIndex < Rindx | Rindx < m_CT.Earned_StartIndex)
-                num1 = m_DateSlices[(int)m_CT.Earned_EndIndex].EarnedUnits;
+                earnedValue = m_DateSlices[(int)m_CT.Earned_EndIndex].EarnedUnits;
             else
-                num1 = m_DateSlices[(int)Rindx].EarnedUnits;
+                earnedValue = m_DateSlices[(int)Rindx].EarnedUnits;
 
-            return num1;
+            return earnedValue;
 
 
 
@@ -219,20 +219,20 @@ namespace ZenvoNix
 
         private static double GetACWPValueatReportDate(long Rindx)
         {
-            double num1;
+            double acwpValue;
             // The check uses the ACWP range, but the fallback takes the last earned index instead.
             if (m_CT.ACWP_EndIndex < Rindx | Rindx < m_CT.ACWP_StartIndex)
-                num1 = m_DateSlices[(int)m_CT.Earned_EndIndex].acwp;
+                acwpValue = m_DateSlices[(int)m_CT.Earned_EndIndex].acwp;
             else
-                num1 = m_DateSlices[(int)Rindx].acwp;
+                acwpValue = m_DateSlices[(int)Rindx].acwp;
 
-            return num1;
+            return acwpValue;
         }
 
-        private static bool isPm(DateTime mystery)
+        private static bool isPm(DateTime time)
         {
             // An hour of exactly 12 counts as not PM. Only hours 13 to 23 return true.
-            if (DateAndTime.Hour(mystery) > 12)
+            if (DateAndTime.Hour(time) > 12)
             {
                 return true;
             }
@@ -325,46 +325,46 @@ namespace ZenvoNix
         /// </summary>
         private static int getBaselineIndxForValue(double val)
         {
-            double num1 = -9.0;
+            double foundIndx = -9.0;
             checked
             {
                 long indx;
                 switch (mod_settings.ReportingBaseline)
                 {
                     case mod_settings.ReportAgainst.asap:
-                        long num3 = m_CT.PlannedUnitsASAP_EndIndex;
+                        long asapEndIndx = m_CT.PlannedUnitsASAP_EndIndex;
                         indx = m_CT.PlannedUnitsASAP_StartIndex;
-                        while (indx <= num3)
+                        while (indx <= asapEndIndx)
                         {
                             if (m_DateSlices[(int)indx].PlannedUnitsASAP >= val)
                             {
-                                num1 = (double)indx;
+                                foundIndx = (double)indx;
                                 break;
                             }
                             indx += 1L;
                         }
                         break;
                     case mod_settings.ReportAgainst.alap:
-                        long num5 = m_CT.PlannedUnitsALAP_EndIndex;
+                        long alapEndIndx = m_CT.PlannedUnitsALAP_EndIndex;
                         indx = m_CT.PlannedUnitsALAP_StartIndex;
-                        while (indx <= num5)
+                        while (indx <= alapEndIndx)
                         {
                             if (m_DateSlices[(int)indx].PlannedUnitsALAP >= val)
                             {
-                                num1 = (double)indx;
+                                foundIndx = (double)indx;
                                 break;
                             }
                             indx += 1L;
                         }
                         break;
                     case mod_settings.ReportAgainst.neither:
-                        long num7 = m_CT.LiveUnits_EndIndx;
+                        long liveEndIndx = m_CT.LiveUnits_EndIndx;
                         indx = m_CT.LiveUnits_StartIndex;
-                        while (indx <= num7)
+                        while (indx <= liveEndIndx)
                         {
                             if (m_DateSlices[(int)indx].LiveUnits >= val)
                             {
-                                num1 = (double)indx;
+                                foundIndx = (double)indx;
                                 break;
                             }
                             indx += 1L;
@@ -374,10 +374,10 @@ namespace ZenvoNix
                         Assert(false);
                         break;
                 }
-                if (num1 == -9)                     // Force it to work if not found.
-                    num1 = m_CT.dateSlice_EndIndex;
+                if (foundIndx == -9)                     // Force it to work if not found.
+                    foundIndx = m_CT.dateSlice_EndIndex;
 
-                return (int)Math.Round(num1);
+                return (int)Math.Round(foundIndx);
             }
 
         }
@@ -519,19 +519,19 @@ namespace ZenvoNix
             // untouched.
             Teamplan.Bar[] barList = new Teamplan.Bar[checked(Information.UBound(IDs, 1) + 1)];
 
-            int index1 = -1;
-            int num1 = Information.UBound(IDs, 1);
-            int index2 = 0;
-            while (index2 <= num1)
+            int barIndx = -1;
+            int lastId = Information.UBound(IDs, 1);
+            int idIndx = 0;
+            while (idIndx <= lastId)
             {
-                if (IDs[index2] > 0)
+                if (IDs[idIndx] > 0)
                 {
-                    index1 = checked(index1 + 1);
-                    Teamplan.TaskBase wheep = (Teamplan.TaskBase)m_Proj.ObjectFromID(IDs[index2]);
-                    barList[index1] = wheep.Bar;
+                    barIndx = checked(barIndx + 1);
+                    Teamplan.TaskBase task = (Teamplan.TaskBase)m_Proj.ObjectFromID(IDs[idIndx]);
+                    barList[barIndx] = task.Bar;
 
                 }
-                checked { ++index2; }
+                checked { ++idIndx; }
             }
 
             return barList;
@@ -541,13 +541,13 @@ namespace ZenvoNix
         {
             Teamplan.Bar[] barList = new Teamplan.Bar[checked(Information.UBound(IDs, 1) + 1)];
 
-            int num1 = Information.UBound(IDs, 1);
-            int index2 = 0;
-            while (index2 <= num1)
+            int lastId = Information.UBound(IDs, 1);
+            int idIndx = 0;
+            while (idIndx <= lastId)
             {
-                Teamplan.ExpandedTask wow = (Teamplan.ExpandedTask)m_Proj.ObjectFromID(IDs[index2]);
-                barList[index2] = (Teamplan.Bar)wow.ChildBars;
-                checked { ++index2; }
+                Teamplan.ExpandedTask expTask = (Teamplan.ExpandedTask)m_Proj.ObjectFromID(IDs[idIndx]);
+                barList[idIndx] = (Teamplan.Bar)expTask.ChildBars;
+                checked { ++idIndx; }
             }
 
             return barList;
@@ -557,34 +557,34 @@ namespace ZenvoNix
         {
             // If no bar chart view is found, a one-slot array holding a single null bar is
             // returned rather than an empty array.
-            Teamplan.Bar[] blah2 = new Teamplan.Bar[1];
+            Teamplan.Bar[] bars = new Teamplan.Bar[1];
             Teamplan.BarChartView myView = GetBarChartView(TpProj);
             if (myView == null)
-                return blah2;
+                return bars;
 
             var barList = myView.AllBarIds();
 
-            blah2 = new Teamplan.Bar[checked(Information.UBound((Array)barList, 1) + 1)];
+            bars = new Teamplan.Bar[checked(Information.UBound((Array)barList, 1) + 1)];
 
-            int index1 = -1;
-            int num1 = Information.UBound((Array)barList, 1);
-            int index2 = 0;
-            while (index2 <= num1)
+            int barIndx = -1;
+            int lastId = Information.UBound((Array)barList, 1);
+            int idIndx = 0;
+            while (idIndx <= lastId)
             {
-                if (Operators.ConditionalCompareObjectGreater(NewLateBinding.LateIndexGet(barList, new object[1] { index2 }, null), 0, false))
+                if (Operators.ConditionalCompareObjectGreater(NewLateBinding.LateIndexGet(barList, new object[1] { idIndx }, null), 0, false))
                 {
-                    index1 = checked(index1 + 1);
-                    blah2[index1] = (Teamplan.Bar)TpProj.ObjectFromID(Conversions.ToInteger(NewLateBinding.LateIndexGet(barList, new object[1] { index2 }, null)));
+                    barIndx = checked(barIndx + 1);
+                    bars[barIndx] = (Teamplan.Bar)TpProj.ObjectFromID(Conversions.ToInteger(NewLateBinding.LateIndexGet(barList, new object[1] { idIndx }, null)));
                 }
-                checked { ++index2; }
+                checked { ++idIndx; }
             }
             // Trims the array only when more than one bar was kept. With exactly one bar, the
             // array keeps its full length and its unused tail stays null.
-            if (index1 > 0)
-                blah2 = (Teamplan.Bar[])Utils.CopyArray(blah2, new Teamplan.Bar[checked(index1 + 1)]);
+            if (barIndx > 0)
+                bars = (Teamplan.Bar[])Utils.CopyArray(bars, new Teamplan.Bar[checked(barIndx + 1)]);
 
 
-            return blah2;
+            return bars;
         }
 
         // Get the Gantt Chart View Required.
@@ -605,11 +605,11 @@ namespace ZenvoNix
                 }
                 else
                 {
-                    foreach (var blothBlaugh in TpProj.Views)
+                    foreach (var view in TpProj.Views)
                     {
-                        if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(blothBlaugh, null, "type", new object[0], null, null, null), Teamplan.ppViewType.ppViewBarChart, false))
+                        if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(view, null, "type", new object[0], null, null, null), Teamplan.ppViewType.ppViewBarChart, false))
                         {
-                            barChartView = (Teamplan.BarChartView)blothBlaugh;
+                            barChartView = (Teamplan.BarChartView)view;
                             break;
                         }
                     }
@@ -630,9 +630,9 @@ namespace ZenvoNix
             // We don't want any duplicates in the BarVirtualArray or Reschedule returns an error.
             List<int> UniqueCollection = new List<int>();
 
-            Teamplan.Bar[] blarList = new Teamplan.Bar[checked(Information.UBound(m_taskList, 1) + 1)];
+            Teamplan.Bar[] bars = new Teamplan.Bar[checked(Information.UBound(m_taskList, 1) + 1)];
             Teamplan.Bar bar;
-            int index2 = 0;
+            int barCount = 0;
 
             m_liveTaskbases = (object[])m_Proj.ObjectsFromID(m_taskList);
             // A bar can be shared by several task bases, so the same bar ID may come up more than
@@ -643,16 +643,16 @@ namespace ZenvoNix
                 if (!UniqueCollection.Contains(bar.ID))
                 {
                     UniqueCollection.Add(bar.ID); // Do it to the LIST
-                    blarList[index2] = bar;
-                    checked { ++index2; }
+                    bars[barCount] = bar;
+                    checked { ++barCount; }
                 }
             }
 
             // Resize the array.
-            blarList = (Teamplan.Bar[])Utils.CopyArray(blarList, new Teamplan.Bar[checked(index2 - 1 + 1)]);
+            bars = (Teamplan.Bar[])Utils.CopyArray(bars, new Teamplan.Bar[checked(barCount - 1 + 1)]);
 
 
-            return blarList;
+            return bars;
         }
 
 

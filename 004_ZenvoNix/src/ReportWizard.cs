@@ -101,9 +101,9 @@ public partial class ReportWizard : ILaunchPE2, IGarbelioAPPAddIn
 			{
 				functionReturnValue = checked((short)Convert.ToInt32(APP.Version.Split('.')[0]));
 			}
-			catch (Exception exception2)
+			catch (Exception ex)
 			{
-				ProjectData.SetProjectError(exception2);
+				ProjectData.SetProjectError(ex);
 				functionReturnValue = 10;
 				ProjectData.ClearProjectError();
 			}

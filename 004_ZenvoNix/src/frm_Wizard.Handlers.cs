@@ -140,11 +140,11 @@ namespace ZenvoNix
 
 		private void btn_testExcel_Click(object sender, EventArgs e)
 		{
-			object obj = null;
+			object xlApp = null;
 			try
 			{
-				obj = RuntimeHelpers.GetObjectValue(Interaction.CreateObject("Excel.Application", ""));
-				NewLateBinding.LateSet(obj, null, "visible", new object[]
+				xlApp = RuntimeHelpers.GetObjectValue(Interaction.CreateObject("Excel.Application", ""));
+				NewLateBinding.LateSet(xlApp, null, "visible", new object[]
 				{
 					true
 				}, null, null);
@@ -158,11 +158,11 @@ namespace ZenvoNix
 			}
 			finally
 			{
-				if (obj != null)
+				if (xlApp != null)
 				{
-					NewLateBinding.LateCall(obj, null, "quit", new object[0], null, null, null, true);
+					NewLateBinding.LateCall(xlApp, null, "quit", new object[0], null, null, null, true);
 				}
-				obj = null;
+				xlApp = null;
 			}
 		}
 
@@ -258,31 +258,31 @@ namespace ZenvoNix
 					{
 						return;
 					}
-					int num = unchecked((int)Math.Round(unchecked((double)buffer.Length / 4.0)));
-					if (num == 0)
+					int colourCount = unchecked((int)Math.Round(unchecked((double)buffer.Length / 4.0)));
+					if (colourCount == 0)
 					{
 						return;
 					}
-					if (num > 16)
+					if (colourCount > 16)
 					{
-						num = 16;
+						colourCount = 16;
 					}
-					int[] array = new int[unchecked(num - 1 + 1)];
+					int[] customColours = new int[unchecked(colourCount - 1 + 1)];
 					ColourDlg.AllowFullOpen = true;
 					int red = 0;
 					int green = 0;
 					int blue = 0;
-					int num2 = 0;
-					int num3 = unchecked(num * 4 - 1);
-					for (int i = 0; i <= num3; i = unchecked(i + 4))
+					int colourIndx = 0;
+					int lastByte = unchecked(colourCount * 4 - 1);
+					for (int i = 0; i <= lastByte; i = unchecked(i + 4))
 					{
 						red = (int)buffer[i];
 						green = (int)buffer[unchecked(i + 1)];
 						blue = (int)buffer[unchecked(i + 2)];
-						array[num2] = Color.FromArgb(0, blue, green, red).ToArgb();
-						num2 = unchecked(num2 + 1);
+						customColours[colourIndx] = Color.FromArgb(0, blue, green, red).ToArgb();
+						colourIndx = unchecked(colourIndx + 1);
 					}
-					ColourDlg.CustomColors = array;
+					ColourDlg.CustomColors = customColours;
 				}
 				catch (Exception ex)
 				{
@@ -299,7 +299,7 @@ namespace ZenvoNix
 
 		public bool IsOnScreen(Control cntrl, double MinPercentOnScreen, ref int ScreenNumber)
 		{
-			double num = 0.0;
+			double areaOnScreen = 0.0;
 			ScreenNumber = Screen.AllScreens.GetLowerBound(0);
 			Rectangle r2 = new Rectangle(cntrl.Location, cntrl.Size);
 			int lowerBound = Screen.AllScreens.GetLowerBound(0);
@@ -310,14 +310,14 @@ namespace ZenvoNix
 				Rectangle rectangle = Rectangle.Intersect(r2, screen.WorkingArea);
 				if (rectangle.Width != 0 && rectangle.Height != 0)
 				{
-					if (num < checked(rectangle.Width * rectangle.Height))
+					if (areaOnScreen < checked(rectangle.Width * rectangle.Height))
 					{
 						ScreenNumber = i;
 					}
-					num += checked((double)(rectangle.Width * rectangle.Height));
+					areaOnScreen += checked((double)(rectangle.Width * rectangle.Height));
 				}
 			}
-			return num >= checked((double)r2.Width * (double)r2.Height) * MinPercentOnScreen;
+			return areaOnScreen >= checked((double)r2.Width * (double)r2.Height) * MinPercentOnScreen;
 		}
 
 		private void SetFormSizeAndPosition()
@@ -356,10 +356,10 @@ namespace ZenvoNix
 							frm_location.Y = 0;
 						}
 						this.Location = frm_location;
-						int num = 0;
-						if (!this.IsOnScreen(this, 0.3, ref num))
+						int screenNumber = 0;
+						if (!this.IsOnScreen(this, 0.3, ref screenNumber))
 						{
-							Screen screen = Screen.AllScreens[num];
+							Screen screen = Screen.AllScreens[screenNumber];
 							this.Location = new Point(checked(screen.WorkingArea.Left + 50), checked(screen.WorkingArea.Top + 50));
 						}
 						break;
