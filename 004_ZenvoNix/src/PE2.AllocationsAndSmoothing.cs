@@ -380,7 +380,7 @@ internal sealed partial class PE2
                 long tt = lst[i];
                 // -99, -45 and 0 are list markers rather than object ids and leave their cell
                 // blank.
-                if ((tt != -99) && (tt != -45) && (tt != 0))
+                if ((tt != NOFILTER) && (tt != TERMINUS) && (tt != 0))
                 {
                     dynamic curitem = m_Proj.ObjectFromID((int)lst[i]);
                     // Allocations and resource skills show the name of their Player rather than

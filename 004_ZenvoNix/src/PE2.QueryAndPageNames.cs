@@ -582,7 +582,7 @@ namespace ZenvoNix
             if (FilterByCodeLib)
             {
                 // The id -99 means no filter was chosen, so no code criteria are applied.
-                if (testOpt == (m_pageFilter.id == -99L))
+                if (testOpt == (m_pageFilter.id == NOFILTER))
                 {
                     specialCriteria = "";
                 }
@@ -618,7 +618,7 @@ namespace ZenvoNix
                         {
                             // For resource reports, ids -99 and 0 both mean the report is not
                             // restricted to one resource.
-                            if (testOpt == (m_pageFilter.id == -99L) || testOpt == (m_pageFilter.id == 0L))
+                            if (testOpt == (m_pageFilter.id == NOFILTER) || testOpt == (m_pageFilter.id == 0L))
                             {
                                 specialCriteria = "";
                             }

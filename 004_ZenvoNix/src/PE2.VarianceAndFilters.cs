@@ -423,7 +423,7 @@ namespace ZenvoNix
                 FLTSTCK = m_pageFilter;
             }
 
-            if (FLTSTCK.id != -99L)
+            if (FLTSTCK.id != NOFILTER)
             {
                 if (resid != FLTSTCK.id)
                 {
@@ -480,7 +480,7 @@ namespace ZenvoNix
                 FLTSTCK = m_pageFilter;
             }
 
-            if (FLTSTCK.id != -99L)
+            if (FLTSTCK.id != NOFILTER)
             {
                 if (CostId != FLTSTCK.id)
                 {
@@ -534,8 +534,8 @@ namespace ZenvoNix
                             // The two-slot list (-99, -45) stands for a single unfiltered page.
                             // JoinLongArray also skips these two values.
                             mPageFilterList = new long[2];
-                            mPageFilterList[1] = -45L;
-                            mPageFilterList[0] = -99L;
+                            mPageFilterList[1] = TERMINUS;
+                            mPageFilterList[0] = NOFILTER;
                         }
 
                         break;
@@ -553,8 +553,8 @@ namespace ZenvoNix
                         else if (mod_settings.CostsAsSum)
                         {
                             mPageFilterList = new long[2];
-                            mPageFilterList[1] = -45L;
-                            mPageFilterList[0] = -99L;
+                            mPageFilterList[1] = TERMINUS;
+                            mPageFilterList[0] = NOFILTER;
                         }
                         else
                         {
@@ -590,8 +590,8 @@ namespace ZenvoNix
                         else if (mod_settings.resourcesAsSum)
                         {
                             mPageFilterList = new long[2];
-                            mPageFilterList[1] = -45L;
-                            mPageFilterList[0] = -99L;
+                            mPageFilterList[1] = TERMINUS;
+                            mPageFilterList[0] = NOFILTER;
                         }
                         else
                         {
@@ -630,7 +630,7 @@ namespace ZenvoNix
 
             for (int i = Information.LBound(larr, 1); i <= Information.UBound(larr, 1); i++)
             {
-                if (!(larr[i] == -45L | larr[i] == -99L))
+                if (!(larr[i] == TERMINUS | larr[i] == NOFILTER))
                 {
                     strHolder = strHolder + Conversions.ToString(larr[i]) + Delimiter;
                 }

@@ -1111,13 +1111,13 @@ namespace ZenvoNix
 			// so the list always holds at least one value before the marker.
 			if (CheckCount == 0)
 			{
-				lst[0] = -99L;
+				lst[0] = PE2.NOFILTER;
 				CheckCount = 1;
 			}
 
 			// The list is closed with -45 after the last checked ID. Example: checked IDs 12 and
 			// 40 give {12, 40, -45}; nothing checked gives {-99, -45}.
-			lst[CheckCount] = -45L;
+			lst[CheckCount] = PE2.TERMINUS;
 			// Trims the array to CheckCount + 1 entries, keeping only the IDs (or -99) and the
 			// closing marker.
 			lst = (long[])Utils.CopyArray(lst, new long[CheckCount + 1]);

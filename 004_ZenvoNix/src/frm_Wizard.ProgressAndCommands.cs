@@ -23,7 +23,7 @@ namespace ZenvoNix
                     if (node.Name == "PRoot")
                     {
                         // The root node has no numeric id, so it is stored as the -99 marker.
-                        lst[itmcnt] = -99L;
+                        lst[itmcnt] = PE2.NOFILTER;
                     }
                     else
                     {
@@ -50,8 +50,8 @@ namespace ZenvoNix
             // This replaces the caller's array, not its contents. The filter becomes the two
             // marker values only.
             lst = new long[2];
-            lst[0] = -99L;
-            lst[1] = -45L;
+            lst[0] = PE2.NOFILTER;
+            lst[1] = PE2.TERMINUS;
         }
 
         private string GetPageCaptions(PageNames pge)
