@@ -72,32 +72,32 @@ namespace Apex
 			{
 				if (node != null)
 				{
-					int num = point.X - e.X;
-					int num2 = point.Y - e.Y;
+					int dx = point.X - e.X;
+					int dy = point.Y - e.Y;
 					// The drag starts only once the pointer has moved more than 3 pixels from the
 					// press point, since the squared distance must exceed 9. For example, dx=2 and
 					// dy=3 give 4+9=13, which starts a drag; dx=2 and dy=2 give 8, which does not.
-					if (num * num + num2 * num2 > 9)
+					if (dx * dx + dy * dy > 9)
 					{
-						INode iNode = view.FindParent(node);
-						if (iNode != null)
+						INode parent = view.FindParent(node);
+						if (parent != null)
 						{
 							// Clearing node means later moves during this press never start a
 							// second drag.
 							node = null;
 							// Only the selected siblings under the pressed node's parent are
 							// dragged. Selected items elsewhere in the tree are left out.
-							INode[] array = iNode.Nodes.Where((INode p) => AppRootForm.IsSelected(p as Node)).ToArray();
-							if (array.Length != 0)
+							INode[] selectedSiblings = parent.Nodes.Where((INode p) => AppRootForm.IsSelected(p as Node)).ToArray();
+							if (selectedSiblings.Length != 0)
 							{
-								view.SelectTheseDeselectingOthers(array);
+								view.SelectTheseDeselectingOthers(selectedSiblings);
 								// indrag marks the drag as started by this tree, so effect() may
 								// offer Move. DoDragDrop blocks until the drop ends, and then the
 								// flag is cleared.
 								view.indrag = true;
 								try
 								{
-									view.DoDragDrop(new NodesData(array), DragDropEffects.Copy | DragDropEffects.Move);
+									view.DoDragDrop(new NodesData(selectedSiblings), DragDropEffects.Copy | DragDropEffects.Move);
 								}
 								catch (Exception)
 								{
@@ -356,12 +356,12 @@ namespace Apex
 				return 0;
 			case PropListAction.ShowItemExpandingAncestors:
 			{
-				Node[] array = (Node[])param;
-				foreach (Node node in array)
+				Node[] nodes = (Node[])param;
+				foreach (Node node in nodes)
 				{
 					EnsureExpand(FindParent(node));
 				}
-				focusnode = array.FirstOrDefault();
+				focusnode = nodes.FirstOrDefault();
 				ensurevisible = true;
 				return 0;
 			}
@@ -458,9 +458,9 @@ namespace Apex
 			}
 			Point point = startpos();
 			int excludingDescendantsOfLast;
-			int num = CalculateLayout(rootDocuments, out excludingDescendantsOfLast);
+			int totalHeight = CalculateLayout(rootDocuments, out excludingDescendantsOfLast);
 			int y = point.Y;
-			AutoScrollMinSize = new Size(0, num + itemHeightPixels);
+			AutoScrollMinSize = new Size(0, totalHeight + itemHeightPixels);
 			// Setting AutoScrollMinSize can shift the scroll position. If it moved, this pass was
 			// laid out at the old offset, so it repaints instead.
 			if (startpos().Y != y)
@@ -478,10 +478,10 @@ namespace Apex
 			statsHorizontals = 0;
 			// YOffsetOf returns 0 for no focus node or a root document. In that case focusY keeps
 			// the value set during picking.
-			int num2 = YOffsetOf(focusnode as Node);
-			if (num2 != 0)
+			int focusOffset = YOffsetOf(focusnode as Node);
+			if (focusOffset != 0)
 			{
-				focusY = num2 + itemHeightPixels + y;
+				focusY = focusOffset + itemHeightPixels + y;
 			}
 			drawNodes(e.Graphics, ref point, rootDocuments);
 		}
@@ -521,28 +521,28 @@ namespace Apex
 
 		private int CalculateLayout(INode[] nodes, out int excludingDescendantsOfLast)
 		{
-			int num = nodes.Length;
-			int num2 = itemHeightPixels * num;
-			int num3 = 0;
-			for (int i = 0; i < num; i++)
+			int count = nodes.Length;
+			int total = itemHeightPixels * count;
+			int lastSubtreeHeight = 0;
+			for (int i = 0; i < count; i++)
 			{
 				INode iNode = nodes[i];
-				// num3 ends holding the subtree height of the last node only. The result therefore
+				// lastSubtreeHeight ends holding the subtree height of the last node only. The result therefore
 				// excludes that node's descendants, which lets the root connector line stop at the
 				// last row.
-				num3 = (IsExpanded(iNode) ? CalculateLayout(iNode.Nodes, out var _) : 0);
+				lastSubtreeHeight = (IsExpanded(iNode) ? CalculateLayout(iNode.Nodes, out var _) : 0);
 				if (iNode is Node)
 				{
 					// Heights are cached only for Node items. A height of 0 removes the entry, so
 					// an absent key reads as collapsed or leaf.
-					SetDescendantsTreePixelsHigh(iNode, num3);
+					SetDescendantsTreePixelsHigh(iNode, lastSubtreeHeight);
 				}
-				num2 += num3;
+				total += lastSubtreeHeight;
 			}
 			// With a row height of 23, three nodes where only the last is expanded with two leaf
 			// children give 3*23+46=115 in total and 115-46=69 excluding.
-			excludingDescendantsOfLast = num2 - num3;
-			return num2;
+			excludingDescendantsOfLast = total - lastSubtreeHeight;
+			return total;
 		}
 
 		private void pickTestNodes(ref Point asp, INode[] nodes)
@@ -576,37 +576,37 @@ namespace Apex
 			{
 				return 0;
 			}
-			int num = YOffsetOf(parent) + itemHeightPixels;
+			int y = YOffsetOf(parent) + itemHeightPixels;
 			if (!IsExpanded(parent))
 			{
-				return num;
+				return y;
 			}
 			int i = 0;
-			for (int num2 = parent.Nodes.Length; i < num2; i++)
+			for (int count = parent.Nodes.Length; i < count; i++)
 			{
 				INode iNode = parent.Nodes[i];
 				if (iNode == find)
 				{
-					return num;
+					return y;
 				}
-				num += itemHeightPixels;
+				y += itemHeightPixels;
 				if (iNode is Node)
 				{
-					num += GetDescendantsTreePixelsHigh(iNode);
+					y += GetDescendantsTreePixelsHigh(iNode);
 				}
 				else
 				{
-					num += (IsExpanded(iNode) ? CalculateLayout(iNode.Nodes, out var _) : 0);
+					y += (IsExpanded(iNode) ? CalculateLayout(iNode.Nodes, out var _) : 0);
 				}
 			}
-			return num;
+			return y;
 		}
 
 		private void drawNodes(Graphics g, ref Point asp, INode[] nodes)
 		{
 			statsDrawNodesCalls++;
 			int i = 0;
-			for (int num = nodes.Length; i < num; i++)
+			for (int count = nodes.Length; i < count; i++)
 			{
 				// Drawing stops at the first row below the client area. Rows above it are still
 				// walked so that asp.Y stays correct.
@@ -619,29 +619,29 @@ namespace Apex
 				Point point = asp;
 				asp.Y += itemHeightPixels;
 				// Non-Node items have no cached height and are measured again on each pass.
-				int num2 = ((iNode is Node) ? GetDescendantsTreePixelsHigh(iNode) : (IsExpanded(iNode) ? CalculateLayout(iNode.Nodes, out var _) : 0));
-				if (num2 > 0)
+				int subtreeHeight = ((iNode is Node) ? GetDescendantsTreePixelsHigh(iNode) : (IsExpanded(iNode) ? CalculateLayout(iNode.Nodes, out var _) : 0));
+				if (subtreeHeight > 0)
 				{
-					int num3 = point.Y + num2;
-					int num4 = num3;
+					int subtreeBottom = point.Y + subtreeHeight;
+					int lineBottom = subtreeBottom;
 					// When the subtree is taller than one row, the last child's own descendants
 					// are taken off. This makes the vertical line end at the last child's row
 					// rather than at the bottom of its subtree.
-					if (num2 > itemHeightPixels)
+					if (subtreeHeight > itemHeightPixels)
 					{
 						Node nnode = iNode.Nodes[iNode.Nodes.Length - 1] as Node;
-						num4 -= GetDescendantsTreePixelsHigh(nnode);
+						lineBottom -= GetDescendantsTreePixelsHigh(nnode);
 					}
-					if (num4 + 8 >= 0 && point.Y + itemHeightPixels < ClientSize.Height)
+					if (lineBottom + 8 >= 0 && point.Y + itemHeightPixels < ClientSize.Height)
 					{
 						statsVerticals++;
 						int x = point.X + 21;
 						int top = point.Y + itemHeightPixels;
-						int bottom = num4 + 8;
+						int bottom = lineBottom + 8;
 						VerticalDottedLine(g, x, top, bottom);
 					}
 					// Children are drawn only if part of the subtree can reach the visible area.
-					if (num3 + itemHeightPixels >= 0 && point.Y + itemHeightPixels < ClientSize.Height)
+					if (subtreeBottom + itemHeightPixels >= 0 && point.Y + itemHeightPixels < ClientSize.Height)
 					{
 						asp.X += childIndentPixels;
 						drawNodes(g, ref asp, iNode.Nodes);
@@ -649,11 +649,11 @@ namespace Apex
 					}
 					// This skips past the whole subtree whether it was drawn or not, keeping later
 					// rows at the right Y.
-					asp.Y = num3 + itemHeightPixels;
+					asp.Y = subtreeBottom + itemHeightPixels;
 				}
 				if (point.Y + itemHeightPixels >= 0 && point.Y < ClientSize.Height)
 				{
-					bool isexpanded = num2 > 0;
+					bool isexpanded = subtreeHeight > 0;
 					statsHorizontals++;
 					g.DrawLine(dotpen, point.X + 7, point.Y + 8, point.X + 15, point.Y + 8);
 					drawNode(g, point, iNode, isexpanded);
@@ -679,18 +679,18 @@ namespace Apex
 		private void drawNode(Graphics g, Point asp, INode iNode, bool isexpanded)
 		{
 			Node o = iNode as Node;
-			Rectangle rectangle = new Rectangle(0, asp.Y, ClientSize.Width, itemHeightPixels);
-			if (!g.IsVisible(rectangle))
+			Rectangle rowBounds = new Rectangle(0, asp.Y, ClientSize.Width, itemHeightPixels);
+			if (!g.IsVisible(rowBounds))
 			{
 				return;
 			}
-			bool flag = AppRootForm.IsSelected(o);
-			if (flag && (focusnode == null || !AppRootForm.IsSelected(focusnode as Node)))
+			bool selected = AppRootForm.IsSelected(o);
+			if (selected && (focusnode == null || !AppRootForm.IsSelected(focusnode as Node)))
 			{
 				focusnode = iNode;
 				ensurevisible = true;
 			}
-			int num = asp.X;
+			int x = asp.X;
 			if (HasChildNodes(iNode))
 			{
 				Rectangle bounds = new Rectangle(asp.X + 1, asp.Y + 4, plusMinusBoxPixels, plusMinusBoxPixels);
@@ -709,25 +709,25 @@ namespace Apex
 						g.DrawLine(Pens.Black, middleX, bounds.Y + 2, middleX, bounds.Bottom - 3);
 				}
 			}
-			num += itemHeightPixels;
+			x += itemHeightPixels;
 			Image classIcon = ClassInfo.GetClassIcon(iNode);
 			if (classIcon != null)
 			{
-				g.DrawImage(classIcon, num, asp.Y, iconPixels, iconPixels);
+				g.DrawImage(classIcon, x, asp.Y, iconPixels, iconPixels);
 			}
-			num += iconPixels + itemHeightPixels / 4;
+			x += iconPixels + itemHeightPixels / 4;
 			Font font = Font;
 			string text = iNode.ToString();
 			Size size = TextRenderer.MeasureText(text, font);
-			Rectangle rectangle2 = new Rectangle(num, asp.Y, Math.Max(5, size.Width), size.Height);
-			if (flag)
+			Rectangle textBounds = new Rectangle(x, asp.Y, Math.Max(5, size.Width), size.Height);
+			if (selected)
 			{
-				g.FillRectangle(hasfocus ? SystemBrushes.Highlight : SystemBrushes.GradientInactiveCaption, Rectangle.FromLTRB(rectangle2.Left + 1, rectangle2.Top + 1, rectangle2.Right, rectangle2.Bottom));
+				g.FillRectangle(hasfocus ? SystemBrushes.Highlight : SystemBrushes.GradientInactiveCaption, Rectangle.FromLTRB(textBounds.Left + 1, textBounds.Top + 1, textBounds.Right, textBounds.Bottom));
 			}
-			TextRenderer.DrawText(g, text, font, rectangle2, (flag && hasfocus) ? SystemColors.HighlightText : SystemColors.WindowText, TextFormatFlags.VerticalCenter | TextFormatFlags.WordEllipsis);
+			TextRenderer.DrawText(g, text, font, textBounds, (selected && hasfocus) ? SystemColors.HighlightText : SystemColors.WindowText, TextFormatFlags.VerticalCenter | TextFormatFlags.WordEllipsis);
 			if (focusnode == iNode && hasfocus)
 			{
-				g.DrawRectangle(dotpen, rectangle2);
+				g.DrawRectangle(dotpen, textBounds);
 			}
 			if (dropnode != iNode)
 			{
@@ -736,13 +736,13 @@ namespace Apex
 			switch (dropwhere)
 			{
 			case DropAs.ChildOf:
-				g.DrawRectangle(Pens.Black, rectangle2);
+				g.DrawRectangle(Pens.Black, textBounds);
 				break;
 			case DropAs.EarlierSiblingOf:
-				DrawHorizontalCaret(g, rectangle2.Left, rectangle2.Top, Math.Max(rectangle2.Right, num + TextWidthOfNeighbour(iNode, -1)));
+				DrawHorizontalCaret(g, textBounds.Left, textBounds.Top, Math.Max(textBounds.Right, x + TextWidthOfNeighbour(iNode, -1)));
 				break;
 			case DropAs.LaterSiblingOf:
-				DrawHorizontalCaret(g, rectangle2.Left, rectangle2.Bottom - 1, Math.Max(rectangle2.Right, num + TextWidthOfNeighbour(iNode, 1)));
+				DrawHorizontalCaret(g, textBounds.Left, textBounds.Bottom - 1, Math.Max(textBounds.Right, x + TextWidthOfNeighbour(iNode, 1)));
 				break;
 			}
 		}
@@ -757,28 +757,28 @@ namespace Apex
 			}
 			if (pickpoint.Y >= asp.Y && pickpoint.Y < asp.Y + itemHeightPixels)
 			{
-				int num = asp.X;
+				int x = asp.X;
 				if (HasChildNodes(iNode))
 				{
-					Rectangle rect = new Rectangle(num + 1, asp.Y + 4, plusMinusBoxPixels, plusMinusBoxPixels);
-					if (rect.Contains(pickpoint))
+					Rectangle plusMinusBounds = new Rectangle(x + 1, asp.Y + 4, plusMinusBoxPixels, plusMinusBoxPixels);
+					if (plusMinusBounds.Contains(pickpoint))
 					{
 						picknode = iNode;
 						pickwhere = TreeNodeArea.PlusMinus;
 					}
 				}
-				num += itemHeightPixels;
-				Rectangle rect2 = new Rectangle(num + 1, asp.Y + 1, iconPixels + 3, iconPixels);
-				if (rect2.Contains(pickpoint))
+				x += itemHeightPixels;
+				Rectangle iconBounds = new Rectangle(x + 1, asp.Y + 1, iconPixels + 3, iconPixels);
+				if (iconBounds.Contains(pickpoint))
 				{
 					picknode = iNode;
 					pickwhere = TreeNodeArea.Image;
 				}
-				num += iconPixels + itemHeightPixels / 4;
+				x += iconPixels + itemHeightPixels / 4;
 				Font font = Font;
 				Size size = TextRenderer.MeasureText(iNode.ToString(), font);
-				Rectangle rect3 = new Rectangle(num, asp.Y, Math.Max(5, size.Width), size.Height);
-				if (rect3.Contains(pickpoint))
+				Rectangle textBounds = new Rectangle(x, asp.Y, Math.Max(5, size.Width), size.Height);
+				if (textBounds.Contains(pickpoint))
 				{
 					picknode = o;
 					pickwhere = TreeNodeArea.Text;
@@ -843,16 +843,16 @@ namespace Apex
 				return null;
 			}
 			int i = 0;
-			for (int num = nodes.Length; i < num; i++)
+			for (int count = nodes.Length; i < count; i++)
 			{
 				if (nodes[i] == node)
 				{
 					return parent;
 				}
-				INode iNode = FindParent(nodes[i], node);
-				if (iNode != null)
+				INode found = FindParent(nodes[i], node);
+				if (found != null)
 				{
-					return iNode;
+					return found;
 				}
 			}
 			return null;
@@ -860,10 +860,10 @@ namespace Apex
 
 		private INode FindParent(INode node)
 		{
-			Node node2 = node as Node;
-			if (node2 != null)
+			Node treeNode = node as Node;
+			if (treeNode != null)
 			{
-				Node parent = node2.Parent;
+				Node parent = treeNode.Parent;
 				if (parent != null)
 				{
 					return parent;
@@ -871,12 +871,12 @@ namespace Apex
 				return null;
 			}
 			int i = 0;
-			for (int num = rootDocuments.Length; i < num; i++)
+			for (int count = rootDocuments.Length; i < count; i++)
 			{
-				INode iNode = FindParent(rootDocuments[i], node);
-				if (iNode != null)
+				INode found = FindParent(rootDocuments[i], node);
+				if (found != null)
 				{
-					return iNode;
+					return found;
 				}
 			}
 			return null;
@@ -884,51 +884,51 @@ namespace Apex
 
 		private INode NextNode(INode p)
 		{
-			INode iNode = FindParent(p);
-			if (iNode == null)
+			INode parent = FindParent(p);
+			if (parent == null)
 			{
-				int num = Array.IndexOf(rootDocuments, p) + 1;
+				int rootIndex = Array.IndexOf(rootDocuments, p) + 1;
 				// A result of 0 means p is not a root document, and the last root has no next
 				// item.
-				if (num <= 0 || num >= rootDocuments.Length)
+				if (rootIndex <= 0 || rootIndex >= rootDocuments.Length)
 				{
 					return null;
 				}
-				return rootDocuments[num];
+				return rootDocuments[rootIndex];
 			}
-			INode[] nodes = iNode.Nodes;
-			int num2 = Array.IndexOf(nodes, p);
-			if (num2 < 0)
+			INode[] nodes = parent.Nodes;
+			int index = Array.IndexOf(nodes, p);
+			if (index < 0)
 			{
 				return null;
 			}
-			if (num2 + 1 >= nodes.Length)
+			if (index + 1 >= nodes.Length)
 			{
 				return null;
 			}
-			return nodes[num2 + 1];
+			return nodes[index + 1];
 		}
 
 		private INode PrevNode(INode p)
 		{
-			INode iNode = FindParent(p);
-			if (iNode == null)
+			INode parent = FindParent(p);
+			if (parent == null)
 			{
-				int num = Array.IndexOf(rootDocuments, p) - 1;
-				if (num < 0)
+				int rootIndex = Array.IndexOf(rootDocuments, p) - 1;
+				if (rootIndex < 0)
 				{
 					return null;
 				}
-				return rootDocuments[num];
+				return rootDocuments[rootIndex];
 			}
-			INode[] nodes = iNode.Nodes;
-			int num2 = Array.IndexOf(nodes, p);
+			INode[] nodes = parent.Nodes;
+			int index = Array.IndexOf(nodes, p);
 			// The first child has no previous sibling, so Up moves to the parent at line 910.
-			if (num2 <= 0)
+			if (index <= 0)
 			{
 				return null;
 			}
-			return nodes[num2 - 1];
+			return nodes[index - 1];
 		}
 
 		private INode NextUnsuppressedNode(INode p)
@@ -1112,12 +1112,12 @@ namespace Apex
 				// before", and the bottom 4 pixels mean "insert after". A drop goes after an item
 				// only when it is collapsed, so an expanded item's bottom edge still drops as a
 				// child.
-				int num = (pt.Y - startpos().Y) % itemHeightPixels;
-				if (num < 4)
+				int offsetInRow = (pt.Y - startpos().Y) % itemHeightPixels;
+				if (offsetInRow < 4)
 				{
 					dropAs = DropAs.EarlierSiblingOf;
 				}
-				else if (num > itemHeightPixels - 4 && !IsExpanded(node))
+				else if (offsetInRow > itemHeightPixels - 4 && !IsExpanded(node))
 				{
 					dropAs = DropAs.LaterSiblingOf;
 				}
@@ -1138,8 +1138,8 @@ namespace Apex
 		{
 			// Move is offered only for drags started in this tree, without Ctrl, and when the
 			// source allows moving. Everything else copies.
-			bool flag = indrag && !Apex.Tool.ControlPressed && (e.AllowedEffect & DragDropEffects.Move) != 0;
-			e.Effect = (flag ? DragDropEffects.Move : DragDropEffects.Copy);
+			bool canMove = indrag && !Apex.Tool.ControlPressed && (e.AllowedEffect & DragDropEffects.Move) != 0;
+			e.Effect = (canMove ? DragDropEffects.Move : DragDropEffects.Copy);
 		}
 
 		protected override void OnDragDrop(DragEventArgs e)
@@ -1175,98 +1175,98 @@ namespace Apex
 		{
 			if (move)
 			{
-				INode iNode = SelectedNode;
-				if (iNode == dropnode)
+				INode moved = SelectedNode;
+				if (moved == dropnode)
 				{
 					return;
 				}
-				INode iNode2 = FindParent(iNode);
-				if (iNode2 == null)
+				INode sourceParent = FindParent(moved);
+				if (sourceParent == null)
 				{
 					return;
 				}
 				// The target parent is the drop item itself for a child drop, or else its parent.
-				INode iNode3 = ((dropwhere == DropAs.ChildOf) ? dropnode : FindParent(dropnode));
-				if (iNode3 == null)
+				INode targetParent = ((dropwhere == DropAs.ChildOf) ? dropnode : FindParent(dropnode));
+				if (targetParent == null)
 				{
 					return;
 				}
 				// For a move to another parent, the drop is refused if the target or any of its
 				// ancestors is selected. This keeps an item from being moved into its own subtree.
-				if (iNode2 != iNode3)
+				if (sourceParent != targetParent)
 				{
-					for (INode iNode4 = dropnode; iNode4 != null; iNode4 = FindParent(iNode4))
+					for (INode ancestor = dropnode; ancestor != null; ancestor = FindParent(ancestor))
 					{
-						if (AppRootForm.IsSelected(iNode4 as Node))
+						if (AppRootForm.IsSelected(ancestor as Node))
 						{
 							return;
 						}
 					}
 				}
-				List<INode> list2 = iNode3.Nodes.ToList();
-				int num;
+				List<INode> targetChildren = targetParent.Nodes.ToList();
+				int insertAt;
 				switch (dropwhere)
 				{
 				case DropAs.EarlierSiblingOf:
-					num = list2.IndexOf(dropnode);
+					insertAt = targetChildren.IndexOf(dropnode);
 					break;
 				case DropAs.LaterSiblingOf:
-					num = list2.IndexOf(dropnode) + 1;
+					insertAt = targetChildren.IndexOf(dropnode) + 1;
 					break;
 				default:
-					num = list2.Count;
+					insertAt = targetChildren.Count;
 					break;
 				}
-				List<INode> list3 = iNode2.Nodes.ToList();
-				List<INode> list4 = new List<INode>();
-				if (iNode3 == iNode2)
+				List<INode> sourceChildren = sourceParent.Nodes.ToList();
+				List<INode> movedNodes = new List<INode>();
+				if (targetParent == sourceParent)
 				{
-					for (int i = list3.Count - 1; i >= 0; i--)
+					for (int i = sourceChildren.Count - 1; i >= 0; i--)
 					{
-						if (AppRootForm.IsSelected(list3[i] as Node))
+						if (AppRootForm.IsSelected(sourceChildren[i] as Node))
 						{
-							list4.Insert(0, list2[i]);
-							list3.RemoveAt(i);
+							movedNodes.Insert(0, targetChildren[i]);
+							sourceChildren.RemoveAt(i);
 							// Each removed item before the insertion point shifts that point down
 							// by one. For example, with [a,b,c,d], a and b selected and a drop
 							// before d (index 3), the index becomes 1 and the result is [c,a,b,d].
-							if (num > i)
+							if (insertAt > i)
 							{
-								num--;
+								insertAt--;
 							}
 						}
 					}
-					list3.InsertRange(num, list4);
+					sourceChildren.InsertRange(insertAt, movedNodes);
 					// An order that did not change is not written back.
-					if (list3.SequenceEqual(list2))
+					if (sourceChildren.SequenceEqual(targetChildren))
 					{
 						return;
 					}
-					iNode3.Nodes = list3.ToArray();
+					targetParent.Nodes = sourceChildren.ToArray();
 				}
 				else
 				{
-					for (int num2 = list3.Count - 1; num2 >= 0; num2--)
+					for (int i = sourceChildren.Count - 1; i >= 0; i--)
 					{
-						if (AppRootForm.IsSelected(list3[num2] as Node))
+						if (AppRootForm.IsSelected(sourceChildren[i] as Node))
 						{
-							list4.Insert(0, list3[num2]);
-							list3.RemoveAt(num2);
+							movedNodes.Insert(0, sourceChildren[i]);
+							sourceChildren.RemoveAt(i);
 						}
 					}
 					// Every item must be accepted by the target before anything changes. One
 					// refusal cancels the whole drop.
-					for (int num3 = list4.Count - 1; num3 >= 0; num3--)
+					for (int i = movedNodes.Count - 1; i >= 0; i--)
 					{
-						if (iNode3.Invoke(MSG.DropAccept, 0, list4[num3]) == 0)
+						if (targetParent.Invoke(MSG.DropAccept, 0, movedNodes[i]) == 0)
 						{
 							return;
 						}
 					}
-					list2.InsertRange(num, list4);
-					iNode2.Nodes = list3.ToArray();
-					iNode3.Nodes = list2.ToArray();
-					SelectTheseDeselectingOthers(list4.ToArray());
+					targetChildren.InsertRange(insertAt, movedNodes);
+					sourceParent.Nodes = sourceChildren.ToArray();
+					targetParent.Nodes = targetChildren.ToArray();
+					SelectTheseDeselectingOthers(movedNodes.ToArray());
 				}
 			}
 			else
@@ -1274,35 +1274,35 @@ namespace Apex
 				INode[] nodes = NodesData.GetNodes(e.Data);
 				if (nodes != null)
 				{
-					INode iNode5 = ((dropwhere == DropAs.ChildOf) ? dropnode : FindParent(dropnode));
-					if (iNode5 != null)
+					INode targetParent = ((dropwhere == DropAs.ChildOf) ? dropnode : FindParent(dropnode));
+					if (targetParent != null)
 					{
 						// A copy drop is also all or nothing: any refusal by the target leaves its
 						// children unchanged.
-						for (int num4 = nodes.Length - 1; num4 >= 0; num4--)
+						for (int i = nodes.Length - 1; i >= 0; i--)
 						{
-							if (iNode5.Invoke(MSG.DropAccept, 0, nodes[num4]) == 0)
+							if (targetParent.Invoke(MSG.DropAccept, 0, nodes[i]) == 0)
 							{
 								return;
 							}
 						}
-						List<INode> list5 = iNode5.Nodes.ToList();
+						List<INode> targetChildren = targetParent.Nodes.ToList();
 						DropAs dropAs = dropwhere;
-						int num;
+						int insertAt;
 						switch (dropAs)
 						{
 						case DropAs.EarlierSiblingOf:
-							num = list5.IndexOf(dropnode);
+							insertAt = targetChildren.IndexOf(dropnode);
 							break;
 						case DropAs.LaterSiblingOf:
-							num = list5.IndexOf(dropnode) + 1;
+							insertAt = targetChildren.IndexOf(dropnode) + 1;
 							break;
 						default:
-							num = list5.Count;
+							insertAt = targetChildren.Count;
 							break;
 						}
-						list5.InsertRange(num, nodes);
-						iNode5.Nodes = list5.ToArray();
+						targetChildren.InsertRange(insertAt, nodes);
+						targetParent.Nodes = targetChildren.ToArray();
 						SelectTheseDeselectingOthers(nodes);
 					}
 				}
@@ -1327,36 +1327,36 @@ namespace Apex
 			{
 			case Keys.Left:
 			{
-				INode iNode2 = focusnode;
-				if (iNode2 == null)
+				INode item = focusnode;
+				if (item == null)
 				{
 					break;
 				}
-				if (IsExpanded(iNode2))
+				if (IsExpanded(item))
 				{
-					ToggleExpansion(iNode2);
+					ToggleExpansion(item);
 					break;
 				}
-				iNode2 = FindParent(iNode2);
-				if (iNode2 != null)
+				item = FindParent(item);
+				if (item != null)
 				{
-					SelectedNode = iNode2;
+					SelectedNode = item;
 				}
 				ApexMDI.Instance.RootForm.OnTimer();
 				break;
 			}
 			case Keys.Right:
 			{
-				INode iNode = focusnode;
-				if (iNode != null && HasChildNodes(iNode))
+				INode focused = focusnode;
+				if (focused != null && HasChildNodes(focused))
 				{
-					if (IsExpanded(iNode))
+					if (IsExpanded(focused))
 					{
-						SelectedNode = iNode.Nodes[0];
+						SelectedNode = focused.Nodes[0];
 					}
 					else
 					{
-						ToggleExpansion(iNode);
+						ToggleExpansion(focused);
 					}
 				}
 				ApexMDI.Instance.RootForm.OnTimer();
@@ -1394,19 +1394,19 @@ namespace Apex
 		{
 			if (focusnode != null)
 			{
-				INode iNode = focusnode;
+				INode target = focusnode;
 				while (repeats-- > 0)
 				{
-					INode iNode2 = (down ? NextUnsuppressedNode(iNode) : PrevUnsuppressedNode(iNode));
-					if (iNode2 == null)
+					INode next = (down ? NextUnsuppressedNode(target) : PrevUnsuppressedNode(target));
+					if (next == null)
 					{
 						break;
 					}
-					iNode = iNode2;
+					target = next;
 				}
-				if (SelectedNode != iNode)
+				if (SelectedNode != target)
 				{
-					SelectedNode = iNode;
+					SelectedNode = target;
 				}
 			}
 			ApexMDI.Instance.RootForm.OnTimer();
@@ -1414,19 +1414,19 @@ namespace Apex
 
 		private int OnContextMenu(object param)
 		{
-			IList obj = (IList)param;
-			obj.Add(Command.FollowTreeReference);
-			obj.Add(Command.FindIDInTree);
-			obj.Add(Command.LocateIn3D);
-			obj.Add(Command.RefreshStats);
-			obj.Add(null);
-			obj.Add(Command.ShowView);
-			obj.Add(null);
-			obj.Add(Command.Properties);
+			IList menu = (IList)param;
+			menu.Add(Command.FollowTreeReference);
+			menu.Add(Command.FindIDInTree);
+			menu.Add(Command.LocateIn3D);
+			menu.Add(Command.RefreshStats);
+			menu.Add(null);
+			menu.Add(Command.ShowView);
+			menu.Add(null);
+			menu.Add(Command.Properties);
 			if (Program.Translatable)
 			{
-				obj.Add(null);
-				obj.Add(Command.Translate);
+				menu.Add(null);
+				menu.Add(Command.Translate);
 			}
 			return 1;
 		}
@@ -1510,17 +1510,17 @@ namespace Apex
 			FindState findState = default(FindState);
 			findState.findID = findID;
 			INode[] array = rootDocuments;
-			foreach (INode iNode in array)
+			foreach (INode root in array)
 			{
-				if (FindNodeByID(iNode, ref findState) is IfcNode ifcNode)
+				if (FindNodeByID(root, ref findState) is IfcNode ifcNode)
 				{
 					Command command = Command.SelectThisObjectOnlyExpandingTree;
-					SelectTheseObjectsOnlyExpandTree_Data selectTheseObjectsOnlyExpandTree_Data = new SelectTheseObjectsOnlyExpandTree_Data();
-					SelectTheseObjectsOnlyExpandTree_Data selectTheseObjectsOnlyExpandTree_Data2 = selectTheseObjectsOnlyExpandTree_Data;
+					SelectTheseObjectsOnlyExpandTree_Data expandTreeData = new SelectTheseObjectsOnlyExpandTree_Data();
+					SelectTheseObjectsOnlyExpandTree_Data expandTreeData2 = expandTreeData;
 					Node[] selection = new IfcNode[1] { ifcNode };
-					selectTheseObjectsOnlyExpandTree_Data2.Selection = selection;
-					selectTheseObjectsOnlyExpandTree_Data.Portal = ifcNode.Portal;
-					AppRootForm.InvokeCommand(ifcNode.PlanView, command, selectTheseObjectsOnlyExpandTree_Data);
+					expandTreeData2.Selection = selection;
+					expandTreeData.Portal = ifcNode.Portal;
+					AppRootForm.InvokeCommand(ifcNode.PlanView, command, expandTreeData);
 					ensurevisible = true;
 					// The layout is rebuilt first so that YOffsetOf reads current cached heights
 					// after the tree was expanded to show the item.
@@ -1568,13 +1568,13 @@ namespace Apex
 
 		private int OnDelete(object test)
 		{
-			INode iNode2 = SelectedNode;
-			if (iNode2 == null)
+			INode selected = SelectedNode;
+			if (selected == null)
 			{
 				return 0;
 			}
-			INode iNode = FindParent(iNode2);
-			if (iNode == null)
+			INode parent = FindParent(selected);
+			if (parent == null)
 			{
 				return 0;
 			}
@@ -1584,12 +1584,12 @@ namespace Apex
 			}
 			// Only selected siblings of the selected node that CanDelete allows are removed.
 			// Selected items under other parents stay.
-			List<INode> stagesel = iNode.Nodes.Where((INode p) => AppRootForm.IsSelected(p as Node) && ApexMDI.Instance.RootForm.Invoke(MSG.CanDelete, 1, p) == 0).ToList();
-			INode[] nodes = iNode.Nodes.Where((INode p) => !stagesel.Contains(p)).ToArray();
+			List<INode> stagesel = parent.Nodes.Where((INode p) => AppRootForm.IsSelected(p as Node) && ApexMDI.Instance.RootForm.Invoke(MSG.CanDelete, 1, p) == 0).ToList();
+			INode[] nodes = parent.Nodes.Where((INode p) => !stagesel.Contains(p)).ToArray();
 			// Everything is deselected before the children are replaced, so no removed item stays
 			// selected.
 			AppRootForm.DeselectAllAllowed(rootDocuments, null);
-			iNode.Nodes = nodes;
+			parent.Nodes = nodes;
 			ApexMDI.Instance.RootForm.Invalidate(Inval.Nodes);
 			return 1;
 		}
@@ -1615,12 +1615,12 @@ namespace Apex
 				return node;
 			}
 			INode[] array = node.Nodes ?? new INode[0];
-			foreach (INode node2 in array)
+			foreach (INode child in array)
 			{
-				INode iNode = FindNodeByID(node2, ref state);
-				if (iNode != null)
+				INode found = FindNodeByID(child, ref state);
+				if (found != null)
 				{
-					return iNode;
+					return found;
 				}
 			}
 			return null;
