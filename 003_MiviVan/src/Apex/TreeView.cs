@@ -775,8 +775,7 @@ namespace Apex
 					pickwhere = TreeNodeArea.Image;
 				}
 				x += iconPixels + itemHeightPixels / 4;
-				Font font = Font;
-				Size size = TextRenderer.MeasureText(iNode.ToString(), font);
+				Size size = TextRenderer.MeasureText(iNode.ToString(), Font);
 				Rectangle textBounds = new Rectangle(x, asp.Y, Math.Max(5, size.Width), size.Height);
 				if (textBounds.Contains(pickpoint))
 				{
@@ -814,8 +813,7 @@ namespace Apex
 				return 0;
 			}
 			node = iNode.Nodes[iDirection];
-			Font font = Font;
-			return TextRenderer.MeasureText(node.ToString(), font).Width;
+			return TextRenderer.MeasureText(node.ToString(), Font).Width;
 		}
 
 		private TreeNodeArea Pick(Point p, out INode node)
@@ -1287,9 +1285,8 @@ namespace Apex
 							}
 						}
 						List<INode> targetChildren = targetParent.Nodes.ToList();
-						DropAs dropAs = dropwhere;
 						int insertAt;
-						switch (dropAs)
+						switch (dropwhere)
 						{
 						case DropAs.EarlierSiblingOf:
 							insertAt = targetChildren.IndexOf(dropnode);
@@ -1509,16 +1506,13 @@ namespace Apex
 		{
 			FindState findState = default(FindState);
 			findState.findID = findID;
-			INode[] array = rootDocuments;
-			foreach (INode root in array)
+			foreach (INode root in rootDocuments)
 			{
 				if (FindNodeByID(root, ref findState) is IfcNode ifcNode)
 				{
 					Command command = Command.SelectThisObjectOnlyExpandingTree;
 					SelectTheseObjectsOnlyExpandTree_Data expandTreeData = new SelectTheseObjectsOnlyExpandTree_Data();
-					SelectTheseObjectsOnlyExpandTree_Data expandTreeData2 = expandTreeData;
-					Node[] selection = new IfcNode[1] { ifcNode };
-					expandTreeData2.Selection = selection;
+					expandTreeData.Selection = new IfcNode[1] { ifcNode };
 					expandTreeData.Portal = ifcNode.Portal;
 					AppRootForm.InvokeCommand(ifcNode.PlanView, command, expandTreeData);
 					ensurevisible = true;
@@ -1614,8 +1608,7 @@ namespace Apex
 			{
 				return node;
 			}
-			INode[] array = node.Nodes ?? new INode[0];
-			foreach (INode child in array)
+			foreach (INode child in node.Nodes ?? new INode[0])
 			{
 				INode found = FindNodeByID(child, ref state);
 				if (found != null)
