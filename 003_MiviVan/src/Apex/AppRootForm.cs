@@ -48,7 +48,7 @@ namespace Apex
 		internal virtual void OnTimer()
 		{
 			// A reason raised since the last tick is passed on at once and also kept in idleinval,
-			// so the next quiet tick repeats it with 1024 set. Two ticks with nothing new are
+			// so the next quiet tick repeats it with Inval.Idle set. Two ticks with nothing new are
 			// needed before idle work stops.
 			if (inval != 0)
 			{
@@ -58,8 +58,8 @@ namespace Apex
 			}
 			else if (idleinval != 0)
 			{
-				// The 1024 bit marks this as the delayed idle pass, apart from the immediate one.
-				Invoke(MSG.IdleUpdate, (int)idleinval | 1024, null);
+				// The Inval.Idle bit marks this as the delayed idle pass, apart from the immediate one.
+				Invoke(MSG.IdleUpdate, (int)idleinval | (int)Inval.Idle, null);
 				idleinval = 0;
 			}
 		}

@@ -1521,7 +1521,7 @@ namespace Apex
 					CalculateLayout(rootDocuments, out var _);
 					SelectedNode = ifcNode;
 					focusY = YOffsetOf(ifcNode);
-					OnIdleUpdate(1024);
+					OnIdleUpdate((int)Inval.Idle);
 					return;
 				}
 			}
@@ -1531,7 +1531,7 @@ namespace Apex
 		protected override void OnResize(EventArgs e)
 		{
 			ensurevisible = true;
-			OnIdleUpdate(1024);
+			OnIdleUpdate((int)Inval.Idle);
 			base.OnResize(e);
 		}
 
