@@ -165,14 +165,14 @@ namespace Apex
           {
             // Base handlers take priority, then the document; a nonzero result means the command
             // was handled or its state was reported.
-            int num1 = base.Invoke(cmd, ip, param);
-            if (num1 != 0)
-              return num1;
+            int baseResult = base.Invoke(cmd, ip, param);
+            if (baseResult != 0)
+              return baseResult;
             if (this.document != null)
             {
-              int num2 = this.document.Invoke(cmd, ip, param);
-              if (num2 != 0)
-                return num2;
+              int documentResult = this.document.Invoke(cmd, ip, param);
+              if (documentResult != 0)
+                return documentResult;
             }
             switch (DynaForm.CommandFromObject(ip))
             {
@@ -184,9 +184,9 @@ namespace Apex
                 AppRootForm.SelectTheseOnlyExpandingTree(expandTreeData);
                 return 1;
               case Command.Idle:
-                ToolStripItem toolStripItem1 = param as ToolStripItem;
-                if (toolStripItem1 != null)
-                  toolStripItem1.Text = "Ready";
+                ToolStripItem statusItem = param as ToolStripItem;
+                if (statusItem != null)
+                  statusItem.Text = "Ready";
                 return 1;
               case Command.FileNew:
                 return this.OnFileNew(param);
@@ -240,15 +240,15 @@ namespace Apex
           }
           return 0;
         case MSG.TreeList:
-          System.Collections.IList objList = param as System.Collections.IList;
-          objList.Add((object) (INode) this);
+          System.Collections.IList treeList = param as System.Collections.IList;
+          treeList.Add((object) (INode) this);
           if (this.document != null)
-            objList.Add((object) (INode) this.document);
+            treeList.Add((object) (INode) this.document);
           return 1;
         case MSG.ContextMenu:
-          int num = base.Invoke(cmd, ip, param);
-          if (num != 0)
-            return num;
+          int baseMenuResult = base.Invoke(cmd, ip, param);
+          if (baseMenuResult != 0)
+            return baseMenuResult;
           // A right-click over the first child control leaves its own context menu alone;
           // elsewhere the toolbar list is offered.
           if (this.RectangleToScreen(this.Controls[0].Bounds).Contains(Cursor.Position))
@@ -273,14 +273,14 @@ namespace Apex
     public static Form LoadUI()
     {
       ApexMDI apexMdi = new ApexMDI();
-      DynaForm.Window window1 = new DynaForm.Window();
-      window1.TomFakeSerializeTreeView();
-      DynaForm.Window window2 = new DynaForm.Window();
-      window2.TomFakeSerializePropertiesView();
+      DynaForm.Window treeWindow = new DynaForm.Window();
+      treeWindow.TomFakeSerializeTreeView();
+      DynaForm.Window propertiesWindow = new DynaForm.Window();
+      propertiesWindow.TomFakeSerializePropertiesView();
       DynaForm.MenuBar menuBar = new DynaForm.MenuBar();
       // Order of the controls array sets the layout: window manager, tree window, properties
       // window, then menu bar.
-      apexMdi.controls = new INode[4]{ new DynaForm.WindowManager() { Zoom = true }, window1, window2, menuBar };
+      apexMdi.controls = new INode[4]{ new DynaForm.WindowManager() { Zoom = true }, treeWindow, propertiesWindow, menuBar };
       menuBar.items = new INode[2]{ (INode) new DynaForm.SubMenu() { subid = 1000, items = new INode[9]
       {
         (INode) new DynaForm.MenuItem(Command.FileNew),
@@ -337,8 +337,8 @@ namespace Apex
 
     private bool SaveDocument(string path)
     {
-      INode[] array = this.GetDocWindows().ToArray<INode>();
-      return ((Document) this.document).Save(path, array);
+      INode[] docWindows = this.GetDocWindows().ToArray<INode>();
+      return ((Document) this.document).Save(path, docWindows);
     }
 
     private bool AskSave()
@@ -361,29 +361,29 @@ namespace Apex
         path = string.Empty;
       // Bit 16 marks the entry as valid, and WindowState (0..2) goes in the low bits; for example
       // Maximized gives 18.
-      int num1 = 16 | (int) this.WindowState;
+      int state = 16 | (int) this.WindowState;
       // When maximized or minimized, the normal bounds come from RestoreBounds so the saved size
       // can be reused.
-      Rectangle rectangle = this.WindowState == FormWindowState.Normal ? this.DesktopBounds : this.RestoreBounds;
-      string[] strArray1 = System.Windows.Forms.Application.UserAppDataRegistry.GetValue("fp") as string[];
-      List<string> list = strArray1 == null ? new List<string>() : ((IEnumerable<string>) strArray1).ToList<string>();
+      Rectangle bounds = this.WindowState == FormWindowState.Normal ? this.DesktopBounds : this.RestoreBounds;
+      string[] stored = System.Windows.Forms.Application.UserAppDataRegistry.GetValue("fp") as string[];
+      List<string> positions = stored == null ? new List<string>() : ((IEnumerable<string>) stored).ToList<string>();
       // One entry per path, matched without regard to case; a null path is stored as the empty
       // key.
-      list.RemoveAll((Predicate<string>) (s => s.StartsWith(path + ";", true, (CultureInfo) null)));
+      positions.RemoveAll((Predicate<string>) (s => s.StartsWith(path + ";", true, (CultureInfo) null)));
       // Entry format is "path;state,x,y,w,h", for example "a.ifc;16,10,20,800,600".
-      string str1 = string.Format("{0};{1},{2},{3},{4},{5}", new object[6]
+      string entry = string.Format("{0};{1},{2},{3},{4},{5}", new object[6]
       {
         (object) path,
-        (object) num1,
-        (object) rectangle.X,
-        (object) rectangle.Y,
-        (object) rectangle.Width,
-        (object) rectangle.Height
+        (object) state,
+        (object) bounds.X,
+        (object) bounds.Y,
+        (object) bounds.Width,
+        (object) bounds.Height
       });
-      list.Insert(0, str1);
+      positions.Insert(0, entry);
       // Keeps at most the 16 most recent window positions.
-      string[] strArray3 = list.Take<string>(Math.Min(16, list.Count)).ToArray<string>();
-      System.Windows.Forms.Application.UserAppDataRegistry.SetValue("fp", (object) strArray3);
+      string[] kept = positions.Take<string>(Math.Min(16, positions.Count)).ToArray<string>();
+      System.Windows.Forms.Application.UserAppDataRegistry.SetValue("fp", (object) kept);
     }
 
     protected override void OnCreateControl()
@@ -391,47 +391,47 @@ namespace Apex
       // The form's own part raises Load; Mono's window timers (the idle updates) tick only after it.
       base.OnCreateControl();
       this.flags = (int) System.Windows.Forms.Application.UserAppDataRegistry.GetValue("fl", (object) 0);
-      string str = (string) null;
+      string fileToOpen = (string) null;
       string[] commandLineArgs = Environment.GetCommandLineArgs();
       if (commandLineArgs.Length > 1)
-        str = commandLineArgs[1];
-      if (str == null)
+        fileToOpen = commandLineArgs[1];
+      if (fileToOpen == null)
       {
-        int num = this.Startup;
+        int startup = this.Startup;
         // Startup 0 or 1 opens nothing; 2 reopens the last document if it still exists, and the
         // key is deleted so a bad file is not retried on every launch.
-        if ((uint) num > 1U)
+        if ((uint) startup > 1U)
         {
-          if (num == 2)
+          if (startup == 2)
           {
-            str = System.Windows.Forms.Application.UserAppDataRegistry.GetValue("lod") as string;
-            if (str != null && !System.IO.File.Exists(str))
-              str = (string) null;
+            fileToOpen = System.Windows.Forms.Application.UserAppDataRegistry.GetValue("lod") as string;
+            if (fileToOpen != null && !System.IO.File.Exists(fileToOpen))
+              fileToOpen = (string) null;
             System.Windows.Forms.Application.UserAppDataRegistry.DeleteValue("lod", false);
           }
         }
       }
       try
       {
-        float num1;
+        float dpiScale;
         // Scales the default 1536x768 size by the desktop DPI; at 144 DPI the factor is 1.5,
         // giving 2304x1152.
         using (Graphics graphics = Graphics.FromHwnd(Win32.GetDesktopWindow()))
-          num1 = graphics.DpiY / 96f;
+          dpiScale = graphics.DpiY / 96f;
         this.Size = new Size()
         {
-          Width = (int) (num1 * 1536f),
-          Height = (int) (num1 * 768f)
+          Width = (int) (dpiScale * 1536f),
+          Height = (int) (dpiScale * 768f)
         };
       }
       catch (Exception ex)
       {
       }
-      if (str != null)
+      if (fileToOpen != null)
       {
         try
         {
-          this.LoadFile(str);
+          this.LoadFile(fileToOpen);
         }
         catch (Exception ex)
         {
@@ -474,18 +474,18 @@ namespace Apex
 
     private int OnSendSelectedMeshToUnity(object test)
     {
-      IfcStub ifcStub2;
+      IfcStub selectedStub;
       if (this.document != null)
       {
         Plan.View view = this.document.PlanView;
         if (view != null)
-          ifcStub2 = view.GetSelectedNodes().OfType<IfcStub>().FirstOrDefault<IfcStub>();
+          selectedStub = view.GetSelectedNodes().OfType<IfcStub>().FirstOrDefault<IfcStub>();
         else
-          ifcStub2 = (IfcStub) null;
+          selectedStub = (IfcStub) null;
       }
       else
-        ifcStub2 = (IfcStub) null;
-      IfcStub ifcStub3 = ifcStub2;
+        selectedStub = (IfcStub) null;
+      IfcStub ifcStub3 = selectedStub;
       if (test != null)
         return ifcStub3 == null ? 0 : 1;
       // Writes into a file named "OneMesh" in the working directory, replacing any earlier one.
@@ -566,9 +566,9 @@ namespace Apex
         case ".ifc":
         case ".qbim":
           fileName = ApexMDI.MaybeDeleteRelatedQBim(new RegStrings("mru"), fileName);
-          string fileName1 = ((IEnumerable<string>) fileName.Split('\\')).Last<string>();
+          string fileNameOnly = ((IEnumerable<string>) fileName.Split('\\')).Last<string>();
           // .Result blocks the UI thread until the load task finishes.
-          if (!Plan.View.LoadIfcDocument(fileName, fileName1, "", this, false).Result)
+          if (!Plan.View.LoadIfcDocument(fileName, fileNameOnly, "", this, false).Result)
           {
             ErrorStack.Push("Couldn't load " + fileName);
             ErrorStack.Display();
@@ -682,19 +682,19 @@ namespace Apex
       // source gets parsed again.
       if (Win32.Toggled(Keys.Scroll))
       {
-        foreach (string str in new string[]
+        foreach (string extension in new string[]
         {
           ".ifc",
           ".apex"
         })
         {
-          if (pathToOpen.EndsWith(str, StringComparison.InvariantCultureIgnoreCase))
+          if (pathToOpen.EndsWith(extension, StringComparison.InvariantCultureIgnoreCase))
           {
             // The whole path is lower-cased, so the returned path loses its original casing.
-            string qBimPath = pathToOpen.ToLower().Replace(str, ".qbim");
+            string qBimPath = pathToOpen.ToLower().Replace(extension, ".qbim");
             System.IO.File.Delete(qBimPath);
             mru?.RemoveAll(qBimPath);
-            pathToOpen = qBimPath.Replace(".qbim", str);
+            pathToOpen = qBimPath.Replace(".qbim", extension);
           }
         }
       }
@@ -716,7 +716,7 @@ namespace Apex
         return 0;
       ToolStripItemCollection items = toolStripItem.Owner.Items;
       int i = items.IndexOf(toolStripItem) + 1;
-      int num1 = 0;
+      int toolbarCount = 0;
       ToolStripPanel toolStripPanel = this.Controls.OfType<ToolStripPanel>().FirstOrDefault<ToolStripPanel>();
       if (toolStripPanel != null)
       {
@@ -725,7 +725,7 @@ namespace Apex
           ToolStrip toolStrip = toolStrip1;
           // One item per toolbar in the panel, checked while it is visible; clicking it toggles
           // the toolbar stored in Tag.
-          ToolStripMenuItem stripMenuItem = new ToolStripMenuItem(string.Format("&{0} {1}", (object) (num1 = num1 + 1), (object) toolStrip.ToString()), (Image) null, (EventHandler) ((sender, args) =>
+          ToolStripMenuItem stripMenuItem = new ToolStripMenuItem(string.Format("&{0} {1}", (object) (toolbarCount = toolbarCount + 1), (object) toolStrip.ToString()), (Image) null, (EventHandler) ((sender, args) =>
           {
             ToolStrip tag = (ToolStrip) (sender as ToolStripMenuItem).Tag;
             tag.Visible = !tag.Visible;
@@ -737,7 +737,7 @@ namespace Apex
           items.Insert(i++, (ToolStripItem) stripMenuItem);
         }
       }
-      toolStripItem.Visible = num1 == 0;
+      toolStripItem.Visible = toolbarCount == 0;
       return 0;
     }
 
