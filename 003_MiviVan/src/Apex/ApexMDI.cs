@@ -28,7 +28,7 @@ namespace Apex
     {
       get
       {
-        return (AppRootForm) this;
+        return this;
       }
     }
 
@@ -51,7 +51,7 @@ namespace Apex
       }
     }
 
-    [ApexResource((int) 1)]
+    [ApexResource(1)]
     [TypeConverter(typeof (CultureInfoConverter))]
     private CultureInfo Language
     {
@@ -65,10 +65,10 @@ namespace Apex
         // formats change together.
         Thread currentThread = System.Threading.Thread.CurrentThread;
         currentThread.CurrentCulture = currentThread.CurrentUICulture = value;
-        this.Invoke(MSG.TranslateItem, (object) -1, (object) null);
+        this.Invoke(MSG.TranslateItem, -1, null);
         this.RootForm.Invalidate(Inval.Names | Inval.Properties);
         // Stored as the LCID under "lc" so the choice can be restored on the next start.
-        System.Windows.Forms.Application.UserAppDataRegistry.SetValue("lc", (object) value.LCID);
+        System.Windows.Forms.Application.UserAppDataRegistry.SetValue("lc", value.LCID);
       }
     }
 
@@ -91,7 +91,7 @@ namespace Apex
     private const int uiColoursShift = 8;
     private const int uiColoursMask = 3840;
 
-    [ApexResource((int) 2)]
+    [ApexResource(2)]
     private int BuildingCode
     {
       get
@@ -104,7 +104,7 @@ namespace Apex
       }
     }
 
-    [ApexResource((int) 3)]
+    [ApexResource(3)]
     private int Startup
     {
       get
@@ -118,7 +118,7 @@ namespace Apex
         // the new value clipped to 0..15.
         this.flags &= -16;
         this.flags |= value & 15;
-        System.Windows.Forms.Application.UserAppDataRegistry.SetValue("fl", (object) this.flags);
+        System.Windows.Forms.Application.UserAppDataRegistry.SetValue("fl", this.flags);
       }
     }
 
@@ -142,7 +142,7 @@ namespace Apex
 
     public override string ToString()
     {
-      return ClassInfo.GetClassName((object) this);
+      return ClassInfo.GetClassName(this);
     }
 
     public override int Invoke(MSG cmd, object ip, object param)
@@ -241,9 +241,9 @@ namespace Apex
           return 0;
         case MSG.TreeList:
           System.Collections.IList treeList = param as System.Collections.IList;
-          treeList.Add((object) (INode) this);
+          treeList.Add(this);
           if (this.document != null)
-            treeList.Add((object) (INode) this.document);
+            treeList.Add(this.document);
           return 1;
         case MSG.ContextMenu:
           int baseMenuResult = base.Invoke(cmd, ip, param);
@@ -253,7 +253,7 @@ namespace Apex
           // elsewhere the toolbar list is offered.
           if (this.RectangleToScreen(this.Controls[0].Bounds).Contains(Cursor.Position))
             return 0;
-          (param as System.Collections.IList).Add((object) Command.ToolBarList);
+          (param as System.Collections.IList).Add(Command.ToolBarList);
           return 1;
       }
       return base.Invoke(cmd, ip, param);
@@ -261,13 +261,13 @@ namespace Apex
 
     public static void ErrorBox(Exception e)
     {
-      MessageBox.Show((IWin32Window) Instance, e.Message + "\n\n" + e.StackTrace, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+      MessageBox.Show(Instance, e.Message + "\n\n" + e.StackTrace, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
     }
 
     public static void ErrorBox(Exception e, MSG cmd, object ip, object param)
     {
-      string text = "MSG=" + (object) cmd + (object) Environment.NewLine + "ip=" + (object) ip + (object) Environment.NewLine + "param=" + (object) param + (object) Environment.NewLine + Environment.NewLine + "Error: " + e.Message + Environment.NewLine + Environment.NewLine + "Trace: " + e.StackTrace;
-      MessageBox.Show((IWin32Window) Instance, text, "Command Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+      string text = "MSG=" + cmd + Environment.NewLine + "ip=" + ip + Environment.NewLine + "param=" + param + Environment.NewLine + Environment.NewLine + "Error: " + e.Message + Environment.NewLine + Environment.NewLine + "Trace: " + e.StackTrace;
+      MessageBox.Show(Instance, text, "Command Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
     }
 
     public static Form LoadUI()
@@ -281,28 +281,28 @@ namespace Apex
       // Order of the controls array sets the layout: window manager, tree window, properties
       // window, then menu bar.
       apexMdi.controls = new INode[4]{ new DynaForm.WindowManager() { Zoom = true }, treeWindow, propertiesWindow, menuBar };
-      menuBar.items = new INode[2]{ (INode) new DynaForm.SubMenu() { subid = 1000, items = new INode[9]
+      menuBar.items = new INode[2]{ new DynaForm.SubMenu() { subid = 1000, items = new INode[9]
       {
-        (INode) new DynaForm.MenuItem(Command.FileNew),
-        (INode) new DynaForm.MenuItem(Command.FileOpen),
-        (INode) new DynaForm.MenuItem(Command.FileSave),
-        (INode) new DynaForm.MenuItem(Command.FileSaveAs),
-        (INode) new DynaForm.Separator(),
-        (INode) new DynaForm.MenuItem(Command.FileMru),
-        (INode) new DynaForm.Separator(),
-        (INode) new DynaForm.MenuItem(Command.FileClose),
-        (INode) new DynaForm.MenuItem(Command.Exit)
-      } }, (INode) new DynaForm.SubMenu() { subid = 1500, items = new INode[4]
+        new DynaForm.MenuItem(Command.FileNew),
+        new DynaForm.MenuItem(Command.FileOpen),
+        new DynaForm.MenuItem(Command.FileSave),
+        new DynaForm.MenuItem(Command.FileSaveAs),
+        new DynaForm.Separator(),
+        new DynaForm.MenuItem(Command.FileMru),
+        new DynaForm.Separator(),
+        new DynaForm.MenuItem(Command.FileClose),
+        new DynaForm.MenuItem(Command.Exit)
+      } }, new DynaForm.SubMenu() { subid = 1500, items = new INode[4]
       {
-        (INode) new DynaForm.MenuItem(Command.SetUnityModeNone),
-        (INode) new DynaForm.MenuItem(Command.SetUnityModeEditor),
-        (INode) new DynaForm.MenuItem(Command.SetUnityModePartial),
-        (INode) new DynaForm.MenuItem(Command.SetUnityModeTotal)
+        new DynaForm.MenuItem(Command.SetUnityModeNone),
+        new DynaForm.MenuItem(Command.SetUnityModeEditor),
+        new DynaForm.MenuItem(Command.SetUnityModePartial),
+        new DynaForm.MenuItem(Command.SetUnityModeTotal)
       } } };
       // Every menu item needs RootForm set so it can route its command back to this form.
-      foreach (DynaForm.MenuItem menuItem in menuBar.items.OfType<DynaForm.SubMenu>().SelectMany<DynaForm.SubMenu, INode>((Func<DynaForm.SubMenu, IEnumerable<INode>>) (submenu => (IEnumerable<INode>) submenu.items)).OfType<DynaForm.MenuItem>())
-        menuItem.RootForm = (AppRootForm) apexMdi;
-      return (Form) apexMdi;
+      foreach (DynaForm.MenuItem menuItem in menuBar.items.OfType<DynaForm.SubMenu>().SelectMany<DynaForm.SubMenu, INode>(submenu => submenu.items).OfType<DynaForm.MenuItem>())
+        menuItem.RootForm = apexMdi;
+      return apexMdi;
     }
 
     private void UpdateTitle()
@@ -310,7 +310,7 @@ namespace Apex
       if (this.document == null)
         this.Text = System.Windows.Forms.Application.ProductName;
       else
-        this.Text = string.Format("{0} {1}", (object) System.Windows.Forms.Application.ProductName, this.path != null ? (object) (" - " + this.path) : (object) "[New Document]");
+        this.Text = string.Format("{0} {1}", System.Windows.Forms.Application.ProductName, this.path != null ? " - " + this.path : "[New Document]");
     }
 
     private void SetDocument(Document newdoc, INode[] wnds, DynaForm.Window preserveWindow = null)
@@ -322,7 +322,7 @@ namespace Apex
         document.Parent = null;
       }
       this.document = newdoc;
-      this.path = (string) null;
+      this.path = null;
       if (newdoc != null)
       {
         // The new document is set as its own parent, making it the root of the node tree.
@@ -338,7 +338,7 @@ namespace Apex
     private bool SaveDocument(string path)
     {
       INode[] docWindows = this.GetDocWindows().ToArray<INode>();
-      return ((Document) this.document).Save(path, docWindows);
+      return this.document.Save(path, docWindows);
     }
 
     private bool AskSave()
@@ -366,32 +366,32 @@ namespace Apex
       // can be reused.
       Rectangle bounds = this.WindowState == FormWindowState.Normal ? this.DesktopBounds : this.RestoreBounds;
       string[] stored = System.Windows.Forms.Application.UserAppDataRegistry.GetValue("fp") as string[];
-      List<string> positions = stored == null ? new List<string>() : ((IEnumerable<string>) stored).ToList<string>();
+      List<string> positions = stored == null ? new List<string>() : stored.ToList<string>();
       // One entry per path, matched without regard to case; a null path is stored as the empty
       // key.
-      positions.RemoveAll((Predicate<string>) (s => s.StartsWith(path + ";", true, (CultureInfo) null)));
+      positions.RemoveAll(s => s.StartsWith(path + ";", true, null));
       // Entry format is "path;state,x,y,w,h", for example "a.ifc;16,10,20,800,600".
       string entry = string.Format("{0};{1},{2},{3},{4},{5}", new object[6]
       {
-        (object) path,
-        (object) state,
-        (object) bounds.X,
-        (object) bounds.Y,
-        (object) bounds.Width,
-        (object) bounds.Height
+        path,
+        state,
+        bounds.X,
+        bounds.Y,
+        bounds.Width,
+        bounds.Height
       });
       positions.Insert(0, entry);
       // Keeps at most the 16 most recent window positions.
       string[] kept = positions.Take<string>(Math.Min(16, positions.Count)).ToArray<string>();
-      System.Windows.Forms.Application.UserAppDataRegistry.SetValue("fp", (object) kept);
+      System.Windows.Forms.Application.UserAppDataRegistry.SetValue("fp", kept);
     }
 
     protected override void OnCreateControl()
     {
       // The form's own part raises Load; Mono's window timers (the idle updates) tick only after it.
       base.OnCreateControl();
-      this.flags = (int) System.Windows.Forms.Application.UserAppDataRegistry.GetValue("fl", (object) 0);
-      string fileToOpen = (string) null;
+      this.flags = (int) System.Windows.Forms.Application.UserAppDataRegistry.GetValue("fl", 0);
+      string fileToOpen = null;
       string[] commandLineArgs = Environment.GetCommandLineArgs();
       if (commandLineArgs.Length > 1)
         fileToOpen = commandLineArgs[1];
@@ -406,7 +406,7 @@ namespace Apex
           {
             fileToOpen = System.Windows.Forms.Application.UserAppDataRegistry.GetValue("lod") as string;
             if (fileToOpen != null && !System.IO.File.Exists(fileToOpen))
-              fileToOpen = (string) null;
+              fileToOpen = null;
             System.Windows.Forms.Application.UserAppDataRegistry.DeleteValue("lod", false);
           }
         }
@@ -449,7 +449,7 @@ namespace Apex
       {
         this.SavePos(this.path);
         if (this.path != null)
-          System.Windows.Forms.Application.UserAppDataRegistry.SetValue("lod", (object) this.path);
+          System.Windows.Forms.Application.UserAppDataRegistry.SetValue("lod", this.path);
         else
           System.Windows.Forms.Application.UserAppDataRegistry.DeleteValue("lod", false);
       }
@@ -481,10 +481,10 @@ namespace Apex
         if (view != null)
           selectedStub = view.GetSelectedNodes().OfType<IfcStub>().FirstOrDefault<IfcStub>();
         else
-          selectedStub = (IfcStub) null;
+          selectedStub = null;
       }
       else
-        selectedStub = (IfcStub) null;
+        selectedStub = null;
       IfcStub ifcStub3 = selectedStub;
       if (test != null)
         return ifcStub3 == null ? 0 : 1;
@@ -503,8 +503,8 @@ namespace Apex
         return 1;
       if (!this.AskSave())
         return 1;
-      this.SetDocument(new Document() { Nodes = new INode[1]{ (INode) new Plan() { Nodes = new INode[1]{ (INode) new Node2D() { Name = "InfoBox" } } } } }, (INode[]) null, (DynaForm.Window) null);
-      this.path = (string) null;
+      this.SetDocument(new Document() { Nodes = new INode[1]{ new Plan() { Nodes = new INode[1]{ new Node2D() { Name = "InfoBox" } } } } }, null, null);
+      this.path = null;
       this.UpdateTitle();
       return 1;
     }
@@ -517,8 +517,8 @@ namespace Apex
       {
         openFileDialog.Multiselect = true;
         openFileDialog.DefaultExt = "ifc";
-        openFileDialog.FilterIndex = (int) System.Windows.Forms.Application.UserAppDataRegistry.GetValue("ofi", (object) 0);
-        if (openFileDialog.ShowDialog((IWin32Window) this) != DialogResult.OK)
+        openFileDialog.FilterIndex = (int) System.Windows.Forms.Application.UserAppDataRegistry.GetValue("ofi", 0);
+        if (openFileDialog.ShowDialog(this) != DialogResult.OK)
           return 1;
         // Picking exactly two files also runs a tree comparison; after that only the file named
         // first in FileName is loaded.
@@ -527,7 +527,7 @@ namespace Apex
         if (!this.LoadFile(openFileDialog.FileName))
           return 1;
         // Filter index is remembered only after a successful load.
-        System.Windows.Forms.Application.UserAppDataRegistry.SetValue("ofi", (object) openFileDialog.FilterIndex);
+        System.Windows.Forms.Application.UserAppDataRegistry.SetValue("ofi", openFileDialog.FilterIndex);
       }
       return 1;
     }
@@ -547,17 +547,17 @@ namespace Apex
         // load as a document whose first node is used.
         IfcNode ifcNode = new IFCHandler().ReadFile(fileName, "");
         ifcNode.ApplyParentageRecursive(ifcNode);
-        return (INode) ifcNode;
+        return ifcNode;
       }
       Document document = Document.Load(fileName, true);
-      return (INode) document.Nodes[0];
+      return document.Nodes[0];
     }
 
     private bool LoadFile(string fileName)
     {
       // The current document is dropped before loading so that a failed load leaves an empty
       // window.
-      this.SetDocument((Document) null, (INode[]) null, (DynaForm.Window) null);
+      this.SetDocument(null, null, null);
       this.UpdateTitle();
       this.AddToRecentFiles(fileName);
       switch (System.IO.Path.GetExtension(fileName).ToLower())
@@ -566,7 +566,7 @@ namespace Apex
         case ".ifc":
         case ".qbim":
           fileName = ApexMDI.MaybeDeleteRelatedQBim(new RegStrings("mru"), fileName);
-          string fileNameOnly = ((IEnumerable<string>) fileName.Split('\\')).Last<string>();
+          string fileNameOnly = fileName.Split('\\').Last<string>();
           // .Result blocks the UI thread until the load task finishes.
           if (!Plan.View.LoadIfcDocument(fileName, fileNameOnly, "", this, false).Result)
           {
@@ -612,7 +612,7 @@ namespace Apex
         saveFileDialog.DefaultExt = ".qbim";
         saveFileDialog.Filter = "Apex Files|*.apex|Quick Load Files|*.qbim|O2C Files|*.o2c|STL Files|*.stl|IFC Files|*.ifc2|All Files|*.*";
         saveFileDialog.FileName = this.path;
-        if (saveFileDialog.ShowDialog((IWin32Window) this) != DialogResult.OK)
+        if (saveFileDialog.ShowDialog(this) != DialogResult.OK)
           return 1;
         this.Cursor = Cursors.WaitCursor;
         if (!this.SaveDocument(saveFileDialog.FileName))
@@ -633,7 +633,7 @@ namespace Apex
         return 1;
       if (!this.AskSave())
         return 1;
-      this.SetDocument((Document) null, (INode[]) null, (DynaForm.Window) null);
+      this.SetDocument(null, null, null);
       this.UpdateTitle();
       return 1;
     }
@@ -656,8 +656,8 @@ namespace Apex
             string text = path;
             // path is the foreach variable, which is scoped per iteration in C# 5 and later, so
             // each item captures its own file.
-            ToolStripMenuItem stripMenuItem = new ToolStripMenuItem(string.Format("&{0} {1}", (object) (index = index + 1), (object) text), (Image) null, (EventHandler) ((sender, args) => this.OnFileMru((object) path)));
-            items.Insert(i++, (ToolStripItem) stripMenuItem);
+            ToolStripMenuItem stripMenuItem = new ToolStripMenuItem(string.Format("&{0} {1}", index = index + 1, text), null, (sender, args) => this.OnFileMru(path));
+            items.Insert(i++, stripMenuItem);
           }
         }
         // The placeholder item stays visible only when the list is empty.
@@ -705,7 +705,7 @@ namespace Apex
     {
       if (test != null)
         return 1;
-      this.ShowView(typeof (PropertiesView), (string) null);
+      this.ShowView(typeof (PropertiesView), null);
       return 1;
     }
 
@@ -725,16 +725,16 @@ namespace Apex
           ToolStrip toolStrip = toolStrip1;
           // One item per toolbar in the panel, checked while it is visible; clicking it toggles
           // the toolbar stored in Tag.
-          ToolStripMenuItem stripMenuItem = new ToolStripMenuItem(string.Format("&{0} {1}", (object) (toolbarCount = toolbarCount + 1), (object) toolStrip.ToString()), (Image) null, (EventHandler) ((sender, args) =>
+          ToolStripMenuItem stripMenuItem = new ToolStripMenuItem(string.Format("&{0} {1}", toolbarCount = toolbarCount + 1, toolStrip.ToString()), null, (sender, args) =>
           {
             ToolStrip tag = (ToolStrip) (sender as ToolStripMenuItem).Tag;
             tag.Visible = !tag.Visible;
-          }))
+          })
           {
             Checked = toolStrip.Visible,
-            Tag = (object) toolStrip
+            Tag = toolStrip
           };
-          items.Insert(i++, (ToolStripItem) stripMenuItem);
+          items.Insert(i++, stripMenuItem);
         }
       }
       toolStripItem.Visible = toolbarCount == 0;
@@ -743,10 +743,10 @@ namespace Apex
 
     public void SetLoadedDoc(Document doc, string path, string fileName, Plan.View planView, Plan plan)
     {
-      this.SetDocument(doc, (INode[]) null, planView.Parent as DynaForm.Window);
+      this.SetDocument(doc, null, planView.Parent as DynaForm.Window);
       doc.PlanControl = planView;
       // Assigns only the parameter, so this.path is left unchanged.
-      path = (string) null;
+      path = null;
       this.UpdateTitle();
       this.AddToRecentFiles(fileName);
     }
