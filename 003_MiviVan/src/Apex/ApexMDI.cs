@@ -485,14 +485,13 @@ namespace Apex
       }
       else
         selectedStub = null;
-      IfcStub ifcStub3 = selectedStub;
       if (test != null)
-        return ifcStub3 == null ? 0 : 1;
+        return selectedStub == null ? 0 : 1;
       // Writes into a file named "OneMesh" in the working directory, replacing any earlier one.
       using (FileStream fileStream = System.IO.File.Create("OneMesh"))
       {
         if (!fileStream.SafeFileHandle.IsInvalid)
-          this.document.PlanView.DDC.dc.SaveOneMesh(fileStream.SafeFileHandle.DangerousGetHandle(), ifcStub3.MeshPtr, 49);
+          this.document.PlanView.DDC.dc.SaveOneMesh(fileStream.SafeFileHandle.DangerousGetHandle(), selectedStub.MeshPtr, 49);
       }
       return 1;
     }
@@ -653,10 +652,9 @@ namespace Apex
         {
           if (!string.IsNullOrEmpty(path))
           {
-            string text = path;
             // path is the foreach variable, which is scoped per iteration in C# 5 and later, so
             // each item captures its own file.
-            ToolStripMenuItem stripMenuItem = new ToolStripMenuItem(string.Format("&{0} {1}", index = index + 1, text), null, (sender, args) => this.OnFileMru(path));
+            ToolStripMenuItem stripMenuItem = new ToolStripMenuItem(string.Format("&{0} {1}", index = index + 1, path), null, (sender, args) => this.OnFileMru(path));
             items.Insert(i++, stripMenuItem);
           }
         }
@@ -720,9 +718,8 @@ namespace Apex
       ToolStripPanel toolStripPanel = this.Controls.OfType<ToolStripPanel>().FirstOrDefault<ToolStripPanel>();
       if (toolStripPanel != null)
       {
-        foreach (ToolStrip toolStrip1 in toolStripPanel.Controls.OfType<ToolStrip>())
+        foreach (ToolStrip toolStrip in toolStripPanel.Controls.OfType<ToolStrip>())
         {
-          ToolStrip toolStrip = toolStrip1;
           // One item per toolbar in the panel, checked while it is visible; clicking it toggles
           // the toolbar stored in Tag.
           ToolStripMenuItem stripMenuItem = new ToolStripMenuItem(string.Format("&{0} {1}", toolbarCount = toolbarCount + 1, toolStrip.ToString()), null, (sender, args) =>
