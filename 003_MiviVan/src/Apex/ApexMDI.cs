@@ -110,14 +110,14 @@ namespace Apex
       get
       {
         // Startup values run 0..15; for example flags 0x203 gives Startup 3.
-        return this.flags & 15;
+        return this.flags & startupMask;
       }
       set
       {
         // -16 is ~15; this clears only the startup nibble and keeps the colour bits, then stores
         // the new value clipped to 0..15.
         this.flags &= -16;
-        this.flags |= value & 15;
+        this.flags |= value & startupMask;
         System.Windows.Forms.Application.UserAppDataRegistry.SetValue("fl", this.flags);
       }
     }
@@ -352,7 +352,7 @@ namespace Apex
       if (file.EndsWith(".stl", StringComparison.CurrentCultureIgnoreCase) || file.EndsWith(".o2c", StringComparison.CurrentCultureIgnoreCase))
         return;
       // Recent list is kept to 9 entries, newest first.
-      RegStrings.AddFirst("mru", 9, file);
+      RegStrings.AddFirst("mru", mru_max, file);
     }
 
     private void SavePos(string path)
@@ -668,7 +668,7 @@ namespace Apex
         pathToOpen = ApexMDI.MaybeDeleteRelatedQBim(strings, pathToOpen);
         // The opened entry is removed here; LoadFile then adds it back at the top.
         strings.RemoveAll(pathToOpen);
-        strings.Save(9);
+        strings.Save(mru_max);
         this.LoadFile(pathToOpen);
       }
       return 0;
