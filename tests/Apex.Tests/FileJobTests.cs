@@ -15,7 +15,7 @@ using Xunit;
 namespace Apex.Tests
 {
 	/// <summary>
-	/// The main window's File jobs (issue 14) on copies of the small test models in a temporary
+	/// The main window's File jobs on copies of the small test models in a temporary
 	/// folder, since loading writes a .qbim beside the file. Files are opened through the window's
 	/// own LoadFile, which the Open dialog, the command line and the recent files list all call.
 	/// Each test runs on an STA thread like Program.Main (the view asks for one).

@@ -15,7 +15,7 @@ using Xunit;
 namespace Apex.Tests
 {
 	/// <summary>
-	/// The main window's jobs (issue 14), run on the window that Program.Main starts. The window's
+	/// The main window's jobs, run on the window that Program.Main starts. The window's
 	/// handle is made without OnCreateControl, which would open the test runner's arguments as a file.
 	/// </summary>
 	public class ShellTests

@@ -10,7 +10,7 @@ using Xunit;
 namespace Apex.Tests
 {
 	/// <summary>
-	/// The split jobs (issue 17) started as a user starts them: the view's context menu on the
+	/// The split jobs started as a user starts them: the view's context menu on the
 	/// selected products, or the mouse in the view; on two overlapping boxes (boxes2x3.ifc: box A
 	/// 4 x 1 x 1 m, box B 1 x 2 x 2 m standing across its middle).
 	/// </summary>

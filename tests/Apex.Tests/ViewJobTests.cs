@@ -10,7 +10,7 @@ using Xunit;
 namespace Apex.Tests
 {
 	/// <summary>
-	/// The 3D view's jobs (issue 15) driven as a user drives them: mouse messages reach the view's own
+	/// The 3D view's jobs driven as a user drives them: mouse messages reach the view's own
 	/// window procedure, on the small IFC2x3 model loaded in the viewer control.
 	/// </summary>
 	public class ViewJobTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace Apex.Tests
 {
 	/// <summary>
-	/// The viewer control's remaining jobs (issue 19): events, measurement, splitting and the view's
+	/// The viewer control's remaining jobs: events, measurement, splitting and the view's
 	/// image, called as the example host calls the control, on a copy of the small IFC2x3 model.
 	/// </summary>
 	public class ViewerControlJobTests

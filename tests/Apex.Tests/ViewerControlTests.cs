@@ -8,7 +8,7 @@ using Xunit;
 namespace Apex.Tests
 {
 	/// <summary>
-	/// The viewer control's jobs (issue 19), run through the control hosted in a form as a container
+	/// The viewer control's jobs, run through the control hosted in a form as a container
 	/// hosts it, on a copy of the small IFC2x3 model (the quick-load cache is written beside it).
 	/// </summary>
 	public class ViewerControlTests
