@@ -403,13 +403,13 @@ namespace Apex
 				List<INode> list = new List<INode>();
 				foreach (Node v in data.Selection)
 				{
-					var v2 = v as IfcStub;
-					if (v2 != null)
+					var stub = v as IfcStub;
+					if (stub != null)
 					{
 						// Each stub's GlobalId is expanded into every meshy product sharing it in
 						// the plan's quick loads, and first keeps the id of the first stub seen.
-						list.AddRange(iIfcProductRoot.GuidToProducts(v2.GlobalId, Meshness.Yes));
-						first = first ?? v2.GlobalId;
+						list.AddRange(iIfcProductRoot.GuidToProducts(stub.GlobalId, Meshness.Yes));
+						first = first ?? stub.GlobalId;
 					}
 				}
 

@@ -167,19 +167,19 @@ namespace Apex
 
 		public INode ReadNode(Type[] types, bool isShared)
 		{
-			var a = new List<INode>();
+			var nodes = new List<INode>();
 			foreach (var t in types)
 			{
 				var node = ReadNode(t, isShared);
 				if (node != null)
 				{
-					a.Add(node);
+					nodes.Add(node);
 				}
 			}
 			if(!isShared)
-				return new IfcFileGroups(){Nodes = a.ToArray()};
+				return new IfcFileGroups(){Nodes = nodes.ToArray()};
 			else 
-				return new IfcFileShared(){Nodes = a.ToArray()};
+				return new IfcFileShared(){Nodes = nodes.ToArray()};
 		}
 
 		public INode ReadNode(Type type, bool isShared)

@@ -328,12 +328,12 @@ namespace Apex
 					case MSG.IdleUpdate:
 						if (this.Plan != null)
 						{
-							Inval flag = this.Plan.LowerFlags;
-							if (flag != 0)
+							Inval lowerFlags = this.Plan.LowerFlags;
+							if (lowerFlags != 0)
 							{
 								// Only the Render flag asks for a repaint; other invalidation
 								// flags are ignored here.
-								if ((flag & Inval.Render) != 0)
+								if ((lowerFlags & Inval.Render) != 0)
 								{
 									RequestRepaint();
 								}

@@ -755,7 +755,7 @@ namespace Apex
 						return;
 					}
 					plan.Portal.ShowUserClipTools = false;
-					bool flag = Tool.ControlPressed && this.MeasurementDimensionality == 0 && this.planView.CursorAction == GizmoPickAction.MeasureFree;
+					bool accumulate = Tool.ControlPressed && this.MeasurementDimensionality == 0 && this.planView.CursorAction == GizmoPickAction.MeasureFree;
 					if (lastTool == null)
 					{
 						this.planView.SetCursor(planView.CompositeCursor(false, this.measurementDimensionality, -1), true);
@@ -767,7 +767,7 @@ namespace Apex
 						{
 							// A new selection mesh replaces the previous ones, unless Control is
 							// held in free zero-dimension mode, where the meshes build up.
-							if (this.selectionMesh.Count > 0 && !flag)
+							if (this.selectionMesh.Count > 0 && !accumulate)
 							{
 								foreach (ToolMesh toolMesh in this.selectionMesh)
 								{
@@ -789,7 +789,7 @@ namespace Apex
 								WorldQuat = worldQuat
 							};
 							this.terminals.Add(item);
-							if (flag || this.terminals.Count != 2)
+							if (accumulate || this.terminals.Count != 2)
 							{
 								this.firstDimensionality = this.measurementDimensionality;
 								this.planView.SetCursor(this.planView.CompositeCursor(false, this.firstDimensionality, this.measurementDimensionality), true);

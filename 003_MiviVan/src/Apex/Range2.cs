@@ -162,12 +162,12 @@ namespace Apex
         {
             get
             {
-                int num = 0;
+                int dimensions = 0;
                 // Counts the axes with nonzero extent: 0 for a point, 1 for a line, 2 for a
                 // rectangle.
-                if (X.Min < X.Max) num++;
-                if (Y.Min < Y.Max) num++;
-                return num;
+                if (X.Min < X.Max) dimensions++;
+                if (Y.Min < Y.Max) dimensions++;
+                return dimensions;
             }
         }
         /// <summary>
