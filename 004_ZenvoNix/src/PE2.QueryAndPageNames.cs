@@ -54,18 +54,18 @@ namespace ZenvoNix
 
                 case ReportScope.cView:
                 {
-                    object projectIdLst = ((BarChartView)m_Proj.CurrentView).AllTaskBaseIds();
+                    object taskIdLst = ((BarChartView)m_Proj.CurrentView).AllTaskBaseIds();
                     // An upper bound of -1 is an empty array, meaning the view shows no tasks. An
                     // empty string is returned so the caller can stop.
-                    if (Information.UBound((Array)projectIdLst, 1) == -1)
+                    if (Information.UBound((Array)taskIdLst, 1) == -1)
                     {
                         LogWarning(Langs.GT("NoTasksInView"));
                         return "";
                     }
-                    var taskIdStrList = new string[Information.UBound((Array)projectIdLst, 1) + 1];
+                    var taskIdStrList = new string[Information.UBound((Array)taskIdLst, 1) + 1];
                     int lastTask = Information.UBound(taskIdStrList, 1);
                     for (int x = Information.LBound(taskIdStrList, 1); x <= lastTask; x++)
-                        taskIdStrList[x] = Conversions.ToString(NewLateBinding.LateIndexGet(projectIdLst, new object[] { x }, null));
+                        taskIdStrList[x] = Conversions.ToString(NewLateBinding.LateIndexGet(taskIdLst, new object[] { x }, null));
                     GetQueryChartList = "TASKBASE.id in (" + Strings.Join(taskIdStrList, ",") + ")";
                     m_rescheduleChartIds = new int[1];
                     break;
