@@ -61,9 +61,9 @@ namespace MiviVan.IFC4
 			// puts the centre so that the slope at x = 0 matches StartGradient. If |x ± G·chord|
 			// goes beyond the radius, the square root returns NaN.
 			if (isConvex)
-				return StartHeight - Math.Sqrt(radius * radius - Math.Pow(x + StartGradient * chord, 2)) + chord;
-			else
 				return StartHeight + Math.Sqrt(radius * radius - Math.Pow(x - StartGradient * chord, 2)) - chord;
+			else
+				return StartHeight - Math.Sqrt(radius * radius - Math.Pow(x + StartGradient * chord, 2)) + chord;
 		}
 
 	}
