@@ -38,5 +38,27 @@ namespace Apex.Tests
 			var y = arc.GetYAtT01(context, 1);
 			Assert.Equal(15 + side * 5, y, 0);
 		}
+
+		/// <summary>An edge against its curve's sense runs from its end to its start, whether the curve trims it (a line) or not (a trimmed curve).</summary>
+		[Fact]
+		public void EdgeCurve_AgainstTheCurveSenseRunsEndFirstOnBothPaths()
+		{
+			var root = ReadSmall4With("IFC4",
+				"#70=IFCCARTESIANPOINT((0.,0.,0.));",
+				"#71=IFCCARTESIANPOINT((10.,0.,0.));",
+				"#72=IFCVERTEXPOINT(#70);",
+				"#73=IFCVERTEXPOINT(#71);",
+				"#74=IFCVECTOR(#12,1.);",
+				"#75=IFCLINE(#70,#74);",
+				"#76=IFCTRIMMEDCURVE(#75,(IFCPARAMETERVALUE(0.)),(IFCPARAMETERVALUE(10.)),.T.,.PARAMETER.);",
+				"#77=IFCEDGECURVE(#72,#73,#76,.F.);",
+				"#78=IFCEDGECURVE(#72,#73,#75,.F.);");
+			var edges = root.GetIfcNodes<MiviVan.IFC4.IfcEdgeCurve>().OrderBy(e => e.IDNumber).ToArray();
+			var context = new RenderContext(null, null);
+			var viaLine = edges[1].GetPoints(context, true);
+			var viaFallback = edges[0].GetPoints(context, true);
+			Assert.Equal(new[] { 10d, 0d }, viaLine.Select(p => p.X));
+			Assert.Equal(new[] { 10d, 0d }, viaFallback.Select(p => p.X));
+		}
 	}
 }

@@ -46,7 +46,7 @@ namespace MiviVan.IFC4
 			bool sameSense = this.SameSense;
 			var mayBePoints = EdgeGeometry.CurvePoints3DTrimToEdgeCurve(context, this, sameSense);
 			if (mayBePoints == null) {
-				mayBePoints = base.GetPoints(context, sameSense);
+				mayBePoints = base.GetPoints(context, true);
 				
 				if (!SameSense)
 					Array.Reverse(mayBePoints);
