@@ -60,5 +60,20 @@ namespace Apex.Tests
 			Assert.Equal(new[] { 10d, 0d }, viaLine.Select(p => p.X));
 			Assert.Equal(new[] { 10d, 0d }, viaFallback.Select(p => p.X));
 		}
+
+		/// <summary>A span placement's effective distance is its start distance plus half the span.</summary>
+		[Fact]
+		public void LinearSpanPlacement_EffectiveDistanceIsTheMidSpan()
+		{
+			var root = ReadSmall4With("IFC4X3_RC2",
+				"#70=IFCCARTESIANPOINT((0.,0.,0.));",
+				"#74=IFCVECTOR(#12,1.);",
+				"#75=IFCLINE(#70,#74);",
+				"#76=IFCPOINTBYDISTANCEEXPRESSION(IFCNONNEGATIVELENGTHMEASURE(100.),$,$,$,#75);",
+				"#77=IFCLINEARSPANPLACEMENT($,#75,#76,$,20.);");
+			var placement = root.GetIfcNodes<MiviVan.IFC4x3rc2.IfcLinearSpanPlacement>().Single();
+			var context = new RenderContext(null, null);
+			Assert.Equal(110, placement.EffectiveDistanceExpression(context).EvalDistanceAlong(context), 9);
+		}
 	}
 }

@@ -38,10 +38,10 @@ public class IfcLinearSpanPlacement : IfcLinearPlacement
     public override IfcPointByDistanceExpression EffectiveDistanceExpression(Apex.RenderContext context)
     {
         IfcPointByDistanceExpression expression = (IfcPointByDistanceExpression)Distance.Clone();
-        double midSpan = expression.EvalDistanceAlong(context) + span * 0.5;
+        double midSpan = Distance.EvalDistanceAlong(context) + span * 0.5;
         IfcNonNegativeLengthMeasure measure = new IfcNonNegativeLengthMeasure { Value = midSpan };
         Apex.INode[] nodes = new IfcNonNegativeLengthMeasure[] { measure };
-        expression.Nodes = nodes;
+        expression.GetChild<IfcCurveMeasureSelect>().Nodes = nodes;
         return expression;
     }
 }
