@@ -23,9 +23,9 @@ namespace MiviVan.IFC4
         {
             get
             {
-                // Takes the first IfcMaterialProfileSet child, the same call ForProfileSet in the
-                // base class makes.
-                return GetChild <IfcMaterialProfileSet>();
+                // Takes the second IfcMaterialProfileSet child; the first is ForProfileSet of the
+                // base class.
+                return GetChild <IfcMaterialProfileSet>( 1 );
             }
         }
 
