@@ -11,7 +11,7 @@ namespace MiviVan.IFC4
 		public IfcValue UpperBoundValue { get { return IfcNode.GetOptionalChild<IfcValue>(this); } }
 
 		[ApexResource(321)]
-		public IfcValue LowerBoundValue { get { return IfcNode.GetOptionalChild<IfcValue>(this); } }
+		public IfcValue LowerBoundValue { get { return IfcNode.GetChild<IfcValue>(this, 1); } }
 
 		///// <summary>
 		///// The units associated with the value.
@@ -20,11 +20,11 @@ namespace MiviVan.IFC4
 		public IfcUnit Unit { get { return IfcNode.GetOptionalChild<IfcUnit>(this); } }
 
 		[ApexResource(323)]
-		public IfcValue SetPointValue { get { return IfcNode.GetOptionalChild<IfcValue>(this); } }
+		public IfcValue SetPointValue { get { return IfcNode.GetChild<IfcValue>(this, 2); } }
 		#region IfcNode Interface
 		/// <summary>
-		/// Upper, lower and set-point values are all IfcValue children of one node, so the getters
-		/// cannot tell them apart by type alone.
+		/// Upper, lower and set-point values are all IfcValue children of one node; each slot keeps
+		/// a select (empty when unset), so the getters tell them apart by their order 0, 1 and 2.
 		/// </summary>
 		public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
 		{

@@ -27,9 +27,8 @@ namespace MiviVan.IFC4
         private string textTransform;
         
         /// <summary>
-        /// TextIndent, LetterSpacing, WordSpacing and LineHeight all fetch the optional child of
-        /// the same type. Each getter therefore returns the same node, not the one at its own
-        /// attribute index.
+        /// TextIndent, LetterSpacing, WordSpacing and LineHeight are the IfcSizeSelect children 0 to
+        /// 3, in attribute order; each slot keeps a select, empty when the size is unset.
         /// </summary>
         [ApexResource(310)]
         public IfcSizeSelect TextIndent
@@ -63,7 +62,7 @@ namespace MiviVan.IFC4
         {
             get
             {
-                return IfcNode.GetOptionalChild<IfcSizeSelect>(this);
+                return IfcNode.GetChild<IfcSizeSelect>(this, 1);
             }
         }
         
@@ -72,7 +71,7 @@ namespace MiviVan.IFC4
         {
             get
             {
-                return IfcNode.GetOptionalChild<IfcSizeSelect>(this);
+                return IfcNode.GetChild<IfcSizeSelect>(this, 2);
             }
         }
         
@@ -90,7 +89,7 @@ namespace MiviVan.IFC4
         {
             get
             {
-                return IfcNode.GetOptionalChild<IfcSizeSelect>(this);
+                return IfcNode.GetChild<IfcSizeSelect>(this, 3);
             }
         }
         

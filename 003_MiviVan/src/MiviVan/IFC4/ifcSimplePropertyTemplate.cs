@@ -24,13 +24,13 @@ namespace MiviVan.IFC4 {
 		[Apex.ApexResource(323)]
 		public IfcPropertyEnumeration Enumerators	{	get { return IfcNode.GetOptionalChild<IfcPropertyEnumeration>(this); }		}
 		/// <summary>
-		/// Primary and secondary unit both come from GetOptionalChild of the same type, so both
-		/// getters take the same lookup path.
+		/// Primary and secondary unit are the IfcUnit children 0 and 1; each slot keeps a select,
+		/// empty when the unit is unset.
 		/// </summary>
 		[Apex.ApexResource(324)]
-		public IfcUnit PrimaryUnit	{	get { return IfcNode.GetOptionalChild<IfcUnit>(this); }		}
+		public IfcUnit PrimaryUnit	{	get { return IfcNode.GetChild<IfcUnit>(this, 0); }		}
 		[Apex.ApexResource(325)]
-		public IfcUnit SecondaryUnit	{	get { return IfcNode.GetOptionalChild<IfcUnit>(this); }		}
+		public IfcUnit SecondaryUnit	{	get { return IfcNode.GetChild<IfcUnit>(this, 1); }		}
 		[Apex.ApexResource(326)]
 		public string Expression	{	get { return expression; }		}
 		[Apex.ApexResource(327)]
