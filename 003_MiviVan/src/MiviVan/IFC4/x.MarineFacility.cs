@@ -15,19 +15,20 @@ namespace MiviVan.IFC4
         public const string TypeName = "IFCMARINEFACILITY";
 
         /// <summary>
-        /// Not nullable, because this facility reads its predefined type as required.
+        /// Nullable signed byte holding the optional facility enum; null when the attribute is
+        /// absent.
         /// </summary>
-        private sbyte predefinedType;
+        private sbyte? predefinedType;
 
         // convenience
         [ApexResource(360)]
-        public IfcMarineFacilityTypeEnum PredefinedType => (IfcMarineFacilityTypeEnum)predefinedType;
+        public IfcMarineFacilityTypeEnum? PredefinedType => (IfcMarineFacilityTypeEnum?)predefinedType;
 
         public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
         {
             base.AssignAttributes(parent, context, false);
-            // The required enum at slot 9 follows the inherited facility attributes.
-            predefinedType = GetEnum<IfcMarineFacilityTypeEnum>(9);
+            // The optional enum at slot 9 follows the inherited facility attributes.
+            predefinedType = GetOptionalEnum<IfcMarineFacilityTypeEnum>(9);
 
             if (compress) CompressSubNodes();
         }
