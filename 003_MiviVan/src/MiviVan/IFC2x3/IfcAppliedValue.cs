@@ -63,8 +63,8 @@ namespace MiviVan.IFC2x3
         }
 
         /// <summary>
-        /// The applicable date and the fixed-until date both call GetOptionalChild with the same
-        /// type.
+        /// The applicable date and the fixed-until date are the first and second date selects;
+        /// each slot keeps its select even when the date is absent.
         /// </summary>
         [Apex.ApexResource(313)]
         public IfcDateTimeSelect ApplicableDate
@@ -80,7 +80,7 @@ namespace MiviVan.IFC2x3
         {
             get
             {
-                return GetOptionalChild<IfcDateTimeSelect>();
+                return GetChild<IfcDateTimeSelect>(1);
             }
         }
 

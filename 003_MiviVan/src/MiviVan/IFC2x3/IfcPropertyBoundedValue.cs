@@ -13,15 +13,15 @@ namespace MiviVan.IFC2x3
         [ApexResource(310)]
         public IfcValue UpperBoundValue
         {
-            // Both bound getters ask for the first optional IfcValue child, so with both bounds
-            // present they return the same node.
+            // The upper bound is the first IfcValue child and the lower bound the second; each
+            // slot keeps its select even when the bound is absent.
             get { return GetOptionalChild<IfcValue>(); }
         }
 
         [ApexResource(311)]
         public IfcValue LowerBoundValue
         {
-            get { return GetOptionalChild<IfcValue>(); }
+            get { return GetChild<IfcValue>(1); }
         }
 
         [ApexResource(312)]

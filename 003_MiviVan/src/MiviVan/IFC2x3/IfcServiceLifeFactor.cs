@@ -25,19 +25,19 @@ namespace MiviVan.IFC2x3
         }
 
         /// <summary>
-        /// Upper, most-used and lower all look up the first IfcMeasureValue child, so they cannot
-        /// tell the three slots apart.
+        /// Upper, most-used and lower are the first, second and third IfcMeasureValue children;
+        /// each slot keeps its select even when the value is absent.
         /// </summary>
         [ApexResource(312)]
         public IfcMeasureValue MostUsedValue
         {
-            get { return GetChild<IfcMeasureValue>(); }
+            get { return GetChild<IfcMeasureValue>(1); }
         }
 
         [ApexResource(313)]
         public IfcMeasureValue LowerValue
         {
-            get { return GetOptionalChild<IfcMeasureValue>(); }
+            get { return GetChild<IfcMeasureValue>(2); }
         }
 
 
