@@ -32,6 +32,6 @@ namespace MiviVan.IFC2x3
         }
 
         [ApexResource(340)]
-        public IfcStairTypeEnum ShapeType => (IfcStairTypeEnum)shapeType.Value;
+        public IfcStairTypeEnum? ShapeType => (IfcStairTypeEnum?)shapeType;
     }
 }

@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using System.Linq;
+using MiviVan;
+using MiviVan.Api;
+using MiviVan.IFC2x3;
+using Xunit;
+
+namespace Apex.Tests
+{
+	public class Ifc2x3AttributeTests
+	{
+		static string Data(string name) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name);
+
+		/// <summary>small2x3.ifc with <paramref name="lines"/> added at the end of its data section.</summary>
+		static IfcNode ReadSmall2x3With(params string[] lines)
+		{
+			var file = Path.Combine(Path.GetTempPath(), "apex-tests-" + Guid.NewGuid().ToString("N") + "-extended2x3.ifc");
+			File.WriteAllText(file, File.ReadAllText(Data("small2x3.ifc")).Replace("ENDSEC;\nEND-ISO", string.Join("\n", lines) + "\nENDSEC;\nEND-ISO"));
+			var root = new IFCHandler().ReadFile(file, null);
+			root.Parent = root;
+			return root;
+		}
+
+		static double Real(IfcSelect select) => ((IfcReal)select.Value).Value;
+
+		[Fact]
+		public void CostValue_KeepsApplicableAndFixedUntilDatesApart()
+		{
+			var root = ReadSmall2x3With(
+				"#70=IFCCALENDARDATE(1,1,2020);",
+				"#71=IFCCALENDARDATE(31,12,2025);",
+				"#72=IFCCOSTVALUE('Cost',$,IFCMONETARYMEASURE(100.),$,#70,#71,'Estimate',$);");
+			var cost = root.GetIfcNodes<IfcCostValue>().Single();
+
+			Assert.Equal(70, cost.ApplicableDate.Value.IDNumber);
+			Assert.Equal(71, cost.FixedUntilDate.Value.IDNumber);
+		}
+
+		[Fact]
+		public void PropertyBoundedValue_ReadsTheLowerBound()
+		{
+			var root = ReadSmall2x3With("#70=IFCPROPERTYBOUNDEDVALUE('Range',$,IFCREAL(10.),IFCREAL(2.),$);");
+			var property = root.GetIfcNodes<IfcPropertyBoundedValue>().Single();
+
+			Assert.Equal(10d, Real(property.UpperBoundValue));
+			Assert.Equal(2d, Real(property.LowerBoundValue));
+		}
+
+		[Fact]
+		public void ServiceLifeFactor_ReadsUpperMostUsedAndLowerValues()
+		{
+			var root = ReadSmall2x3With("#70=IFCSERVICELIFEFACTOR('1Ab2Cd3Ef4Gh5Ij6Kl7Mn8',#5,'Factor',$,.A_QUALITYOFCOMPONENTS.,IFCREAL(1.2),IFCREAL(1.),IFCREAL(0.8));");
+			var factor = root.GetIfcNodes<IfcServiceLifeFactor>().Single();
+
+			Assert.Equal(1.2, Real(factor.UpperValue));
+			Assert.Equal(1.0, Real(factor.MostUsedValue));
+			Assert.Equal(0.8, Real(factor.LowerValue));
+		}
+
+		[Fact]
+		public void Stair_WithoutShapeTypeReportsNone()
+		{
+			var root = ReadSmall2x3With("#70=IFCSTAIR('2Ab2Cd3Ef4Gh5Ij6Kl7Mn8',#5,'Stair',$,$,#40,$,$,$);");
+			var stair = root.GetIfcNodes<IfcStair>().Single();
+
+			Assert.Null(stair.ShapeType);
+		}
+	}
+}
