@@ -66,5 +66,15 @@ namespace Apex.Tests
 
 			Assert.Null(stair.ShapeType);
 		}
+
+		[Fact]
+		public void TextStyleTextModel_ReadsEachSizeFromItsOwnSlot()
+		{
+			var root = ReadSmall2x3With(
+				"#73=IFCTEXTSTYLETEXTMODEL(IFCLENGTHMEASURE(1.),$,$,IFCLENGTHMEASURE(2.),IFCLENGTHMEASURE(3.),$,IFCPOSITIVELENGTHMEASURE(4.));");
+			var model = root.GetIfcNodes<IfcTextStyleTextModel>().Single();
+
+			Assert.Equal(new[] { 1d, 2d, 3d, 4d }, new[] { model.TextIndent, model.LetterSpacing, model.WordSpacing, model.LineHeight }.Select(size => IfcNode.GetDouble(size, 0)));
+		}
 	}
 }

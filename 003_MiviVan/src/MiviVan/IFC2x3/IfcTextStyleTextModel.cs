@@ -33,8 +33,8 @@ namespace MiviVan.IFC2x3 {
         //----------------------------------------------------------------------------
         [ApexResource(310)]
         public IfcSizeSelect TextIndent {
-            // The four size-select properties each ask for an optional IfcSizeSelect child, with
-            // no slot index.
+            // The four size-select properties are the first to fourth IfcSizeSelect children, in
+            // slot order.
             get { return GetOptionalChild<IfcSizeSelect>(); }
         }
 
@@ -50,12 +50,12 @@ namespace MiviVan.IFC2x3 {
 
         [ApexResource(313)]
         public IfcSizeSelect LetterSpacing {
-            get { return GetOptionalChild<IfcSizeSelect>(); }
+            get { return GetChild<IfcSizeSelect>(1); }
         }
 
         [ApexResource(314)]
         public IfcSizeSelect WordSpacing {
-            get { return GetOptionalChild<IfcSizeSelect>(); }
+            get { return GetChild<IfcSizeSelect>(2); }
         }
 
         [ApexResource(315)]
@@ -65,7 +65,7 @@ namespace MiviVan.IFC2x3 {
 
         [ApexResource(316)]
         public IfcSizeSelect LineHeight {
-            get { return GetOptionalChild<IfcSizeSelect>(); }
+            get { return GetChild<IfcSizeSelect>(3); }
         }
 
         //----------------------------------------------------------------------------
