@@ -333,5 +333,19 @@ namespace Apex.Tests
 				Assert.Equal(1, moved.Dot(camera.ZDirectionWorld) / moved.Length, 3);
 			});
 		}
+
+		/// <summary>A line event hands its handlers both ends with Y flipped and Z kept.</summary>
+		[Fact]
+		public void LineEventKeepsBothEndsZ()
+		{
+			using (var form = new AppRootForm())
+			{
+				AppRootForm.LineEventArgs seen = null;
+				form.Line += (sender, e) => seen = e;
+				form.OnLine(false, new Vector3(1, 2, 3), new Vector3(4, 5, 6));
+				Assert.Equal(new Vector3(1, -2, 3), seen.StartPos);
+				Assert.Equal(new Vector3(4, -5, 6), seen.EndPos);
+			}
+		}
 	}
 }

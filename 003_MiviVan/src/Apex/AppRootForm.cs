@@ -464,7 +464,7 @@ namespace Apex
 				{
 					Cancelled = cancelled,
 					StartPos = new Vector3(startWorld.X, -startWorld.Y, startWorld.Z),
-					EndPos = new Vector3(endWorld.X, -endWorld.Y, -endWorld.Z)
+					EndPos = new Vector3(endWorld.X, -endWorld.Y, endWorld.Z)
 				});
 		}
 
