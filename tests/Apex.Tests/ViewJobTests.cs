@@ -347,5 +347,26 @@ namespace Apex.Tests
 				Assert.Equal(new Vector3(4, -5, 6), seen.EndPos);
 			}
 		}
+
+		/// <summary>
+		/// The aligned window size leaves room for each scroll bar its style bit asks for: the
+		/// vertical bar (0x200000) narrows the client width, the horizontal one (0x100000) its height.
+		/// </summary>
+		[Theory]
+		[InlineData(0x200000, true, false)]
+		[InlineData(0x100000, false, true)]
+		public void AlignedWindowSizeLeavesRoomForTheStyledScrollBar(int style, bool vertical, bool horizontal)
+		{
+			var assembly = typeof(Plan).Assembly;
+			var position = Activator.CreateInstance(assembly.GetType("Apex.Win32+WINDOWPOS"));
+			position.GetType().GetField("cx").SetValue(position, 200);
+			position.GetType().GetField("cy").SetValue(position, 100);
+			var args = new object[] { position, style, 0, null, null };
+			typeof(Plan.View).GetMethod("AlignWindowSize", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, args);
+			int width = 200 - (vertical ? SystemInformation.VerticalScrollBarWidth : 0);
+			int height = 100 - (horizontal ? SystemInformation.HorizontalScrollBarHeight : 0);
+			Assert.Equal(((width + 3) & ~3) + 1, (int)args[3]);
+			Assert.Equal(((height + 3) & ~3) + 1, (int)args[4]);
+		}
 	}
 }

@@ -184,15 +184,15 @@ namespace Apex
 				out int widthOut, out int heightOut)
 			{
 				var rect = new Win32.RECT(new Rectangle(wpos.x, wpos.y, 0, 0));
-				// Style bit 0x100000 is WS_VSCROLL, so the client area must leave room for a
+				// Style bit 0x200000 is WS_VSCROLL, so the client area must leave room for a
 				// vertical scroll bar before the frame is added.
-				if ((style & 0x100000) > 0)
+				if ((style & 0x200000) > 0)
 				{
 					rect.Right += SystemInformation.VerticalScrollBarWidth;
 				}
-				// Style bit 0x200000 is WS_HSCROLL, which reserves the height of a horizontal
+				// Style bit 0x100000 is WS_HSCROLL, which reserves the height of a horizontal
 				// scroll bar in the same way.
-				if ((style & 0x200000) > 0)
+				if ((style & 0x100000) > 0)
 				{
 					rect.Bottom += SystemInformation.HorizontalScrollBarHeight;
 				}
