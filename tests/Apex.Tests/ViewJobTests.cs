@@ -368,5 +368,28 @@ namespace Apex.Tests
 			Assert.Equal(((width + 3) & ~3) + 1, (int)args[3]);
 			Assert.Equal(((height + 3) & ~3) + 1, (int)args[4]);
 		}
+
+		/// <summary>
+		/// A selected rectangle draws its eight grab handles into the HUD list when the view is
+		/// drawn, so a pick on that list's primitives finds the handle by its order.
+		/// </summary>
+		[Fact]
+		public void SelectedRectangleDrawsItsGrabHandles()
+		{
+			OnSta(v =>
+			{
+				var type = typeof(Plan).Assembly.GetType("Apex.Rectangle2D");
+				var rectangle = (Node)Activator.CreateInstance(type);
+				type.GetField("size", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(rectangle, new Vector2(2, 1));
+				v.Plan.AddNodes(rectangle);
+				rectangle.IsSelected = true;
+				Mouse(v, 0x0F, 0, 0, 0);
+				int first = (int)type.GetField("FirstGrabHandle").GetValue(rectangle);
+				Assert.NotEqual(-1, first);
+				var pick = new PickInfo(new System.Drawing.Point()) { IsBatched = true, Primitive = first + 4, DisplayListPtr = (IntPtr)type.GetField("GrabDisplayListPtr").GetValue(rectangle) };
+				var handle = type.GetMethod("IsGrabPrimitive").Invoke(rectangle, new object[] { pick });
+				Assert.Equal("TopRight", handle.ToString());
+			});
+		}
 	}
 }

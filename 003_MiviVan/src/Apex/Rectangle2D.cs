@@ -206,9 +206,11 @@ namespace Apex
             if (Plan.RenderingForPicking)
                 return;
 
-            // Grab handle ids are cleared after each normal render, so they only stay valid until
-            // the next one.
+            // Grab handle ids are cleared after each normal render and set again while the
+            // rectangle is selected, so they only stay valid until the next one.
             FirstGrabHandle = -1;
+            if (IsSelected)
+                RenderGrabHandles(context);
         }
 
         /// <summary>
