@@ -391,5 +391,34 @@ namespace Apex.Tests
 				Assert.Equal("TopRight", handle.ToString());
 			});
 		}
+
+		/// <summary>
+		/// An octree of the wall's and the slab's silhouettes, flattened onto X and Y, spans both:
+		/// each silhouette goes in with its own bounds.
+		/// </summary>
+		[Fact]
+		public void OctreeOfSilhouettesSpansTheProducts()
+		{
+			OnSta(v =>
+			{
+				var stubs = v.GetProductsOfType(new[] { "IfcWallStandardCase", "IfcSlab" }, true).Select(guid => (IfcStub)v.Plan.CombinedQuickLoads.GuidToProduct(guid, Meshness.Yes)).ToList();
+				Assert.Equal(2, stubs.Count);
+				var context = new RenderContext(v.DDC, v);
+				var octree = typeof(IfcStub).GetMethod("MakeOctreeOfSilhouettes", BindingFlags.Static | BindingFlags.NonPublic)
+					.Invoke(null, new object[] { context, stubs, WideMatrix43.Identity });
+				var cube = (WideRange3)octree.GetType().GetProperty("BoundingCube").GetValue(octree);
+				var silhouette = typeof(IfcStub).GetMethod("GetSilhouette", BindingFlags.Instance | BindingFlags.NonPublic);
+				foreach (var stub in stubs)
+				{
+					var box = ((FlatTriangleSoup)silhouette.Invoke(stub, new object[] { context, WideMatrix43.Identity, null })).BoundingBox;
+					Assert.False(box.IsEmpty);
+					Assert.InRange(box.X.Min, cube.X.Min - 1e-6, cube.X.Max + 1e-6);
+					Assert.InRange(box.X.Max, cube.X.Min - 1e-6, cube.X.Max + 1e-6);
+					Assert.InRange(box.Y.Min, cube.Y.Min - 1e-6, cube.Y.Max + 1e-6);
+					Assert.InRange(box.Y.Max, cube.Y.Min - 1e-6, cube.Y.Max + 1e-6);
+				}
+				Assert.Equal(stubs.Count, ((System.Collections.IEnumerable)octree.GetType().GetMethod("GetContents").Invoke(octree, null)).Cast<object>().Count());
+			});
+		}
 	}
 }

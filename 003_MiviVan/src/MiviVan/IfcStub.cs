@@ -1106,8 +1106,8 @@ namespace MiviVan
 			var fruits = new List<SilhouetteFruit>( meshStubs.Count );
 			foreach ( var stub in meshStubs )
 			{
-				var stubBbox = WideRange2.Empty;
-				var silhouette = stub.GetSilhouette( context, w2we, stubBbox );
+				var silhouette = stub.GetSilhouette( context, w2we );
+				var stubBbox = silhouette.BoundingBox.XY;
 				extent.Include( in stubBbox );
 				fruits.Add( new SilhouetteFruit( silhouette, in stubBbox ) );
 			}
