@@ -10,19 +10,13 @@ namespace Apex.Tests
 {
 	public class AlignmentCurveTests
 	{
-		static string Data(string name) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name);
-
-		static string Temp(string name) => Path.Combine(Path.GetTempPath(), "apex-tests-" + Guid.NewGuid().ToString("N") + "-" + name);
-
 		/// <summary>small4.ifc under <paramref name="schema"/>, with <paramref name="lines"/> added at the end of its data section.</summary>
 		static IfcNode ReadSmall4With(string schema, params string[] lines)
 		{
-			var file = Temp("alignment.ifc");
-			File.WriteAllText(file, File.ReadAllText(Data("small4.ifc")).Replace("FILE_SCHEMA(('IFC4'))", "FILE_SCHEMA(('" + schema + "'))")
+			var file = IfcModelTests.Temp("alignment.ifc");
+			File.WriteAllText(file, File.ReadAllText(IfcModelTests.Data("small4.ifc")).Replace("FILE_SCHEMA(('IFC4'))", "FILE_SCHEMA(('" + schema + "'))")
 				.Replace("ENDSEC;\nEND-ISO", string.Join("\n", lines) + "\nENDSEC;\nEND-ISO"));
-			var root = new IFCHandler().ReadFile(file, null);
-			root.Parent = root;
-			return root;
+			return IfcModelTests.Read(file);
 		}
 
 		/// <summary>A convex (crest) arc ends below its start tangent, a concave (sag) arc above it.</summary>

@@ -10,16 +10,12 @@ namespace Apex.Tests
 {
 	public class Ifc2x3AttributeTests
 	{
-		static string Data(string name) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name);
-
 		/// <summary>small2x3.ifc with <paramref name="lines"/> added at the end of its data section.</summary>
 		static IfcNode ReadSmall2x3With(params string[] lines)
 		{
-			var file = Path.Combine(Path.GetTempPath(), "apex-tests-" + Guid.NewGuid().ToString("N") + "-extended2x3.ifc");
-			File.WriteAllText(file, File.ReadAllText(Data("small2x3.ifc")).Replace("ENDSEC;\nEND-ISO", string.Join("\n", lines) + "\nENDSEC;\nEND-ISO"));
-			var root = new IFCHandler().ReadFile(file, null);
-			root.Parent = root;
-			return root;
+			var file = IfcModelTests.Temp("extended2x3.ifc");
+			File.WriteAllText(file, File.ReadAllText(IfcModelTests.Data("small2x3.ifc")).Replace("ENDSEC;\nEND-ISO", string.Join("\n", lines) + "\nENDSEC;\nEND-ISO"));
+			return IfcModelTests.Read(file);
 		}
 
 		static double Real(IfcSelect select) => ((IfcReal)select.Value).Value;

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using Apex;
 using MiviVan;
@@ -10,29 +8,10 @@ namespace Apex.Tests
 {
 	public class Ifc4AttributeTests
 	{
-		static string Data(string name) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name);
-
-		static string Temp(string name) => Path.Combine(Path.GetTempPath(), "apex-tests-" + Guid.NewGuid().ToString("N") + "-" + name);
-
-		static IfcNode Read(string path)
-		{
-			var root = new IFCHandler().ReadFile(path, null);
-			root.Parent = root;
-			return root;
-		}
-
-		/// <summary>small4.ifc with <paramref name="lines"/> added at the end of its data section.</summary>
-		static IfcNode ReadSmall4With(params string[] lines)
-		{
-			var file = Temp("extended4.ifc");
-			File.WriteAllText(file, File.ReadAllText(Data("small4.ifc")).Replace("ENDSEC;\nEND-ISO", string.Join("\n", lines) + "\nENDSEC;\nEND-ISO"));
-			return Read(file);
-		}
-
 		[Fact]
 		public void MaterialProfileSetUsageTapering_ReadsItsEndSet()
 		{
-			var root = ReadSmall4With(
+			var root = IfcModelTests.ReadSmall4With(
 				"#70=IFCMATERIAL('Steel',$,$);",
 				"#71=IFCMATERIALPROFILE($,$,#70,#35,$,$);",
 				"#72=IFCMATERIALPROFILE($,$,#70,#41,$,$);",
@@ -48,7 +27,7 @@ namespace Apex.Tests
 		[Fact]
 		public void PropertyBoundedValue_ReadsEachBoundFromItsOwnSlot()
 		{
-			var root = ReadSmall4With("#70=IFCPROPERTYBOUNDEDVALUE('Range',$,IFCREAL(10.),IFCREAL(2.),#6,IFCREAL(5.));");
+			var root = IfcModelTests.ReadSmall4With("#70=IFCPROPERTYBOUNDEDVALUE('Range',$,IFCREAL(10.),IFCREAL(2.),#6,IFCREAL(5.));");
 			var range = root.GetIfcNodes<IfcPropertyBoundedValue>().Single();
 
 			Assert.Equal(10.0, ((IfcReal)range.UpperBoundValue.Value).Value);
@@ -59,7 +38,7 @@ namespace Apex.Tests
 		[Fact]
 		public void TextStyleTextModel_ReadsEachSizeFromItsOwnSlot()
 		{
-			var root = ReadSmall4With("#70=IFCTEXTSTYLETEXTMODEL(IFCLENGTHMEASURE(1.),$,$,IFCLENGTHMEASURE(2.),IFCLENGTHMEASURE(3.),$,IFCLENGTHMEASURE(4.));");
+			var root = IfcModelTests.ReadSmall4With("#70=IFCTEXTSTYLETEXTMODEL(IFCLENGTHMEASURE(1.),$,$,IFCLENGTHMEASURE(2.),IFCLENGTHMEASURE(3.),$,IFCLENGTHMEASURE(4.));");
 			var model = root.GetIfcNodes<IfcTextStyleTextModel>().Single();
 
 			Assert.Equal(1.0, ((IfcReal)model.TextIndent.Value).Value);
@@ -71,7 +50,7 @@ namespace Apex.Tests
 		[Fact]
 		public void SimplePropertyTemplate_ReadsEachUnitFromItsOwnSlot()
 		{
-			var root = ReadSmall4With(
+			var root = IfcModelTests.ReadSmall4With(
 				"#70=IFCSIMPLEPROPERTYTEMPLATE('1Ab2Cd3Ef4Gh5Ij6Kl7Mn8',#5,'Both',$,.P_BOUNDEDVALUE.,'IfcLengthMeasure','IfcAreaMeasure',$,#6,#7,$,$);",
 				"#71=IFCSIMPLEPROPERTYTEMPLATE('3Ab2Cd3Ef4Gh5Ij6Kl7Mn8',#5,'Second only',$,.P_BOUNDEDVALUE.,$,'IfcAreaMeasure',$,$,#7,$,$);");
 			var templates = root.GetIfcNodes<IfcSimplePropertyTemplate>();
@@ -87,7 +66,7 @@ namespace Apex.Tests
 		[Fact]
 		public void MarineFacility_WithoutPredefinedTypeHasNone()
 		{
-			var root = ReadSmall4With(
+			var root = IfcModelTests.ReadSmall4With(
 				"#70=IFCMARINEFACILITY('2Zy1Xw2Vu3Ts4Rq5Po6Nm7',#5,'Port',$,$,#40,$,$,$,$);",
 				"#71=IFCMARINEFACILITY('3Zy1Xw2Vu3Ts4Rq5Po6Nm7',#5,'Canal',$,$,#40,$,$,$,.CANAL.);");
 			var facilities = root.GetIfcNodes<IfcMarineFacility>();

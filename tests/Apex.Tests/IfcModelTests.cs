@@ -12,9 +12,9 @@ namespace Apex.Tests
 {
 	public class IfcModelTests
 	{
-		static string Data(string name) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name);
+		internal static string Data(string name) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name);
 
-		static IfcNode Read(string path)
+		internal static IfcNode Read(string path)
 		{
 			var root = new IFCHandler().ReadFile(path, null);
 			root.Parent = root;
@@ -33,7 +33,7 @@ namespace Apex.Tests
 		static string[] Signature(IfcNode root) =>
 			Entities(root).Select(e => e.GetType().FullName + " " + ((e as IIfcGlobalID)?.GlobalId.ToString() ?? (e as IfcEntity)?.Name)).OrderBy(s => s).ToArray();
 
-		static string Temp(string name) => Path.Combine(Path.GetTempPath(), "apex-tests-" + Guid.NewGuid().ToString("N") + "-" + name);
+		internal static string Temp(string name) => Path.Combine(Path.GetTempPath(), "apex-tests-" + Guid.NewGuid().ToString("N") + "-" + name);
 
 		[Theory]
 		[InlineData("small2x3.ifc", "MiviVan.IFC2x3", "IfcWallStandardCase")]
@@ -206,7 +206,7 @@ namespace Apex.Tests
 		}
 
 		/// <summary>small4.ifc with <paramref name="lines"/> added at the end of its data section.</summary>
-		static IfcNode ReadSmall4With(params string[] lines)
+		internal static IfcNode ReadSmall4With(params string[] lines)
 		{
 			var file = Temp("extended4.ifc");
 			File.WriteAllText(file, File.ReadAllText(Data("small4.ifc")).Replace("ENDSEC;\nEND-ISO", string.Join("\n", lines) + "\nENDSEC;\nEND-ISO"));
