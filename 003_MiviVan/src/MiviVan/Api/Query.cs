@@ -748,7 +748,7 @@ namespace MiviVan.Api
 		[DataMember( Name = "Name", Order = 2 )]
 		public string Name;
 
-		[MarshalAs( UnmanagedType.ByValArray, SizeConst = 1 )]
+		[MarshalAs( UnmanagedType.SafeArray, SafeArraySubType = VarEnum.VT_RECORD )]
 		[DataMember( Name = "Properties", Order = 3 )]
 		public PropertyValue[] Properties;
 
