@@ -17,5 +17,13 @@ namespace Apex.Tests.Api
             // ID, Name, Properties and Products are one pointer each, not an inline room for one property.
             Assert.Equal(4 * IntPtr.Size, Marshal.SizeOf(typeof(PropertySet)));
         }
+
+        [Fact]
+        public void SubPropertiesAndReferencedUnitsAreMarshaledAsSafeArrays()
+        {
+            // A list in a record field can only be a SAFEARRAY; an LPArray field cannot be marshaled.
+            foreach (var field in new[] { typeof(PropertyValue).GetField("SubProperties"), typeof(Unit).GetField("RefUnits") })
+                Assert.Equal(UnmanagedType.SafeArray, ((MarshalAsAttribute)Attribute.GetCustomAttribute(field, typeof(MarshalAsAttribute))).Value);
+        }
     }
 }

@@ -788,7 +788,7 @@ namespace MiviVan.Api
 		[DataMember( Name = "Unit", Order = 4 )]
 		public Unit Unit;
 
-		[MarshalAs( UnmanagedType.LPArray )]
+		[MarshalAs( UnmanagedType.SafeArray, SafeArraySubType = VarEnum.VT_RECORD )]
 		[DataMember( Name = "SubProperties", Order = 5 )]
 		public PropertyValue[] SubProperties;
 

@@ -32,7 +32,7 @@ namespace MiviVan.Api {
         [DataMember(Name = "Name", Order = 5)]
         public string Name;
 
-        [MarshalAs(UnmanagedType.LPArray)]
+        [MarshalAs(UnmanagedType.SafeArray, SafeArraySubType = VarEnum.VT_RECORD)]
         [DataMember(Name = "RefUnits", Order = 6)]
         public Unit[] RefUnits;
     }
