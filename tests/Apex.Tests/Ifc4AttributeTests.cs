@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Apex;
 using MiviVan;
@@ -33,6 +34,21 @@ namespace Apex.Tests
 			Assert.Equal(10.0, ((IfcReal)range.UpperBoundValue.Value).Value);
 			Assert.Equal(2.0, ((IfcReal)range.LowerBoundValue.Value).Value);
 			Assert.Equal(5.0, ((IfcReal)range.SetPointValue.Value).Value);
+		}
+
+		[Theory]
+		[InlineData("IFC4", "")]
+		public void MapConversion_TurnsByItsXAxisDirection(string schema, string scalesYZ)
+		{
+			var file = IfcModelTests.Temp("map.ifc");
+			File.WriteAllText(file, File.ReadAllText(IfcModelTests.Data("small4.ifc")).Replace("('IFC4')", "('" + schema + "')").Replace("ENDSEC;\nEND-ISO",
+				"#70=IFCPROJECTEDCRS('EPSG:1',$,$,$,$,$,$);\n#71=IFCMAPCONVERSION(#14,#70,100.,50.,10.,0.,1.,2." + scalesYZ + ");\nENDSEC;\nEND-ISO"));
+			var conversion = IfcModelTests.Read(file).GetIfcNodes<IfcMapConversion>().Single();
+
+			var east = conversion.Transform.TransformCoord(new WideVector3(1, 0, 0));
+			Assert.Equal(100.0, east.X, 9);
+			Assert.Equal(52.0, east.Y, 9);
+			Assert.Equal(10.0, east.Z, 9);
 		}
 
 		[Fact]

@@ -58,9 +58,10 @@ namespace MiviVan.IFC4
 			get
 			{
 				// Example: scale 2 with eastings 100, northings 50, height 10 scales first, then
-				// shifts by (100, 50, 10); the x-axis direction values are not applied.
+				// turns about Z by the x-axis direction (abscissa, ordinate), then shifts by
+				// (100, 50, 10).
 				Apex.WideVector3 pos = new Apex.WideVector3(Eastings, Northings, OrthogonalHeight);
-				return WideMatrix43.Scaled(ScaleX).Translate(in pos);
+				return WideMatrix43.Scaled(ScaleX).RotateZ(System.Math.Atan2(XAxisOrdinate ?? 0.0, XAxisAbscissa ?? 1.0)).Translate(in pos);
 			}
 		}
 
