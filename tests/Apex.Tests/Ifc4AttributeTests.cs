@@ -38,6 +38,7 @@ namespace Apex.Tests
 
 		[Theory]
 		[InlineData("IFC4", "")]
+		[InlineData("IFC4X3_RC3", ",3.,$")]
 		public void MapConversion_TurnsByItsXAxisDirection(string schema, string scalesYZ)
 		{
 			var file = IfcModelTests.Temp("map.ifc");

@@ -48,9 +48,10 @@ namespace MiviVan.IFC4x3rc3
         }
         /// <summary>
         /// A missing Y or Z scale falls back to ScaleX. For example, ScaleX 0.5 with neither set
-        /// scales by (0.5, 0.5, 0.5). The scaling is composed first, then the translation by
-        /// Eastings, Northings and OrthogonalHeight.
+        /// scales by (0.5, 0.5, 0.5). The scaling is composed first, then the turn about Z by the
+        /// x-axis direction (XAxisAbscissa, XAxisOrdinate), then the translation by Eastings,
+        /// Northings and OrthogonalHeight.
         /// </summary>
-        public override WideMatrix43 Transform => WideMatrix43.Scaled(new WideVector3(ScaleX, scaleY ?? ScaleX, scaleZ ?? ScaleX)).Translate(new WideVector3(Eastings, Northings, OrthogonalHeight));
+        public override WideMatrix43 Transform => WideMatrix43.Scaled(new WideVector3(ScaleX, scaleY ?? ScaleX, scaleZ ?? ScaleX)).RotateZ(System.Math.Atan2(XAxisOrdinate ?? 0.0, XAxisAbscissa ?? 1.0)).Translate(new WideVector3(Eastings, Northings, OrthogonalHeight));
     }
 }
