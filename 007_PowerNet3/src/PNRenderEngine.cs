@@ -333,6 +333,7 @@ namespace PowerNet3
             Point GridHotspot=new Point(TestPoint.X-MatchedTask.WorldHotSpot.X,TestPoint.Y-MatchedTask.WorldHotSpot.Y);
             NetShape Shape = _Shape_Manager.GetShapeForType(MatchedTask);
 
+            if (Shape == null) return null;
             if (Shape.HitTest(GridHotspot)== true) return MatchedTask;
             
             return null;

@@ -163,12 +163,16 @@ namespace PowerNet3
         /// <summary>
         /// Shape numbers are 1-based: number 3 maps to ShapeDefinitions[2]. A number below 1 gives
         /// the first shape. A number above MaxShapeNo + 1 is rewritten to 1 on the task's own slot
-        /// data, so the change persists.
+        /// data, so the change persists. With no library loaded or selected there is no shape, and
+        /// null is returned.
         /// </summary>
         internal NetShape GetShapeForType(TaskBaseData TD)
         {
             try
             {
+                if (_SelectedSet == null)
+                    return null;
+
                 // When no slot drives shapes, every task gets the first shape of the selected
                 // library.
                 if (ActiveShapeDataSlot < 0)

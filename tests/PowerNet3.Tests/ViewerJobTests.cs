@@ -517,6 +517,27 @@ namespace PowerNet3.Tests
     }
 
     [Collection("viewer")]
+    public class ATaskGetsNoShapeFromAShapesFolderWithNoLibraryTest : ViewerTest
+    {
+        public ATaskGetsNoShapeFromAShapesFolderWithNoLibraryTest(ViewerFixture fixture) : base(fixture) { }
+
+        /// <summary>A shapes folder that holds no library loads none; a task then gets no shape, which the drawing skips.</summary>
+        [Fact]
+        public void ATaskGetsNoShapeFromAShapesFolderWithNoLibrary()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "pn3shapes-" + Guid.NewGuid().ToString("N")) + "/";
+            Directory.CreateDirectory(folder);
+            const System.Reflection.BindingFlags Own = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            Assert.Null(v.Ui(() =>
+            {
+                PNShapeManager shapes = new PNShapeManager(VH, false);
+                typeof(PNShapeManager).GetMethod("loadShapeLibraries", Own).Invoke(shapes, new object[] { folder });
+                return typeof(PNShapeManager).GetMethod("GetShapeForType", Own).Invoke(shapes, new object[] { VH.GetTaskDataByMirilioID(42) });
+            }));
+        }
+    }
+
+    [Collection("viewer")]
     public class AnImageNumberPastTheLoadedImagesGivesTheUnknownImageTest : ViewerTest
     {
         public AnImageNumberPastTheLoadedImagesGivesTheUnknownImageTest(ViewerFixture fixture) : base(fixture) { }
