@@ -538,6 +538,29 @@ namespace PowerNet3.Tests
     }
 
     [Collection("viewer")]
+    public class AResizedCheckBoxTellsItsResizeHandlersTest : ViewerTest
+    {
+        public AResizedCheckBoxTellsItsResizeHandlersTest(ViewerFixture fixture) : base(fixture) { }
+
+        /// <summary>A link category box widened by hand sizes itself back to its panel; each change reaches the Resize handlers.</summary>
+        [Fact]
+        public void AResizedCheckBoxTellsItsResizeHandlers()
+        {
+            int resizes = v.Ui(() =>
+            {
+                CheckBox box = v.Main.Controls.Find("LCC_1_Logic", true).OfType<CheckBox>().Single();
+                int n = 0;
+                EventHandler count = (s, e) => n++;
+                box.Resize += count;
+                box.Width += 20;
+                box.Resize -= count;
+                return n;
+            });
+            Assert.NotEqual(0, resizes);
+        }
+    }
+
+    [Collection("viewer")]
     public class AnImageNumberPastTheLoadedImagesGivesTheUnknownImageTest : ViewerTest
     {
         public AnImageNumberPastTheLoadedImagesGivesTheUnknownImageTest(ViewerFixture fixture) : base(fixture) { }

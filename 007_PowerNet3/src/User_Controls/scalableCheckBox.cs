@@ -72,6 +72,7 @@ namespace PowerNet3.User_Controls
                 CheckSize = new Rectangle(this.Margin.Left, VCO, height, height);
                 Sized = true;
             }
+            base.OnResize(e);
         }
         /// <summary>
         /// Under Mono a flow layout gives an AutoSize box its preferred size after OnResize has
