@@ -188,6 +188,19 @@ namespace ScheduleFromIFC.Tests
         }
 
         [Fact]
+        public void ACreateThatAddsAUDFBuildsOnlyFromTheSelectedModel()
+        {
+            Shared.SelectedModels.Add(Shared.tpPrj.AllIFCModels.Cast<Teamplan.IFCModel>().Single(m => m.Name == "Structure"));
+            Shared.HierarchyLevels = new List<string> { "IfcType" };
+            Shared.NameOverrideProperty = "<none>";
+            Shared.PropertyUDFMap = new List<UDFPropertMap> { new UDFPropertMap("Count") };
+
+            TPF.BuildProject();
+
+            Assert.Equal(new[] { "IfcBeam", "IfcColumn" }, ((HostProject)Shared.tpPrj).Root.Descendants("Task").Select(t => (string)t.Attribute("name")).OrderBy(n => n));
+        }
+
+        [Fact]
         public void AnAbortedCreateLeavesTheProjectUnchanged()
         {
             SelectBothModels();

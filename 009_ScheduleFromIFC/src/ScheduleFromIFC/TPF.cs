@@ -1693,15 +1693,15 @@ namespace ScheduleFromIFC
 
                 System.Windows.Forms.Application.DoEvents();
                 Shared.SelectedModels.Clear();
-                // Every model in the reopened project goes into SelectedModels. Only the ones
-                // whose IDs were selected before are also given Select().
+                // The models of the reopened project whose IDs were selected before go back into
+                // SelectedModels and are given Select().
                 foreach (Teamplan.IFCModel mdl in Shared.tpPrj.AllIFCModels)
                 {
                     if (tIds.Contains(mdl.ID))
                     {
                         mdl.Select();
+                        Shared.SelectedModels.Add(mdl);
                     }
-                    Shared.SelectedModels.Add(mdl);
                 }
 
                 // reselect the group it was on
