@@ -201,6 +201,27 @@ namespace ScheduleFromIFC.Tests
         }
 
         [Fact]
+        public void GroupsWhoseJoinedValuesMatchStayApart()
+        {
+            XElement root = ((HostProject)Shared.tpPrj).Root;
+            root.Descendants("Product").Single(p => (string)p.Attribute("ID") == "0S1").SetAttributeValue("Building", "1");
+            root.Descendants("Product").Single(p => (string)p.Attribute("ID") == "0S1").SetAttributeValue("Storey", "12");
+            root.Descendants("Product").Single(p => (string)p.Attribute("ID") == "0S2").SetAttributeValue("Building", "11");
+            root.Descendants("Product").Single(p => (string)p.Attribute("ID") == "0S2").SetAttributeValue("Storey", "2");
+            Shared.SelectedModels.Add(Shared.tpPrj.AllIFCModels.Cast<Teamplan.IFCModel>().Single(m => m.Name == "Structure"));
+            Shared.HierarchyLevels = new List<string> { "Building", "Storey", "IfcType" };
+            Shared.NameOverrideProperty = "<none>";
+
+            TPF.BuildProject();
+
+            root = ((HostProject)Shared.tpPrj).Root;
+            XElement beam = root.Descendants("ExpandedTask").Single(t => (string)t.Attribute("name") == "11").Descendants("Task").Single();
+            Assert.Equal("IfcBeam", (string)beam.Attribute("name"));
+            XElement search = root.Descendants("IFCProductSearch").Single(s => (string)s.Attribute("id") == (string)beam.Attribute("ifcproductset"));
+            Assert.Equal(new[] { "IfcBeam", "2", "11" }, search.AncestorsAndSelf("IFCProductSearch").Take(3).Select(s => (string)s.Attribute("name")));
+        }
+
+        [Fact]
         public void AnAbortedCreateLeavesTheProjectUnchanged()
         {
             SelectBothModels();

@@ -755,10 +755,10 @@ namespace ScheduleFromIFC
                     ips = RootSearch;
                     for (int i = 0; i < levels.Length - 1; i++)
                     {
-                        // The prefix key here joins the values with no separator, unlike the
-                        // preview tree. PopulateProject builds its lookup keys the same way, so
-                        // both must change together.
-                        tempKey.Append(levels[i]);
+                        // The prefix key keeps the tab after each value, as the preview tree
+                        // does, so "A"+"BC" and "AB"+"C" stay apart. PopulateProject builds its
+                        // lookup keys the same way, so both must change together.
+                        tempKey.Append(levels[i] + "\t");
                         if (!Searches.ContainsKey(tempKey.ToString()))
                         {
                             ips = ips.SubSearches.Add(levels[i]);
@@ -839,7 +839,7 @@ namespace ScheduleFromIFC
                             return;
                         }
 
-                        tempKey.Append(levels[j]);
+                        tempKey.Append(levels[j] + "\t");
                         if (!CurrentLevels.ContainsKey(tempKey.ToString()))
                         {
                             // we are at the task level
@@ -1874,7 +1874,7 @@ namespace ScheduleFromIFC
             Current = Root;
             for (int i = 0; i < levels.Length - 1; i++)
             {
-                // Unlike the search keys, the node key keeps the tab after each value. This keeps
+                // Like the search keys, the node key keeps the tab after each value. This keeps
                 // values such as "A"+"BC" and "AB"+"C" apart.
                 sb.Append(levels[i] + '\t');
                 if (!Nodes.ContainsKey(sb.ToString()))
