@@ -1816,6 +1816,7 @@ namespace ScheduleFromIFC
             catch (System.Exception exc)
             {
                 LogInternal("Error in procedure CreateUDF", exc.Message, MessageType.eError);
+                return false;
             }
 
             return true;
