@@ -235,6 +235,22 @@ namespace ScheduleFromIFC.Tests
             Assert.Equal(before, ((HostProject)Shared.tpPrj).Root.ToString());
         }
 
+        [Fact]
+        public void ACreateWhoseCodeLibraryFailsLeavesTheProjectUnchanged()
+        {
+            SelectBothModels();
+            HostProject project = (HostProject)Shared.tpPrj;
+            project.Root.Add(new XElement("CodeLibrary", new XAttribute("id", 90), new XAttribute("name", "storey")));
+            Shared.HierarchyLevels = new List<string> { "Building" };
+            Shared.NameOverrideProperty = "<none>";
+            Shared.CodeProperties = new List<string> { "Storey" };
+            string before = project.Root.ToString();
+
+            TPF.BuildProject();
+
+            Assert.Equal(before, project.Root.ToString());
+        }
+
         class OlderSuite : Teamplan.Application
         {
             public Teamplan.Application Real;

@@ -1309,7 +1309,8 @@ namespace ScheduleFromIFC
 
                 if (Shared.CodeProperties == null) Shared.CodeProperties = new List<string>();
                 Dictionary<string, Teamplan.CodeLibraryEntry> CodeEntries = AssertLibrariesandEntries(Shared.tpPrj, Shared.CodeProperties);
-                if (Shared.Abort)
+                // null: the libraries failed and the transaction was abandoned, so the build stops.
+                if (CodeEntries == null || Shared.Abort)
                 {
                     if (Shared.tpPrj.TransactionInProgress()) { Shared.tpPrj.AbandonTransaction(); }
                     return;
@@ -1456,7 +1457,7 @@ namespace ScheduleFromIFC
             {
                 LogInternal("Error in procedure AssertLibrariesandEntries", exc.Message, MessageType.eError);
                 if (Prj.TransactionInProgress()) { Prj.AbandonTransaction(); }
-                results.Clear();
+                results = null;
             }
             return results;
         }
