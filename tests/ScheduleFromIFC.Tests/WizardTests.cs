@@ -68,6 +68,23 @@ namespace ScheduleFromIFC.Tests
         }
 
         [Fact]
+        public void ASecondNextWhileThePageLoadsKeepsBackInStep()
+        {
+            SelectBothModels();
+            Shared.HierarchyLevels = new List<string> { "Building" };
+            frmMain form = new frmMain();
+            form.Show();
+
+            form.BeginInvoke((Action)(() => Click(form, "btn_Next_Click")));
+            Click(form, "btn_Next_Click");
+            Click(form, "btn_Back_Click");
+            Control shown = Get<SplitContainer>(form, "splitContainer1").Panel1.Controls[0];
+            form.Close();
+
+            Assert.Equal("uc_ModelSelector", shown.GetType().Name);
+        }
+
+        [Fact]
         public void CheckingAModelSelectsIt()
         {
             uc_ModelSelector page = new uc_ModelSelector();

@@ -49,10 +49,10 @@ namespace ScheduleFromIFC
             // PageBack still step from the page that was requested.
             m_CurPage = SelPage;
 
-            Application.DoEvents();
             try
             {
                 m_PreventRentry = true;
+                Application.DoEvents();
                 m_ParentForm = ParentForm;
                 // Removes every child except the last, which is normally the page shown until now.
                 // It stays on screen while the new page is added, and the finally block then
