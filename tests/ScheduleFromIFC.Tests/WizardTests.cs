@@ -29,6 +29,8 @@ namespace ScheduleFromIFC.Tests
             Shared.Dispose();
             Shared.tpAPP = app;
             Shared.tpPrj = app.ActiveProject;
+            // A wizard form closed by an earlier test must not stay the log's display.
+            Shared.LG.SetupLogging(new Logging.LogSettings());
         }
 
         static T Get<T>(object o, string field) => (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
