@@ -255,6 +255,22 @@ namespace ScheduleFromIFC.Tests
         }
 
         [Fact]
+        public void AnAbortedCreateThatAddsAUDFKeepsOnlyTheUDF()
+        {
+            SelectBothModels();
+            Shared.HierarchyLevels = new List<string> { "Building" };
+            Shared.CodeProperties = new List<string> { "Storey" };
+            Shared.PropertyUDFMap = new List<UDFPropertMap> { new UDFPropertMap("Count") };
+            Shared.Abort = true;
+
+            TPF.BuildProject();
+
+            XElement root = ((HostProject)Shared.tpPrj).Root;
+            Assert.Contains(root.Elements("UDF"), u => (string)u.Attribute("name") == "Count");
+            Assert.Empty(root.Elements("CodeLibrary"));
+        }
+
+        [Fact]
         public void ACreateWhoseCodeLibraryFailsLeavesTheProjectUnchanged()
         {
             SelectBothModels();

@@ -1295,9 +1295,9 @@ namespace ScheduleFromIFC
             // Shared.tpPrj again rather than hold an earlier reference.
             try
             {
-                // All the changes go into one transaction. Every abort path below abandons it, so
-                // a cancelled run leaves the project unchanged, and only a full run reaches
-                // EndTransaction.
+                // All the changes go into one transaction (a new one once AssertUDFs has reopened
+                // the project). Every abort path below abandons it, so a cancelled run leaves the
+                // project unchanged, and only a full run reaches EndTransaction.
                 Shared.tpPrj.StartTransaction("Build IFC Project");
                 if (! AssertUDFs(Shared.PropertyUDFMap, Shared.tpPrj))
                 {
@@ -1306,6 +1306,8 @@ namespace ScheduleFromIFC
 
                     return;
                 }
+                // A project that AssertUDFs reopened has no transaction yet; the rest goes into a new one.
+                if (!Shared.tpPrj.TransactionInProgress()) { Shared.tpPrj.StartTransaction("Build IFC Project"); }
 
                 if (Shared.CodeProperties == null) Shared.CodeProperties = new List<string>();
                 Dictionary<string, Teamplan.CodeLibraryEntry> CodeEntries = AssertLibrariesandEntries(Shared.tpPrj, Shared.CodeProperties);
