@@ -55,6 +55,28 @@ namespace Apex.Tests
 			Assert.Equal(new[] { 10d, 0d }, viaFallback.Select(p => p.X));
 		}
 
+		/// <summary>An IFC2x3 edge whose curve runs from its end to its start yields its points from start to end, whether the curve gives points (a polyline) or not (a line).</summary>
+		[Fact]
+		public void EdgeCurve2x3_AgainstTheCurveSenseRunsFromTheEdgeStartOnBothPaths()
+		{
+			var file = IfcModelTests.Temp("edge2x3.ifc");
+			File.WriteAllText(file, File.ReadAllText(IfcModelTests.Data("small2x3.ifc")).Replace("ENDSEC;\nEND-ISO", string.Join("\n",
+				"#70=IFCCARTESIANPOINT((0.,0.,0.));",
+				"#71=IFCCARTESIANPOINT((10.,0.,0.));",
+				"#72=IFCVERTEXPOINT(#70);",
+				"#73=IFCVERTEXPOINT(#71);",
+				"#74=IFCPOLYLINE((#71,#70));",
+				"#75=IFCDIRECTION((-1.,0.,0.));",
+				"#76=IFCVECTOR(#75,10.);",
+				"#77=IFCLINE(#71,#76);",
+				"#78=IFCEDGECURVE(#72,#73,#74,.F.);",
+				"#79=IFCEDGECURVE(#72,#73,#77,.F.);") + "\nENDSEC;\nEND-ISO"));
+			var edges = IfcModelTests.Read(file).GetIfcNodes<MiviVan.IFC2x3.IfcEdgeCurve>().OrderBy(e => e.IDNumber).ToArray();
+			var context = new RenderContext(null, null);
+			Assert.Equal(new[] { 0d, 10d }, edges[0].GetPoints(context).Select(p => p.X));
+			Assert.Equal(new[] { 0d, 10d }, edges[1].GetPoints(context).Select(p => p.X));
+		}
+
 		/// <summary>A span placement's effective distance is its start distance plus half the span.</summary>
 		[Fact]
 		public void LinearSpanPlacement_EffectiveDistanceIsTheMidSpan()

@@ -44,23 +44,15 @@ namespace MiviVan.IFC2x3
         }
 
         /// <summary>
-        /// Gives the curve the reverse flag first. If the curve returns no points, falls back to
-        /// the base edge points.
+        /// Gives the curve the reverse flag first, so its points run from the edge start to the
+        /// edge end. If the curve returns no points, falls back to the base edge points, which
+        /// already run that way.
         /// </summary>
         public override WideVector3[] GetPoints(RenderContext context)
         {
             var points = EdgeGeometry.CurvePoints3D(context, !SameSense);
             if (points == null)
-            {
                 points = base.GetPoints(context);
-                // The fallback points are flipped here as well, so both paths return points in the
-                // same direction.
-                if (!SameSense)
-                {
-                    // Reverses the array in place.
-                    Array.Reverse(points);
-                }
-            }
             return points;
         }
         public override void Serialize(Apex.Archive ar)
