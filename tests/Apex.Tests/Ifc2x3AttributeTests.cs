@@ -72,5 +72,20 @@ namespace Apex.Tests
 
 			Assert.Equal(new[] { 1d, 2d, 3d, 4d }, new[] { model.TextIndent, model.LetterSpacing, model.WordSpacing, model.LineHeight }.Select(size => IfcNode.GetDouble(size, 0)));
 		}
+
+		[Fact]
+		public void TextStyleForDefinedFont_ReadsTheBackgroundFromItsOwnSlot()
+		{
+			var root = ReadSmall2x3With(
+				"#70=IFCCOLOURRGB($,1.,0.,0.);",
+				"#71=IFCCOLOURRGB($,0.,0.,1.);",
+				"#72=IFCTEXTSTYLEFORDEFINEDFONT(#70,$);",
+				"#73=IFCTEXTSTYLEFORDEFINEDFONT(#70,#71);");
+			var styles = root.GetIfcNodes<IfcTextStyleForDefinedFont>().OrderBy(s => s.IDNumber).ToArray();
+
+			Assert.Null(styles[0].BackgroundColour?.Value);
+			Assert.Equal(70, ((IfcNode)styles[1].Colour.Value).IDNumber);
+			Assert.Equal(71, ((IfcNode)styles[1].BackgroundColour.Value).IDNumber);
+		}
 	}
 }

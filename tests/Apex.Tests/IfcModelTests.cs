@@ -214,6 +214,20 @@ namespace Apex.Tests
 		}
 
 		[Fact]
+		public void TextStyleForDefinedFont4_ReadsTheBackgroundFromItsOwnSlot()
+		{
+			var root = ReadSmall4With(
+				"#70=IFCCOLOURRGB($,1.,0.,0.);",
+				"#71=IFCCOLOURRGB($,0.,0.,1.);",
+				"#72=IFCTEXTSTYLEFORDEFINEDFONT(#70,$);",
+				"#73=IFCTEXTSTYLEFORDEFINEDFONT(#70,#71);");
+			var styles = root.GetIfcNodes<MiviVan.IFC4.IfcTextStyleForDefinedFont>().OrderBy(s => s.IDNumber).ToArray();
+
+			Assert.Null(styles[0].BackgroundColour?.Value);
+			Assert.Equal(71, ((IfcNode)styles[1].BackgroundColour.Value).IDNumber);
+		}
+
+		[Fact]
 		public void ReadFile_SplitsAnIfc4GridsAxesIntoUAndV()
 		{
 			var root = ReadSmall4With(

@@ -23,14 +23,14 @@ namespace MiviVan.IFC2x3 {
         public const string TypeName = "IFCTEXTSTYLEFORDEFINEDFONT";
         [ApexResource(310)]
         public IfcColour Colour {
-            // Both colours are children of the same type, distinguished only by the Get and
-            // GetOptional accessors.
+            // Both colours are children of the same type, the first and second IfcColour child in
+            // slot order.
             get { return GetChild<IfcColour>(); }
         }
 
         [ApexResource(311)]
         public IfcColour BackgroundColour {
-            get { return GetOptionalChild<IfcColour>(); }
+            get { return GetChild<IfcColour>(1); }
         }
 
         //----------------------------------------------------------------------------

@@ -26,7 +26,7 @@ namespace MiviVan.IFC4
 		{
 			get
 			{
-				return IfcNode.GetOptionalChild<IfcColour>(this);
+				return IfcNode.GetChild<IfcColour>(this, 1);
 			}
 		}
 
