@@ -64,6 +64,20 @@ namespace Apex.Tests
 		}
 
 		[Fact]
+		public void Inventory_KeepsItsCostValuesThroughTheCache()
+		{
+			var file = IfcModelTests.Temp("inventory2x3.ifc");
+			File.WriteAllText(file, File.ReadAllText(IfcModelTests.Data("small2x3.ifc")).Replace("ENDSEC;\nEND-ISO", string.Join("\n",
+				"#70=IFCCOSTVALUE('Current',$,IFCMONETARYMEASURE(1200.),$,$,$,'Estimate',$);",
+				"#71=IFCCOSTVALUE('Original',$,IFCMONETARYMEASURE(1500.),$,$,$,'Estimate',$);",
+				"#72=IFCINVENTORY('1Ab2Cd3Ef4Gh5Ij6Kl7Mn8',#5,'Stock',$,$,.ASSETINVENTORY.,#2,(#1),$,#70,#71);") + "\nENDSEC;\nEND-ISO"));
+			var inventory = IfcModelTests.ReadThroughCache(file).GetIfcNodes<IfcInventory>().Single();
+
+			Assert.Equal(70, inventory.CurrentValue.IDNumber);
+			Assert.Equal(71, inventory.OriginalValue.IDNumber);
+		}
+
+		[Fact]
 		public void TextStyleTextModel_ReadsEachSizeFromItsOwnSlot()
 		{
 			var root = ReadSmall2x3With(

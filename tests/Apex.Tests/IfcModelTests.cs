@@ -205,6 +205,18 @@ namespace Apex.Tests
 			Assert.Equal(0xFFFF0000u, styledItem.Diffuse());
 		}
 
+		/// <summary>Reads <paramref name="path"/> once, which writes its .pbim cache, then again from that cache alone.</summary>
+		internal static IfcNode ReadThroughCache(string path)
+		{
+			var cacheName = Path.GetFileNameWithoutExtension(path);
+			new IFCHandler().ReadFile(path, cacheName);
+			File.Delete(path);
+			var root = new IFCHandler().ReadFile(path, cacheName);
+			File.Delete(Path.Combine(TempFolders.GetQPBimPath(), cacheName + ".pbim"));
+			root.Parent = root;
+			return root;
+		}
+
 		/// <summary>small4.ifc with <paramref name="lines"/> added at the end of its data section.</summary>
 		internal static IfcNode ReadSmall4With(params string[] lines)
 		{

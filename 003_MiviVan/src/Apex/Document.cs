@@ -285,10 +285,10 @@ namespace Apex
 
                 using (MemoryStream ms = new MemoryStream())
                 {
-                    // The native format writes version 60, then the document, then the windows, in
+                    // The native format writes version 61, then the document, then the windows, in
                     // the same order Load reads them.
                     Archive ar = new Archive(ms, true)
-                    { Version = 60 };
+                    { Version = 61 };
 
                     ar.SerializeCount(ref ar.Version);
                     ar.Serialize<Document>(ref document);

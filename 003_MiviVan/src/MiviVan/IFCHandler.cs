@@ -138,10 +138,10 @@ namespace MiviVan
                 using (var fs = ReadFileStream(pbimOverrideFilename))
                 {
                     var version = Node.GetStreamFormatVersion(fs);
-                        // The cached tree is only accepted when its stream format version is 60.
+                        // The cached tree is only accepted when its stream format version is 61.
                         // Any other version falls back to parsing the text file, and the cache is
                         // then rewritten below.
-                        pbmim_exists = version == 60;
+                        pbmim_exists = version == 61;
                     if (pbmim_exists)
                     {
                              // Parent links are stored in the cache and restored here, so the
@@ -190,7 +190,7 @@ namespace MiviVan
             {
                  using (var fs = new FileStream(pbimOverrideFilename, FileMode.Create))
                 {
-                    root.SaveToStream(fs, activateDescendants: true);
+                    root.SaveToStream(fs, 61, activateDescendants: true);
                 }
             }
 

@@ -45,13 +45,18 @@ namespace MiviVan.IFC2x3
 		}
 
 		/// <summary>
-		/// Only the type is archived directly; the cost values and other references are held as
-		/// child nodes.
+		/// The type is archived directly, and from version 61 the two cost values; the other
+		/// references are held as child nodes.
 		/// </summary>
 		public override void Serialize(Archive ar)
 		{
 			base.Serialize(ar);
 			ar.Serialize(ref inventoryType);
+			if (ar.Version > 60)
+			{
+				ar.Serialize(ref currentValue);
+				ar.Serialize(ref originalValue);
+			}
 		}
 	}
 }
