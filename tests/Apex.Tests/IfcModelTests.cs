@@ -240,6 +240,24 @@ namespace Apex.Tests
 		}
 
 		[Fact]
+		public void InventoryAndAsset4_KeepTheirCostValuesThroughTheCache()
+		{
+			var file = Temp("costs4.ifc");
+			File.WriteAllText(file, File.ReadAllText(Data("small4.ifc")).Replace("ENDSEC;\nEND-ISO", string.Join("\n",
+				"#70=IFCCOSTVALUE('Current',$,IFCMONETARYMEASURE(1200.),$,$,$,'Estimate',$,$,$);",
+				"#71=IFCCOSTVALUE('Original',$,IFCMONETARYMEASURE(1500.),$,$,$,'Estimate',$,$,$);",
+				"#72=IFCCOSTVALUE('Replacement',$,IFCMONETARYMEASURE(1800.),$,$,$,'Estimate',$,$,$);",
+				"#73=IFCINVENTORY('1Ab2Cd3Ef4Gh5Ij6Kl7Mn8',#5,'Stock',$,$,.ASSETINVENTORY.,#2,(#1),$,#70,#71);",
+				"#74=IFCASSET('2Ab2Cd3Ef4Gh5Ij6Kl7Mn8',#5,'Pump',$,$,'P-1',#71,#70,#72,#2,#2,#1,$,$);") + "\nENDSEC;\nEND-ISO"));
+			var root = ReadThroughCache(file);
+			var inventory = root.GetIfcNodes<MiviVan.IFC4.IfcInventory>().Single();
+			var asset = root.GetIfcNodes<MiviVan.IFC4.IfcAsset>().Single();
+
+			Assert.Equal(new[] { 70, 71 }, new[] { inventory.CurrentValue, inventory.OriginalValue }.Select(v => v.IDNumber));
+			Assert.Equal(new[] { 71, 70, 72 }, new[] { asset.OriginalValue, asset.CurrentValue, asset.TotalReplacementCost }.Select(v => v.IDNumber));
+		}
+
+		[Fact]
 		public void ReadFile_SplitsAnIfc4GridsAxesIntoUAndV()
 		{
 			var root = ReadSmall4With(

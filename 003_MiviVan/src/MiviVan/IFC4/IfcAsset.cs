@@ -18,8 +18,8 @@ namespace MiviVan.IFC4
         private string identification;
         private string incorporationDate;
         /// <summary>
-        /// The cost values are taken from attributes 6–8, or set to null when absent. They are not
-        /// serialized.
+        /// The cost values are taken from attributes 6–8, or set to null when absent. They are
+        /// serialized from version 61.
         /// </summary>
         private IfcCostValue originalValue;
         private IfcCostValue currentValue;
@@ -75,14 +75,20 @@ namespace MiviVan.IFC4
         }
 
             /// <summary>
-            /// Only the two strings are archived. Cost values and actors are rebuilt from child
-            /// nodes.
+            /// The two strings are archived, and from version 61 the three cost values. Actors are
+            /// rebuilt from child nodes.
             /// </summary>
             public override void Serialize(Archive ar)
         {
             base.Serialize(ar);
             ar.Serialize(ref this.identification);
             ar.Serialize(ref this.incorporationDate);
+            if (ar.Version > 60)
+            {
+                ar.Serialize(ref this.originalValue);
+                ar.Serialize(ref this.currentValue);
+                ar.Serialize(ref this.totalReplacementCost);
+            }
         }
     }
 }

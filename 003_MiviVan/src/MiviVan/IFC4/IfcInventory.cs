@@ -67,10 +67,15 @@ namespace MiviVan.IFC4
         {
             base.Serialize(ar);
 
-            // Only the type and the date are archived; currentValue and originalValue are not
-            // written here.
+            // The type and the date are archived, and from version 61 currentValue and
+            // originalValue.
             ar.Serialize(ref predefinedType);
             ar.Serialize(ref lastUpdateDate);
+            if (ar.Version > 60)
+            {
+                ar.Serialize(ref currentValue);
+                ar.Serialize(ref originalValue);
+            }
         }
     }
 }
