@@ -77,6 +77,18 @@ namespace Apex.Tests
 			Assert.Equal(new[] { 0d, 10d }, edges[1].GetPoints(context).Select(p => p.X));
 		}
 
+		/// <summary>A bloss curve read back from the .pbim cache keeps its length and radius.</summary>
+		[Fact]
+		public void BlossCurve_KeepsItsLengthAndRadiusThroughTheCache()
+		{
+			var file = IfcModelTests.Temp("bloss.ifc");
+			File.WriteAllText(file, File.ReadAllText(IfcModelTests.Data("small4.ifc")).Replace("FILE_SCHEMA(('IFC4'))", "FILE_SCHEMA(('IFC4X3_RC2'))")
+				.Replace("ENDSEC;\nEND-ISO", "#70=IFCAXIS2PLACEMENT2D(#10,$);\n#71=IFCBLOSSCURVE(#70,100.,500.);\nENDSEC;\nEND-ISO"));
+			var curve = IfcModelTests.ReadThroughCache(file).GetIfcNodes<MiviVan.IFC4x3rc2.IfcBlossCurve>().Single();
+
+			Assert.Equal(new[] { 100d, 500d }, new[] { curve.CurveLength, curve.Radius });
+		}
+
 		/// <summary>A span placement's effective distance is its start distance plus half the span.</summary>
 		[Fact]
 		public void LinearSpanPlacement_EffectiveDistanceIsTheMidSpan()

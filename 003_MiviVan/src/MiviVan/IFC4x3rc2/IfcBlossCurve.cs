@@ -34,6 +34,15 @@ namespace MiviVan.IFC4x3rc2 {
 			}
 		}
 
+		public override void Serialize(Archive ar) {
+			base.Serialize(ar);
+			// Archives before version 61 hold neither the length nor the radius.
+			if (ar.Version > 60) {
+				ar.Serialize(ref curveLength);
+				ar.Serialize(ref radius);
+			}
+		}
+
 		/// <summary>
 		/// Shares the transition-segment formula, with s the distance along the curve, L the curve
 		/// length and R the radius.
