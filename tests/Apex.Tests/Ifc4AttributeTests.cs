@@ -53,6 +53,25 @@ namespace Apex.Tests
 		}
 
 		[Fact]
+		public void RelSpaceBoundary2ndLevel_TellsItsParentFromItsCorrespondingBoundaryThroughTheCache()
+		{
+			var file = IfcModelTests.Temp("boundaries4.ifc");
+			File.WriteAllText(file, File.ReadAllText(IfcModelTests.Data("small4.ifc")).Replace("ENDSEC;\nEND-ISO", string.Join("\n",
+				"#80=IFCSPACE('2Ab2Cd3Ef4Gh5Ij6Kl7Mn8',#5,'Room',$,$,#40,$,$,.ELEMENT.,.INTERNAL.,$);",
+				"#81=IFCRELSPACEBOUNDARY2NDLEVEL('3Ab2Cd3Ef4Gh5Ij6Kl7Mn8',#5,'A',$,#80,#39,$,.PHYSICAL.,.INTERNAL.,$,$);",
+				"#82=IFCRELSPACEBOUNDARY2NDLEVEL('0Bb2Cd3Ef4Gh5Ij6Kl7Mn8',#5,'B',$,#80,#39,$,.PHYSICAL.,.INTERNAL.,#81,#83);",
+				"#83=IFCRELSPACEBOUNDARY2NDLEVEL('1Bb2Cd3Ef4Gh5Ij6Kl7Mn8',#5,'C',$,#80,#39,$,.PHYSICAL.,.INTERNAL.,$,#82);") + "\nENDSEC;\nEND-ISO"));
+			var boundaries = IfcModelTests.ReadThroughCache(file).GetIfcNodes<IfcRelSpaceBoundary2ndLevel>();
+			var b = boundaries.Single(x => x.Name == "B");
+			var c = boundaries.Single(x => x.Name == "C");
+
+			Assert.Equal(81, b.ParentBoundary?.IDNumber);
+			Assert.Equal(83, b.CorrespondingBoundary?.IDNumber);
+			Assert.Null(c.ParentBoundary);
+			Assert.Equal(82, c.CorrespondingBoundary?.IDNumber);
+		}
+
+		[Fact]
 		public void TextStyleTextModel_ReadsEachSizeFromItsOwnSlot()
 		{
 			var root = IfcModelTests.ReadSmall4With("#70=IFCTEXTSTYLETEXTMODEL(IFCLENGTHMEASURE(1.),$,$,IFCLENGTHMEASURE(2.),IFCLENGTHMEASURE(3.),$,IFCLENGTHMEASURE(4.));");

@@ -15,17 +15,22 @@ namespace MiviVan.IFC4
         /// </summary>
         public const string TypeName = "IFCRELSPACEBOUNDARY1STLEVEL";
 
+        // Whether attribute 9 held a parent. Compression drops an absent one, so a corresponding
+        // boundary would otherwise be read as the parent. Unknown (null) in archives before 61.
+        protected bool? hasParentBoundary;
+
         [ApexResource(330)]
         public IfcRelSpaceBoundary1stLevel ParentBoundary
         {
             // Returns null when the optional parent is absent.
-            get { return GetOptionalChild<IfcRelSpaceBoundary1stLevel>(this); }
+            get { return hasParentBoundary == false ? null : GetOptionalChild<IfcRelSpaceBoundary1stLevel>(this); }
         }
 
         public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
         {
             // The base is passed false so compression runs here once.
             base.AssignAttributes(parent, context, false);
+            hasParentBoundary = SetOptionalValueAsNull<IfcRelSpaceBoundary1stLevel>(9) is IfcRelSpaceBoundary1stLevel;
 
             if (compress)
                 CompressSubNodes(this);
@@ -34,6 +39,8 @@ namespace MiviVan.IFC4
         public override void Serialize(Archive ar)
         {
             base.Serialize(ar);
+            if (ar.Version > 60)
+                ar.Serialize(ref hasParentBoundary);
         }
     }
 }

@@ -18,8 +18,8 @@ namespace MiviVan.IFC4
         [ApexResource(340)]
         public IfcRelSpaceBoundary2ndLevel CorrespondingBoundary
         {
-            // Returns null when no corresponding boundary is present.
-            get { return GetOptionalChild<IfcRelSpaceBoundary2ndLevel>(this); }
+            // Returns null when no corresponding boundary is present. A 2nd-level parent comes first.
+            get { return GetChild<IfcRelSpaceBoundary2ndLevel>(this, hasParentBoundary == true && ParentBoundary is IfcRelSpaceBoundary2ndLevel ? 1 : 0); }
         }
 
         public override void AssignAttributes(IfcNode parent, AssignContext context, bool compress)
