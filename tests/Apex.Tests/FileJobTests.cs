@@ -260,6 +260,24 @@ namespace Apex.Tests
 		}
 
 		/// <summary>
+		/// Points stored at an archive version before 10 (as floats) read back as they were, and the
+		/// stored array is left as it was.
+		/// </summary>
+		[Fact]
+		public void PointsStoredAtAnOldArchiveVersionReadBack()
+		{
+			var points = new[] { new WideVector3(1, 2, 3), new WideVector3(4.5, 5, 6) };
+			var stored = points;
+			var stream = new MemoryStream();
+			new Archive(stream, true) { Version = 9 }.Serialize(ref stored);
+			stream.Position = 0;
+			WideVector3[] read = null;
+			new Archive(stream, false) { Version = 9 }.Serialize(ref read);
+			Assert.Same(points, stored);
+			Assert.Equal(points, read);
+		}
+
+		/// <summary>
 		/// The properties follow the window last clicked: a tree row, then the view, then a tree row
 		/// again (the document's, which the view's list does not hold).
 		/// </summary>

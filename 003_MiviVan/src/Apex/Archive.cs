@@ -1006,11 +1006,14 @@ namespace Apex
 		
 		public void Serialize(ref WideVector3[] a)
 		{
-			// Files before version 10 store Vector3 points, which are widened here.
+			// Files before version 10 store Vector3 points, which are narrowed when storing and
+			// widened when loading.
 			if (Version < 10)
 			{
-				Vector3[] b = null;
+				Vector3[] b = Storing ? a?.Select(v => v.Narrow).ToArray() : null;
 				SerializeStructArray(ref b);
+				if (Storing)
+					return;
 				if (b == null)
 				{
 					a = null;
