@@ -114,6 +114,31 @@ namespace Apex.Tests
 			OnBoxes(v => Assert.Equal(3.5, Volume(v, Box(v, BoxB)) / 1e9, 6));
 		}
 
+		/// <summary>
+		/// Box B held twice under its GUID (a copy as the model makes for a second floor): the host's
+		/// merge of A and B takes both copies of B out of the tree and the lookup, and its unmerge puts
+		/// both back.
+		/// </summary>
+		[Fact]
+		public void MergeTakesEveryCopyOfAProduct()
+		{
+			OnBoxes(v =>
+			{
+				Guid a = Box(v, BoxA), b = Box(v, BoxB);
+				var original = Stub(v, b);
+				var parent = original.Parent;
+				var model = (IfcQuickLoad)v.Plan.CombinedQuickLoads.Locate(b, Meshness.Yes);
+				var copy = new IfcStub(b);
+				model.CopyProductRecursive(v.Plan, original, copy, model.SolidDisplayList.PipeInto, false);
+				parent.AddNodes(copy);
+				Assert.True(v.MergeSplitProducts(new[] { a, b }, out Guid merged));
+				Assert.Empty(v.Plan.CombinedQuickLoads.GuidToProducts(b, Meshness.Yes));
+				Assert.DoesNotContain(parent.Nodes, n => n == original || n == copy);
+				v.UnmergeProduct(merged);
+				Assert.Equal(new[] { original, copy }, v.Plan.CombinedQuickLoads.GuidToProducts(b, Meshness.Yes));
+			});
+		}
+
 		/// <summary>Grid parts selected together and merged from the context menu make one product of the whole volume.</summary>
 		[Fact]
 		public void MergeSplitPartsBack()

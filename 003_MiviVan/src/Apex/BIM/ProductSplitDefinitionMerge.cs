@@ -271,15 +271,18 @@ namespace Apex.BIM
             MeshReduction.ReduceMesh(null, newPart, true, false);
             newPart.CauseRebuild();
 
-            // The parent and source arrays are indexed in parallel with mergeGuids. Entries whose
-            // product has vanished stay null, and Unapply skips them when restoring.
-            mergeParents = new IfcStub[mergeGuids.Length];
-            mergeSource = new IfcStub[mergeGuids.Length];
+            // The parent and source arrays hold one entry for each copy of each merged GUID (all
+            // copies went into the mesh, so all are detached; a GUID selected once for each of its
+            // copies is taken once). Entries whose product has vanished stay null, and Unapply
+            // skips them when restoring.
+            IfcNode[] mergedCopies = mergeGuids.Distinct().SelectMany(guid => root.GuidToProducts(guid, Meshness.Yes).DefaultIfEmpty()).ToArray();
+            mergeParents = new IfcStub[mergedCopies.Length];
+            mergeSource = new IfcStub[mergedCopies.Length];
             List<int> indicesUnmerged = null;
-            for (int i = 0; i < mergeGuids.Length; ++i)
+            for (int i = 0; i < mergedCopies.Length; ++i)
             {
-                // GuidToProduct, not GuidToOnlyMaybeUnloadedProduct because stuff could be deleted/undone while this Apply sits here.
-                IfcNode mergedPart = root.GuidToProduct(mergeGuids[i], Meshness.Yes);
+                // GuidToProducts, not GuidToOnlyMaybeUnloadedProduct because stuff could be deleted/undone while this Apply sits here.
+                IfcNode mergedPart = mergedCopies[i];
                 if (mergedPart == null)
                 {
                     // The product disappeared since this was un-applied, we can't re-apply it!
