@@ -350,7 +350,8 @@ namespace Apex.Tests
 
 		/// <summary>
 		/// The aligned window size leaves room for each scroll bar its style bit asks for: the
-		/// vertical bar (0x200000) narrows the client width, the horizontal one (0x100000) its height.
+		/// vertical bar (0x200000) narrows the client width, the horizontal one (0x100000) its height;
+		/// the client size is aligned and the window grows back by the bar, so it never shrinks.
 		/// </summary>
 		[Theory]
 		[InlineData(0x200000, true, false)]
@@ -365,8 +366,8 @@ namespace Apex.Tests
 			typeof(Plan.View).GetMethod("AlignWindowSize", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, args);
 			int width = 200 - (vertical ? SystemInformation.VerticalScrollBarWidth : 0);
 			int height = 100 - (horizontal ? SystemInformation.HorizontalScrollBarHeight : 0);
-			Assert.Equal(((width + 3) & ~3) + 1, (int)args[3]);
-			Assert.Equal(((height + 3) & ~3) + 1, (int)args[4]);
+			Assert.Equal(((width + 3) & ~3) + 1 + 200 - width, (int)args[3]);
+			Assert.Equal(((height + 3) & ~3) + 1 + 100 - height, (int)args[4]);
 		}
 
 		/// <summary>

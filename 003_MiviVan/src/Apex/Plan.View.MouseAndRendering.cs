@@ -197,7 +197,8 @@ namespace Apex
 					rect.Bottom += SystemInformation.HorizontalScrollBarHeight;
 				}
 				// AdjustWindowRectEx grows the zero-sized rect by the frame for this style, so its
-				// size is the non-client overhead to take off the window size.
+				// size is the non-client overhead to take off the window size and add back after
+				// the client size is aligned.
 				Win32.AdjustWindowRectEx(ref rect, (uint)style, false, (uint)exStyle);
 				int width = wpos.cx - (rect.Right - rect.Left);
 				int height = wpos.cy - (rect.Bottom - rect.Top);
@@ -210,8 +211,8 @@ namespace Apex
 				lAlignedToDword++;
 				hAlignedToDword++;
 
-				widthOut = lAlignedToDword;
-				heightOut = hAlignedToDword;
+				widthOut = lAlignedToDword + (rect.Right - rect.Left);
+				heightOut = hAlignedToDword + (rect.Bottom - rect.Top);
 			}
 
 			internal void DeleteDebugDisplayLists()
