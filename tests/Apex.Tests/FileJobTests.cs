@@ -235,8 +235,9 @@ namespace Apex.Tests
 		}
 
 		/// <summary>
-		/// A failed open (a text file named .ifc) reaches the caller, which shows it; the view that the
-		/// load opened stays usable (it paints and takes the mouse) and a good model loads after it.
+		/// A failed open (a text file named .ifc) shows the reader's error, then fails with it; the view
+		/// that the load opened stays usable (it paints, takes the mouse and drops the wait cursor) and a
+		/// good model loads after it.
 		/// </summary>
 		[Fact]
 		public void FailedOpenLeavesTheWindowUsable()
@@ -245,9 +246,15 @@ namespace Apex.Tests
 			{
 				var notes = Path.Combine(folder, "notes.ifc");
 				File.WriteAllText(notes, "These are my notes.");
-				var error = Assert.Throws<TargetInvocationException>(() => Load(form, notes));
-				Assert.IsType<InvalidIfcFileException>(error.InnerException.InnerException);
+				bool loaded = true;
+				var said = Answering(() => loaded = Load(form, notes));
+				Assert.False(loaded);
 				var view = (Plan.View)Content(form, "EmbeddableViewerControl");
+				string message = new InvalidIfcFileException().Message;
+				Assert.Equal(2, said.Count);
+				Assert.StartsWith(message, said[0]);
+				Assert.Equal(string.Join(Environment.NewLine, message, "Read failure", "Couldn't load " + notes), said[1]);
+				Assert.Equal(Cursors.Arrow, view.Cursor);
 				bool painted = false;
 				view.OnRenderStarting += (s, e) => painted = true;
 				ViewJobTests.Mouse(view, 0x0F, 0, 0, 0);

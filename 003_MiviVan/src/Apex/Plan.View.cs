@@ -62,7 +62,7 @@ namespace Apex
                 {
                     return;
                 }
-                throw ex;
+                ApexMDI.ErrorBox(ex);
             }
 
             #endregion
@@ -489,6 +489,8 @@ namespace Apex
                     }
                     else if (!Read(out loadedDisplayList, out receivedFileProducts, merge, out quickTestDeleteMe))
                     {
+                        if (!View.createDCInMultiThreadedApartment)
+                            theView.Cursor = Cursors.Arrow;
                         return ErrorStack.Push("Read failure");
                     }
                     else
