@@ -136,6 +136,20 @@ namespace Apex.Tests
 			Assert.Equal(1, volume, 9);
 		}
 
+		/// <summary>
+		/// A small triangle is inside the triangle (0,0)-(2,0)-(0,2) only on the inner side of every
+		/// edge: not below the x axis, although the weights of the first two corners stay between 0
+		/// and 1 there (their sum passes 1).
+		/// </summary>
+		[Fact]
+		public void CoplanarTriangleInsideATriangle()
+		{
+			ArrayGroup<WideVector3> Triangle(double x, double y) => new ArrayGroup<WideVector3>(new[] { new WideVector3(x, y, 0), new WideVector3(x + 0.2, y, 0), new WideVector3(x, y + 0.2, 0) });
+			var outer = new ArrayGroup<WideVector3>(new[] { new WideVector3(0, 0, 0), new WideVector3(2, 0, 0), new WideVector3(0, 2, 0) });
+			Assert.True(WideTriangle3.CoplanarTriangleCompletelyInsideTriangle(Triangle(0.5, 0.5), outer));
+			Assert.False(WideTriangle3.CoplanarTriangleCompletelyInsideTriangle(Triangle(0.5, -0.5), outer));
+		}
+
 		[Fact]
 		public void TransformsChainInOrder()
 		{

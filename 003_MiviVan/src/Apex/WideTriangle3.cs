@@ -388,9 +388,9 @@ namespace Apex
             return SeparationOfTwoTriangleMeshes1DOF(a, b, new WideVector3(0, 1, 0), idealSegment);
         }
         /// <summary>
-        /// Treats the barycentric UV of outer as a square test on each coordinate. Only the U and V
-        /// bounds are checked, and the W = 1 - U - V bound is not tested. Inner is assumed to lie
-        /// in the plane of outer.
+        /// Tests the barycentric weights of outer at each corner of inner: U and V must lie in
+        /// 0..1 and W = 1 - U - V must not be negative. Inner is assumed to lie in the plane of
+        /// outer.
         /// </summary>
         public static bool CoplanarTriangleCompletelyInsideTriangle(IGroup<WideVector3> inner, IGroup<WideVector3> outer)
         {
@@ -401,7 +401,8 @@ namespace Apex
             return outerExtentsOfInner.X.Min >= 0
                    && outerExtentsOfInner.X.Max <= 1
                    && outerExtentsOfInner.Y.Min >= 0
-                   && outerExtentsOfInner.Y.Max <= 1;
+                   && outerExtentsOfInner.Y.Max <= 1
+                   && Enumerable.Range(0, 3).All(i => outerBary.UV(inner.pos(i)).W >= 0);
         }
 
         /// <summary>
