@@ -11,13 +11,7 @@ namespace Apex.Tests
 	public class AlignmentCurveTests
 	{
 		/// <summary>small4.ifc under <paramref name="schema"/>, with <paramref name="lines"/> added at the end of its data section.</summary>
-		static IfcNode ReadSmall4With(string schema, params string[] lines)
-		{
-			var file = IfcModelTests.Temp("alignment.ifc");
-			File.WriteAllText(file, File.ReadAllText(IfcModelTests.Data("small4.ifc")).Replace("FILE_SCHEMA(('IFC4'))", "FILE_SCHEMA(('" + schema + "'))")
-				.Replace("ENDSEC;\nEND-ISO", string.Join("\n", lines) + "\nENDSEC;\nEND-ISO"));
-			return IfcModelTests.Read(file);
-		}
+		static IfcNode ReadSmall4With(string schema, params string[] lines) => IfcModelTests.Read(IfcModelTests.DataWith("small4.ifc", schema, lines));
 
 		/// <summary>A convex (crest) arc ends below its start tangent, a concave (sag) arc above it.</summary>
 		[Theory]
@@ -59,8 +53,7 @@ namespace Apex.Tests
 		[Fact]
 		public void EdgeCurve2x3_AgainstTheCurveSenseRunsFromTheEdgeStartOnBothPaths()
 		{
-			var file = IfcModelTests.Temp("edge2x3.ifc");
-			File.WriteAllText(file, File.ReadAllText(IfcModelTests.Data("small2x3.ifc")).Replace("ENDSEC;\nEND-ISO", string.Join("\n",
+			var file = IfcModelTests.DataWith("small2x3.ifc", null,
 				"#70=IFCCARTESIANPOINT((0.,0.,0.));",
 				"#71=IFCCARTESIANPOINT((10.,0.,0.));",
 				"#72=IFCVERTEXPOINT(#70);",
@@ -70,7 +63,7 @@ namespace Apex.Tests
 				"#76=IFCVECTOR(#75,10.);",
 				"#77=IFCLINE(#71,#76);",
 				"#78=IFCEDGECURVE(#72,#73,#74,.F.);",
-				"#79=IFCEDGECURVE(#72,#73,#77,.F.);") + "\nENDSEC;\nEND-ISO"));
+				"#79=IFCEDGECURVE(#72,#73,#77,.F.);");
 			var edges = IfcModelTests.Read(file).GetIfcNodes<MiviVan.IFC2x3.IfcEdgeCurve>().OrderBy(e => e.IDNumber).ToArray();
 			var context = new RenderContext(null, null);
 			Assert.Equal(new[] { 0d, 10d }, edges[0].GetPoints(context).Select(p => p.X));
@@ -81,9 +74,7 @@ namespace Apex.Tests
 		[Fact]
 		public void BlossCurve_KeepsItsLengthAndRadiusThroughTheCache()
 		{
-			var file = IfcModelTests.Temp("bloss.ifc");
-			File.WriteAllText(file, File.ReadAllText(IfcModelTests.Data("small4.ifc")).Replace("FILE_SCHEMA(('IFC4'))", "FILE_SCHEMA(('IFC4X3_RC2'))")
-				.Replace("ENDSEC;\nEND-ISO", "#70=IFCAXIS2PLACEMENT2D(#10,$);\n#71=IFCBLOSSCURVE(#70,100.,500.);\nENDSEC;\nEND-ISO"));
+			var file = IfcModelTests.DataWith("small4.ifc", "IFC4X3_RC2", "#70=IFCAXIS2PLACEMENT2D(#10,$);", "#71=IFCBLOSSCURVE(#70,100.,500.);");
 			var curve = IfcModelTests.ReadThroughCache(file).GetIfcNodes<MiviVan.IFC4x3rc2.IfcBlossCurve>().Single();
 
 			Assert.Equal(new[] { 100d, 500d }, new[] { curve.CurveLength, curve.Radius });

@@ -11,12 +11,7 @@ namespace Apex.Tests
 	public class Ifc2x3AttributeTests
 	{
 		/// <summary>small2x3.ifc with <paramref name="lines"/> added at the end of its data section.</summary>
-		static IfcNode ReadSmall2x3With(params string[] lines)
-		{
-			var file = IfcModelTests.Temp("extended2x3.ifc");
-			File.WriteAllText(file, File.ReadAllText(IfcModelTests.Data("small2x3.ifc")).Replace("ENDSEC;\nEND-ISO", string.Join("\n", lines) + "\nENDSEC;\nEND-ISO"));
-			return IfcModelTests.Read(file);
-		}
+		static IfcNode ReadSmall2x3With(params string[] lines) => IfcModelTests.Read(IfcModelTests.DataWith("small2x3.ifc", null, lines));
 
 		static double Real(IfcSelect select) => ((IfcReal)select.Value).Value;
 
@@ -66,11 +61,10 @@ namespace Apex.Tests
 		[Fact]
 		public void Inventory_KeepsItsCostValuesThroughTheCache()
 		{
-			var file = IfcModelTests.Temp("inventory2x3.ifc");
-			File.WriteAllText(file, File.ReadAllText(IfcModelTests.Data("small2x3.ifc")).Replace("ENDSEC;\nEND-ISO", string.Join("\n",
+			var file = IfcModelTests.DataWith("small2x3.ifc", null,
 				"#70=IFCCOSTVALUE('Current',$,IFCMONETARYMEASURE(1200.),$,$,$,'Estimate',$);",
 				"#71=IFCCOSTVALUE('Original',$,IFCMONETARYMEASURE(1500.),$,$,$,'Estimate',$);",
-				"#72=IFCINVENTORY('1Ab2Cd3Ef4Gh5Ij6Kl7Mn8',#5,'Stock',$,$,.ASSETINVENTORY.,#2,(#1),$,#70,#71);") + "\nENDSEC;\nEND-ISO"));
+				"#72=IFCINVENTORY('1Ab2Cd3Ef4Gh5Ij6Kl7Mn8',#5,'Stock',$,$,.ASSETINVENTORY.,#2,(#1),$,#70,#71);");
 			var inventory = IfcModelTests.ReadThroughCache(file).GetIfcNodes<IfcInventory>().Single();
 
 			Assert.Equal(70, inventory.CurrentValue.IDNumber);

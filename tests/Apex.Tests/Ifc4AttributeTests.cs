@@ -41,9 +41,8 @@ namespace Apex.Tests
 		[InlineData("IFC4X3_RC3", ",3.,$")]
 		public void MapConversion_TurnsByItsXAxisDirection(string schema, string scalesYZ)
 		{
-			var file = IfcModelTests.Temp("map.ifc");
-			File.WriteAllText(file, File.ReadAllText(IfcModelTests.Data("small4.ifc")).Replace("('IFC4')", "('" + schema + "')").Replace("ENDSEC;\nEND-ISO",
-				"#70=IFCPROJECTEDCRS('EPSG:1',$,$,$,$,$,$);\n#71=IFCMAPCONVERSION(#14,#70,100.,50.,10.,0.,1.,2." + scalesYZ + ");\nENDSEC;\nEND-ISO"));
+			var file = IfcModelTests.DataWith("small4.ifc", schema,
+				"#70=IFCPROJECTEDCRS('EPSG:1',$,$,$,$,$,$);", "#71=IFCMAPCONVERSION(#14,#70,100.,50.,10.,0.,1.,2." + scalesYZ + ");");
 			var conversion = IfcModelTests.Read(file).GetIfcNodes<IfcMapConversion>().Single();
 
 			var east = conversion.Transform.TransformCoord(new WideVector3(1, 0, 0));
@@ -55,12 +54,11 @@ namespace Apex.Tests
 		[Fact]
 		public void RelSpaceBoundary2ndLevel_TellsItsParentFromItsCorrespondingBoundaryThroughTheCache()
 		{
-			var file = IfcModelTests.Temp("boundaries4.ifc");
-			File.WriteAllText(file, File.ReadAllText(IfcModelTests.Data("small4.ifc")).Replace("ENDSEC;\nEND-ISO", string.Join("\n",
+			var file = IfcModelTests.DataWith("small4.ifc", null,
 				"#80=IFCSPACE('2Ab2Cd3Ef4Gh5Ij6Kl7Mn8',#5,'Room',$,$,#40,$,$,.ELEMENT.,.INTERNAL.,$);",
 				"#81=IFCRELSPACEBOUNDARY2NDLEVEL('3Ab2Cd3Ef4Gh5Ij6Kl7Mn8',#5,'A',$,#80,#39,$,.PHYSICAL.,.INTERNAL.,$,$);",
 				"#82=IFCRELSPACEBOUNDARY2NDLEVEL('0Bb2Cd3Ef4Gh5Ij6Kl7Mn8',#5,'B',$,#80,#39,$,.PHYSICAL.,.INTERNAL.,#81,#83);",
-				"#83=IFCRELSPACEBOUNDARY2NDLEVEL('1Bb2Cd3Ef4Gh5Ij6Kl7Mn8',#5,'C',$,#80,#39,$,.PHYSICAL.,.INTERNAL.,$,#82);") + "\nENDSEC;\nEND-ISO"));
+				"#83=IFCRELSPACEBOUNDARY2NDLEVEL('1Bb2Cd3Ef4Gh5Ij6Kl7Mn8',#5,'C',$,#80,#39,$,.PHYSICAL.,.INTERNAL.,$,#82);");
 			var boundaries = IfcModelTests.ReadThroughCache(file).GetIfcNodes<IfcRelSpaceBoundary2ndLevel>();
 			var b = boundaries.Single(x => x.Name == "B");
 			var c = boundaries.Single(x => x.Name == "C");

@@ -217,13 +217,22 @@ namespace Apex.Tests
 			return root;
 		}
 
-		/// <summary>small4.ifc with <paramref name="lines"/> added at the end of its data section.</summary>
-		internal static IfcNode ReadSmall4With(params string[] lines)
+		/// <summary>
+		/// A temporary copy of the data file <paramref name="name"/>, under <paramref name="schema"/> in place of IFC4
+		/// (null keeps the file's own), with <paramref name="lines"/> added at the end of its data section.
+		/// </summary>
+		internal static string DataWith(string name, string schema, params string[] lines)
 		{
-			var file = Temp("extended4.ifc");
-			File.WriteAllText(file, File.ReadAllText(Data("small4.ifc")).Replace("ENDSEC;\nEND-ISO", string.Join("\n", lines) + "\nENDSEC;\nEND-ISO"));
-			return Read(file);
+			var file = Temp(name);
+			var text = File.ReadAllText(Data(name));
+			if (schema != null)
+				text = text.Replace("FILE_SCHEMA(('IFC4'))", "FILE_SCHEMA(('" + schema + "'))");
+			File.WriteAllText(file, text.Replace("ENDSEC;\nEND-ISO", string.Join("\n", lines) + "\nENDSEC;\nEND-ISO"));
+			return file;
 		}
+
+		/// <summary>small4.ifc with <paramref name="lines"/> added at the end of its data section.</summary>
+		internal static IfcNode ReadSmall4With(params string[] lines) => Read(DataWith("small4.ifc", null, lines));
 
 		[Fact]
 		public void TextStyleForDefinedFont4_ReadsTheBackgroundFromItsOwnSlot()
@@ -242,13 +251,12 @@ namespace Apex.Tests
 		[Fact]
 		public void InventoryAndAsset4_KeepTheirCostValuesThroughTheCache()
 		{
-			var file = Temp("costs4.ifc");
-			File.WriteAllText(file, File.ReadAllText(Data("small4.ifc")).Replace("ENDSEC;\nEND-ISO", string.Join("\n",
+			var file = DataWith("small4.ifc", null,
 				"#70=IFCCOSTVALUE('Current',$,IFCMONETARYMEASURE(1200.),$,$,$,'Estimate',$,$,$);",
 				"#71=IFCCOSTVALUE('Original',$,IFCMONETARYMEASURE(1500.),$,$,$,'Estimate',$,$,$);",
 				"#72=IFCCOSTVALUE('Replacement',$,IFCMONETARYMEASURE(1800.),$,$,$,'Estimate',$,$,$);",
 				"#73=IFCINVENTORY('1Ab2Cd3Ef4Gh5Ij6Kl7Mn8',#5,'Stock',$,$,.ASSETINVENTORY.,#2,(#1),$,#70,#71);",
-				"#74=IFCASSET('2Ab2Cd3Ef4Gh5Ij6Kl7Mn8',#5,'Pump',$,$,'P-1',#71,#70,#72,#2,#2,#1,$,$);") + "\nENDSEC;\nEND-ISO"));
+				"#74=IFCASSET('2Ab2Cd3Ef4Gh5Ij6Kl7Mn8',#5,'Pump',$,$,'P-1',#71,#70,#72,#2,#2,#1,$,$);");
 			var root = ReadThroughCache(file);
 			var inventory = root.GetIfcNodes<MiviVan.IFC4.IfcInventory>().Single();
 			var asset = root.GetIfcNodes<MiviVan.IFC4.IfcAsset>().Single();
@@ -293,13 +301,7 @@ namespace Apex.Tests
 		}
 
 		/// <summary>small4.ifc read as an IFC4X3_RC3 file, with <paramref name="lines"/> added at the end of its data section.</summary>
-		static IfcNode ReadSmall4AsIfc4x3With(params string[] lines)
-		{
-			var file = Temp("extended4x3.ifc");
-			File.WriteAllText(file, File.ReadAllText(Data("small4.ifc")).Replace("FILE_SCHEMA(('IFC4'))", "FILE_SCHEMA(('IFC4X3_RC3'))")
-				.Replace("ENDSEC;\nEND-ISO", string.Join("\n", lines) + "\nENDSEC;\nEND-ISO"));
-			return Read(file);
-		}
+		static IfcNode ReadSmall4AsIfc4x3With(params string[] lines) => Read(DataWith("small4.ifc", "IFC4X3_RC3", lines));
 
 		[Fact]
 		public void SecondOrderPolynomialSpiral_WithoutOptionalTermsFollowsItsQuadraticTerm()
